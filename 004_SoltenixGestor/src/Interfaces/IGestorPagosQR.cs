@@ -1,0 +1,27 @@
+using Soltenix.Poco.Entity_Manager;
+using Soltenix.Poco.Modelos;
+using System.Collections.Generic;
+using System.Data;
+
+namespace Soltenix.Gestor.Interfaces
+{
+    /// <summary>
+    /// QR payments.
+    /// </summary>
+    public interface IGestorPagosQR
+    {
+        /// <summary>
+        /// The dates are passed as strings, and the transaction number is a string here.
+        /// </summary>
+        List<ReportePagosQRDto> ReportePagosQR(string pFechaInicio, string pFechaFinal, string pCodSucursal,string pNumTranasaccion, EVNETECEntities contexto);
+        /// <summary>
+        /// Here the transaction number is an int, so callers convert between the two forms.
+        /// </summary>
+        List<ReporteEmpresaProductoFacturaQRDto> ReporteEmpresaProductoFacturaQR(string pFechaInicio, string pFechaFinal, string pCodSucursal, string pEmpresa, int pNumTranasaccion,int pId, EVNETECEntities contexto);
+        DataTable ObtenerDatosEmpresaProducto(string pNit, string pCodProducto, string pCodSucursal, System.DateTime pFechaInicio, bool pActivo, EVNETECEntities contexto);
+        /// <summary>
+        /// Returns only a table structure, for filling rows before a bulk write.
+        /// </summary>
+        DataTable ProductoQrTransaccionesTempEstructura(EVNETECEntities contexto);
+    }
+}

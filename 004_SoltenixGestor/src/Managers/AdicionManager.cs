@@ -1,0 +1,80 @@
+using Soltenix.Gestor.Interfaces;
+using Soltenix.Gestor.Negocio;
+using Soltenix.Poco.Entity_Manager;
+using Soltenix.Poco.Modelos;
+using System;
+using System.Collections.Generic;
+using Soltenix.Comun.Utils;
+
+namespace Soltenix.Gestor.Managers
+{
+    /// <summary>
+    /// Reads and stores the meal add-ons offered for sale.
+    /// </summary>
+    public class AdicionManager
+    {
+        private readonly IGestorAdicion _GestorAdicion;
+        private readonly string _CadenaConexion;
+
+        public AdicionManager()
+        {
+            _GestorAdicion = new GestorAdicion();
+            _CadenaConexion = ConexionBDCOI.CadenaConexion();
+        }
+
+        /// <summary>
+        /// Exceptions are not caught here, so they reach the caller.
+        /// </summary>
+        public List<AdicionDisponibleLista> ObtieneAdicion()
+        {
+            using (var entity = new EVNETECEntities(_CadenaConexion))
+            {
+                return _GestorAdicion.ObtieneAdicion(entity);
+            }
+        }
+
+        /// <summary>
+        /// Adds every item in the list as a new row and returns "OK" on success. On any failure it
+        /// returns the exception message instead, so callers must compare against "OK".
+        /// </summary>
+        public string InsertaModificaAdicion(List<AdicionDisponibles> pListaAdicion)
+        {
+            using (var entity = new EVNETECEntities())
+            {
+                using (var ctxTransaction = entity.Database.BeginTransaction())
+                {
+                    try
+                    {
+                        // An empty list adds nothing, commits and still returns "OK".
+                        foreach (var item in pListaAdicion)
+                        {
+                           
+                                        // A null Nombre throws at ToUpper, which lands in the
+                                        // catch and rolls back the whole batch.
+                                        entity.AdicionDisponibles.Add(new AdicionDisponibles()
+                                        {
+                                            CodAdicion = item.CodAdicion,
+                                            Nombre = item.Nombre.ToUpper(),
+                                            Activo = item.Activo
+                                        });
+                                     
+                        }
+
+                        // All rows go out in one SaveChanges inside the transaction, so the batch
+                        // is stored whole or not at all.
+                        entity.SaveChanges();
+
+                        ctxTransaction.Commit();
+                        return "OK";
+                    }
+                    catch (Exception ex)
+                    {
+                        ctxTransaction.Rollback();
+                       String msg= ex.Message;
+                        return msg;
+                    }
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,240 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using Soltenix.Comun.Utils;
+using Soltenix.Gestor.Interfaces;
+using Soltenix.Gestor.Negocio;
+using Soltenix.Poco.Entity_Manager;
+using Soltenix.Poco.Modelos;
+
+namespace Soltenix.Gestor.Managers
+{
+    /// <summary>
+    /// Facade over the QR payment and company gestors. Each public method opens its own context
+    /// from the connection string read once at construction, and returns null when anything fails.
+    /// </summary>
+    public class PagosQRManager
+    {
+        /// <summary>
+        /// Created in the constructor and held for the life of the manager. The db context is not
+        /// held here; each call passes its own.
+        /// </summary>
+        private IGestorPagosQR _GestorPagosQR;
+        private IGestorEmpresa _GestorEmpresa;
+
+        /// <summary>
+        /// Read once in the constructor, so a changed connection setting takes effect only for
+        /// managers created after the change.
+        /// </summary>
+        private readonly string _CadenaConexion;
+
+        public PagosQRManager()
+        {
+            _GestorPagosQR = new GestorPagosQR();
+            _GestorEmpresa = new GestorEmpresa();
+
+            _CadenaConexion = ConexionBDCOI.CadenaConexion();
+        }
+
+        /// <summary>
+        /// All filters are passed as strings to the gestor unchanged. Date format and the meaning
+        /// of empty values are left to the gestor.
+        /// </summary>
+        public List<ReportePagosQRDto> ReportePagosQR(string pFechaInicio, string pFechaFinal, string pCodSucursal, string pNumTranasaccion)
+        {
+            // The using block disposes the context even when the catch returns null.
+            using (var db = new EVNETECEntities(_CadenaConexion))
+            {
+                try
+                {
+
+                    List<ReportePagosQRDto> lista;
+
+                    lista = _GestorPagosQR.ReportePagosQR(pFechaInicio,
+                                                                  pFechaFinal,
+                                                                  pCodSucursal,
+                                                                  pNumTranasaccion,
+                                                                  db);
+
+                    return lista;
+                }
+                catch (Exception ex)
+                {
+                    // Only the message is captured and then discarded. Callers see null and cannot
+                    // tell a failure from a report that found nothing.
+                    var msj = ex.Message;
+
+                    return null;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Unlike ReportePagosQR, the transaction number here is an int, and an id is passed along
+        /// with it.
+        /// </summary>
+        public List<ReporteEmpresaProductoFacturaQRDto> ReporteEmpresaProductoFacturaQR(string pFechaInicio, string pFechaFinal, string pCodSucursal, string pEmpresa, int pNumTranasaccion, int pId)
+        {
+            using (var db = new EVNETECEntities(_CadenaConexion))
+            {
+                try
+                {
+
+                    List<ReporteEmpresaProductoFacturaQRDto> lista;
+
+                    lista = _GestorPagosQR.ReporteEmpresaProductoFacturaQR(pFechaInicio,
+                                                                  pFechaFinal,
+                                                                  pCodSucursal,
+                                                                  pEmpresa,
+                                                                  pNumTranasaccion,
+                                                                  pId,
+                                                                  db);
+
+                    return lista;
+                }
+                catch (Exception ex)
+                {
+                    var msj = ex.Message;
+
+                    return null;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The two flags are passed unchanged to the company gestor, which decides how they narrow
+        /// the result.
+        /// </summary>
+        public DataTable ObtenerListaEmpresas(bool pDetalle, bool pSoloEmpresas)
+        {
+            using (var db = new EVNETECEntities(_CadenaConexion))
+            {
+                try
+                {
+                    // This empty table is replaced by the gestor's result on the next line. Null
+                    // is returned only through the catch.
+                    DataTable Retorno = new DataTable();
+                    Retorno = _GestorEmpresa.ObtenerListaEmpresas(pDetalle, pSoloEmpresas, db);
+                    return Retorno;
+                }
+                catch (Exception ex)
+                {
+                    var msj = ex.Message;
+                    return null;
+                }
+            }
+        }
+
+        /// <summary>
+        /// pFechaInicio is a DateTime here, while the QR reports take their dates as strings.
+        /// </summary>
+        public DataTable ObtenerDatosEmpresaProducto(string pNit, string pCodProducto, string pCodSucursal, DateTime pFechaInicio, bool pActivo)
+        {
+            using (var db = new EVNETECEntities(_CadenaConexion))
+            {
+                try
+                {
+                    DataTable Retorno = new DataTable();
+                    Retorno = _GestorPagosQR.ObtenerDatosEmpresaProducto(pNit, pCodProducto, pCodSucursal, pFechaInicio, pActivo, db);
+                    return Retorno;
+                }
+                catch (Exception ex)
+                {
+                    var msj = ex.Message;
+                    return null;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Returns the table layout the gestor builds for staging QR transactions, so callers can
+        /// fill rows that match it.
+        /// </summary>
+        public DataTable ProductoQrTransaccionesTempEstructura()
+        {
+            using (var db = new EVNETECEntities(_CadenaConexion))
+            {
+                try
+                {
+                    DataTable Retorno = new DataTable();
+                    Retorno = _GestorPagosQR.ProductoQrTransaccionesTempEstructura(db);
+                    return Retorno;
+                }
+                catch (Exception ex)
+                {
+                    var msj = ex.Message;
+                    return null;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Returns true only after SaveChanges and Commit both succeed. Any exception rolls back
+        /// the transaction and returns false, so nothing from a failed call stays in the table.
+        /// </summary>
+        public bool InsertProductoQrTransaccionesTemp(List<ProductoQrTransaccionesTempDto> pProductoQrTransaccionesTempDtos)
+        {
+            bool RetornoDatos;
+            using (var db = new EVNETECEntities(_CadenaConexion))
+            {
+                using (var transaction = db.Database.BeginTransaction())
+                {
+                    try
+                    {
+                        // Loads every unbilled staged row into memory, so the join below runs in
+                        // LINQ to Objects rather than in SQL.
+                        List<ProductoQrTransaccionesTemp> listaClientes = ((from p in db.ProductoQrTransaccionesTemp
+                                                                            where p.Facturado == false
+                                                                            select p).ToList());
+
+                        // The key is the cashier enablement number, product code and bank
+                        // transaction number. FirstOrDefault keeps at most one matching input, so
+                        // at most one row is added per call.
+                        ProductoQrTransaccionesTempDto objCliente = (from p in pProductoQrTransaccionesTempDtos
+                        join r in listaClientes on new { Codigo1 = p.NroHabilitacionCajero, Codigo2 = p.CodProducto, Codigo3 = p.NroTransaccionBancaria }
+                        equals new { Codigo1 = r.NroHabilitacionCajero, Codigo2 = r.CodProducto, Codigo3 = r.NroTransaccionBancaria }
+                        select p).FirstOrDefault();
+
+                        // With no match nothing is added. SaveChanges and Commit still run, and
+                        // the call returns true.
+                        if (objCliente != null)
+                        {
+                            ProductoQrTransaccionesTemp objClienteAadir = new ProductoQrTransaccionesTemp()
+                            {
+                                NroTransaccionBancaria = objCliente.NroTransaccionBancaria,
+                                CodProducto = objCliente.CodProducto,
+                                NroHabilitacionCajero = objCliente.NroHabilitacionCajero,
+                                NroCuentaOrigen = objCliente.NroCuentaOrigen,
+                                NroCuentaDestino = objCliente.NroCuentaDestino,
+                                Cantidad = objCliente.Cantidad,
+                                Importe = objCliente.Importe,
+                                CiCliente = objCliente.CiCliente,
+                                FechaHoraRegistro = objCliente.FechaHoraRegistro,
+                                Facturado = objCliente.Facturado,
+                                CodSucursal = objCliente.CodSucursal
+                            };
+
+                            db.ProductoQrTransaccionesTemp.Add(objClienteAadir);
+                              }
+
+                        // SaveChanges runs inside the open transaction, so the insert becomes
+                        // visible only when Commit succeeds.
+                        db.SaveChanges();
+                        transaction.Commit();
+                        RetornoDatos = true;
+                    }
+                    catch (Exception ex)
+                    {
+                        var msj = ex.Message;
+                        transaction.Rollback();
+                        RetornoDatos = false;
+                    }
+                }
+            }
+
+            return RetornoDatos;
+        }
+
+    }
+}

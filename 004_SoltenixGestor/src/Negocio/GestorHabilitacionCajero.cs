@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using Soltenix.Gestor.Interfaces;
+using Soltenix.Poco.Entity_Manager;
+using Dapper;
+using Soltenix.Comun.Utils;
+using Soltenix.Poco.Modelos;
+
+namespace Soltenix.Gestor.Negocio
+{
+    public class GestorHabilitacionCajero : IGestorHabilitacionCajero
+    {
+        /// <summary>
+        /// Returns branch staff who are not already an active, open cashier at the branch and whose
+        /// full name contains the search text in upper case. The cashier list is loaded into memory
+        /// first so the join runs over the in-memory staff list.
+        /// </summary>
+        public DataTable ObtieneDatosPersonalDeSucursal(List<PersonalDto> pPersonalDto, string pCodSucursal, string pTexto, EVNETECEntities contexto)
+        {
+            var cajeros = contexto.Cajeros.Where(c => c.Activo == true && c.Cerrado == false && c.CodSucursal == pCodSucursal).Select(c => new { c.CodUsuarioCajero }).ToList();
+
+            // The name match is case-sensitive: only the search text is upper-cased, so names
+            // stored in lower case never match. A null pTexto throws here.
+            var personal = (from pc in pPersonalDto join ocop in contexto.PersonalSucursal on pc.CodUsuario equals ocop.CodUsuario where cajeros.Select(ca => ca.CodUsuarioCajero).Contains(pc.CodUsuario) == false && ocop.CodSucursal == pCodSucursal && pc.NombreCompleto.Contains(pTexto.ToUpper()) select new { CodUsuarioCajero = pc.CodUsuario, NombreMostrar = pc.CodUsuario + "-" + pc.NombreCompleto }).ToList();
+
+            DataTable resultado = UtilFunciones.ConvertirListaDataTable(personal);
+
+            return resultado;
+        }
+
+        /// <summary>
+        /// Result codes: 0 means the person belongs to the branch but has no active open cashier, 1
+        /// means they are not staff of this branch, 2 means they are already enabled.
+        /// </summary>
+        public byte VerificaCajeroHabilitado(string pCodUsuarioCajero, string pCodSucursal, EVNETECEntities contexto)
+        {
+            byte resultado;// 0: No habilitado, 1: No existe, 2: Ya fue habilitado
+
+            var personal = contexto.Personal.Join(contexto.PersonalSucursal, p => p.CodUsuario, ps => ps.CodUsuario, (p, ps) => new { p, ps }).Where(h => h.ps.CodSucursal == pCodSucursal && h.p.CodUsuario == pCodUsuarioCajero).Select(h => new { h.p.CodUsuario }).FirstOrDefault();
+
+            if (personal == null)
+            {
+                resultado = 1;
+            }
+            else
+            {
+                // Only an active, not-closed cashier counts as enabled; a closed or inactive
+                // record yields 0.
+                var cajeros = contexto.Cajeros.Where(c => c.Activo == true && c.Cerrado == false && c.CodUsuarioCajero == pCodUsuarioCajero && c.CodSucursal == pCodSucursal).Select(c => new {
+                    c.CodUsuarioCajero
+                }).FirstOrDefault();
+                if (cajeros == null)
+                {
+                    resultado = 0;
+                }
+                else
+                {
+                    resultado = 2;
+                }
+            }
+
+            return resultado;
+        }
+    }
+}

@@ -1,0 +1,19 @@
+namespace Soltenix.Poco.Entity_Manager
+{
+    /// <summary>
+    /// Same fields as CuponPromo, except it links to FacturTemp. Changes to one should be mirrored
+    /// in the other.
+    /// </summary>
+    public class CuponPromoTemp
+    {
+        public string CodSucursal { get;set; }
+        public int IdFactur { get;set; }
+        public string NroCupon { get;set; }
+        public string IdPromo { get;set; }
+        public bool Enviado { get;set; }
+        public bool Impreso { get;set; }
+
+        public virtual FacturTemp FacturTemp { get;set; }
+        public virtual Promociones Promociones { get;set; }
+    }
+}

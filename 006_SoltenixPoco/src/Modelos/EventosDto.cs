@@ -1,0 +1,26 @@
+using System;
+
+namespace Soltenix.Poco.Modelos
+{
+    /// <summary>
+    /// Event header, plus the order date and whether it has been sent.
+    /// </summary>
+    public class EventosDto
+    {
+        public int CodEvento { get; set; }
+        public DateTime FechaRegistro { get; set; }
+        public bool Generado { get; set; }
+        public string NombreEvento { get; set; }
+        public string Ubicacion { get; set; }
+        public string FechaEvento { get; set; }
+        public string HoraDesde { get; set; }
+        public string HoraHasta { get; set; }
+        public string InstalacionInicio { get; set; }
+        public string InstalacionFinal { get; set; }
+        public string Nit { get; set; }
+        public string RazonSocial { get; set; }
+        public string Notas { get; set; }
+        public string FechaPedido { get; set; }
+        public bool Enviado { get; set; }
+    }
+}

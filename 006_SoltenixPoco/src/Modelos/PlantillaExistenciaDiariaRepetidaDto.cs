@@ -1,0 +1,24 @@
+namespace Soltenix.Poco.Modelos
+{
+    /// <summary>
+    /// Daily stock template row like the others, but without the date or unit fields.
+    /// </summary>
+    public class PlantillaExistenciaDiariaRepetidaDto
+    {
+        public string CodInsumo { get; set; }
+        public string Articulo { get; set; }
+        public decimal Inicial { get; set; }
+        public decimal? CantIngreso { get; set; }
+        public decimal? CantTraspaso { get; set; }
+        public decimal? CantDesperdiciada { get; set; }
+        public decimal? CantRefrigerio { get; set; }
+        public decimal? CantControlCalidad { get; set; }
+        public decimal InventarioFinal { get; set; }
+        public decimal Uso { get; set; }
+        public decimal Ventas { get; set; }
+        public decimal Diferencia { get; set; }
+        public decimal? CantVerificada { get; set; }
+        public string Observaciones { get; set; }
+        public string Familia { get; set; }
+    }
+}

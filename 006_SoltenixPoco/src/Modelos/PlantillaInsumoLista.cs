@@ -1,0 +1,32 @@
+using System;
+
+namespace Soltenix.Poco.Modelos
+{
+    public class PlantillaInsumoLista
+    {
+        public String CodPlantilla { get; set; }
+        public String CodInsumo { get; set; }
+        public bool Activo { get; set; }
+    }
+
+    /// <summary>
+    /// Activo is an int here, unlike the bool in the other template classes, so mapping code must
+    /// convert it.
+    /// </summary>
+    public class PlantillaStockLista
+    {
+        public String CodPlantilla { get; set; }
+        public String DescripcionPlantilla { get; set; }
+        public int Activo { get; set; }
+    }
+
+    /// <summary>
+    /// CodPlantillaPadre links a template to its parent, giving a tree list.
+    /// </summary>
+    public class PlantillaLista
+    {
+        public String CodPlantillaPadre { get; set; }
+        public String CodPlantilla { get; set; }
+        public String DescripcionPlantilla { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace Soltenix.Poco.Modelos
+{
+    /// <summary>
+    /// ERP row key flagged for deletion.
+    /// </summary>
+    public class RecordKeyEliminarDto
+    {
+        public string RecordKey { get; set; }
+        public string CardCode { get; set; }
+        public DateTime DocDate { get; set; }
+        public string WareHouseCode { get; set; }
+        public bool Eliminar { get; set; }
+    }
+}
