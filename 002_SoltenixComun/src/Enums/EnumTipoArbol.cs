@@ -40,6 +40,35 @@ namespace Soltenix.Comun.Enums
         TipoPago,
         ArbolMotivoAnulacionPedidoOnline,
         ArbolInsumosCentral,
-        ArbolStockCentral
+        ArbolStockCentral,
+
+        // The names BaseArbolModel uses for the same kinds, in the same order; each keeps the value of the member it names.
+        EnumGrupoPersonal = GrupoPersonal,
+        EnumPlantillaAlias = Plantilla,
+        EnumPlantillaInsumo = PlantillaPresasSabores,
+        EnumPlantillaPromocion = PresasSaboresInsumos,
+        EnumPuntoDeVenta = PuntoVenta,
+        EnumTipoCliente = TipoCliente,
+        EnumSerie = ValesSeries,
+        EnumZona = Zona,
+        EnumAliasImpresora = Aliasimpresora,
+        EnumCliente = Clientes,
+        EnumInsumo = Insumos,
+        EnumDescuento = Descuentos,
+        EnumMotivo = Motivos,
+        EnumAliasPantalla = Pantallas,
+        EnumPersonal = Personal,
+        EnumPromocion = Promociones,
+        EnumProveedor = Provedores,
+        EnumRegion = Regiones,
+        EnumServidor = Servidores,
+        EnumProductos = Stock,
+        EnumSucursales = Sucursales,
+        EnumTipoDeVale = TipoVale,
+        EnumUnidad = Unidades,
+        EnumTipoPago = TipoPago,
+        EnumMotivoAnulacionOnLine = ArbolMotivoAnulacionPedidoOnline,
+        EnumInsumosCentral = ArbolInsumosCentral,
+        EnumProductosCentral = ArbolStockCentral
     }
 }

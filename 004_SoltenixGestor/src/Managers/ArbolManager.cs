@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Soltenix.Gestor.Exceptions;
 using Soltenix.Gestor.Factories;
 using Soltenix.Gestor.Factories.Implementacion.Arboles;
 using Soltenix.Gestor.Interfaces;

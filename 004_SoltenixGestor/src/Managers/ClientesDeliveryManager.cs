@@ -3,7 +3,6 @@ using Soltenix.Comun.Utils;
 using Soltenix.Gestor.Interfaces;
 using Soltenix.Gestor.Negocio;
 using Soltenix.Poco.Entity_Manager;
-using Soltenix.Poco.Mapping;
 using Soltenix.Poco.Modelos;
 using System;
 using System.Data;

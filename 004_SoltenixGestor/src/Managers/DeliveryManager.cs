@@ -1,6 +1,5 @@
 using Soltenix.Comun.Utils;
 using Soltenix.Gestor.Negocio;
-using Soltenix.Poco.DTO;
 using Soltenix.Poco.Entity_Manager;
 using System;
 using System.Linq;

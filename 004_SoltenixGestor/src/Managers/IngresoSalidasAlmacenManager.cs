@@ -1,4 +1,3 @@
-using Soltenix.Comun.Excepciones;
 using Soltenix.Comun.Utils;
 using Soltenix.Gestor.Interfaces;
 using Soltenix.Gestor.Interfaces.Arboles;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using Soltenix.Comun.Excepciones;
 using Soltenix.Comun.Utils;
 using Soltenix.Gestor.Interfaces;
 using Soltenix.Gestor.Negocio;

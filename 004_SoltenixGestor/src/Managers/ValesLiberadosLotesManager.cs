@@ -1,4 +1,3 @@
-using Soltenix.Gestor.Entidades_Configuracion;
 using Soltenix.Gestor.Interfaces;
 using Soltenix.Gestor.Negocio;
 using Soltenix.Poco.Entity_Manager;

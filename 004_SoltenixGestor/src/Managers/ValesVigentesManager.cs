@@ -1,6 +1,5 @@
 using Soltenix.Comun.Json;
 using Soltenix.Comun.Utils;
-using Soltenix.Gestor.Entidades_Configuracion;
 using Soltenix.Gestor.Interfaces;
 using Soltenix.Gestor.Interfaces.Services;
 using Soltenix.Gestor.Negocio;

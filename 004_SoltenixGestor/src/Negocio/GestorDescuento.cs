@@ -1,6 +1,5 @@
 using Soltenix.Comun.Utils;
 using Soltenix.Poco.Entity_Manager;
-using Soltenix.Poco.Entity_Manager.Modelos;
 using Soltenix.Poco.Modelos;
 using Soltenix.Poco.Modelos.Arboles;
 using System;

@@ -1,4 +1,3 @@
-using Soltenix.Comun.Recursos;
 using Soltenix.Comun.Utils;
 using Soltenix.Gestor.Interfaces;
 using Soltenix.Poco.Entity_Manager;

@@ -1,5 +1,4 @@
 using Soltenix.Comun.Utils;
-using Soltenix.Gestor.Aplicacion;
 using Soltenix.Gestor.Interfaces;
 using Soltenix.Poco.Modelos;
 using Soltenix.Poco.Entity_Manager;

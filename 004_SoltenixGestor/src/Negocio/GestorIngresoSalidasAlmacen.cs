@@ -1,8 +1,6 @@
 namespace Soltenix.Gestor.Negocio
 {
     using Interfaces;
-    using Excepciones;
-    using Poco.Validador;
     using System;
     using System.Collections.Generic;
     using System.Linq;

@@ -1,6 +1,5 @@
 using Soltenix.Gestor.Interfaces;
 using Soltenix.Poco.Modelos;
-using Soltenix.Utilidades.Negocio;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

@@ -1,4 +1,3 @@
-using Soltenix.Gestor.DataContratos.ReportesContratos;
 using Soltenix.Gestor.Interfaces;
 using Soltenix.Poco.Entity_Manager;
 using System;
@@ -8,7 +7,7 @@ using System.Linq;
 
 namespace Soltenix.Gestor.Negocio
 {
-    public class GestorReporte : IGestorReporte
+    public partial class GestorReporte : IGestorReporte
     {
         /// <summary>
         /// Lists the distinct cashiers who opened a cash session between two days, labelled as

@@ -1,5 +1,4 @@
 using Soltenix.Gestor.Interfaces;
-using Soltenix.Gestor.Negocio.Global;
 using Soltenix.Poco.Entity_Manager;
 using System;
 using System.Collections.Generic;

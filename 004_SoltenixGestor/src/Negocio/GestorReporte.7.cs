@@ -11,7 +11,7 @@ namespace Soltenix.Gestor.Negocio
     /// Reports invoices paid online. Both posted and temporary invoice tables are read, so invoices
     /// not yet moved out of the temporary tables are included.
     /// </summary>
-    public class GestorReporte : IGestorReporte
+    public partial class GestorReporte : IGestorReporte
     {
         /// <summary>
         /// Empty pSucursal or pCodCajero and a zero pCodTipoPago each mean "no filter" on that

@@ -1,16 +1,9 @@
-using Soltenix.Gestor.Constantes;
-using Soltenix.Gestor.Dto;
-using Soltenix.Gestor.DTOs;
 using Soltenix.Gestor.Interfaces;
 using Soltenix.Poco.Entity_Manager;
-using Soltenix.Poco.Entity_Manager.Comun;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
-using Soltenix.Comun.Exceptions;
-using Soltenix.Comun.General;
-using Soltenix.Poco.Entity_Manager.app;
 using System.Data.Entity;
 
 

@@ -1,14 +1,12 @@
 using System.Collections.Generic;
 using Soltenix.Gestor.Interfaces;
 using System;
-using Soltenix.Poco.Interfaces;
 using Soltenix.Comun;
 using Dapper;
 using System.Data.SqlClient;
 using Soltenix.Poco.Entity_Manager;
 using System.Linq;
 using Soltenix.Poco.Modelos;
-using Soltenix.Poco.DTOs.EntradaDto;
 
 namespace Soltenix.Gestor.Negocio
 {

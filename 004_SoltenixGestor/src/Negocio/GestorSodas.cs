@@ -4,7 +4,6 @@ using System.Data.Entity;
 using Soltenix.Gestor.Interfaces;
 using System.Collections.Generic;
 using Soltenix.Comun.Utils;
-using Soltenix.Comun.Recursos;
 using Soltenix.Poco.Modelos;
 using System.Linq;
 using System.Data;

@@ -1,9 +1,6 @@
 using Soltenix.Gestor.Interfaces;
-using Soltenix.Poco.ContextoMenu;
 using Soltenix.Poco.Entity_Manager;
-using Soltenix.Poco.Main;
 using Soltenix.Poco.Modelos;
-using Soltenix.Comun.Helpers;
 using Soltenix.Comun.Utils;
 using Dapper;
 using System;

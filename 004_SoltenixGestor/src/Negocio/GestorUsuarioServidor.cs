@@ -1,6 +1,4 @@
-using Soltenix.Comun.Mensajes;
 using Soltenix.Comun.Utils;
-using Soltenix.Gestor.Activo_Fijo;
 using Soltenix.Gestor.Interfaces;
 using Soltenix.Poco.Entity_Manager;
 using Soltenix.Poco.Modelos;
@@ -11,7 +9,6 @@ using System.Data.Entity;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Data.Entity.Core.Objects;
-using Soltenix.Poco.PlainOld;
 using Dapper;
 using System.Data.SqlClient;
 

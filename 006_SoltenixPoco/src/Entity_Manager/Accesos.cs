@@ -1,4 +1,3 @@
-using Soltenix.Comun.Modelos;
 using System;
 
 namespace Soltenix.Poco.Entity_Manager

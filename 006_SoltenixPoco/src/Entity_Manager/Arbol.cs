@@ -1,4 +1,3 @@
-using Soltenix.Comun.Modelos;
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-using Soltenix.Poco.Clases;
 using System.ComponentModel.DataAnnotations;
 
 namespace Soltenix.Poco.Modelos

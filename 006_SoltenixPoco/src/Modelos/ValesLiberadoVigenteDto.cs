@@ -1,4 +1,3 @@
-using Soltenix.Poco.Clases;
 using System;
 using System.ComponentModel.DataAnnotations;
 

@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations.Schema;
-using Soltenix.Poco.Clases;
 using System;
 using System.ComponentModel.DataAnnotations;
 

@@ -4,14 +4,11 @@ using Soltenix.Gestor.Negocio;
 using Soltenix.Gestor.Negocio.Promociones;
 using Soltenix.Poco.Entity_Manager;
 using Soltenix.Poco.Modelos;
-using Soltenix.Poco.Modelos.Enums;
 using Soltenix.Poco.Modelos.Promociones;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Soltenix.Comun.Utils;
-using Soltenix.Gestor.Interfaces.Util;
-using Soltenix.Gestor.Negocio.Entity_Manager;
 
 
 namespace Soltenix.Gestor.Managers.Promociones

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
-using Soltenix.Gestor.Comun;
 using Soltenix.Comun.Utils;
 
 namespace Soltenix.Gestor.Negocio.Arboles

@@ -1,6 +1,4 @@
 using Soltenix.Comun.Utils;
-using Soltenix.Gestor.Comun;
-using Soltenix.Gestor.Fisico.Inventario;
 using Soltenix.Gestor.Interfaces.Arboles;
 using Soltenix.Poco.Entity_Manager;
 using Soltenix.Poco.Modelos;

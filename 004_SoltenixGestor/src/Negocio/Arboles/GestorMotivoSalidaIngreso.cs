@@ -2,7 +2,6 @@ using Soltenix.Comun.Utils;
 using Soltenix.Gestor.Interfaces;
 using Soltenix.Gestor.Interfaces.Arboles;
 using Soltenix.Poco.Entity_Manager;
-using Soltenix.Poco.Modelos.Exceptions;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;

@@ -1,7 +1,5 @@
-using Soltenix.Gestor.Comun;
 using Soltenix.Gestor.Interfaces.Arboles;
 using Soltenix.Poco.Entity_Manager;
-using Soltenix.Poco.Formularios;
 using Soltenix.Poco.Modelos;
 using System;
 using System.Collections.Generic;

@@ -1,9 +1,7 @@
 using Soltenix.Gestor.Interfaces;
 using Soltenix.Gestor.Negocio;
 using Soltenix.Poco.Entity_Manager;
-using Soltenix.Poco.Modelos.Producto;
 using System.Collections.Generic;
-using Soltenix.Poco.Modelos.RecursosHumanos;
 using Soltenix.Comun.Utils;
 
 namespace Soltenix.Gestor.Factories.Implementacion.Arboles

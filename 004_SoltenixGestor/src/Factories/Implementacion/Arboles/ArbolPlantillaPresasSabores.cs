@@ -1,7 +1,6 @@
 using Soltenix.Gestor.Interfaces;
 using Soltenix.Gestor.Negocio;
 using Soltenix.Poco.Entity_Manager;
-using Soltenix.Poco.Modelos.Producto;
 using System;
 using System.Collections.Generic;
 

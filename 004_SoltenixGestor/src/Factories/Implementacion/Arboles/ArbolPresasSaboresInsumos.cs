@@ -2,7 +2,6 @@ using Soltenix.Gestor.Interfaces;
 using System;
 using System.Collections.Generic;
 using Soltenix.Poco.Entity_Manager;
-using Soltenix.Poco.Modelos.Producto;
 using Soltenix.Gestor.Negocio;
 
 namespace Soltenix.Gestor.Factories.Implementacion.Arboles
