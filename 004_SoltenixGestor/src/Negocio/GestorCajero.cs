@@ -5,8 +5,10 @@ using Soltenix.Poco.Modelos;
 using Soltenix.Poco.Modelos.Ventas;
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
+using System.Linq.Expressions;
 
 namespace Soltenix.Gestor.Negocio
 {
@@ -157,6 +159,67 @@ namespace Soltenix.Gestor.Negocio
             List<CajeroHabilitadoDto> resultado = UtilFunciones.TransformarIQueryableADto<CajeroHabilitadoDto>(query).ToList();
 
             return resultado;
+        }
+
+        /// <summary>
+        /// Open session (Activo and not Cerrado) of the user at the branch, one row per session,
+        /// newest first.
+        /// </summary>
+        public DataTable ObtenerDatosDeCajero(string pCodUsuario, string pCodSucursal, EVNETECEntities contexto)
+        {
+            return ObtenerDatosDeCajero(c => c.CodUsuarioCajero == pCodUsuario && c.CodSucursal == pCodSucursal && c.Activo == true && c.Cerrado == false, contexto);
+        }
+
+        /// <summary>
+        /// The session with that number at the branch, whatever its state.
+        /// </summary>
+        public DataTable ObtenerDatosDeCajero(int pNroHabilitacionCajero, string pCodSucursal, EVNETECEntities contexto)
+        {
+            return ObtenerDatosDeCajero(c => c.NroHabilitacionCajero == pNroHabilitacionCajero && c.CodSucursal == pCodSucursal, contexto);
+        }
+
+        /// <summary>
+        /// Same list as the shift closing. pReconstruccion changes nothing here: elsewhere it only
+        /// swaps the Temp invoice tables (FacturTemp, PagosQrTemp, TipoPagosOnLineTemp) for the
+        /// final ones, and this query reads none of them. Both a current and a rebuilt closing list
+        /// the closed sessions (Activo = 0, Cerrado = 1), the only ones with declared amounts.
+        /// </summary>
+        public List<CajerosParaCierreDeCajaDto> ObtenerCajerosParaCierreCaja(DateTime pfecha, bool pTurno, string pCodSucursal, bool pReconstruccion, EVNETECEntities contexto)
+        {
+            return new GestorCierreTurno().ObtenerCajerosParaCierreTurno(pfecha, pTurno, pCodSucursal, contexto);
+        }
+
+        /// <summary>
+        /// Shared by both ObtenerDatosDeCajero overloads. The forms read NroHabilitacionCajero by
+        /// position 1, so the column order must stay. The point of sale is a left join: a session
+        /// with an empty or unknown CodPuntoDeVenta still comes back, with empty Descripcion and
+        /// PuntoVenta (both hold the point of sale's name).
+        /// </summary>
+        private DataTable ObtenerDatosDeCajero(Expression<Func<Cajeros, bool>> pFiltro, EVNETECEntities contexto)
+        {
+            var query = from c in contexto.Cajeros.Where(pFiltro)
+                        join pe in contexto.Personal on c.CodUsuarioCajero equals pe.CodUsuario
+                        join pv in contexto.PuntoDeVenta on c.CodPuntoDeVenta equals pv.CodPuntoDeVenta into puntos
+                        from pv in puntos.DefaultIfEmpty()
+                        orderby c.FechaHora descending
+                        select new
+                        {
+                            c.CodUsuarioCajero,
+                            c.NroHabilitacionCajero,
+                            NombreCompleto = pe.Nombre.Trim() + " " + pe.Paterno.Trim() + " " + pe.Materno.Trim(),
+                            c.CodPuntoDeVenta,
+                            Descripcion = pv.Descripcion ?? string.Empty,
+                            PuntoVenta = (pv.Descripcion ?? string.Empty).Trim(),
+                            c.Turno,
+                            c.CotizCompra,
+                            c.Terminal,
+                            c.MontoInicio,
+                            c.FechaHora,
+                            c.AtencionMesa,
+                            c.CodSucursal
+                        };
+
+            return UtilFunciones.ConvertirListaDataTable(query.ToList());
         }
     }
 }

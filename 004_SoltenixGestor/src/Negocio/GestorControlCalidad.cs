@@ -18,6 +18,22 @@ namespace Soltenix.Gestor.Negocio
         /// </summary>
         public DataTable ReporteControlDeCalidad(string pCodUsuario, DateTime pFechaInicio, DateTime pFechaFin, EVNETECEntities contexto)
         {
+            return ConsultaControlCalidad(pCodUsuario, pFechaInicio, pFechaFin, string.Empty, contexto);
+        }
+
+        /// <summary>
+        /// Same rows as ReporteControlDeCalidad, for every user of one branch on one day.
+        /// </summary>
+        public DataTable ControlCalidadList(DateTime pFecha, string pCodSucursal, EVNETECEntities contexto)
+        {
+            return ConsultaControlCalidad(string.Empty, pFecha, pFecha, pCodSucursal, contexto);
+        }
+
+        /// <summary>
+        /// An empty pCodUsuario or pCodSucursal does not filter by that column.
+        /// </summary>
+        private DataTable ConsultaControlCalidad(string pCodUsuario, DateTime pFechaInicio, DateTime pFechaFin, string pCodSucursal, EVNETECEntities contexto)
+        {
             // The date filter compares yyyymmdd strings, so the time of day is ignored and the
             // whole end date is included. For example, a 10 March 23:59 record matches when the
             // range ends on 10 March. A NULL name part makes the whole concatenated name NULL.
@@ -32,6 +48,7 @@ namespace Soltenix.Gestor.Negocio
 			                            INNER JOIN SOLTENIX.StockProducto C ON CD.CodProducto = C.CodProducto
 			                            INNER JOIN SOLTENIX.Personal E ON A.CodUsuario = E.CodUsuario
                             WHERE (A.CodUsuario = @COD_USUARIO OR @COD_USUARIO = '') AND 
+			                            (A.CodSucursal = @COD_SUCURSAL OR @COD_SUCURSAL = '') AND
 			                            CONVERT(VARCHAR(8),A.FechaHora,112)>=CONVERT(VARCHAR(8),@FECHA_INICIO,112) AND
 			                            CONVERT(VARCHAR(8),A.FechaHora,112)<=CONVERT(VARCHAR(8),@FECHA_FINAL,112)
                             ORDER BY E.Nombre + ' ' + E.Paterno + ' ' + E.Materno";
@@ -40,7 +57,8 @@ namespace Soltenix.Gestor.Negocio
             SqlParameter codUsuario = new SqlParameter("COD_USUARIO", pCodUsuario);
             SqlParameter fechaInicio = new SqlParameter("FECHA_INICIO", pFechaInicio);
             SqlParameter fechaFin = new SqlParameter("FECHA_FINAL", pFechaFin);
-            object[] parametros = { codUsuario, fechaInicio, fechaFin };
+            SqlParameter codSucursal = new SqlParameter("COD_SUCURSAL", pCodSucursal);
+            object[] parametros = { codUsuario, fechaInicio, fechaFin, codSucursal };
 
             // Column aliases must match ReporteControlDeCalidadDto property names for SqlQuery to
             // fill them.

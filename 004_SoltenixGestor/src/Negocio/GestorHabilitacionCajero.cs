@@ -63,5 +63,71 @@ namespace Soltenix.Gestor.Negocio
 
             return resultado;
         }
+
+        /// <summary>
+        /// Open sessions (Activo, not Cerrado) of the branch named in Config WC_SUC.
+        /// </summary>
+        public DataTable ObtenerCajerosHabilitados(EVNETECEntities contexto)
+        {
+            return ObtenerCajeros(true, ObtenerSucursalConfig(contexto), contexto);
+        }
+
+        /// <summary>
+        /// Open sessions of every branch: the central database holds the sessions of all of them,
+        /// and CodSucursal (column 9) tells them apart.
+        /// </summary>
+        public DataTable ObtenerCajerosHabilitadosCentral(EVNETECEntities contexto)
+        {
+            return ObtenerCajeros(true, string.Empty, contexto);
+        }
+
+        /// <summary>
+        /// Sessions of the WC_SUC branch that were disabled but not closed (Activo = 0, Cerrado =
+        /// 0). The form reads [0] user code and [2] opening amount to refill it when the same
+        /// cashier is enabled again, so MontoInicio is moved to position 2.
+        /// </summary>
+        public DataTable ObtenerCajerosDesHabilitados(EVNETECEntities contexto)
+        {
+            DataTable resultado = ObtenerCajeros(false, ObtenerSucursalConfig(contexto), contexto);
+            resultado.Columns["MontoInicio"].SetOrdinal(2);
+            return resultado;
+        }
+
+        /// <summary>
+        /// Ten columns, read by position in the forms: [0] user code (value passed to
+        /// DeshabilitaCajero), [1] "code-name" shown, [2] Activo, [3] MontoInicio, [4] Turno (True
+        /// = morning), [5] point-of-sale name, [6] FechaHora; the last three are not read by
+        /// position. An empty pCodSucursal lists every branch. Oldest first, so a form that keeps
+        /// the last match per user keeps the newest session.
+        /// </summary>
+        private DataTable ObtenerCajeros(bool pActivo, string pCodSucursal, EVNETECEntities contexto)
+        {
+            var query = from c in contexto.Cajeros
+                        join pe in contexto.Personal on c.CodUsuarioCajero equals pe.CodUsuario
+                        join pv in contexto.PuntoDeVenta on c.CodPuntoDeVenta equals pv.CodPuntoDeVenta into puntos
+                        from pv in puntos.DefaultIfEmpty()
+                        where c.Activo == pActivo && c.Cerrado == false && (pCodSucursal == string.Empty || c.CodSucursal == pCodSucursal)
+                        orderby c.FechaHora
+                        select new
+                        {
+                            c.CodUsuarioCajero,
+                            NombreMostrar = c.CodUsuarioCajero + "-" + pe.Nombre.Trim() + " " + pe.Paterno.Trim() + " " + pe.Materno.Trim(),
+                            c.Activo,
+                            c.MontoInicio,
+                            c.Turno,
+                            PuntoVenta = (pv.Descripcion ?? string.Empty).Trim(),
+                            c.FechaHora,
+                            c.NroHabilitacionCajero,
+                            c.CodPuntoDeVenta,
+                            c.CodSucursal
+                        };
+
+            return UtilFunciones.ConvertirListaDataTable(query.ToList());
+        }
+
+        private string ObtenerSucursalConfig(EVNETECEntities contexto)
+        {
+            return contexto.Config.Where(c => c.Variable == "WC_SUC").Select(c => c.Valor).First();
+        }
     }
 }

@@ -240,6 +240,27 @@ namespace Soltenix.Gestor.Negocio
             }
         }
 
+        public DataTable ObtieneProveedoresEventos(string pCodProveedor, EVNETECEntities contexto)
+        {
+            // One row per supplier and event with event requests not yet sent (PedidoEventos.Enviado
+            // = 0); an empty supplier code lists every supplier. Unlike
+            // ObtieneDatosPedidosEventosPorProveedor it does not restrict FechaPedido to today, so
+            // FechaPedido is returned for the caller to check.
+            var res = from pe in contexto.PedidoEventos
+                      join p in contexto.Proveedores on pe.CodProveedor equals p.CodProveedor
+                      where pe.Enviado == false && (pCodProveedor == string.Empty || pe.CodProveedor == pCodProveedor)
+                      select new
+                      {
+                          p.CodProveedor, p.NombreProveedor, pe.CodEvento, pe.Eventos.NombreEvento, pe.Eventos.FechaPedido
+                      };
+
+            var datos = res.Distinct().ToList();
+
+            var tabla = UtilFunciones.ConvertirListaDataTable(datos);
+
+            return tabla;
+        }
+
         public DataTable ObtieneSucursalesPorProveedor(string pCodProveedor, DateTime pFecha,
             EVNETECEntities contexto)
         {

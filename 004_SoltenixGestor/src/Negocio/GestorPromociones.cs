@@ -14,7 +14,7 @@ namespace Soltenix.Gestor.Negocio
         public List<PromocionesLista> ObtenerListaPromociones(EVNETECEntities contexto)
         {
             List<PromocionesLista> lista = new List<PromocionesLista>();
-            List<Promociones> elementos = contexto.Promociones.ToList();
+            List<Soltenix.Poco.Entity_Manager.Promociones> elementos = contexto.Promociones.ToList();
 
             foreach (var item in elementos)
             {

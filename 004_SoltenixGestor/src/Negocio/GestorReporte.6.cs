@@ -343,6 +343,14 @@ namespace Soltenix.Gestor.Negocio
             return pObjetoDto;
         }
 
+        /// <summary>
+        /// The lines of an online-paid invoice are the same invoice lines as for a QR payment.
+        /// </summary>
+        public List<RepPagoQrDetalleDto> ReporteTipoPagoOnLineDetallado<RepPagoQrDetalleDto>(string pSucursal, int pIdfactura, EVNETECEntities contexto)
+        {
+            return ReportePagosQRDetallado<RepPagoQrDetalleDto>(pSucursal, pIdfactura, contexto);
+        }
+
         public List<RepFacManualDto> BuscaFacturasManuales<RepFacManualDto>(string pNum_Autorizacion, string pFactura, string psuc, DateTime pfecha, EVNETECEntities contexto)
         {
 

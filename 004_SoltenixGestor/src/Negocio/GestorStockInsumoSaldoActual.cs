@@ -92,7 +92,7 @@ namespace Soltenix.Gestor.Negocio
                                                 {
                                                     r.CodProducto,
                                                     r.CodInsumo,
-                                                        Cantidad = decimal.Round((pCantidad * r.Cantidad) / p.CantidadReferencia, 4),
+                                                        Cantidad = decimal.Round((decimal)((pCantidad * r.Cantidad) / p.CantidadReferencia), 4),
                                                 };
 
                     var resultadoList = resultado.ToList();

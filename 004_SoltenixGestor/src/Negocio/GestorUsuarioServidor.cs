@@ -16,6 +16,36 @@ namespace Soltenix.Gestor.Negocio
 {
     public class GestorUsuarioServidor : IGestorUsuarioServidor
     {
+        /// <summary>
+        /// User-to-server assignments with the user's name, server and region. pSoloCodigo true
+        /// matches the user code exactly; false matches pFiltro anywhere in "code name paterno
+        /// materno", so an empty filter lists every assignment.
+        /// </summary>
+        public List<DatosUsuarioServidorDto> ObtenerDatosUsuarioServidor(string pFiltro, bool pSoloCodigo, EVNETECEntities contexto)
+        {
+            var queryUsuarios = from us in contexto.UsuarioServidores
+                                join pe in contexto.Personal on us.CodUsuario equals pe.CodUsuario
+                                join s in contexto.Servidores on us.IdServidor equals s.IdServidor
+                                join r in contexto.Regiones on us.IdRegion equals r.IdRegion
+                                let nombre = pe.Nombre.Trim() + " " + pe.Paterno.Trim() + " " + pe.Materno.Trim()
+                                where (pSoloCodigo && us.CodUsuario == pFiltro) || (!pSoloCodigo && (us.CodUsuario + " " + nombre).Contains(pFiltro))
+                                orderby us.CodUsuario
+                                select new
+                                {
+                                    us.CodUsuario,
+                                    Nombre = nombre,
+                                    s.NombreServidor,
+                                    us.IpServidor,
+                                    r.NombreRegion,
+                                    us.Activo,
+                                    us.IdRegion,
+                                    us.IdServidor
+                                };
+            var usuarios = UtilFunciones.TransformarIQueryableADto<DatosUsuarioServidorDto>(queryUsuarios).ToList();
+
+            return usuarios;
+        }
+
         public List<ServidoresDto> ObtenerRegionServidores(byte pIdRegion, EVNETECEntities contexto)
         {
             // The inner join keeps only servers whose region row exists, and a region id with no

@@ -46,6 +46,7 @@ namespace Soltenix.Poco.Entity_Manager
         public string Tarjeta { get; set; }
         public System.DateTime FechaInicio { get; set; }
         public string CodSap { get; set; }
+        public Nullable<bool> ClienteCorporativo { get; set; }
         public virtual TipoCliente TipoCliente { get; set; }
         public virtual ICollection<ClientesDelivery> ClientesDelivery { get; set; }
         public virtual ICollection<ClientesEventual> ClientesEventual { get; set; }

@@ -1,8 +1,11 @@
+using Soltenix.Comun.Utils;
 using Soltenix.Gestor.Interfaces.Arboles;
 using Soltenix.Poco.Entity_Manager;
 using Soltenix.Poco.Modelos;
+using Soltenix.Poco.Modelos.Arboles;
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 
@@ -219,6 +222,69 @@ namespace Soltenix.Gestor.Negocio.Arboles
                 Item = contexto.Database.SqlQuery<StockInsumoSaldoActualDto>(SQLComando).ToList();
 
             return Item;
+        }
+
+        public List<StockInsumoDto> ObtenerStockInsumosEnReceta(string pCodSucursal, EVNETECEntities contexto)
+        {
+            return ObtenerStockInsumosEnReceta(string.Empty, pCodSucursal, contexto);
+        }
+
+        public List<StockInsumoDto> ObtenerStockInsumosEnRecetaCentral(string pCodSucursal, EVNETECEntities contexto)
+        {
+            return ObtenerStockInsumosEnReceta("Central", pCodSucursal, contexto);
+        }
+
+        public DataTable StockInsumoSaldos(string pCodSuc, string pArticulo, EVNETECEntities contexto)
+        {
+            return StockInsumoSaldos(string.Empty, pCodSuc, pArticulo, contexto);
+        }
+
+        public DataTable StockInsumoSaldosCentral(string pCodSuc, string pArticulo, EVNETECEntities contexto)
+        {
+            return StockInsumoSaldos("Central", pCodSuc, pArticulo, contexto);
+        }
+
+        /// <summary>
+        /// Supplies used in at least one recipe that have a balance row at the branch (an empty
+        /// branch code matches every branch), with both unit names. pSufijo "" reads StockInsumo
+        /// and RecetasDetalle; "Central" reads StockInsumoCentral and RecetasDetalleCentral. The
+        /// balance table is the same for both, as in ObtieneStockInsumosSaldoActualCentral. The
+        /// suffix is concatenated into the SQL, so it must stay one of these two literals.
+        /// </summary>
+        private List<StockInsumoDto> ObtenerStockInsumosEnReceta(string pSufijo, string pCodSucursal, EVNETECEntities contexto)
+        {
+            string SQLComando = string.Format(@"SELECT S.*, U.DescripcionUnidad as Unidad, U2.DescripcionUnidad as Unidad2 FROM SOLTENIX.StockInsumo{0} S
+                            LEFT JOIN SOLTENIX.Unidades U ON S.CodUnidad = U.CodUnidad
+                            LEFT JOIN SOLTENIX.Unidades U2 ON S.CodUnidad2 = U2.CodUnidad
+                            WHERE S.CodInsumo IN (SELECT CodInsumo FROM SOLTENIX.RecetasDetalle{0})
+                            AND S.CodInsumo IN (SELECT CodInsumo FROM SOLTENIX.StockInsumoSaldoActual WHERE CodSucursal = @chrCodSucursal OR @chrCodSucursal = '')
+                            ORDER BY S.CodInsumo", pSufijo);
+
+            SqlParameter pCodSucursal2 = new SqlParameter("chrCodSucursal", pCodSucursal);
+            List<StockInsumoDto> Item = contexto.Database.SqlQuery<StockInsumoDto>(SQLComando, pCodSucursal2).ToList();
+            return Item;
+        }
+
+        /// <summary>
+        /// Current balance, minimum and maximum of each supply of the branch whose name contains
+        /// pArticulo, with its family (the parent's name) and unit; same pSufijo rule as above.
+        /// </summary>
+        private DataTable StockInsumoSaldos(string pSufijo, string pCodSuc, string pArticulo, EVNETECEntities contexto)
+        {
+            string SQLComando = string.Format(@"SELECT ltrim(rtrim(F.Articulo)) AS Familia, ltrim(rtrim(A.CodInsumo)) AS CodInsumo,
+                                ltrim(rtrim(S.Articulo)) AS Articulo, U.DescripcionUnidad, A.Cantidad, A.StockMinimo, A.StockMaximo,
+                                ltrim(rtrim(S.CodSap)) AS CodSap, S.CodInsumoPadre, ISNULL(S.Activo, 0) AS Activo
+                            FROM SOLTENIX.StockInsumoSaldoActual A
+                            INNER JOIN SOLTENIX.StockInsumo{0} S ON A.CodInsumo = S.CodInsumo
+                            LEFT JOIN SOLTENIX.StockInsumo{0} F ON S.CodInsumoPadre = F.CodInsumo
+                            LEFT JOIN SOLTENIX.Unidades U ON S.CodUnidad = U.CodUnidad
+                            WHERE A.CodSucursal = @chrCodSucursal AND S.Articulo LIKE '%' + @vchArticulo + '%'
+                            ORDER BY S.CodInsumoPadre, S.CodSap", pSufijo);
+
+            SqlParameter pCodSucursal2 = new SqlParameter("chrCodSucursal", pCodSuc);
+            SqlParameter pArticulo2 = new SqlParameter("vchArticulo", pArticulo);
+            List<DatosIngresosMercaderiaDto> Item = contexto.Database.SqlQuery<DatosIngresosMercaderiaDto>(SQLComando, pCodSucursal2, pArticulo2).ToList();
+            return UtilFunciones.ConvertirListaDataTable(Item);
         }
     }
 }
