@@ -243,7 +243,7 @@ namespace Soltenix.App.Formularios
 
                         ObtenerRequestSfeControlFacturasKrakenrequest();
 
-                        ResultadoDto resultadoDto = _FacturacionManager.Sfe_ControlFacturasKrakenInsertUpdate(_Sfe_ControlFacturasKrakenDto, operation: 1);
+                        ResultadoDto resultadoDto = _FacturacionManager.Sfe_ControlFacturasKrakenInsertUpdate(_Sfe_ControlFacturasKrakenDto, pOpciones: 1);
 
                         bool exito = true;
 
@@ -378,7 +378,7 @@ namespace Soltenix.App.Formularios
 
                                 // Operation 2 updates the control row after the invoice is stored
                                 // and before it is printed.
-                                resultadoDto = _FacturacionManager.Sfe_ControlFacturasKrakenInsertUpdate(_Sfe_ControlFacturasKrakenDto, operation: 2);
+                                resultadoDto = _FacturacionManager.Sfe_ControlFacturasKrakenInsertUpdate(_Sfe_ControlFacturasKrakenDto, pOpciones: 2);
 
                                 int strNumCanje = int.Parse(facturaResult.Rows[0]["NumCanje"].ToString());
                                 int intcomanda = int.Parse(facturaResult.Rows[0]["Comanda"].ToString());

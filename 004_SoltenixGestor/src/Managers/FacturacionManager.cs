@@ -827,6 +827,89 @@ namespace Soltenix.Gestor.Managers
         }
 
         /// <summary>
+        /// Saves the whole sale (VentaDto: header, lines, ingredient use, statistics, table
+        /// assignments, transaction types, company/online payment links and the electronic-invoice
+        /// response) as one JSON document through spVentaInsertUpdate, inside one transaction. It
+        /// returns the same printable rows as GrabaFacturaJson (InsertFacturDto, one per line). A
+        /// missing row or IdFactur == 0 means failure, with Llave carrying the message; Comanda
+        /// 2627/2601 (duplicate key) rolls back and retries with pContador - 1.
+        /// </summary>
+        public DataTable GrabaVentaJson(VentaDto pVentaDto, int pNroPedidoDelivery, int pNumComanda, int pEstadoOrigen, bool pActivaSfe, int pContador = 5)
+        {
+            using (EVNETECEntities _Contexto = new EVNETECEntities(_CadenaConexion))
+            {
+                using (var dbContextTransaction = _Contexto.Database.BeginTransaction())
+                {
+                    try
+                    {
+                        string strSQL = @"  EXEC  [SOLTENIX].[spVentaInsertUpdate]  @pEntidad, @pOpciones, @pNroPedidoDelivery, @pNumComanda, @pEstadoOrigen, @pSfe";
+                        SqlParameter PEntidad = new SqlParameter("@pEntidad", SerializarJson.Serializar(pVentaDto));
+                        SqlParameter POpciones = new SqlParameter("@pOpciones", 1);
+                        SqlParameter PNroPedidoDelivery = new SqlParameter("@pNroPedidoDelivery", pNroPedidoDelivery);
+                        SqlParameter PNumComanda = new SqlParameter("@pNumComanda", pNumComanda);
+                        SqlParameter PEstadoOrigen = new SqlParameter("@pEstadoOrigen", pEstadoOrigen);
+                        SqlParameter PSfe = new SqlParameter("@pSfe", pActivaSfe);
+                        object[] parameters = new object[] { PEntidad, POpciones, PNroPedidoDelivery, PNumComanda, PEstadoOrigen, PSfe };
+                        var devolverResultado = _Contexto.Database.SqlQuery<InsertFacturDto>(strSQL, parameters).ToList();
+                        var pResultado = devolverResultado.FirstOrDefault();
+                        if (pResultado == null || pResultado.IdFactur == 0)
+                            if (pResultado != null && (pResultado.Comanda == 2627 || pResultado.Comanda == 2601))
+                                throw new DbUpdateException(pResultado.Llave);
+                            else
+                                throw new Exception(pResultado == null ? "spVentaInsertUpdate no devolvio la venta grabada" : pResultado.Llave);
+
+                        dbContextTransaction.Commit();
+                        return Soltenix.Comun.Utils.UtilFunciones.ConvertirListaDataTable(devolverResultado);
+                    }
+                    catch (DbUpdateException ex)
+                    {
+                        dbContextTransaction.Rollback();
+                        if (pContador > 0)
+                            return GrabaVentaJson(pVentaDto, pNroPedidoDelivery, pNumComanda, pEstadoOrigen, pActivaSfe, pContador - 1);
+                        throw new DbUpdateException(ex.Message);
+                    }
+                    catch (Exception ex)
+                    {
+                        dbContextTransaction.Rollback();
+                        throw new Exception(ex.Message);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Records an external (FarmaCorp) voucher redeemed as a receivable through
+        /// spValesExternosInsertUpdate; pOpciones 1 inserts it. The sale is already decided when
+        /// this runs, so like InsertaLogKraken it never throws: a failure rolls back and comes
+        /// back as Success = -2 with the message.
+        /// </summary>
+        public ResultadoDto GrabaValeExternoFarmaCorp(ValesExternosDto pValesExternosDto, int pOpciones)
+        {
+            using (EVNETECEntities _Contexto = new EVNETECEntities(_CadenaConexion))
+            {
+                using (var dbContextTransaction = _Contexto.Database.BeginTransaction())
+                {
+                    try
+                    {
+                        string strSQL = @"  EXEC  [SOLTENIX].[spValesExternosInsertUpdate]  @pEntidad, @pOpciones";
+                        SqlParameter PEntidad = new SqlParameter("@pEntidad", SerializarJson.Serializar(pValesExternosDto));
+                        SqlParameter POpciones = new SqlParameter("@pOpciones", pOpciones);
+                        var pResultado = _Contexto.Database.SqlQuery<ResultadoDto>(strSQL, PEntidad, POpciones).FirstOrDefault();
+                        if (pResultado == null || pResultado.Success != 0)
+                            throw new Exception(pResultado == null ? "spValesExternosInsertUpdate no devolvio resultado" : pResultado.MensajeError);
+                        dbContextTransaction.Commit();
+                        return pResultado;
+                    }
+                    catch (Exception ex)
+                    {
+                        dbContextTransaction.Rollback();
+                        return new ResultadoDto() { Data = "", MensajeError = ex.Message, Success = -2 };
+                    }
+                }
+            }
+        }
+
+        /// <summary>
         /// Adds pCantidad, which can be negative, to the Saldo of the first EmpresaProducto with
         /// that code. pIdProductoQR is not used. A missing product throws inside the try, rolls
         /// back, and returns false.
@@ -1233,12 +1316,55 @@ namespace Soltenix.Gestor.Managers
         }
 
         /// <summary>
-        /// Builds the electronic-invoice receipt from the request sent to the invoicing service
-        /// plus local data. Totals come from the request details. The QR encodes UrlParaQr as
-        /// given.
+        /// Prints the full electronic-invoice receipt (unless ReimprimirFactura) and returns its
+        /// text for the digital copy. With pImprimeTextoPie (config WIMP_TEXTPIEFAC) the active
+        /// footer texts pConfigImpresionFacturaDtos are added to the footer.
         /// </summary>
         public DataTable ImprimirFacturaSfe(FacturaRequestKrakenDto pFacturaRequestKrakenDto,
-                DatosComplementoImpresionDto pDatosComplementoImpresionDto)
+                DatosComplementoImpresionDto pDatosComplementoImpresionDto,
+                List<ConfigImpresionFacturaDto> pConfigImpresionFacturaDtos,
+                bool pImprimeTextoPie)
+        {
+            return ArmaFacturaSfe(pFacturaRequestKrakenDto, pDatosComplementoImpresionDto, pConfigImpresionFacturaDtos, pImprimeTextoPie, false, true);
+        }
+
+        /// <summary>
+        /// Prints the short receipt (the "factura corta" option): one row per item, no branch
+        /// address or phone, no payment breakdown, change, tax-credit line or promotion text.
+        /// Nothing is returned; the digital copy comes from GeneraCopiaDigital.
+        /// </summary>
+        public void ImprimirFacturaSfeRecortado(FacturaRequestKrakenDto pFacturaRequestKrakenDto,
+                DatosComplementoImpresionDto pDatosComplementoImpresionDto,
+                List<ConfigImpresionFacturaDto> pConfigImpresionFacturaDtos,
+                bool pImprimeTextoPie)
+        {
+            ArmaFacturaSfe(pFacturaRequestKrakenDto, pDatosComplementoImpresionDto, pConfigImpresionFacturaDtos, pImprimeTextoPie, true, true);
+        }
+
+        /// <summary>
+        /// Builds the full receipt without printing or cutting: the table (detalle, grafico,
+        /// pie1, pie2) and c:\xmlpos\codigoqr.jpg that the form writes into the PDF copy.
+        /// </summary>
+        public DataTable GeneraCopiaDigital(FacturaRequestKrakenDto pFacturaRequestKrakenDto,
+                DatosComplementoImpresionDto pDatosComplementoImpresionDto,
+                List<ConfigImpresionFacturaDto> pConfigImpresionFacturaDtos,
+                bool pImprimeTextoPie)
+        {
+            return ArmaFacturaSfe(pFacturaRequestKrakenDto, pDatosComplementoImpresionDto, pConfigImpresionFacturaDtos, pImprimeTextoPie, false, false);
+        }
+
+        /// <summary>
+        /// Builds the electronic-invoice receipt from the request sent to the invoicing service
+        /// plus local data. Totals come from the request details. The QR encodes UrlParaQr as
+        /// given. The returned text (ticket) is always the full invoice; pRecortado shortens only
+        /// the printed ticket, and pImprimir false builds without printing or cutting.
+        /// </summary>
+        private DataTable ArmaFacturaSfe(FacturaRequestKrakenDto pFacturaRequestKrakenDto,
+                DatosComplementoImpresionDto pDatosComplementoImpresionDto,
+                List<ConfigImpresionFacturaDto> pConfigImpresionFacturaDtos,
+                bool pImprimeTextoPie,
+                bool pRecortado,
+                bool pImprimir)
         {
             var pNumFactura = pFacturaRequestKrakenDto.invoiceNumber;
             decimal pSubTotalVenta = 0, pSubTotalEnBaseDescuento = 0, diccionarioCanjeGrati = 0;
@@ -1286,8 +1412,11 @@ namespace Soltenix.Gestor.Managers
             p1.AddHeaderLine(pDatosComplementoImpresionDto.NombreEmpresa);
             ticket.TextoCentro(pDatosComplementoImpresionDto.NombreEmpresa);
             p1.AddBoldHeaderLine("Sucursal " + pFacturaRequestKrakenDto.branchNumber.ToString());
-            p1.AddHeaderLine(pDatosComplementoImpresionDto.DireccionSucursal.Trim());
-            p1.AddHeaderLine("Telef. " + pDatosComplementoImpresionDto.TelefonoSucursal.Trim() + " " + pDatosComplementoImpresionDto.CiudadSucursal + " - Bolivia");
+            if (!pRecortado)
+            {
+                p1.AddHeaderLine(pDatosComplementoImpresionDto.DireccionSucursal.Trim());
+                p1.AddHeaderLine("Telef. " + pDatosComplementoImpresionDto.TelefonoSucursal.Trim() + " " + pDatosComplementoImpresionDto.CiudadSucursal + " - Bolivia");
+            }
             p1.AddHeaderLine("FACTURA");
             p1.AddHeaderLine("(Con derecho a Crédito Fiscal)");
             p1.AddHeaderLine("----------------------------------------");
@@ -1338,7 +1467,12 @@ namespace Soltenix.Gestor.Managers
                     pArticuloDetalle = item.concept.ToString().Trim().Substring(0, 23);
                 else
                     pArticuloDetalle = item.concept.ToString().Trim();
-                p1.AddItemSfe(p1.textoDecimal(item.quantity),
+                // The short ticket prints one classic row per item (quantity, concept, unit
+                // price, subtotal) instead of the three-row SFE block.
+                if (pRecortado)
+                    p1.AddItem(p1.textoDecimal(item.quantity), pArticuloDetalle, p1.textoDecimal(item.subtotal), p1.textoDecimal(item.unitPrice));
+                else
+                    p1.AddItemSfe(p1.textoDecimal(item.quantity),
                             item.productCode.Trim(),
                             pArticuloDetalle,
                             p1.textoDecimal(item.unitPrice),
@@ -1367,7 +1501,10 @@ namespace Soltenix.Gestor.Managers
                 diccionario = diccionarioproducto;
             string _Diccionario = pDatosComplementoImpresionDto.UrlParaQr;
             Soltenix.Comun.Utils.UtilFunciones.generaQR(_Diccionario, 2, 15, @"c:\xmlpos\");
-            p1.HeaderImage = Image.FromFile(@"C:\xmlpos\codigoqr.jpg");
+            // Image.FromFile locks the file until PrintTicket disposes the image, so it is loaded
+            // only when the ticket is printed.
+            if (pImprimir && !pDatosComplementoImpresionDto.ReimprimirFactura)
+                p1.HeaderImage = Image.FromFile(@"C:\xmlpos\codigoqr.jpg");
 
             // When the discount covers the whole sale or a voucher was used, the gross is shown as
             // the subtotal. Otherwise the subtotal is already net of the discount.
@@ -1390,31 +1527,34 @@ namespace Soltenix.Gestor.Managers
             p1.AddTotal("MONTO A PAGAR:        Bs. ", p1.textoDecimal((decimal)diccionario));
             ticket.AgregaTotales("MONTO A PAGAR:        Bs. ", diccionario);
             // The tax-credit line always repeats the amount payable.
-            p1.AddTotal("CREDITO FISCAL:       Bs. ", p1.textoDecimal((decimal)diccionario));
-            ticket.AgregaTotales("CREDITO FISCAL:       Bs. ", diccionario);
+            if (!pRecortado)
+            {
+                p1.AddTotal("CREDITO FISCAL:       Bs. ", p1.textoDecimal((decimal)diccionario));
+                ticket.AgregaTotales("CREDITO FISCAL:       Bs. ", diccionario);
+            }
             decimal diccionarioLL = Convert.ToDecimal(pEfectivo);
             decimal diccionario1 = Convert.ToDecimal(pTarjeta);
             decimal pDescripcion = (valesMonto > 0) ? valesMonto : Convert.ToDecimal(pDescuento);
             decimal diccionario2 = Convert.ToDecimal(pCuentasxCobrar);
             decimal pDatos = pDatosComplementoImpresionDto.Cambio;
-            if (diccionarioLL != 0)
+            if (diccionarioLL != 0 && !pRecortado)
             {
                 p1.AddTotal("EFECTIVO:             Bs. ", p1.textoDecimal((decimal)diccionarioLL));
                 ticket.AgregaTotales("EFECTIVO:             Bs. ", (double)diccionarioLL);
             }
-            if (diccionario1 != 0)
+            if (diccionario1 != 0 && !pRecortado)
             {
                 p1.AddTotal("Tarjeta:              Bs. ", p1.textoDecimal((decimal)diccionario1));
                 ticket.AgregaTotales("Tarjeta:              Bs. ", (double)diccionario1);
             }
-            if (diccionario2 != 0)
+            if (diccionario2 != 0 && !pRecortado)
             {
                 p1.AddTotal("Cuentas por Cobrar:   Bs. ", p1.textoDecimal((decimal)diccionario2));
                 ticket.AgregaTotales("Cuentas por Cobrar:   Bs. ", (double)diccionario2);
             }
 
             // Change is suppressed for fully discounted sales, voucher sales and receivable sales.
-            if (pDatos != 0 && diccionario2 == 0 && Convert.ToDouble(pDescuento) != diccionarioproducto && valesMonto <= 0)
+            if (pDatos != 0 && diccionario2 == 0 && Convert.ToDouble(pDescuento) != diccionarioproducto && valesMonto <= 0 && !pRecortado)
             {
                 p1.AddTotal("CAMBIO:               Bs. ", p1.textoDecimal(pDatos));
                 ticket.AgregaTotales("CAMBIO:               Bs. ", (double)pDatos);
@@ -1432,6 +1572,7 @@ namespace Soltenix.Gestor.Managers
             logo.Image = new Bitmap(@"c:\xmlpos\codigoqr.jpg");
             System.IO.MemoryStream qrGrafico = new MemoryStream();
             logo.Image.Save(qrGrafico, System.Drawing.Imaging.ImageFormat.Jpeg);
+            logo.Image.Dispose();
             dr["grafico"] = qrGrafico.GetBuffer();
             ticket.ticket = "";
             p1.AddFooterLine("");
@@ -1481,7 +1622,7 @@ namespace Soltenix.Gestor.Managers
                 ticket.ImpresionInicio("envío con su proveedor o en la página ");
                 ticket.ImpresionInicio("web www.impuestos.gob.bo\"");
             }
-            if (pDatosComplementoImpresionDto.ImpLeyendaPromo)
+            if (pDatosComplementoImpresionDto.ImpLeyendaPromo && !pRecortado)
             {
                 p1.AddFooterLine("");
                 p1.AddFooterLine("  ************************************  ");
@@ -1495,6 +1636,17 @@ namespace Soltenix.Gestor.Managers
                 ticket.TextoIzquierda("       recibe una tarjeta de raspa      ");
                 ticket.TextoIzquierda("          y gana con tu factura         ");
                 ticket.TextoIzquierda("  ************************************  ");
+            }
+            // WIMP_TEXTPIEFAC: the footer texts of the active TextoFactura, one line per Seccion.
+            if (pImprimeTextoPie && pConfigImpresionFacturaDtos != null)
+            {
+                p1.AddFooterLine("");
+                ticket.AgregaSaltoLinea();
+                foreach (var item in pConfigImpresionFacturaDtos.OrderBy(c => c.IdTexto).ThenBy(c => c.Seccion))
+                {
+                    p1.AddFooterLine(p1.centrarTexto(item.TextoLinea));
+                    ticket.TextoCentro(item.TextoLinea);
+                }
             }
             dr["pie1"] = ticket.ticket;
             ticket.ticket = "";
@@ -1527,9 +1679,9 @@ namespace Soltenix.Gestor.Managers
             }
             ticket.ticket = "";
 
-            if (!pDatosComplementoImpresionDto.ReimprimirFactura)
-                p1.PrintTicket(p1.NombreImpresora(), pTipoImpresion: true);
-            if (pDatosComplementoImpresionDto.PuntoVenta != "PEDIDOS" && !pDatosComplementoImpresionDto.ReimprimirFactura)
+            if (pImprimir && !pDatosComplementoImpresionDto.ReimprimirFactura)
+                p1.PrintTicket(p1.NombreImpresora(), pTipoImpresion: !pRecortado);
+            if (pImprimir && pDatosComplementoImpresionDto.PuntoVenta != "PEDIDOS" && !pDatosComplementoImpresionDto.ReimprimirFactura)
                 ticket.CortaTicket();
             tabla = detalle;
 
@@ -1662,14 +1814,56 @@ namespace Soltenix.Gestor.Managers
             string Sucursal,
             double Descuento)
         {
+            ImprimeCuentasPorCobrar(dtDetalle, "CUENTAS POR COBRAR", Sitio, NomUsuario, FechaHora, NumeroFactura, NombreSolicitante, null, Sucursal, Descuento);
+        }
+
+        /// <summary>
+        /// Prints the receivable slip of a sale paid with an external (FarmaCorp) voucher: the
+        /// receivable slip with the convenio customer and order in the header, and the name and
+        /// CI of whoever redeemed the voucher under the signature line.
+        /// </summary>
+        public void ImpresionValesExternosCXC(DataTable dtDetalle,
+            string CiCliente,
+            string NomCliente,
+            int Comanda,
+            string Sitio,
+            string NomUsuario,
+            DateTime FechaHora,
+            int NumeroFactura,
+            string NombreVoucher,
+            string Sucursal,
+            double Descuento)
+        {
+            ImprimeCuentasPorCobrar(dtDetalle, "VALE EXTERNO - CUENTAS POR COBRAR", Sitio, NomUsuario, FechaHora, NumeroFactura, NombreVoucher, CiCliente, Sucursal, Descuento,
+                "Cliente: " + NomCliente, "Pedido: " + Comanda.ToString());
+        }
+
+        /// <summary>
+        /// Shared body of the receivable slips. LineasEncabezado go centred under the invoice
+        /// number; CiSolicitante, when given, is printed under the signer's name.
+        /// </summary>
+        private void ImprimeCuentasPorCobrar(DataTable dtDetalle,
+            string Titulo,
+            string Sitio,
+            string NomUsuario,
+            DateTime FechaHora,
+            int NumeroFactura,
+            string NombreSolicitante,
+            string CiSolicitante,
+            string Sucursal,
+            double Descuento,
+            params string[] LineasEncabezado)
+        {
             double totalCompra = 0;
             Soltenix.Comun.Utils.UtilFunciones.CreaTicket ticket = new Soltenix.Comun.Utils.UtilFunciones.CreaTicket(true, "");
             ticket.TextoCentro(Sucursal);
-            ticket.TextoCentro("CUENTAS POR COBRAR");
+            ticket.TextoCentro(Titulo);
             ticket.TextoCentro("Sitio: " + Sitio);
             ticket.TextoCentro("Usuario: " + NomUsuario);
             ticket.TextoCentro(FechaHora.ToShortDateString() + " " + FechaHora.ToLongTimeString());
             ticket.TextoCentro("Nro. Factura: " + NumeroFactura.ToString());
+            foreach (string linea in LineasEncabezado)
+                ticket.TextoCentro(linea);
             ticket.LineasGuion();
             ticket.EncabezadoVenta(false);
             ticket.LineasGuion();
@@ -1694,6 +1888,8 @@ namespace Soltenix.Gestor.Managers
             ticket.TextoCentro("FIRMA");
             ticket.TextoCentro("NOMBRES Y APELLIDOS:");
             ticket.TextoCentro(NombreSolicitante);
+            if (!string.IsNullOrEmpty(CiSolicitante))
+                ticket.TextoCentro("C.I.: " + CiSolicitante);
             ticket.ImprimirTodo();
             ticket.CortaTicket();
         }
