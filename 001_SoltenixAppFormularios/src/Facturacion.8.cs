@@ -188,7 +188,7 @@ namespace Soltenix.App.Formularios
                     lsProducto = stockProducto.Articulo;
                     lsProductoSalida = lsProducto;
                     // First throws if the stock manager returns no rows for this code.
-                    string lsPrecio = _StockManager.FiltrarDatosStock<StockProductoDto>(stockProducto.CodProducto).First().Precio.ToString();
+                    string lsPrecio = _StockManager.FiltrarDatosStock<StockProductoDto>(stockProducto.CodProducto, false).First().Precio.ToString();
 
                     // The product coded _WC_PROD_COSTO takes its price from CostoDeEnvioDelivery
                     // instead of the stock list.

@@ -35,7 +35,7 @@ namespace Soltenix.App.Formularios
             {
                 // Pings the server of branch "00" with a 100 ms timeout. Any exception returns
                 // false, including a missing branch row, where FirstOrDefault gives null.
-                string DireccionIP = _SucursalesManager.FiltrarDatosSucursal<SucursalDto>("00")
+                string DireccionIP = _SucursalesManager.FiltrarDatosSucursal<SucursalDto>("00", false)
                     .FirstOrDefault().Servidor;
                 PingReply PingResul = pingSender.Send(DireccionIP, 100);
                 if (PingResul.Status == IPStatus.Success)
@@ -399,7 +399,7 @@ namespace Soltenix.App.Formularios
                 NitValido = this.NitValidoSin,
                 EsNit = TipoDocumentoIdentidad == (int)Enumeraciones.TipoDocumentoIdentidad.NIT,
             };                
-            int mensaje = _ClientesEventualManager.Sp_ClientesEventualInsertUpdate(entity, 1);
+            _ClientesEventualManager.Sp_ClientesEventualInsertUpdate(entity, 1);
         }
 
         //Verifica si la cantidad de caracteres es mayor a 15 para hacer saltos de linea

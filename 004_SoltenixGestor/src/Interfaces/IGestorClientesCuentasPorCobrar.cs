@@ -24,5 +24,10 @@ namespace Soltenix.Gestor.Interfaces
         /// </summary>
         List<ClienteCxCDatosPorCodigoDto> ObtieneDatodClienteCxCPorCodigo(string pBuscarDato, int pTipoDatoBuscar, EVNETECEntities contexto);
         List<ClienteCxCDatosPorCodigoDto> spClientesCuentasPorCobrarConsultas(string pBuscarDato, int pTipoDatoBuscar, EVNETECEntities contexto);
+        /// <summary>
+        /// Writes one log row (pEntidad is a LogValesExternosCanjeadosCxCDtos as JSON) of a call to
+        /// the external-voucher service.
+        /// </summary>
+        ResultadoDto spLogValesExternosCanjeadosCxCInsertUpdate(int pOpciones, string pEntidad, EVNETECEntities contexto);
     }
 }

@@ -23,5 +23,15 @@ namespace Soltenix.Gestor.Interfaces
         /// Returns only a table structure, for filling rows before a bulk write.
         /// </summary>
         DataTable ProductoQrTransaccionesTempEstructura(EVNETECEntities contexto);
+        /// <summary>
+        /// Bank QR lookups: 1 web-service settings by code, 2 business code of a branch, 3 one QR
+        /// by "branch|id". Data holds one JSON object, or null when nothing matches.
+        /// </summary>
+        ResultadoDto spPagosQrBcpConsultas(int pOpciones, string pBusqueda, EVNETECEntities contexto);
+        /// <summary>
+        /// Writes a bank QR (QrResponseDto as JSON): 1 new, 2 and 5 state, 3 local copy (Data
+        /// returns the new correlation id), 4 ties it to its invoice.
+        /// </summary>
+        ResultadoDto spPagosQrBcpInsertUpdate(int pOpciones, string pEntidad, EVNETECEntities contexto);
     }
 }

@@ -1,4 +1,5 @@
 using Soltenix.Poco.Entity_Manager;
+using Soltenix.Poco.Modelos;
 using System;
 using System.Collections.Generic;
 
@@ -107,5 +108,33 @@ namespace Soltenix.Gestor.Interfaces
         /// The modification-history report is filtered by branch and date range only.
         /// </summary>
         List<ValeHisModifiDto> ReporteHistModificacionVales<ValeHisModifiDto>(DateTime pfechaIni, DateTime pfechaFin, string pSucursal, EVNETECEntities contexto);
+
+        /// <summary>
+        /// Clients holding vouchers that are neither redeemed nor voided, as code and name.
+        /// </summary>
+        List<AyudaBusquedaDto> ObtenerCliente(EVNETECEntities contexto);
+
+        /// <summary>
+        /// The releases (series, release number, start date, backing invoice) of a client that
+        /// still hold vouchers neither redeemed nor voided.
+        /// </summary>
+        List<ValesSeriesClienteDto> ObtenerValesSeries(string pCodCliente, EVNETECEntities contexto);
+
+        /// <summary>
+        /// The unvoided vouchers of one release, redeemed ones included.
+        /// </summary>
+        List<DatosValesLiberadosSerieDto> ObtenerdatosValesLiberados(string pCodCliente, string pCodReferencia, DateTime pFechaInicio, int pFacturaRespaldo, int pNumLiberado, EVNETECEntities contexto);
+
+        /// <summary>
+        /// Voids voucher pCodVale of the release, or with pCodVale 0 the whole release (only when
+        /// none of it is redeemed), and drops it from the current table. Returns the vouchers
+        /// voided.
+        /// </summary>
+        int AnulaValesLiberados(string pCodCliente, string pCodReferencia, int pNumLiberado, DateTime pFechaInicio, int pFacturaRespaldo, int pCodVale, EVNETECEntities contexto);
+
+        /// <summary>
+        /// pEntidad is a LogAnulacionAuditoriaDto as JSON; option 1 inserts it.
+        /// </summary>
+        ResultadoDto spLogAnulacionAuditoriaInsertUpdate(int pOpciones, string pEntidad, EVNETECEntities contexto);
     }
 }

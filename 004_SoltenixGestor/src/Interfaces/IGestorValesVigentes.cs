@@ -17,5 +17,16 @@ namespace Soltenix.Gestor.Interfaces
         /// comes back in a ResultadoDto.
         /// </summary>
         ResultadoDto RegularizarValesVigentes(EVNETECEntities contexto);
+
+        /// <summary>
+        /// pEntidad is a ValesLiberadosNuevoDto as JSON: 1 logs the redeemed vouchers, 2 records
+        /// them as redeemed (inserting the ones the database lacks).
+        /// </summary>
+        ResultadoDto spValesCanjeadosRegionalInsertUpdate(int pOpciones, string pEntidad, EVNETECEntities contexto);
+
+        /// <summary>
+        /// pEntidad is a LogErrorReplicacionWrapperDto as JSON; option 1 inserts its rows.
+        /// </summary>
+        ResultadoDto spLogErrorReplicacionInsertUpdate(int pOpciones, string pEntidad, EVNETECEntities contexto);
     }
 }

@@ -373,6 +373,34 @@ namespace Soltenix.Gestor.Managers
             }
         }
 
+        /// <summary>
+        /// Logs one call to the external-voucher (FarmaCorp) service in the local database, option
+        /// 1. A failure is returned as Success -2 and never thrown, so a log that cannot be written
+        /// does not undo a voucher the service has already redeemed.
+        /// </summary>
+        public ResultadoDto InsertaLogFarmaCorp(LogValesExternosCanjeadosCxCDtos pEntidad)
+        {
+            using (var context = new EVNETECEntities(_CadenaConexion))
+            using (var dbTransaction = context.Database.BeginTransaction())
+            {
+                try
+                {
+                    var result = _GestorClientesCuentasPorCobrar.spLogValesExternosCanjeadosCxCInsertUpdate(1, SerializarJson.Serializar(pEntidad), context);
+
+                    if (result.Success == 0)
+                        dbTransaction.Commit();
+                    else
+                        dbTransaction.Rollback();
+
+                    return result;
+                }
+                catch (Exception ex)
+                {
+                    dbTransaction.Rollback();
+                    return new ResultadoDto { Success = -2, Data = string.Empty, MensajeError = ex.Message };
+                }
+            }
+        }
 
     }
 }

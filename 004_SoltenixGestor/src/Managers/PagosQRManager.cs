@@ -2,6 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+using Soltenix.Comun.Json;
 using Soltenix.Comun.Utils;
 using Soltenix.Gestor.Interfaces;
 using Soltenix.Gestor.Negocio;
@@ -28,6 +32,11 @@ namespace Soltenix.Gestor.Managers
         /// managers created after the change.
         /// </summary>
         private readonly string _CadenaConexion;
+        /// <summary>
+        /// The bank QRs are kept in the central database, so that any till can check or reuse a
+        /// QR another till generated.
+        /// </summary>
+        private readonly string _CadenaConexionCentral;
 
         public PagosQRManager()
         {
@@ -35,6 +44,7 @@ namespace Soltenix.Gestor.Managers
             _GestorEmpresa = new GestorEmpresa();
 
             _CadenaConexion = ConexionBDCOI.CadenaConexion();
+            _CadenaConexionCentral = ConexionBDCOI.CadenaConexionCentral();
         }
 
         /// <summary>
@@ -234,6 +244,119 @@ namespace Soltenix.Gestor.Managers
             }
 
             return RetornoDatos;
+        }
+
+        /// <summary>
+        /// Settings of the bank web service named pCodigoServicio (e.g. "BCPQR"), from the local
+        /// database. Null when it is not configured or the query fails.
+        /// </summary>
+        public EmpresaServiciosWebApiDto ObtenerConfiguracionWebApiBcd(string pCodigoServicio)
+        {
+            return ConsultaPagosQrBcp<EmpresaServiciosWebApiDto>(_CadenaConexion, 1, pCodigoServicio);
+        }
+
+        /// <summary>
+        /// The company NIT and bank business code of the branch. Null when the branch has none.
+        /// </summary>
+        public ListaBusinessCodeBcpDto ObtenerBusinessCodeBcpPorId(string pCodSucursal)
+        {
+            return ConsultaPagosQrBcp<ListaBusinessCodeBcpDto>(_CadenaConexion, 2, pCodSucursal);
+        }
+
+        /// <summary>
+        /// The central record of QR pIdQr of the branch. Null means no such QR.
+        /// </summary>
+        public VerificaPagoQrDto ObtenerResponseQrBcpPorIdCentral(string pCodSucursal, int pIdQr)
+        {
+            return ConsultaPagosQrBcp<VerificaPagoQrDto>(_CadenaConexionCentral, 3, pCodSucursal + "|" + pIdQr);
+        }
+
+        /// <summary>
+        /// Posts pRequest as JSON to the bank bridge at pUrl and returns the response body. An
+        /// error status, a timeout or a network failure returns an empty string, which the callers
+        /// report as the bridge not answering.
+        /// </summary>
+        public async Task<string> BcpPuenteWebApi(HttpClient pHttpClient, object pRequest, string pUrl)
+        {
+            try
+            {
+                using (var contenido = new StringContent(SerializarJson.Serializar(pRequest), Encoding.UTF8, "application/json"))
+                using (var respuesta = await pHttpClient.PostAsync(pUrl, contenido).ConfigureAwait(false))
+                {
+                    return respuesta.IsSuccessStatusCode ? await respuesta.Content.ReadAsStringAsync().ConfigureAwait(false) : string.Empty;
+                }
+            }
+            catch (Exception ex)
+            {
+                var msj = ex.Message;
+                return string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// Writes the QR in the local database. Option 3 takes only CodSucursal and returns in
+        /// Data a QrResponseDto whose Id is a new correlation id for the bank request.
+        /// </summary>
+        public ResultadoDto InsertarDatosResponseQr(QrResponseDto pQrResponseDto, int pOpciones)
+        {
+            return GrabaPagosQrBcp(_CadenaConexion, pQrResponseDto, pOpciones);
+        }
+
+        /// <summary>
+        /// Writes the QR in the central database: 1 a new QR, 2 and 5 its state as the bank
+        /// reports it, 4 (TipoQrEnum.QR_CON_FORMA_PAGO) the invoice it paid.
+        /// </summary>
+        public ResultadoDto InsertarDatosResponseQrCentral(QrResponseDto pQrResponseDto, int pOpciones)
+        {
+            return GrabaPagosQrBcp(_CadenaConexionCentral, pQrResponseDto, pOpciones);
+        }
+
+        private T ConsultaPagosQrBcp<T>(string pCadenaConexion, int pOpciones, string pBusqueda) where T : class
+        {
+            using (var db = new EVNETECEntities(pCadenaConexion))
+            {
+                try
+                {
+                    ResultadoDto resultado = _GestorPagosQR.spPagosQrBcpConsultas(pOpciones, pBusqueda, db);
+
+                    return resultado.Success == 0 && !string.IsNullOrEmpty(resultado.Data) ? SerializarJson.DesSerializar<T>(resultado.Data) : null;
+                }
+                catch (Exception ex)
+                {
+                    var msj = ex.Message;
+                    return null;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Commits only when the procedure reports Success 0. A failure is returned, not thrown,
+        /// as Success -2 with the message, because every caller reads Success.
+        /// </summary>
+        private ResultadoDto GrabaPagosQrBcp(string pCadenaConexion, QrResponseDto pQrResponseDto, int pOpciones)
+        {
+            using (var db = new EVNETECEntities(pCadenaConexion))
+            {
+                using (var transaction = db.Database.BeginTransaction())
+                {
+                    try
+                    {
+                        ResultadoDto resultado = _GestorPagosQR.spPagosQrBcpInsertUpdate(pOpciones, SerializarJson.Serializar(pQrResponseDto), db);
+
+                        if (resultado.Success == 0)
+                            transaction.Commit();
+                        else
+                            transaction.Rollback();
+
+                        return resultado;
+                    }
+                    catch (Exception ex)
+                    {
+                        transaction.Rollback();
+                        return new ResultadoDto { Success = -2, Data = string.Empty, MensajeError = ex.Message };
+                    }
+                }
+            }
         }
 
     }

@@ -682,5 +682,116 @@ namespace Soltenix.Gestor.Managers
                 return _gestorVales.ReporteHistModificacionVales<ValeHisModifiDto>(fechaIni, fechaFin, Sucursal, _entities);
             }
         }
+
+        /// <summary>
+        /// Voids a whole release in the local database. It is refused (Success 1) when any of its
+        /// vouchers is redeemed or none is left to void.
+        /// </summary>
+        public ResultadoDto AnulaLoteVale(LotesValesDto pLotesValesDto)
+        {
+            return AnulaVales(pLotesValesDto, new List<int> { 0 });
+        }
+
+        /// <summary>
+        /// Voids the chosen vouchers of one release, all or none: one already redeemed or voided
+        /// rolls the others back (Success 1).
+        /// </summary>
+        public ResultadoDto AnulaValesIndividuales(string pCodCliente, string pCodReferencia, int pNumLiberado, DateTime pFechaInicio, int pFacturaRespaldo, List<ValeIndividualDto> pValesIndividuales)
+        {
+            LotesValesDto lote = new LotesValesDto { CodCliente = pCodCliente, CodReferencia = pCodReferencia, NumLiberado = pNumLiberado, FechaInicio = pFechaInicio, FacturaRespaldo = pFacturaRespaldo };
+
+            return AnulaVales(lote, pValesIndividuales.Select(v => v.CodVale).ToList());
+        }
+
+        /// <summary>
+        /// Option 1 of spLogAnulacionAuditoriaInsertUpdate. Errors come back as Success -2.
+        /// </summary>
+        public ResultadoDto GuardarLogAuditoria(LogAnulacionAuditoriaDto pLogAnulacionAuditoriaDto)
+        {
+            using (EVNETECEntities _entities = new EVNETECEntities(_CadenaConexion))
+            {
+                using (var transaction = _entities.Database.BeginTransaction())
+                {
+                    try
+                    {
+                        ResultadoDto resultado = _gestorVales.spLogAnulacionAuditoriaInsertUpdate(1, SerializarJson.Serializar(pLogAnulacionAuditoriaDto), _entities);
+
+                        if (resultado.Success == 0)
+                            transaction.Commit();
+                        else
+                            transaction.Rollback();
+
+                        return resultado;
+                    }
+                    catch (Exception ex)
+                    {
+                        transaction.Rollback();
+                        return new ResultadoDto() { Data = string.Empty, MensajeError = ex.Message, Success = -2 };
+                    }
+                }
+            }
+        }
+
+        public List<AyudaBusquedaDto> ObtenerCliente()
+        {
+            using (EVNETECEntities _entities = new EVNETECEntities(_CadenaConexion))
+            {
+                return _gestorVales.ObtenerCliente(_entities);
+            }
+        }
+
+        public List<ValesSeriesClienteDto> ObtenerValesSeries(string pCodCliente)
+        {
+            using (EVNETECEntities _entities = new EVNETECEntities(_CadenaConexion))
+            {
+                return _gestorVales.ObtenerValesSeries(pCodCliente, _entities);
+            }
+        }
+
+        public List<DatosValesLiberadosSerieDto> ObtenerdatosValesLiberados(string pCodCliente, string pCodReferencia, DateTime pFechaInicio, int pFacturaRespaldo, int pNumLiberado)
+        {
+            using (EVNETECEntities _entities = new EVNETECEntities(_CadenaConexion))
+            {
+                return _gestorVales.ObtenerdatosValesLiberados(pCodCliente, pCodReferencia, pFechaInicio, pFacturaRespaldo, pNumLiberado, _entities);
+            }
+        }
+
+        /// <summary>
+        /// Voids each voucher of pCodVales (0 = the whole release) in one transaction. Errors come
+        /// back as Success -2.
+        /// </summary>
+        private ResultadoDto AnulaVales(LotesValesDto pLote, List<int> pCodVales)
+        {
+            using (EVNETECEntities _entities = new EVNETECEntities(_CadenaConexion))
+            {
+                using (var transaction = _entities.Database.BeginTransaction())
+                {
+                    try
+                    {
+                        foreach (int codVale in pCodVales)
+                        {
+                            if (_gestorVales.AnulaValesLiberados(pLote.CodCliente, pLote.CodReferencia, pLote.NumLiberado, pLote.FechaInicio, pLote.FacturaRespaldo, codVale, _entities) == 0)
+                            {
+                                transaction.Rollback();
+                                return new ResultadoDto()
+                                {
+                                    Data = string.Empty,
+                                    MensajeError = codVale == 0 ? "La liberación tiene vales canjeados o no tiene vales por anular." : "El vale " + codVale + " ya fue canjeado o anulado.",
+                                    Success = 1
+                                };
+                            }
+                        }
+
+                        transaction.Commit();
+                        return new ResultadoDto() { Data = string.Empty, MensajeError = null, Success = 0 };
+                    }
+                    catch (Exception ex)
+                    {
+                        transaction.Rollback();
+                        return new ResultadoDto() { Data = string.Empty, MensajeError = ex.Message, Success = -2 };
+                    }
+                }
+            }
+        }
     }
 }

@@ -212,6 +212,78 @@ namespace Soltenix.Gestor.Managers
                 throw new Exception(ex.Message, ex);
             }
         }
+
+        /// <summary>
+        /// Logs the redeemed vouchers in the central database. Like the other writes below, a
+        /// failure is thrown, so the caller can record it as a replication error.
+        /// </summary>
+        public ResultadoDto LogValesCanjeadosenRegional(ValesLiberadosNuevoDto pValesLiberadosNuevoDto)
+        {
+            return EjecutaInsertUpdate(this._CadenaConexionCentral, contexto => this._GestorValesVigentes.spValesCanjeadosRegionalInsertUpdate(1, SerializarJson.Serializar(pValesLiberadosNuevoDto), contexto));
+        }
+
+        /// <summary>
+        /// Records in the central database vouchers redeemed through the national service: a
+        /// voucher it lacks is inserted as redeemed, one it has is marked redeemed, and either way
+        /// it leaves ValesLiberadosVigentes.
+        /// </summary>
+        public ResultadoDto InsertarValesCanjeadoenRegional(ValesLiberadosNuevoDto pValesLiberadosNuevoDto)
+        {
+            return EjecutaInsertUpdate(this._CadenaConexionCentral, contexto => this._GestorValesVigentes.spValesCanjeadosRegionalInsertUpdate(2, SerializarJson.Serializar(pValesLiberadosNuevoDto), contexto));
+        }
+
+        /// <summary>
+        /// Marks central vouchers redeemed against the invoice the vouchers carry (the first one's
+        /// branch, IdFactur and NumCanje), through ModificaValesConFactura. Its null on failure is
+        /// turned into an exception.
+        /// </summary>
+        public DataTable ModificaValesCanjeadosenRegional(ValesLiberadosNuevoDto pValesLiberadosNuevoDto)
+        {
+            ValeLiberadoDto vale = pValesLiberadosNuevoDto.ValeLiberadoDtos.FirstOrDefault() ?? new ValeLiberadoDto();
+            DataTable tabla = ModificaValesConFactura(pValesLiberadosNuevoDto.ValeLiberadoDtos, vale.CodSucursal, vale.IdFactur, vale.NumCanje);
+
+            if (tabla == null)
+                throw new Exception("No se pudo registrar el canje de los vales en la base regional.");
+
+            return tabla;
+        }
+
+        /// <summary>
+        /// Unlike the rest of this class, the replication error log goes to the local database,
+        /// which is still reachable when the central one is the failure being logged.
+        /// </summary>
+        public ResultadoDto RegistrarLogErrorReplicacion(LogErrorReplicacionWrapperDto pLogErrorReplicacionWrapperDto)
+        {
+            return EjecutaInsertUpdate(this._CadenaConexion, contexto => this._GestorValesVigentes.spLogErrorReplicacionInsertUpdate(1, SerializarJson.Serializar(pLogErrorReplicacionWrapperDto), contexto));
+        }
+
+        /// <summary>
+        /// Runs one write procedure in its own transaction. It commits only when the procedure
+        /// reports Success 0; anything else rolls back and throws.
+        /// </summary>
+        private ResultadoDto EjecutaInsertUpdate(String pCadenaConexion, Func<EVNETECEntities, ResultadoDto> pProcedimiento)
+        {
+            using (EVNETECEntities contexto = new EVNETECEntities(pCadenaConexion))
+            {
+                using (var transaccion = contexto.Database.BeginTransaction())
+                {
+                    try
+                    {
+                        var resultado = pProcedimiento(contexto);
+                        if (resultado.Success != 0)
+                            throw new Exception(resultado.MensajeError);
+
+                        transaccion.Commit();
+                        return resultado;
+                    }
+                    catch (Exception ex)
+                    {
+                        transaccion.Rollback();
+                        throw new Exception(ex.Message, ex);
+                    }
+                }
+            }
+        }
         #endregion METODOS
     }
 }

@@ -226,5 +226,14 @@ namespace Soltenix.Gestor.Negocio
             var listDatoCliente = contexto.Database.SqlQuery<ClienteCxCDatosPorCodigoDto>(sqlQuery, parametroOpcion, parametro).ToList();
             return listDatoCliente;
         }
+
+        public ResultadoDto spLogValesExternosCanjeadosCxCInsertUpdate(int pOpciones, string pEntidad, EVNETECEntities contexto)
+        {
+            var sqlQuery = "EXEC [SOLTENIX].[spLogValesExternosCanjeadosCxCInsertUpdate] @pEntidad, @pOpciones";
+            SqlParameter parametroEntidad = new SqlParameter("@pEntidad", pEntidad);
+            SqlParameter parametroOpcion = new SqlParameter("@pOpciones", pOpciones);
+
+            return contexto.Database.SqlQuery<ResultadoDto>(sqlQuery, parametroEntidad, parametroOpcion).First();
+        }
     }
 }

@@ -167,5 +167,29 @@ namespace Soltenix.Gestor.Negocio
 
             return resultadoTabla;
         }
+
+        /// <summary>
+        /// Returns the procedure's single result row; the caller reads Data as JSON.
+        /// </summary>
+        public ResultadoDto spPagosQrBcpConsultas(int pOpciones, string pBusqueda, EVNETECEntities contexto)
+        {
+            string query = "  EXEC  [SOLTENIX].[spPagosQrBcpConsultas] @pOpciones, @pBusqueda";
+            var pOpcionesParam = new SqlParameter("@pOpciones", pOpciones);
+            var pBusquedaParam = new SqlParameter("@pBusqueda", pBusqueda);
+
+            return contexto.Database.SqlQuery<ResultadoDto>(query, pOpcionesParam, pBusquedaParam).First();
+        }
+
+        /// <summary>
+        /// Runs on the caller's connection, so it joins the transaction the manager has open.
+        /// </summary>
+        public ResultadoDto spPagosQrBcpInsertUpdate(int pOpciones, string pEntidad, EVNETECEntities contexto)
+        {
+            string query = "  EXEC  [SOLTENIX].[spPagosQrBcpInsertUpdate] @pEntidad, @pOpciones";
+            var pEntidadParam = new SqlParameter("@pEntidad", pEntidad);
+            var pOpcionesParam = new SqlParameter("@pOpciones", pOpciones);
+
+            return contexto.Database.SqlQuery<ResultadoDto>(query, pEntidadParam, pOpcionesParam).First();
+        }
     }
 }

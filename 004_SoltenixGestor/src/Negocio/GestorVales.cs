@@ -1509,5 +1509,81 @@ namespace Soltenix.Gestor.Negocio
 
         }
 
+        /// <summary>
+        /// One release of a client. The start date is compared by day, and a null backing invoice
+        /// counts as 0.
+        /// </summary>
+        private const string FiltroLiberacion = @" CodCliente = @pCodCliente AND CodReferencia = @pCodReferencia AND NumLiberado = @pNumLiberado
+                                                   AND CONVERT(CHAR(8), FechaInicio, 112) = CONVERT(CHAR(8), @pFechaInicio, 112)
+                                                   AND ISNULL(FacturaRespaldo, 0) = @pFacturaRespaldo ";
+
+        /// <summary>
+        /// New parameters on every call, because a SqlParameter cannot belong to two commands.
+        /// </summary>
+        private static object[] ParametrosLiberacion(string pCodCliente, string pCodReferencia, int pNumLiberado, DateTime pFechaInicio, int pFacturaRespaldo, int pCodVale)
+        {
+            return new object[] { new SqlParameter("@pCodCliente", pCodCliente), new SqlParameter("@pCodReferencia", pCodReferencia),
+                                  new SqlParameter("@pNumLiberado", pNumLiberado), new SqlParameter("@pFechaInicio", pFechaInicio),
+                                  new SqlParameter("@pFacturaRespaldo", pFacturaRespaldo), new SqlParameter("@pCodVale", pCodVale) };
+        }
+
+        public List<AyudaBusquedaDto> ObtenerCliente(EVNETECEntities contexto)
+        {
+            string sqlCmd = @" SELECT DISTINCT V.CodCliente AS Codigo, LTRIM(RTRIM(ISNULL(C.Nombres, '') + ' ' + ISNULL(C.Paterno, ''))) AS Nombre
+                               FROM SOLTENIX.ValesLiberados V
+                               INNER JOIN SOLTENIX.ClientesCuentasPorCobrar C ON V.CodCliente = C.CodCliente
+                               WHERE V.Anulado = 0 AND V.Canjeado = 0
+                               ORDER BY Nombre ";
+
+            return contexto.Database.SqlQuery<AyudaBusquedaDto>(sqlCmd).ToList();
+        }
+
+        public List<ValesSeriesClienteDto> ObtenerValesSeries(string pCodCliente, EVNETECEntities contexto)
+        {
+            string sqlCmd = @" SELECT DISTINCT CodReferencia, NumLiberado, FechaInicio, ISNULL(FacturaRespaldo, 0) AS FacturaRespaldo
+                               FROM SOLTENIX.ValesLiberados
+                               WHERE CodCliente = @pCodCliente AND Anulado = 0 AND Canjeado = 0
+                               ORDER BY NumLiberado DESC ";
+
+            return contexto.Database.SqlQuery<ValesSeriesClienteDto>(sqlCmd, new SqlParameter("@pCodCliente", pCodCliente)).ToList();
+        }
+
+        public List<DatosValesLiberadosSerieDto> ObtenerdatosValesLiberados(string pCodCliente, string pCodReferencia, DateTime pFechaInicio, int pFacturaRespaldo, int pNumLiberado, EVNETECEntities contexto)
+        {
+            string sqlCmd = @" SELECT CodVale, FechaInicio, FechaExpiracion, CodValeQr, Canjeado, Anulado
+                               FROM SOLTENIX.ValesLiberados
+                               WHERE " + FiltroLiberacion + @" AND Anulado = 0
+                               ORDER BY CodVale ";
+
+            return contexto.Database.SqlQuery<DatosValesLiberadosSerieDto>(sqlCmd, ParametrosLiberacion(pCodCliente, pCodReferencia, pNumLiberado, pFechaInicio, pFacturaRespaldo, 0)).ToList();
+        }
+
+        public int AnulaValesLiberados(string pCodCliente, string pCodReferencia, int pNumLiberado, DateTime pFechaInicio, int pFacturaRespaldo, int pCodVale, EVNETECEntities contexto)
+        {
+            // A whole release (pCodVale 0) is voided only when none of its vouchers is redeemed.
+            string sqlAnula = @" UPDATE SOLTENIX.ValesLiberados SET Anulado = 1
+                                 WHERE " + FiltroLiberacion + @" AND (CodVale = @pCodVale OR @pCodVale = 0) AND Anulado = 0 AND Canjeado = 0
+                                 AND (@pCodVale <> 0 OR NOT EXISTS (SELECT 1 FROM SOLTENIX.ValesLiberados WHERE " + FiltroLiberacion + @" AND Canjeado = 1)) ";
+
+            int anulados = contexto.Database.ExecuteSqlCommand(sqlAnula, ParametrosLiberacion(pCodCliente, pCodReferencia, pNumLiberado, pFechaInicio, pFacturaRespaldo, pCodVale));
+
+            if (anulados > 0)
+            {
+                string sqlVigentes = @" DELETE FROM SOLTENIX.ValesLiberadosVigentes
+                                        WHERE " + FiltroLiberacion + @" AND (CodVale = @pCodVale OR @pCodVale = 0) ";
+
+                contexto.Database.ExecuteSqlCommand(sqlVigentes, ParametrosLiberacion(pCodCliente, pCodReferencia, pNumLiberado, pFechaInicio, pFacturaRespaldo, pCodVale));
+            }
+
+            return anulados;
+        }
+
+        public ResultadoDto spLogAnulacionAuditoriaInsertUpdate(int pOpciones, string pEntidad, EVNETECEntities contexto)
+        {
+            string sqlCmd = "  EXEC  [SOLTENIX].[spLogAnulacionAuditoriaInsertUpdate]  @pEntidad, @pOpciones";
+
+            return contexto.Database.SqlQuery<ResultadoDto>(sqlCmd, new SqlParameter("@pEntidad", pEntidad), new SqlParameter("@pOpciones", pOpciones)).First();
+        }
+
     }
 }

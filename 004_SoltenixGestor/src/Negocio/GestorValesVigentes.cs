@@ -51,5 +51,23 @@ namespace Soltenix.Gestor.Negocio
                 throw new Exception(ex.Message, ex);
             }
         }
+
+        public ResultadoDto spValesCanjeadosRegionalInsertUpdate(int pOpciones, string pEntidad, EVNETECEntities contexto)
+        {
+            string strSQL = @"EXEC [SOLTENIX].[spValesCanjeadosRegionalInsertUpdate] @pEntidad, @pOpciones";
+            var _pEntidad = new SqlParameter("@pEntidad", pEntidad);
+            var _pOpciones = new SqlParameter("@pOpciones", pOpciones);
+
+            return contexto.Database.SqlQuery<ResultadoDto>(strSQL, _pEntidad, _pOpciones).First();
+        }
+
+        public ResultadoDto spLogErrorReplicacionInsertUpdate(int pOpciones, string pEntidad, EVNETECEntities contexto)
+        {
+            string strSQL = @"EXEC [SOLTENIX].[spLogErrorReplicacionInsertUpdate] @pEntidad, @pOpciones";
+            var _pEntidad = new SqlParameter("@pEntidad", pEntidad);
+            var _pOpciones = new SqlParameter("@pOpciones", pOpciones);
+
+            return contexto.Database.SqlQuery<ResultadoDto>(strSQL, _pEntidad, _pOpciones).First();
+        }
     }
 }

@@ -141,5 +141,20 @@ namespace Soltenix.Gestor.Services
             }
            
         }
+
+        public string VerificaEstadoFacturaKraken(string pUrl, StatusFacturaDto pEntidad, string pToken)
+        {
+            try
+            {
+                var lUrl = pUrl.Trim() + "/msinvoice/api/integrations/invoice-status";
+                var lToken = "Bearer " + pToken;
+                var lResult = _ClienteWebApi.Post(lUrl, pEntidad, lToken);
+                return lResult;
+            }
+            catch (Exception e)
+            {
+                throw new Exception(e.Message, e);
+            }
+        }
     }
 }

@@ -32,5 +32,11 @@ namespace Soltenix.Gestor.Interfaces.Services
         string ValidaProductosHomologados(string pUrl, List<string> pProductos, string pToken);
 
         string AnularFactura(string pUrl, AnularFacturaRequestDto pEntidad, string pToken);
+
+        /// <summary>
+        /// Asks the state of an invoice already sent, by its externalId; the raw response text is
+        /// returned, and it holds "invoiceState" when the invoice is known.
+        /// </summary>
+        string VerificaEstadoFacturaKraken(string pUrl, StatusFacturaDto pEntidad, string pToken);
     }
 }
