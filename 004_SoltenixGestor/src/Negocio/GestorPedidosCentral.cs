@@ -146,8 +146,8 @@ namespace Soltenix.Gestor.Negocio
 
         public bool LimpiaTBLPedidoTMP(EVNETECEntities contexto)
         {
-            const string comando = @" DELETE FROM SOLTENIX.PedidoCentralDetalleTemp
-                              DELETE FROM SOLTENIX.PedidoCentralTemp";
+            const string comando = @" DELETE FROM SOLTENIX.PedidosCentralDetalleTemp
+                              DELETE FROM SOLTENIX.PedidosCentralTemp";
 
             // The DELETE batch returns no rows, so the list is empty; the call is only used to run
             // the statement. Detail rows are deleted before header rows. Exceptions are not caught

@@ -1075,7 +1075,7 @@ namespace Soltenix.Gestor.Negocio
 	                                            INNER JOIN SOLTENIX.RefrigeriosDetalle RD 
 	                                            ON R.NumRefrigerio = RD.NumRefrigerio AND R.CodSucursal = RD.CodSucursal
 	                                            and A.CodProducto= RD.CodProducto
-	                                            LEFT JOIN SOLTENIX.ExistenciaDiaria D ON D.CodInsumo=B.CodInsumo AND CONVERT(CHAR(8),D.FECHA,112)= CONVERT(CHAR(8), R.FECHA_HORA_REGISTRO,112)
+	                                            LEFT JOIN SOLTENIX.ExistenciaDiaria D ON D.CodInsumo=B.CodInsumo AND CONVERT(CHAR(8),D.FECHA,112)= CONVERT(CHAR(8), R.FechaHoraRegistro,112)
 	                                            LEFT JOIN SOLTENIX.UNIDADES E ON B.CodUnidad = E.CodUnidad
 	                                            LEFT JOIN SOLTENIX.SUCURSALES S ON R.CodSucursal=S.CodSucursal AND A.CodSucursal=S.CodSucursal
 	                                            left join SOLTENIX.PERSONAL L ON RD.CodUsuarioRefrigerio = L.CodUsuario

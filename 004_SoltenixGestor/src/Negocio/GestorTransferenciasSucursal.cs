@@ -25,7 +25,7 @@ namespace Soltenix.Gestor.Negocio
                                 ltrim(rtrim(E.DescripcionUnidad)) as 'Unidad',
                                 ltrim(rtrim(cast(A.SaldoActual  as varchar(12)))) as 'SaldoActual',
                                 ltrim(rtrim(cast(A.Cantidad as varchar(12)))) as 'Cantidad',
-                                ltrim(rtrim(cast(T.Recibido  as varchar(12)))) as 'Recibido'
+                                ltrim(rtrim(cast(A.Recibido  as varchar(12)))) as 'Recibido'
                             FROM SOLTENIX.TransferenciaSucursalDetalle A 
                             INNER JOIN SOLTENIX.TransferenciaSucursal T ON A.SucSale = T.SucSale AND A.NumOperacionTransferencia = T.NumOperacionTransferencia
                             LEFT JOIN SOLTENIX.StockInsumo B ON A.CodInsumo = B.CodInsumo 
@@ -37,8 +37,7 @@ namespace Soltenix.Gestor.Negocio
             {
                 // Parameters are bound by name, so their order here does not have to match the
                 // SQL. The INNER JOIN on the header drops detail rows that have no
-                // TransferenciaSucursal row, and Recibido comes from the header, not the detail
-                // line.
+                // TransferenciaSucursal row; Recibido is the detail line's.
                 List<ReporteTransferenciaSucursalDto> query = contexto.Database.SqlQuery<ReporteTransferenciaSucursalDto>
                     (sqlCmd, new System.Data.SqlClient.SqlParameter("chrSUCURSAL", pCodSucursal), 
                     new System.Data.SqlClient.SqlParameter("NUM_OPERACION_TRANSFERENCIA", pNumOperacionTransferencia)
