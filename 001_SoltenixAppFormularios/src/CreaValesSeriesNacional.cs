@@ -6,7 +6,6 @@ using Soltenix.App.Formularios.Arboles;
 using Soltenix.App.Controles;
 using Soltenix.Gestor.Managers;
 using Soltenix.Poco.Enumeradores;
-using Soltenix.Poco.Procedimientos;
 using Soltenix.Gestor.Interfaces.Services;
 using Soltenix.Poco.Modelos;
 using Soltenix.Comun.Json;

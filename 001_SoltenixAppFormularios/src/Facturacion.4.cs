@@ -2,13 +2,9 @@ using System;
 using System.Windows.Forms;
 using System.Data.OleDb;
 
-using Soltenix.Gestor.Controladores;
-using Soltenix.Gestor.CapaDatos;
 using Soltenix.Comun;
 using Soltenix.Comun.Utils;
-using Soltenix.Reportes;
 using Soltenix.Gestor;
-using Soltenix.App.Formularios.RptFacturas;
 using CrystalDecisions.CrystalReports.Engine;
 using Soltenix.Poco;
 

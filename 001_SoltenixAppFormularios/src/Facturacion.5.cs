@@ -6,34 +6,18 @@ using System.Drawing.Printing;
 using System.Linq;
 using System.Net.Http;
 using System.Windows.Forms;
-using AtcConnector;
-using Soltenix.App.Formularios.FacturacionDelivery;
-using Soltenix.App.Formularios.Promociones;
 using Soltenix.Comun.Json;
 using Soltenix.Comun.Utils;
-using Soltenix.Comun.WebServices;
-using Soltenix.Comun.WebServices.Paquetes;
-using Soltenix.Comun.WebServices.Paquetes.Kraken;
 using Soltenix.Gestor;
 using Soltenix.Poco;
 using Soltenix.Poco.Entity_Manager;
 using Soltenix.Poco.Modelos;
-using Soltenix.Poco.Modelos.MenujComponentesCombo;
-using Soltenix.Poco.Modelos.Pedido;
 using Soltenix.Poco.Modelos.Sfe;
 using Soltenix.Poco.Modelos.Ventas;
-using Soltenix.Poco.Modelos.ZiimManagerObjects;
-using Soltenix.Reportes.Formularios;
-using Soltenix.Reportes.SfeJosTrabajo;
 using CrystalDecisions.CrystalReports.Engine;
-using CrystalDecisions.Shared;
 using DataAccessLayer;
-using LibraryPOS;
-using Microsoft.PointOfService.Module;
 using Newtonsoft.Json;
-using SAT.USOS;
 using ZXing;
-using static Soltenix.App.Formularios.FacturacionDelivery.HolocomZiim;
 
 namespace Soltenix.App.Formularios
 {

@@ -1,25 +1,14 @@
-using AtcConnector.Requests;
-using AtcConnector.Utils;
-using Soltenix.Comun.Reportes;
 using Soltenix.Comun.Utils;
 using Soltenix.Gestor.Managers;
-using Soltenix.Gestor.Servicios.FarmaciaPulso;
-using Soltenix.Gestor.Servicios.FarmaciaPulso.Entities.Response;
-using Soltenix.Gestor.Servicios.Impuestos;
 using Soltenix.Poco.Entity_Manager;
-using Soltenix.Poco.Facturacion;
 using Soltenix.Poco.Modelos;
 using Soltenix.Poco.Modelos.Configuracion;
-using Soltenix.Poco.Modelos.FarmaciaPulso;
 using Soltenix.Poco.Modelos.Impresoras;
 using Soltenix.Poco.Modelos.Ventas;
-using CrystalDecisions.Shared;
 using FlexCell;
 using Microsoft.VisualBasic;
-using mDataAccessLayer;
 using Microsoft.VisualBasic.Devices;
 using Newtonsoft.Json;
-using SPNfceSincrono;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -31,19 +20,12 @@ using System.Linq;
 using System.Management;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;
-using ThoughtWorks.QRCode.Codec;
 using ZXing;
 using System.Runtime.InteropServices.ComTypes;
 using System.Runtime.InteropServices;
 using System.Resources;
-using Soltenix.SFE.REST;
-using Soltenix.Gestor.Managers.SPNFCE;
-using Soltenix.Gestor.Managers.Ventas;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using Soltenix.Gestor.Mapper.MapearData;
-using Soltenix.Gestor.Mapper.Interface;
-using Soltenix.Gestor.Utils.Extencions;
 
 namespace Soltenix.App.Formularios
 {

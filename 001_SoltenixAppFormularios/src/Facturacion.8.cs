@@ -1,7 +1,6 @@
 using Soltenix.Comun.Utils;
 using Soltenix.Gestor.Managers;
 using Soltenix.Poco.Modelos;
-using FontAwesome.Sharp;
 using System;
 using System.Collections.Generic;
 using System.Data;

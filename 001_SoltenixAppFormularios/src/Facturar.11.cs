@@ -1,16 +1,11 @@
-using Soltenix.App.Modulos;
 using Soltenix.Comun;
 using Soltenix.Comun.Utils;
 using Soltenix.Gestor.Managers;
-using Soltenix.Gestor.Proxy;
 using Soltenix.Poco;
 using Soltenix.Poco.Entity_Manager;
 using Soltenix.Poco.Modelos;
 using Soltenix.Poco.Modelos.Configuracion;
 using Soltenix.Poco.Modelos.Impresoras;
-using Soltenix.Poco.Modelos.Precio;
-using Soltenix.Poco.Modelos.Productos;
-using Soltenix.Reportes.Reportes;
 using Newtonsoft.Json;
 using System;
 using System.Data;
@@ -18,9 +13,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
-using LibraryPOS;
 using System.Net.NetworkInformation;
-using Soltenix.App.Formularios.Cajas;
 
 namespace Soltenix.App.Formularios
 {

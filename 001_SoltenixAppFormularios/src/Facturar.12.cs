@@ -4,25 +4,15 @@ using System.Drawing.Drawing2D;
 using System.IO;
 using System.Net.Http;
 using System.Windows.Forms;
-using Soltenix.App.Clases;
-using Soltenix.App.ModuloFacturacion;
 using Soltenix.Comun.Json;
 using Soltenix.Comun.Utils;
-using Soltenix.Comun.Web;
 using Soltenix.Gestor.Managers;
-using Soltenix.Gestor.Managers.Impresora;
 using Soltenix.Poco;
 using Soltenix.Poco.Modelos;
 using Soltenix.Poco.Modelos.Configuracion;
 using Soltenix.Poco.Modelos.Impresoras;
-using Soltenix.Reportes;
-using ThoughtWorks.QRCode.Codec.Data;
 using System.Linq;
-using Soltenix.Gestor.Managers.Productos;
 using CrystalDecisions.CrystalReports.Engine;
-using Soltenix.App.Enums;
-using Soltenix.Poco.Enums;
-using Soltenix.App.ConectaParaImprimir;
 using System.Drawing.Printing;
 
 namespace Soltenix.App.Formularios

@@ -7,11 +7,7 @@ using System.Windows.Forms;
 
 using FlexCell;
 using Microsoft.PointOfService;
-using ThoughtWorks.QRCode.Codec;
-using ThoughtWorks.QRCode.Codec.Data;
 
-using Soltenix.App.Clases;
-using Soltenix.App.Controles;
 using Soltenix.Comun;
 using Soltenix.Gestor;
 using Soltenix.Poco;

@@ -1,8 +1,6 @@
-using Soltenix.App.Comunes;
 using Soltenix.Comun.Utils;
 using Soltenix.Gestor.Managers;
 using Soltenix.Poco.Modelos;
-using DataAccessLayer.Sfe;
 using System;
 using System.Data;
 using System.Data.SqlClient;

@@ -4,20 +4,12 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ClosedXML.Excel;
-using Soltenix.Gestor.Gestores;
 using Soltenix.Poco.Modelos;
-using Soltenix.Poco.Tablas;
 using FlexCell;
-using Properties = DataAccessLayer.Properties;
 using Soltenix.Comun.Json;
-using CrystalDecisions.Shared;
-using Soltenix.Reportes.Impresion;
 using Soltenix.Comun;
-using Soltenix.App.OperacionesManuales;
 using Soltenix.App.Controles;
 using System.Threading.Tasks;
-using Soltenix.Reportes.Fiscalizacion;
-using Soltenix.Reportes.Transacciones;
 
 namespace Soltenix.App.Formularios
 {

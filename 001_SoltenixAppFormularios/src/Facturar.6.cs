@@ -1,10 +1,5 @@
-using Soltenix.App.ImplementacionesUi;
-using Soltenix.App.POS;
-using Soltenix.App.VistaModelos;
 using Soltenix.Comun.Enumaradores;
-using Soltenix.Comun.ModelosReport;
 using Soltenix.Comun.Utils;
-using Soltenix.Gestor.Comun;
 using Soltenix.Gestor.Managers;
 using Soltenix.Poco.Entity_Manager;
 using Soltenix.Poco.Modelos;

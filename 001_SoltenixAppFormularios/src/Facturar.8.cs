@@ -1,17 +1,12 @@
-using Soltenix.App.Clases;
 using Soltenix.Comun.Utils;
 using Soltenix.Gestor.Interfaces.Services;
 using Soltenix.Gestor.Managers;
 using Soltenix.Gestor.Services;
 using Soltenix.Poco;
 using Soltenix.Poco.Entity_Manager;
-using Soltenix.Poco.Interfaces.Services;
 using Soltenix.Poco.Modelos;
 using Soltenix.Poco.Modelos.Sfe;
 using Soltenix.Poco.Modelos.Ventas;
-using Soltenix.Poco.Modelos.VentasFidelidad;
-using Soltenix.Reportes.Reportes;
-using Soltenix.Reportes.Reportes.Facturas;
 using FlexCell;
 using Newtonsoft.Json;
 using System;

@@ -1,5 +1,4 @@
 using Soltenix.Comun.Utils;
-using Soltenix.Gestor.Lib;
 using Soltenix.Poco.Modelos;
 using Soltenix.Poco.Modelos.Ventas;
 using FlexCell;

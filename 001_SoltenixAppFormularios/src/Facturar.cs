@@ -10,14 +10,9 @@ using Soltenix.Poco.Modelos.Sfe;
 using Soltenix.Poco.Modelos.Configuracion;
 using Soltenix.Poco.Modelos.Ventas;
 using Soltenix.Comun.Utils;
-using static Soltenix.App.Formularios.Utiles.UtilMensajeria;
 using Soltenix.Gestor.Interfaces.Services;
 using Soltenix.Gestor.Services;
 using Soltenix.Comun.Constantes;
-using static Soltenix.App.Formularios.Utiles.UtilPromocionCumpleaños;
-using Soltenix.Poco.Modelos.FacturacionElectronicaSin;
-using Soltenix.Poco.Modelos.Clientes;
-using Soltenix.App.WebApi.Dtos.Ventas;
 using FlexCell;
 
 namespace Soltenix.App.Formularios

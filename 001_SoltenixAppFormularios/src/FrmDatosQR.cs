@@ -1,6 +1,5 @@
 using Soltenix.Comun.Utils.Encriptar_Aes_256;
 using Soltenix.Gestor.Managers;
-using Soltenix.Poco.Contexto;
 using Soltenix.Poco.Entity_Manager;
 using Soltenix.Poco.Modelos;
 using System;
@@ -11,11 +10,9 @@ using System.Linq;
 using System.Net.NetworkInformation;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using static Soltenix.App.Facturacion;
 using Microsoft.VisualBasic.Devices;
 using System.Management;
 using Soltenix.Comun;
-using Soltenix.Gestor.Managers.Transacciones;
 
 namespace Soltenix.App.Formularios
 {

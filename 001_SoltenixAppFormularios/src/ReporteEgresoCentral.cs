@@ -12,7 +12,6 @@ using Soltenix.Poco.Modelos.Arboles;
 using Soltenix.Reportes;
 using Soltenix.Reportes.RPT;
 using CrystalDecisions.CrystalReports.Engine;
-using CrystalDecisions.Shared;
 
 namespace Soltenix.App.Formularios
 {

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Soltenix.App.AppCode;
 using Soltenix.App.Controles;
-using Soltenix.App.Properties;
 using Soltenix.Comun.Utils;
 using Soltenix.Gestor.Managers;
 using Soltenix.Poco.Modelos;

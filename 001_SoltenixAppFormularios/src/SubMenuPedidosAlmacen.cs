@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Soltenix.Gestor.Managers;
 using Soltenix.Comun.Utils;
-using Soltenix.Comun.Clases;
-using Soltenix.Poco.Entity;
 using Soltenix.Poco.Entity_Manager;
 
 namespace Soltenix.App.Formularios

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Soltenix.Gestor.Managers;
-using Soltenix.Poco.Entity;
 using Soltenix.Poco.Entity_Manager;
 
 namespace Soltenix.App.Formularios

@@ -1,7 +1,6 @@
 using Soltenix.App.Formularios.Arboles;
 using Soltenix.Comun.Utils;
 using Soltenix.Gestor.Managers;
-using Soltenix.Poco.Entity;
 using Soltenix.Poco.Entity_Manager;
 using System;
 using System.ComponentModel;

@@ -1,13 +1,10 @@
 using Soltenix.Gestor.Managers;
 using Soltenix.Comun.Utils;
 using System;
-using Soltenix.Poco.Entity;
 using System.Drawing;
-using Soltenix.Comun.Clases;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Soltenix.Poco.Entity_Manager;
-using LibraryPOS;
 
 namespace Soltenix.App.Formularios
 {

@@ -1,4 +1,3 @@
-using FontAwesome.Sharp;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using System;
