@@ -2,11 +2,18 @@
 --   sappos.COPABOL.dbo.OITM / OCRD / OACT   (SAP Business One: items, business partners, accounts)
 --   POS_SAP.BD_POS_SAP.dbo.OINV             (the staging table the sales interface inserts into)
 -- Each is a dbo table of its own catalog (COPABOL, BD_POS_SAP) on the same server; the SQL Server
--- stand-in maps the linked-server four-part names to these tables. Only the columns the code uses
--- are here. Text columns use SQL_Latin1_General_CP1_CI_AI, the collation the SAP joins name.
+-- stand-in maps the linked-server four-part names to these tables. The script runs once per catalog
+-- that the settings name, so each object is created only when it is missing. Only the columns the
+-- code uses are here. Text columns use SQL_Latin1_General_CP1_CI_AI, the collation the SAP joins name.
+
+IF DB_ID('COPABOL') IS NULL CREATE DATABASE COPABOL
+GO
+USE COPABOL
+GO
 
 -- Items.
-CREATE TABLE COPABOL.dbo.OITM (
+IF OBJECT_ID('dbo.OITM') IS NULL
+CREATE TABLE dbo.OITM (
     [ItemCode] nvarchar(50) COLLATE SQL_Latin1_General_CP1_CI_AI NOT NULL,
     [ItemName] nvarchar(200) COLLATE SQL_Latin1_General_CP1_CI_AI NULL,
     CONSTRAINT [PK_OITM] PRIMARY KEY ([ItemCode])
@@ -14,7 +21,8 @@ CREATE TABLE COPABOL.dbo.OITM (
 GO
 
 -- Business partners.
-CREATE TABLE COPABOL.dbo.OCRD (
+IF OBJECT_ID('dbo.OCRD') IS NULL
+CREATE TABLE dbo.OCRD (
     [CardCode] nvarchar(20) COLLATE SQL_Latin1_General_CP1_CI_AI NOT NULL,
     [CardName] nvarchar(100) COLLATE SQL_Latin1_General_CP1_CI_AI NULL,
     CONSTRAINT [PK_OCRD] PRIMARY KEY ([CardCode])
@@ -22,16 +30,23 @@ CREATE TABLE COPABOL.dbo.OCRD (
 GO
 
 -- Chart of accounts.
-CREATE TABLE COPABOL.dbo.OACT (
+IF OBJECT_ID('dbo.OACT') IS NULL
+CREATE TABLE dbo.OACT (
     [AcctCode] nvarchar(20) COLLATE SQL_Latin1_General_CP1_CI_AI NOT NULL,
     [FormatCode] nvarchar(210) COLLATE SQL_Latin1_General_CP1_CI_AI NULL,
     CONSTRAINT [PK_OACT] PRIMARY KEY ([AcctCode])
 );
 GO
 
+IF DB_ID('BD_POS_SAP') IS NULL CREATE DATABASE BD_POS_SAP
+GO
+USE BD_POS_SAP
+GO
+
 -- Sales staging table: VentasSapManager inserts the SapInterfaz rows with a column list;
 -- DocEntry numbers them.
-CREATE TABLE BD_POS_SAP.dbo.OINV (
+IF OBJECT_ID('dbo.OINV') IS NULL
+CREATE TABLE dbo.OINV (
     [DocEntry] int IDENTITY(1,1) NOT NULL,
     [CardCode] nvarchar(20) COLLATE SQL_Latin1_General_CP1_CI_AI NULL,
     [DocDate] datetime NULL,
