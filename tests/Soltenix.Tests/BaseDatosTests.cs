@@ -22,3 +22,23 @@ namespace Soltenix.Tests
         }
     }
 }
+
+namespace Soltenix.Tests
+{
+    /// <summary>The program's login (Principal) on the seeded users.</summary>
+    [Collection("Sql")]
+    public class IngresoTests
+    {
+        [Fact]
+        public void Principal_ValidaElIngresoYCargaLaConfiguracion()
+        {
+            Assert.Equal(Soltenix.App.Formularios.Principal.IngresoCorrecto, Soltenix.App.Formularios.Principal.ValidaIngreso("0001", "Admin.2026"));
+            int errado = Soltenix.App.Formularios.Principal.ValidaIngreso("0001", "mala");
+            Assert.Equal("Password incorrecto, por favor revise.", Soltenix.App.Formularios.Principal.MensajeIngreso(errado));
+            Assert.Equal(-1, Soltenix.App.Formularios.Principal.ValidaIngreso("9999", "Admin.2026"));
+
+            Soltenix.App.Formularios.Principal.CargaConfiguracion();
+            Assert.Equal("01", Soltenix.App.Formularios.Principal.WC_SUC);
+        }
+    }
+}

@@ -23,12 +23,17 @@ namespace UploadApp
         {
             // Looks up this process's own console window by its current title so it can be
             // minimized. If no window matches, nothing happens.
-            var hWnd = FindWindow(null, Console.Title);
-            if (hWnd != IntPtr.Zero)
+            // user32.dll exists only on Windows: under Mono elsewhere the call throws EntryPointNotFoundException, so
+            // there the console is left as it is.
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
             {
-                // A show command of 2 minimizes the window, which stays on the taskbar.
-                ShowWindow(hWnd, 2 /*Minim = 2*/);
-            }            
+                var hWnd = FindWindow(null, Console.Title);
+                if (hWnd != IntPtr.Zero)
+                {
+                    // A show command of 2 minimizes the window, which stays on the taskbar.
+                    ShowWindow(hWnd, 2 /*Minim = 2*/);
+                }
+            }
                 Console.WriteLine("Update Pos Console App is runing...");
                 SetTimer();
                 Console.WriteLine("\nPress the Enter key to exit the application...\n");
