@@ -11,6 +11,8 @@ namespace SqlServerStandIn.Sql
     public sealed class TsqlException : Exception
     {
         public readonly int Number, Class, State;
+        /// <summary>Made by RAISERROR, which XACT_ABORT does not act on.</summary>
+        public bool Raised;
         public TsqlException(int number, int cls, string message, int state = 1) : base(message) { Number = number; Class = cls; State = state; Last = this; }
         /// <summary>The last one made on this thread: SQLite passes on only the message of an error thrown inside a function.</summary>
         [ThreadStatic] public static TsqlException Last;
@@ -152,6 +154,8 @@ namespace SqlServerStandIn.Sql
             Directory.CreateDirectory(DataFolder);
             foreach (var f in Directory.GetFiles(DataFolder, "*.db")) Open(Path.GetFileNameWithoutExtension(f));
         }
+
+        public List<Catalog> All { get { lock (_catalogs) return new List<Catalog>(_catalogs.Values); } }
 
         public Catalog Find(string name) { lock (_catalogs) return _catalogs.TryGetValue(name ?? "", out var c) ? c : null; }
 

@@ -12,12 +12,18 @@ namespace SqlServerStandIn.Sql
     {
         /// <summary>Whether storing a value of type 'from' into 'to' needs a conversion (none between like types, no truncation).</summary>
         static bool AssignConverts(SqlType from, SqlType to) =>
-            !(from.Kind == K.Unknown || to.Kind == K.Unknown || from.Kind == to.Kind && to.Kind != K.Decimal || from.IsString && to.IsString
+            !(from.Kind == K.Unknown || to.Kind == K.Unknown || from.Kind == to.Kind && to.Kind != K.Decimal && !to.IsString || from.IsString && to.IsString && !(to.Length > 0 && (from.Length < 0 || from.Length > to.Length))
               || from.IsNumeric && to.IsNumeric && to.Kind != K.Bit && to.Kind != K.Decimal || from.IsDateWithTime && to.IsDateWithTime && to.Kind != K.SmallDateTime);
 
         /// <summary>SQL for a value stored into a column or variable of type 'to'.</summary>
         public static string AssignSql(string sql, SqlType from, SqlType to) => AssignConverts(from, to) ? Convert(sql, from, to) : sql;
         static string Assign(string sql, SqlType from, SqlType to) => AssignSql(sql, from, to);
+
+        /// <summary>A value stored into a column: as Assign, but text longer than a string column is an error (2628), not cut.</summary>
+        static string Store(string sql, SqlType from, Column col, TableInfo table) =>
+            col.Type.IsString && col.Type.Length > 0 && (from.Kind == K.Unknown || from.Length < 0 || from.Length > col.Type.Length)
+                ? $"tsql_fit({(from.IsString || from.Kind == K.Unknown ? sql : Convert(sql, from, new SqlType(col.Type.Kind, -1)))}, {col.Type.Length}, {Lit(table.BaseName)}, {Lit(col.Name)})"
+                : Assign(sql, from, col.Type);
 
         /// <summary>The same for a value already computed (as SQLite stores it).</summary>
         public static object AssignValue(object v, SqlType from, SqlType to) =>
@@ -51,7 +57,7 @@ namespace SqlServerStandIn.Sql
                         {
                             if (row.ColumnValues.Count != cols.Count)
                                 throw new TsqlException(row.ColumnValues.Count > cols.Count ? 109 : 110, 15, "There are fewer columns in the INSERT statement than values specified in the VALUES clause. The number of values in the VALUES clause must match the number of columns specified in the INSERT statement.");
-                            return "(" + string.Join(", ", row.ColumnValues.Select((x, i) => x is DefaultLiteral ? "NULL" : Assign(Expr(x, sc, out var t), t, cols[i].Type))) + ")";
+                            return "(" + string.Join(", ", row.ColumnValues.Select((x, i) => x is DefaultLiteral ? "NULL" : Store(Expr(x, sc, out var t), t, cols[i], info))) + ")";
                         });
                         return head + " VALUES " + string.Join(", ", rows);
                     }
@@ -61,7 +67,7 @@ namespace SqlServerStandIn.Sql
                         if (qc.Count != cols.Count) throw new TsqlException(120, 15, "The select list for the INSERT statement contains fewer items than the insert list. The number of SELECT values must match the number of INSERT columns.");
                         var names = string.Join(", ", qc.Select((_, i) => Q("c" + i)));
                         return $"WITH \"__src\"({names}) AS ({q}) " + head + " SELECT "
-                            + string.Join(", ", qc.Select((c, i) => Assign(Q("c" + i), c.Type, cols[i].Type))) + " FROM \"__src\"";
+                            + string.Join(", ", qc.Select((c, i) => Store(Q("c" + i), c.Type, cols[i], info))) + " FROM \"__src\"";
                     }
                 default: throw NotSupported(ins.InsertSource);
             }
@@ -82,8 +88,7 @@ namespace SqlServerStandIn.Sql
             if (inFrom != null)
             {
                 // the target is one of the FROM's sources (UPDATE A SET … FROM T A JOIN …): update its rows by rowid
-                var named = FindNamed(u.FromClause.TableReferences, inFrom.Alias);
-                var (tsql, info) = _s.Resolve(named.SchemaObject);
+                var (tsql, info, _) = Target(FindNamed(u.FromClause.TableReferences, inFrom.Alias));
                 var sets = Sets(u.SetClauses, sc, info);
                 string where = u.WhereClause != null ? " WHERE " + Bool(u.WhereClause.SearchCondition, sc) : "";
                 string key = Q(inFrom.Alias) + ".rowid";
@@ -120,18 +125,20 @@ namespace SqlServerStandIn.Sql
                     };
                     val = "(" + Q(col.Name) + " " + op + " " + val + ")";
                 }
-                list.Add((col.Name, Assign(val, t, col.Type)));
+                list.Add((col.Name, Store(val, t, col, info)));
             }
             return list;
         }
 
-        static NamedTableReference FindNamed(IEnumerable<TableReference> refs, string alias)
+        /// <summary>The table (or table variable) of the FROM that has this alias.</summary>
+        static TableReference FindNamed(IEnumerable<TableReference> refs, string alias)
         {
             foreach (var r in refs)
             {
                 switch (r)
                 {
                     case NamedTableReference n when (n.Alias?.Value ?? n.SchemaObject.BaseIdentifier.Value).Equals(alias, StringComparison.OrdinalIgnoreCase): return n;
+                    case VariableTableReference v when (v.Alias?.Value ?? v.Variable.Name).Equals(alias, StringComparison.OrdinalIgnoreCase): return v;
                     case JoinTableReference j: { var x = FindNamed(new[] { j.FirstTableReference, j.SecondTableReference }, alias); if (x != null) return x; break; }
                     case JoinParenthesisTableReference p: { var x = FindNamed(new[] { p.Join }, alias); if (x != null) return x; break; }
                 }
@@ -149,7 +156,7 @@ namespace SqlServerStandIn.Sql
                 var name = ((NamedTableReference)d.Target).SchemaObject;
                 var src = sc.Sources.Find(x => x.Alias.Equals(name.BaseIdentifier.Value, StringComparison.OrdinalIgnoreCase));
                 var named = src != null ? FindNamed(d.FromClause.TableReferences, src.Alias) : null;
-                var (tsql, _) = _s.Resolve(named?.SchemaObject ?? name);
+                var (tsql, _, _) = Target(named ?? d.Target);
                 string where = d.WhereClause != null ? " WHERE " + Bool(d.WhereClause.SearchCondition, sc) : "";
                 return $"DELETE FROM {tsql} WHERE rowid IN (SELECT {Q(src?.Alias ?? name.BaseIdentifier.Value)}.rowid FROM {from}{where})";
             }

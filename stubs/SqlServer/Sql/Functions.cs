@@ -2,8 +2,11 @@
 // T-SQL's built-in functions, conversions, collation and LIKE, written in C# and registered on each SQLite connection.
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Text;
+using System.Text.Json;
 using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
 
@@ -57,6 +60,24 @@ namespace SqlServerStandIn.Sql
             c.CreateFunction("eomonth", (object d) => { if (IsNull(d)) return null; var t = ToDateTime(d); return new DateTime(t.Year, t.Month, 1).AddMonths(1).AddDays(-1).ToString(SqlType.DateFormat, Inv); }, true);
             c.CreateFunction("like", (object p, object s) => Like(s, p, null), true);
             c.CreateFunction("like", (object p, object s, object e) => Like(s, p, e), true);
+            c.CreateCollation("CIAI", (a, b) => Cmp.Compare(a.TrimEnd(' '), b.TrimEnd(' '), CompareOptions.IgnoreCase | CompareOptions.IgnoreNonSpace | CompareOptions.IgnoreKanaType | CompareOptions.IgnoreWidth));
+            c.CreateFunction("tsql_fit", (object v, long n, string table, string col) => IsNull(v) ? null : Fit(ToText(v), (int)n, table, col), true);
+            c.CreateFunction("tsql_div", (object d) => !IsNull(d) && ToDouble(d) == 0 ? throw new TsqlException(8134, 16, "Divide by zero error encountered.") : d, true);
+            c.CreateFunction("patindex", (object p, object s) => IsNull(p) || IsNull(s) ? null : (object)PatIndex(ToText(p), ToText(s)), true);
+            c.CreateFunction("stuff", (object s, object i, object n, object r) => IsNull(s) || IsNull(i) || IsNull(n) ? null : Stuff(ToText(s), (int)ToLong(i), (int)ToLong(n), IsNull(r) ? "" : ToText(r)), true);
+            c.CreateFunction("datefromparts", (object y, object m, object d) => IsNull(y) || IsNull(m) || IsNull(d) ? null : new DateTime((int)ToLong(y), (int)ToLong(m), (int)ToLong(d)).ToString(SqlType.DateFormat, Inv), true);
+            c.CreateFunction("tsql_format", (object v, string type, object f, object culture) => { if (IsNull(v) || IsNull(f)) return null; var x = SqlType.Parse(type).FromSqlite(v); try { return x is IFormattable fx ? fx.ToString(ToText(f), CultureInfo.GetCultureInfo(ToText(culture))) : ToText(x); } catch (Exception e) when (e is FormatException or CultureNotFoundException) { return null; } }, true);
+            c.CreateFunction("tsql_trycast", (object v, string type, object style, string from) =>
+                { try { return Cast(v, type, style, from); } catch (Exception e) when (e is TsqlException or FormatException or OverflowException) { return null; } }, true);
+            c.CreateFunction("unicode", (object s) => IsNull(s) || ToText(s).Length == 0 ? null : (object)(long)ToText(s)[0], true);
+            c.CreateFunction("ascii", (object s) => IsNull(s) || ToText(s).Length == 0 ? null : (object)(long)Encoding.Latin1.GetBytes(ToText(s).Substring(0, 1))[0], true);
+            c.CreateFunction("tsql_char", (object n, long unicode) => IsNull(n) || ToLong(n) < 0 || ToLong(n) > (unicode != 0 ? 65535 : 255) ? null : unicode != 0 ? ((char)ToLong(n)).ToString() : Encoding.Latin1.GetString(new[] { (byte)ToLong(n) }), true);
+            c.CreateFunction("reverse", (object s) => IsNull(s) ? null : new string(ToText(s).Reverse().ToArray()), true);
+            c.CreateFunction("tsql_json", (object doc, string path, long query) => Json(doc, path, query != 0, null), true);
+            c.CreateFunction("tsql_json", (object doc, string path, long query, string at) => Json(doc, path, query != 0, at), true);
+            c.CreateFunction("tsql_json_rows", (object doc) => IsNull(doc) ? null : ToText(doc).TrimStart().StartsWith("{") ? "[" + ToText(doc) + "]" : ToText(doc), true);
+            c.CreateFunction("tsql_json_obj", (object[] a) => JsonObject(a), true);
+            c.CreateFunction("isjson", (object s) => { if (IsNull(s)) return null; try { using var d = JsonDocument.Parse(ToText(s)); return (object)(d.RootElement.ValueKind is JsonValueKind.Object or JsonValueKind.Array ? 1L : 0L); } catch (JsonException) { return 0L; } }, true);
         }
 
         // ---- conversions used everywhere ----
@@ -110,7 +131,7 @@ namespace SqlServerStandIn.Sql
             long l => l != 0,
             double d => d != 0,
             string s => s.Trim().Equals("true", StringComparison.OrdinalIgnoreCase) ? true
-                : s.Trim().Equals("false", StringComparison.OrdinalIgnoreCase) ? false
+                : s.Trim().Equals("false", StringComparison.OrdinalIgnoreCase) || s.Trim() == "" ? false
                 : double.TryParse(s.Trim(), NumberStyles.Float, Inv, out var d) ? d != 0
                 : throw new TsqlException(245, 16, $"Conversion failed when converting the varchar value '{s}' to data type bit."),
             bool b => b,
@@ -194,7 +215,9 @@ namespace SqlServerStandIn.Sql
                         d = new DateTime(d.Year, d.Month, d.Day, d.Hour, d.Minute, 0).AddMinutes(d.Second * 1000 + d.Millisecond >= 29999 ? 1 : 0);
                         return d.ToString(SqlType.DateTimeFormat, Inv);
                     }
-                case K.DateTime: case K.DateTime2: case K.DateTimeOffset: return ToDateStyled(v, style).ToString(SqlType.DateTimeFormat, Inv);
+                case K.DateTime2: case K.DateTimeOffset: // these accept an offset (dropped: the clock time is kept)
+                    return ToDateStyled(v is string so ? Regex.Replace(so, @"(?<=T\d\d:\d\d(:\d\d(\.\d+)?)?)\s*(Z|[+-]\d\d:?\d\d)$", "") : v, style).ToString(SqlType.DateTimeFormat, Inv);
+                case K.DateTime: return ToDateStyled(v, style).ToString(SqlType.DateTimeFormat, Inv);
                 case K.UniqueIdentifier: return v is byte[] g ? new Guid(g).ToString().ToUpperInvariant() : new Guid(ToText(v).Trim()).ToString().ToUpperInvariant();
                 case K.Binary: case K.VarBinary: return v is byte[] ? v : from.IsUnicode ? Encoding.Unicode.GetBytes(ToText(v)) : Encoding.Latin1.GetBytes(ToText(v));
                 default: return v;
@@ -368,6 +391,114 @@ namespace SqlServerStandIn.Sql
             return (double)r;
         }
 
+        // ---- JSON: JSON_VALUE / JSON_QUERY / OPENJSON's columns (lax and strict paths), FOR JSON's objects ----
+        [ThreadStatic] static string _jsonText;
+        [ThreadStatic] static JsonDocument _jsonDoc;
+
+        /// <summary>The value at a path ('at' first, then 'path'): a scalar's text (query = false) or an object's or array's JSON (query = true).</summary>
+        static object Json(object doc, string path, bool query, string at)
+        {
+            if (IsNull(doc) || path == null) return null;
+            string text = ToText(doc);
+            if (text != _jsonText)
+            {
+                try { _jsonDoc = JsonDocument.Parse(text); _jsonText = text; }
+                catch (JsonException) { throw new TsqlException(13609, 16, "JSON text is not properly formatted. Unexpected character is found."); }
+            }
+            bool strict = path.TrimStart().StartsWith("strict", StringComparison.OrdinalIgnoreCase);
+            var e = _jsonDoc.RootElement;
+            bool found = (at == null || Walk(ref e, at)) && Walk(ref e, Regex.Replace(path, @"^\s*(lax|strict)\s+", "", RegexOptions.IgnoreCase));
+            bool isScalar = found && e.ValueKind is not (JsonValueKind.Object or JsonValueKind.Array);
+            if (!found || isScalar == query)
+                return strict ? throw new TsqlException(13608, 16, "Property cannot be found on the specified JSON path.") : null;
+            return e.ValueKind switch
+            {
+                JsonValueKind.String => e.GetString(), JsonValueKind.Null => null, JsonValueKind.True => "true", JsonValueKind.False => "false",
+                _ => e.GetRawText()
+            };
+        }
+
+        static bool Walk(ref JsonElement e, string path)
+        {
+            var m = Regex.Match(path.Trim(), @"^\$((\.(""(?<k>[^""]*)""|(?<k>[^.\[]+)))|\[(?<i>\d+)\])*$");
+            if (!m.Success) throw new TsqlException(13607, 16, $"JSON path is not properly formatted ('{path}').");
+            var steps = m.Groups["k"].Captures.Select(c => (c.Index, key: c.Value, i: -1))
+                .Concat(m.Groups["i"].Captures.Select(c => (c.Index, key: (string)null, i: int.Parse(c.Value)))).OrderBy(x => x.Index);
+            foreach (var (_, key, i) in steps)
+            {
+                if (key != null ? e.ValueKind != JsonValueKind.Object || !e.TryGetProperty(key, out e)
+                                : e.ValueKind != JsonValueKind.Array || i >= e.GetArrayLength()) return false;
+                if (key == null) e = e[i];
+            }
+            return true;
+        }
+
+        static readonly ConcurrentDictionary<string, (string[] names, SqlType[] types, bool[] json, bool nulls)> JsonSpecs =
+            new ConcurrentDictionary<string, (string[], SqlType[], bool[], bool)>();
+
+        /// <summary>One FOR JSON row: a[0] = "N|" or "-|" (INCLUDE_NULL_VALUES or not) then name, type, J/- per column (\u0001 between); then the values.
+        /// Dotted names nest ("A.B"); values from FOR JSON and JSON_QUERY go in as JSON.</summary>
+        static string JsonObject(object[] a)
+        {
+            var spec = JsonSpecs.GetOrAdd((string)a[0], k =>
+            {
+                var p = k.Substring(2).Split('\u0001');
+                int n = p.Length / 3;
+                return (Enumerable.Range(0, n).Select(i => p[3 * i]).ToArray(), Enumerable.Range(0, n).Select(i => SqlType.Parse(p[3 * i + 1])).ToArray(),
+                        Enumerable.Range(0, n).Select(i => p[3 * i + 2] == "J").ToArray(), k[0] == 'N');
+            });
+            var root = new List<(string, object)>();
+            for (int i = 0; i < spec.names.Length; i++)
+            {
+                object v = a[i + 1];
+                if (IsNull(v) && !spec.nulls) continue;
+                string json = IsNull(v) ? "null" : spec.json[i] ? ToText(v) : JsonScalar(spec.types[i].FromSqlite(v), spec.types[i]);
+                var level = root;
+                var parts = spec.names[i].Split('.');
+                for (int j = 0; j < parts.Length - 1; j++)
+                {
+                    var sub = level.FirstOrDefault(x => x.Item1 == parts[j] && x.Item2 is List<(string, object)>).Item2 as List<(string, object)>;
+                    if (sub == null) level.Add((parts[j], sub = new List<(string, object)>()));
+                    level = sub;
+                }
+                level.Add((parts[^1], json));
+            }
+            var sb = new StringBuilder();
+            void Write(List<(string, object)> o)
+            {
+                sb.Append('{');
+                for (int i = 0; i < o.Count; i++)
+                {
+                    if (i > 0) sb.Append(',');
+                    sb.Append(JsonString(o[i].Item1)).Append(':');
+                    if (o[i].Item2 is List<(string, object)> l) Write(l); else sb.Append((string)o[i].Item2);
+                }
+                sb.Append('}');
+            }
+            Write(root);
+            return sb.ToString();
+        }
+
+        static string JsonScalar(object v, SqlType t) => v switch
+        {
+            bool b => b ? "true" : "false",
+            decimal m => m.ToString(t.Kind == K.Decimal ? "F" + t.Scale : "0.00##", Inv),
+            double d => d.ToString("R", Inv),
+            byte or short or int or long => Convert.ToString(v, Inv),
+            DateTime d => JsonString(t.Kind == K.Date ? d.ToString("yyyy-MM-dd", Inv) : d.ToString("yyyy-MM-ddTHH:mm:ss.FFFFFFF", Inv)),
+            byte[] bytes => JsonString(Convert.ToBase64String(bytes)),
+            _ => JsonString(ToText(v is Guid g ? g.ToString().ToUpperInvariant() : v is TimeSpan ts ? ts.ToString() : v))
+        };
+
+        static string JsonString(string s)
+        {
+            var sb = new StringBuilder("\"");
+            foreach (char c in s)
+                sb.Append(c switch { '"' => "\\\"", '\\' => "\\\\", '/' => "\\/", '\n' => "\\n", '\r' => "\\r", '\t' => "\\t", '\b' => "\\b", '\f' => "\\f",
+                                     < ' ' => "\\u" + ((int)c).ToString("x4"), _ => c.ToString() });
+            return sb.Append('"').ToString();
+        }
+
         // ---- LIKE with T-SQL patterns (%, _, [set], [^set], ESCAPE), case-insensitive ----
         static readonly ConcurrentDictionary<string, Regex> Patterns = new ConcurrentDictionary<string, Regex>();
 
@@ -377,6 +508,23 @@ namespace SqlServerStandIn.Sql
             string pattern = ToText(p), esc = IsNull(e) ? null : ToText(e);
             var re = Patterns.GetOrAdd(pattern + "\u0001" + esc, _ => new Regex(LikeToRegex(pattern, esc), RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.CultureInvariant));
             return re.IsMatch(ToText(s)) ? 1L : 0L;
+        }
+
+        /// <summary>Text stored into a string column of length n: extra trailing spaces go, other extra characters are error 2628.</summary>
+        static string Fit(string s, int n, string table, string col) =>
+            s.Length <= n || s.Substring(n).Trim(' ').Length == 0 ? Left(s, n)
+            : throw new TsqlException(2628, 16, $"String or binary data would be truncated in table '{table}', column '{col}'. Truncated value: '{Left(s, n)}'.");
+
+        static string Stuff(string s, int i, int n, string r) =>
+            i < 1 || i > s.Length || n < 0 ? null : s.Remove(i - 1, Math.Min(n, s.Length - i + 1)).Insert(i - 1, r);
+
+        static long PatIndex(string p, string s)
+        {
+            var re = LikeToRegex(p, null);
+            if (re.StartsWith("^.*")) re = re.Substring(3);
+            if (re.EndsWith(".*$")) re = re.Substring(0, re.Length - 3);
+            var m = Regex.Match(s, re, RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.CultureInvariant);
+            return m.Success ? m.Index + 1 : 0;
         }
 
         static string LikeToRegex(string p, string esc)

@@ -137,9 +137,27 @@ namespace SqlServerStandIn.Sql
                     try { return RunList(tc.TryStatements.Statements, text); }
                     catch (TsqlException e)
                     {
+                        var outer = _caught;
                         _caught = e;
-                        return RunList(tc.CatchStatements.Statements, text);
+                        try { return RunList(tc.CatchStatements.Statements, text); }
+                        finally { _caught = outer; }
                     }
+                case RaiseErrorStatement re:
+                    {
+                        // RAISERROR(msg, severity, state, args…): printf-style %d %i %u %s %x %o; severity 10 or less is only a message
+                        int sev = (int)Functions.ToLong(Eval(re.SecondParameter, SqlType.Int)), state = (int)Functions.ToLong(Eval(re.ThirdParameter, SqlType.Int));
+                        var first = Eval(re.FirstParameter, SqlType.Unknown);
+                        var args = new Queue<object>(re.OptionalParameters.Select(p => Eval(p, SqlType.Unknown)));
+                        string msg = first is string f ? System.Text.RegularExpressions.Regex.Replace(f, @"%%|%[-+ 0#]*(\d+|\*)?(\.(\d+|\*))?(h|l|I64)?([diouxXs])", m =>
+                            m.Value == "%%" ? "%" : args.Count == 0 ? "(null)" : args.Dequeue() is var v && Functions.IsNull(v) ? "(null)"
+                            : m.Groups[5].Value is "x" or "X" ? Functions.ToLong(v).ToString(m.Groups[5].Value) : m.Groups[5].Value is "s" ? Functions.ToText(v)
+                            : Functions.ToLong(v).ToString()) : $"Error {first}.";
+                        if (sev > 10) throw new TsqlException(first is string ? 50000 : (int)Functions.ToLong(first), sev, msg, state) { Raised = true };
+                        break;
+                    }
+                case ThrowStatement th:
+                    if (th.ErrorNumber == null) throw _caught ?? new TsqlException(10704, 16, "To rethrow an error, a THROW statement must be used inside a CATCH block.");
+                    throw new TsqlException((int)Functions.ToLong(Eval(th.ErrorNumber, SqlType.Int)), 16, Functions.ToText(Eval(th.Message, SqlType.NVarChar(2048))), (int)Functions.ToLong(Eval(th.State, SqlType.Int)));
                 case ExecuteStatement ex: RunExecute(ex); break;
                 case ProcedureStatementBody proc:
                     {
@@ -197,6 +215,7 @@ namespace SqlServerStandIn.Sql
                 case UseStatement use: _s.Use(use.DatabaseName.Value); break;
                 case PredicateSetStatement ps:
                     if ((ps.Options & SetOptions.NoCount) != 0) _s.NoCount = ps.IsOn;
+                    if ((ps.Options & SetOptions.XactAbort) != 0) _s.XactAbort = ps.IsOn;
                     break;
                 case SetIdentityInsertStatement: case SetCommandStatement: case SetTransactionIsolationLevelStatement:
                 case SetRowCountStatement r when r.NumberRows is IntegerLiteral il && il.Value == "0":
@@ -313,7 +332,8 @@ namespace SqlServerStandIn.Sql
             var body = (ProcedureStatementBody)Parse(text).Batches[0].Statements[0];
             var vars = new Dictionary<string, Var>(StringComparer.OrdinalIgnoreCase);
             var saved = _s.Vars;
-            bool noCount = _s.NoCount; // SET options made inside a procedure end with it
+            bool noCount = _s.NoCount, xactAbort = _s.XactAbort; // SET options made inside a procedure end with it
+            int tranCount = _s.TranCount;
             var bound = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
             for (int i = 0; i < args.Count; i++)
             {
@@ -338,12 +358,15 @@ namespace SqlServerStandIn.Sql
                 foreach (var k in bound.Keys)
                     if (!vars.ContainsKey(k)) throw new TsqlException(8145, 16, $"{k} is not a parameter for procedure {name.BaseIdentifier.Value}.");
                 _return = 0;
-                RunList(body.StatementList?.Statements ?? new List<TSqlStatement>(), text);
+                try { RunList(body.StatementList?.Statements ?? new List<TSqlStatement>(), text); }
+                catch (TsqlException e) when (_s.XactAbort && !e.Raised && _s.TranCount > 0) { _s.Rollback(); throw; } // XACT_ABORT ON: an error (not RAISERROR's) ends the transaction
+                if (_s.TranCount != tranCount)
+                    throw new TsqlException(266, 16, $"Transaction count after EXECUTE indicates a mismatching number of BEGIN and COMMIT statements. Previous count = {tranCount}, current count = {_s.TranCount}.");
                 foreach (var (pname, i) in bound)
                     if (args[i].value != null && args[i].value.Output) { args[i].value.Value = vars[pname].Value; args[i].value.Type = vars[pname].Type; }
                 return _return;
             }
-            finally { DropTableVariables(vars); _s.Vars = saved; _s.NoCount = noCount; }
+            finally { DropTableVariables(vars); _s.Vars = saved; _s.NoCount = noCount; _s.XactAbort = xactAbort; _return = 0; } // a caller's own RETURN value starts at 0
         }
 
         void DropTableVariables(Dictionary<string, Var> vars)

@@ -22,7 +22,7 @@ namespace SqlServerStandIn.Sql
         readonly Dictionary<string, SqliteConnection> _conns = new Dictionary<string, SqliteConnection>(StringComparer.OrdinalIgnoreCase);
         readonly Dictionary<string, TableInfo> _temp = new Dictionary<string, TableInfo>(StringComparer.OrdinalIgnoreCase);
         public Dictionary<string, Var> Vars = new Dictionary<string, Var>(StringComparer.OrdinalIgnoreCase);
-        public bool NoCount;
+        public bool NoCount, XactAbort;
         public long RowCount;
         public int TranCount;
         public long TransactionId;
@@ -120,6 +120,7 @@ namespace SqlServerStandIn.Sql
         {
             if (TranCount++ == 0)
             {
+                foreach (var cat in Server.All) if (cat != Current) Attach(cat); // SQLite attaches outside transactions only
                 Catalog.Exec(Conn, "BEGIN IMMEDIATE");
                 TransactionId = System.Threading.Interlocked.Increment(ref _lastTransaction);
             }
@@ -145,7 +146,7 @@ namespace SqlServerStandIn.Sql
             if (TranCount > 0) Rollback();
             foreach (var t in new List<string>(_temp.Keys)) { Catalog.Exec(Conn, "DROP TABLE IF EXISTS temp." + Translator.Q(t)); }
             _temp.Clear();
-            Vars.Clear(); NoCount = false;
+            Vars.Clear(); NoCount = XactAbort = false;
             Current = Server.Find(LoginCatalog);
         }
 

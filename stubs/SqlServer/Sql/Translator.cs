@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using Microsoft.SqlServer.TransactSql.ScriptDom;
 
 namespace SqlServerStandIn.Sql
@@ -64,6 +65,7 @@ namespace SqlServerStandIn.Sql
         {
             switch (q)
             {
+                case QuerySpecification spec when spec.ForClause is JsonForClause jf: return ForJson(spec, jf, sc, out cols);
                 case QuerySpecification spec: return Spec(spec, sc, out cols);
                 case QueryParenthesisExpression p:
                     {
@@ -97,14 +99,71 @@ namespace SqlServerStandIn.Sql
             }
         }
 
+        /// <summary>SELECT … FOR JSON PATH/AUTO: one nvarchar(max) value, NULL when there are no rows.</summary>
+        string ForJson(QuerySpecification q, JsonForClause jf, Scope sc, out List<Column> cols)
+        {
+            var inner = Spec(q, new Scope(sc), out var ic);
+            var opts = jf.Options.Select(o => o.OptionKind).ToList();
+            if (ic.Any(c => c.Name == "")) throw new TsqlException(13605, 16, "Column expressions and data sources without names or aliases cannot be formatted as JSON text using FOR JSON clause. Add alias to the unnamed column or table.");
+            static bool IsJson(ScalarExpression e) => e switch
+            {
+                ParenthesisExpression p => IsJson(p.Expression),
+                ScalarSubquery sq => sq.QueryExpression.ForClause is JsonForClause,
+                FunctionCall f => f.FunctionName.Value.Equals("JSON_QUERY", StringComparison.OrdinalIgnoreCase),
+                _ => false
+            };
+            var json = q.SelectElements.All(el => el is SelectScalarExpression) ? q.SelectElements.Select(el => IsJson(((SelectScalarExpression)el).Expression)).ToList() : ic.Select(_ => false).ToList();
+            var spec = (opts.Contains(JsonForClauseOptions.IncludeNullValues) ? "N|" : "-|") + string.Join("\u0001", ic.Select((c, i) => c.Name + "\u0001" + (c.Type.Kind == K.Unknown ? SqlType.Int : c.Type) + "\u0001" + (json[i] ? "J" : "-")));
+            var root = jf.Options.FirstOrDefault(o => o.OptionKind == JsonForClauseOptions.Root);
+            string open = opts.Contains(JsonForClauseOptions.WithoutArrayWrapper) ? "" : "[", close = open == "" ? "" : "]";
+            if (root != null) { open = "{" + JsonKey(root.Value is StringLiteral r ? r.Value : "root") + ":" + open; close += "}"; }
+            cols = new List<Column> { new Column("JSON_F52E2B61-18A1-11d1-B105-00805F49916B", SqlType.NVarChar(-1)) };
+            return $"SELECT {Lit(open)} || group_concat(\"__o\", ',') || {Lit(close)} FROM (SELECT tsql_json_obj({Lit(spec)}, {string.Join(", ", ic.Select(c => "\"__f\"." + Q(c.Name)))}) AS \"__o\" FROM ({inner}) AS \"__f\")";
+        }
+        static string JsonKey(string s) => "\"" + s.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
+
+        /// <summary>Grouping expressions (as SQL) that a CUBE/ROLLUP member leaves out: they read as NULL in its select list and HAVING.</summary>
+        HashSet<string> _nulled;
+
         string Spec(QuerySpecification q, Scope sc, out List<Column> cols)
         {
-            if (q.GroupByClause != null && q.GroupByClause.GroupByOption != GroupByOption.None) throw NotSupported(q.GroupByClause);
+            if (q.GroupByClause != null && q.GroupByClause.GroupByOption != GroupByOption.None)
+            {
+                // WITH CUBE / WITH ROLLUP: the UNION ALL of one GROUP BY per grouping set, the left-out columns NULL
+                var keys = q.GroupByClause.GroupingSpecifications.Select(g => g is ExpressionGroupingSpecification eg ? Expr(eg.Expression, FromScope(q, sc), out _) : throw NotSupported(g)).ToList();
+                int n = keys.Count;
+                var sets = q.GroupByClause.GroupByOption == GroupByOption.Cube
+                    ? Enumerable.Range(0, 1 << n).Select(m => Enumerable.Range(0, n).Where(i => (m & (1 << i)) == 0).ToList()).ToList()
+                    : Enumerable.Range(0, n + 1).Select(k => Enumerable.Range(0, n - k).ToList()).ToList();
+                var members = new List<string>();
+                cols = null;
+                foreach (var set in sets)
+                {
+                    members.Add("SELECT * FROM (" + Spec(q, new Scope(sc.Parent), out var mc, set.Select(i => keys[i]).ToList(), keys.Where((_, i) => !set.Contains(i)).ToHashSet()) + ")");
+                    cols ??= mc;
+                }
+                var osc = new Scope(sc) { Select = cols };
+                return "SELECT * FROM (" + string.Join(" UNION ALL ", members) + ")" + OrderAndLimit(q.OrderByClause, q.OffsetClause, q.TopRowFilter, osc);
+            }
+            return Spec(q, sc, out cols, null, null);
+        }
+
+        Scope FromScope(QuerySpecification q, Scope sc)
+        {
+            var fs = new Scope(sc.Parent);
+            if (q.FromClause != null) From(q.FromClause.TableReferences, fs);
+            return fs;
+        }
+
+        string Spec(QuerySpecification q, Scope sc, out List<Column> cols, List<string> groupingSet, HashSet<string> nulled)
+        {
             var sb = new StringBuilder("SELECT ");
             if (q.UniqueRowFilter == UniqueRowFilter.Distinct) sb.Append("DISTINCT ");
             string from = q.FromClause != null ? " FROM " + From(q.FromClause.TableReferences, sc) : "";
             cols = new List<Column>();
             var items = new List<string>();
+            var outer = _nulled;
+            _nulled = nulled;
             foreach (var el in q.SelectElements)
             {
                 switch (el)
@@ -142,14 +201,18 @@ namespace SqlServerStandIn.Sql
                     default: throw NotSupported(el);
                 }
             }
+            _nulled = outer;
             sb.Append(string.Join(", ", items)).Append(from);
             if (q.WhereClause != null) sb.Append(" WHERE ").Append(Bool(q.WhereClause.SearchCondition, sc));
-            if (q.GroupByClause != null)
+            if (groupingSet != null) { if (groupingSet.Count > 0) sb.Append(" GROUP BY ").Append(string.Join(", ", groupingSet)); }
+            else if (q.GroupByClause != null)
                 sb.Append(" GROUP BY ").Append(string.Join(", ", q.GroupByClause.GroupingSpecifications.Select(g =>
                     g is ExpressionGroupingSpecification eg ? Expr(eg.Expression, sc, out _) : throw NotSupported(g))));
+            _nulled = nulled;
             if (q.HavingClause != null) sb.Append(" HAVING ").Append(Bool(q.HavingClause.SearchCondition, sc));
+            _nulled = outer;
             sc.Select = cols;
-            sb.Append(OrderAndLimit(q.OrderByClause, q.OffsetClause, q.TopRowFilter, sc));
+            if (groupingSet == null) sb.Append(OrderAndLimit(q.OrderByClause, q.OffsetClause, q.TopRowFilter, sc));
             return sb.ToString();
         }
 
@@ -212,6 +275,35 @@ namespace SqlServerStandIn.Sql
                             QualifiedJoinType.RightOuter => " RIGHT JOIN ", _ => " FULL JOIN "
                         };
                         return left + kind + right + " ON " + Bool(j.SearchCondition, sc);
+                    }
+                case OpenJsonTableReference oj:
+                    {
+                        // OPENJSON: the elements of an array (or the one object) through SQLite's json_each; each column read at its path
+                        var doc = Expr(oj.Variable, sc, out _);
+                        if (oj.RowPattern != null) doc = $"tsql_json({doc}, {Expr(oj.RowPattern, sc, out _)}, 1)";
+                        var alias = oj.Alias?.Value ?? "OPENJSON";
+                        List<Column> cols;
+                        string sel;
+                        if (oj.SchemaDeclarationItems.Count == 0)
+                        {
+                            cols = new List<Column> { new Column("key", SqlType.NVarChar(4000)), new Column("value", SqlType.NVarChar(-1)), new Column("type", new SqlType(K.TinyInt)) };
+                            sel = "\"__j\".key AS \"key\", tsql_json(\"__d\".d, \"__j\".fullkey, \"__j\".type IN ('object', 'array')) AS \"value\", "
+                                + "CASE \"__j\".type WHEN 'null' THEN 0 WHEN 'text' THEN 1 WHEN 'integer' THEN 2 WHEN 'real' THEN 2 WHEN 'true' THEN 3 WHEN 'false' THEN 3 WHEN 'array' THEN 4 ELSE 5 END AS \"type\" "
+                                + $"FROM (SELECT {doc} AS d) AS \"__d\", json_each(\"__d\".d) AS \"__j\"";
+                        }
+                        else
+                        {
+                            cols = oj.SchemaDeclarationItems.Select(i => new Column(i.ColumnDefinition.ColumnIdentifier.Value, i.AsJson ? SqlType.NVarChar(-1) : SqlType.From(i.ColumnDefinition.DataType))).ToList();
+                            sel = string.Join(", ", oj.SchemaDeclarationItems.Select((i, k) =>
+                            {
+                                var name = cols[k].Name;
+                                var path = i.Mapping != null ? Expr(i.Mapping, sc, out _) : Lit(Regex.IsMatch(name, @"^[A-Za-z_][A-Za-z0-9_]*$") ? "$." + name : "$.\"" + name + "\"");
+                                var v = $"tsql_json(\"__d\".d, {path}, {(i.AsJson ? 1 : 0)}, \"__j\".fullkey)";
+                                return Convert(v, SqlType.NVarChar(-1), cols[k].Type) + " AS " + Q(cols[k].Name);
+                            })) + $" FROM (SELECT tsql_json_rows({doc}) AS d) AS \"__d\", json_each(\"__d\".d) AS \"__j\"";
+                        }
+                        sc.Sources.Add(new Source { Alias = alias, Columns = cols });
+                        return "(SELECT " + sel + ") AS " + Q(alias);
                     }
                 case UnqualifiedJoin u when u.UnqualifiedJoinType == UnqualifiedJoinType.CrossJoin:
                     return TableRef(u.FirstTableReference, sc) + " CROSS JOIN " + TableRef(u.SecondTableReference, sc);
@@ -286,7 +378,9 @@ namespace SqlServerStandIn.Sql
             var l = Expr(a, sc, out var ta);
             var r = Expr(b, sc, out var tb);
             collate = "";
-            if (ta.IsString && tb.IsString) collate = " COLLATE CI";
+            // an explicit COLLATE on either side: accent-insensitive (_AI), case-sensitive (_CS), else the database's CI
+            var named = ((a as PrimaryExpression)?.Collation ?? (b as PrimaryExpression)?.Collation)?.Value ?? "";
+            if (ta.IsString && tb.IsString) collate = named.Contains("_AI", StringComparison.OrdinalIgnoreCase) ? " COLLATE CIAI" : named.Contains("_CS", StringComparison.OrdinalIgnoreCase) ? " COLLATE BINARY" : " COLLATE CI";
             else if (NeedsConversion(ta, tb, out var to))
             {
                 if (to != ta) l = Convert(l, ta, to);
@@ -310,6 +404,12 @@ namespace SqlServerStandIn.Sql
         // ================= scalar expressions =================
 
         public string Expr(ScalarExpression e, Scope sc, out SqlType t)
+        {
+            var x = Expr0(e, sc, out t);
+            return _nulled != null && _nulled.Contains(x) ? "NULL" : x;
+        }
+
+        string Expr0(ScalarExpression e, Scope sc, out SqlType t)
         {
             switch (e)
             {
@@ -345,8 +445,8 @@ namespace SqlServerStandIn.Sql
                 case BinaryExpression bin: return Binary(bin, sc, out t);
                 case CastCall cast: return CastTo(cast.Parameter, cast.DataType, null, sc, out t);
                 case ConvertCall conv: return CastTo(conv.Parameter, conv.DataType, conv.Style, sc, out t);
-                case TryCastCall tc: return CastTo(tc.Parameter, tc.DataType, null, sc, out t);
-                case TryConvertCall tv: return CastTo(tv.Parameter, tv.DataType, tv.Style, sc, out t);
+                case TryCastCall tc: return TryCast(CastTo(tc.Parameter, tc.DataType, null, sc, out t));
+                case TryConvertCall tv: return TryCast(CastTo(tv.Parameter, tv.DataType, tv.Style, sc, out t));
                 case SearchedCaseExpression sce:
                     return Case(sce.WhenClauses.Select(w => (Bool(w.WhenExpression, sc), w.ThenExpression)).ToList(), sce.ElseExpression, sc, out t);
                 case SimpleCaseExpression simple:
@@ -471,10 +571,12 @@ namespace SqlServerStandIn.Sql
                             BinaryExpressionType.Divide => "/", _ => "%"
                         };
                         if (b.BinaryExpressionType == BinaryExpressionType.Divide && !t.IsInteger) l = "CAST(" + l + " AS REAL)";
+                        if (op is "/" or "%") r = $"tsql_div({r})"; // SQLite gives NULL, SQL Server error 8134
                         return "(" + l + " " + op + " " + r + ")";
                     }
                 case BinaryExpressionType.BitwiseAnd: t = hi; return "(" + l + " & " + r + ")";
                 case BinaryExpressionType.BitwiseOr: t = hi; return "(" + l + " | " + r + ")";
+                case BinaryExpressionType.BitwiseXor: t = hi; return $"(({l} | {r}) - ({l} & {r}))";
                 default: throw NotSupported(b);
             }
         }
@@ -513,6 +615,8 @@ namespace SqlServerStandIn.Sql
             if (els != null) sb.Append(" ELSE ").Append(Convert(els, te, rt, onlyIfNeeded: true));
             return sb.Append(" END").ToString();
         }
+
+        static string TryCast(string cast) => cast.StartsWith("tsql_cast(") ? "tsql_trycast(" + cast.Substring(10) : cast;
 
         string CastTo(ScalarExpression x, DataTypeReference dt, ScalarExpression style, Scope sc, out SqlType t)
         {
@@ -610,7 +714,19 @@ namespace SqlServerStandIn.Sql
                 case "YEAR": case "MONTH": case "DAY": t = SqlType.Int; return $"{name.ToLowerInvariant()}({DateArg(0)})";
                 case "EOMONTH": t = SqlType.Date; return $"eomonth({DateArg(0)})";
                 case "LEN": t = T0.Length < 0 ? SqlType.BigInt : SqlType.Int; return $"len({Text(0)})";
-                case "DATALENGTH": t = SqlType.Int; return $"length(CAST({A(0)} AS BLOB))";
+                case "DATALENGTH": // bytes: 2 a character for nvarchar, 1 for varchar (SQLite keeps UTF-8)
+                    t = SqlType.Int;
+                    return T0.IsString ? $"(length({A(0)}) * {(T0.IsUnicode ? 2 : 1)})" : $"length(CAST({A(0)} AS BLOB))";
+                case "UNICODE": case "ASCII": t = SqlType.Int; return $"{name.ToLowerInvariant()}({Text(0)})";
+                case "CHAR": case "NCHAR": t = name == "CHAR" ? new SqlType(K.Char, 1) : new SqlType(K.NChar, 1); return $"tsql_char({A(0)}, {(name == "NCHAR" ? 1 : 0)})";
+                case "REVERSE": t = StrType(T0); return $"reverse({Text(0)})";
+                case "JSON_VALUE": t = SqlType.NVarChar(4000); return $"tsql_json({A(0)}, {A(1)}, 0)";
+                case "JSON_QUERY": t = SqlType.NVarChar(-1); return $"tsql_json({A(0)}, {(a.Count > 1 ? A(1) : "'$'")}, 1)";
+                case "ISJSON": t = SqlType.Int; return $"isjson({A(0)})";
+                case "PATINDEX": t = SqlType.Int; return $"patindex({Text(0)}, {Text(1)})";
+                case "STUFF": t = StrType(T0); return $"stuff({Text(0)}, {A(1)}, {A(2)}, {Text(3)})";
+                case "DATEFROMPARTS": t = SqlType.Date; return $"datefromparts({A(0)}, {A(1)}, {A(2)})";
+                case "FORMAT": t = SqlType.NVarChar(4000); return $"tsql_format({A(0)}, {Lit(T0.ToString())}, {Text(1)}, {(a.Count > 2 ? Text(2) : "'es-BO'")})";
                 case "LTRIM": t = StrType(T0); return $"ltrim({Text(0)}, ' ')";
                 case "RTRIM": t = StrType(T0); return $"rtrim({Text(0)}, ' ')";
                 case "TRIM": t = StrType(T0); return $"trim({Text(0)}, ' ')";
