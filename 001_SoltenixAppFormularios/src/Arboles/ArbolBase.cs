@@ -35,9 +35,9 @@ namespace Soltenix.App.Formularios.Arboles
         public static ArbolBase ArbBase;
 
         /// <summary>
-        /// Por clave de arbol: la fila de la lista del arbol (sus tres primeras propiedades son el
-        /// codigo del padre, el codigo y el texto, en el orden de las columnas que devuelve
-        /// PoblarArbol) y la fila de la busqueda (las columnas de la tabla).
+        /// Por clave de arbol: la fila de la lista del arbol (el codigo del padre, el codigo y el
+        /// texto, que PropiedadesLista elige entre sus propiedades) y la fila de la busqueda (las
+        /// columnas de la tabla).
         /// </summary>
         private static readonly Dictionary<string, string[]> _FilasPorArbol = new Dictionary<string, string[]>
         {
@@ -133,12 +133,13 @@ namespace Soltenix.App.Formularios.Arboles
         /// </summary>
         private void CargaArbol()
         {
-            List<object> filas = ObtieneFilas("PoblarArbol", new object[] { true, true }, _TipoLista);
+            // pListado falso: ArbolPuntoVenta solo da la lista asi; los demas arboles no lo miran.
+            List<object> filas = ObtieneFilas("PoblarArbol", new object[] { false, true }, _TipoLista);
             if (filas == null)
                 return;
 
-            PropertyInfo[] propiedades = _TipoLista.GetProperties(BindingFlags.Public | BindingFlags.Instance);
-            if (propiedades.Length < 3)
+            PropertyInfo[] propiedades = PropiedadesLista();
+            if (propiedades == null)
                 return;
 
             List<Tuple<string, string, string>> nodos = filas
@@ -158,9 +159,14 @@ namespace Soltenix.App.Formularios.Arboles
 
             // El codigo y el texto se leen de las columnas de la tabla con el nombre que tienen en
             // la lista del arbol.
-            PropertyInfo[] propiedadesLista = _TipoLista.GetProperties(BindingFlags.Public | BindingFlags.Instance);
-            PropertyInfo propiedadCodigo = propiedadesLista.Length > 1 ? _TipoBusqueda.GetProperty(propiedadesLista[1].Name) : null;
-            PropertyInfo propiedadTexto = propiedadesLista.Length > 2 ? _TipoBusqueda.GetProperty(propiedadesLista[2].Name) : null;
+            PropertyInfo[] propiedadesLista = PropiedadesLista();
+            PropertyInfo propiedadCodigo = propiedadesLista != null ? _TipoBusqueda.GetProperty(propiedadesLista[1].Name) : null;
+            PropertyInfo propiedadTexto = propiedadesLista != null ? _TipoBusqueda.GetProperty(propiedadesLista[2].Name) : null;
+            // Si la tabla no tiene la columna del texto de la lista (PersonalLista.Usuario), su
+            // primera cadena que no es el codigo.
+            if (propiedadTexto == null && propiedadCodigo != null)
+                propiedadTexto = _TipoBusqueda.GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                    .FirstOrDefault(p => p != propiedadCodigo && p.PropertyType == typeof(string));
             if (propiedadCodigo == null)
                 return;
 
@@ -203,6 +209,25 @@ namespace Soltenix.App.Formularios.Arboles
                 MessageBox.Show("No se pudo leer el arbol \"" + _TipoArbol + "\".\n" + causa.Message, "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return null;
             }
+        }
+
+        /// <summary>
+        /// El padre, el codigo y el texto de la fila de la lista: el padre es la propiedad que
+        /// termina en "Padre" (StockLista lo lleva despues del codigo), el codigo la que lleva su
+        /// nombre sin "Padre" (si no, la que sigue al padre) y el texto la primera cadena restante.
+        /// Null si la fila tiene menos de tres propiedades.
+        /// </summary>
+        private PropertyInfo[] PropiedadesLista()
+        {
+            PropertyInfo[] propiedades = _TipoLista.GetProperties(BindingFlags.Public | BindingFlags.Instance);
+            if (propiedades.Length < 3)
+                return null;
+
+            PropertyInfo padre = propiedades.FirstOrDefault(p => p.Name.EndsWith("Padre")) ?? propiedades[0];
+            PropertyInfo codigo = propiedades.FirstOrDefault(p => p.Name + "Padre" == padre.Name)
+                ?? propiedades[Math.Min(Array.IndexOf(propiedades, padre) + 1, propiedades.Length - 1)];
+            PropertyInfo texto = propiedades.FirstOrDefault(p => p != padre && p != codigo && p.PropertyType == typeof(string)) ?? propiedades[2];
+            return new[] { padre, codigo, texto };
         }
 
         private static string Texto(PropertyInfo pPropiedad, object pFila)

@@ -15,7 +15,7 @@ namespace Soltenix.Gestor.Negocio
             // Every row gets parent code '0' and a label made of the code, a space and the
             // description, so they can be shown as one flat level of a tree.
             List<DescuentoLista> listaDescuentos = contexto.Database.SqlQuery<DescuentoLista>(
-                                        "SELECT '0' as CodDescuentoPadre, CodDescuento, CodDescuento + ' ' + Descripcion as Descripcion FROM SOLTENIX.Descuentos").ToList();
+                                        "SELECT '0' as CodDescuentoPadre, CodDescuento, CodDescuento + ' ' + Descripcion as Descripcion, Porcentaje FROM SOLTENIX.Descuentos").ToList();
             return listaDescuentos;
         }
 

@@ -45,7 +45,7 @@ namespace Soltenix.Gestor.Negocio
             // Every group is returned at one level under parent '0', labelled with its code, a
             // space and its description.
             List<GrupoPersonalLista> listaGrupoPersonal = contexto.Database.SqlQuery<GrupoPersonalLista>(
-                "SELECT '0' as CodGrpuPersonalPadre, CodGrupoPersonal, CodGrupoPersonal + ' ' + Descripcion as Descripcion FROM SOLTENIX.GrupoPersonal").ToList();
+                "SELECT '0' as CodGrupoPersonalPadre, CodGrupoPersonal, CodGrupoPersonal + ' ' + Descripcion as Descripcion FROM SOLTENIX.GrupoPersonal").ToList();
             return listaGrupoPersonal;
         }
     }

@@ -32,7 +32,7 @@ namespace Soltenix.Gestor.Negocio
 
         public List<ZonasLista> ObtenerListaZonas2<ZonasLista>(EVNETECEntities contexto)
         {
-            var listaZonas = ((EVNETECEntities)contexto).Database.SqlQuery<ZonasLista>(@"SELECT '0' as CodZonaPadre, CodZona, Descripcion
+            var listaZonas = ((EVNETECEntities)contexto).Database.SqlQuery<ZonasLista>(@"SELECT 0 as CodZonaPadre, CodZona, Descripcion
                                             FROM SOLTENIX.Zona").ToList();
 
            
@@ -45,9 +45,9 @@ namespace Soltenix.Gestor.Negocio
             var query = string.Empty;
 
             if (pListado)
-                query = "SELECT * FROM SOLTENIX.ValesSeries WHERE Descripcion LIKE '%' + @pDescripcion + '%'";
+                query = "SELECT * FROM SOLTENIX.Zona WHERE Descripcion LIKE '%' + @pDescripcion + '%'";
             else
-                query = "SELECT * FROM SOLTENIX.ValesSeries WHERE CodZona = Cast( @pDescripcion as int) ";
+                query = "SELECT * FROM SOLTENIX.Zona WHERE CodZona = Cast( @pDescripcion as int) ";
 
             // The same parameter serves both queries. On the non-listing path it must hold an
             // integer as text, or the CAST fails in SQL Server.
