@@ -67,6 +67,7 @@ namespace Soltenix.App.Formularios
             btnGrabar.TabIndex = 111;
             btnGrabar.Text = "&Grabar";
             btnGrabar.UseVisualStyleBackColor = true;
+            btnGrabar.Enabled = false;
             btnGrabar.Click += btnGrabar_Click;
             // 
             // btnCancelar
@@ -238,7 +239,6 @@ namespace Soltenix.App.Formularios
             btnConfirmar.TabIndex = 122;
             btnConfirmar.Text = "&Confirmar";
             btnConfirmar.UseVisualStyleBackColor = true;
-            btnConfirmar.Visible = false;
             btnConfirmar.Click += btnConfirmar_Click;
             // 
             // botnClose

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Soltenix.App.Formularios.Arboles;
 using Soltenix.App.Controles;
 using Soltenix.Gestor.Managers;
-using Soltenix.Poco.Enumeradores;
 using Soltenix.Gestor.Interfaces.Services;
 using Soltenix.Poco.Modelos;
 using Soltenix.Comun.Json;

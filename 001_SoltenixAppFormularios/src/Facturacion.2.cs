@@ -13,7 +13,7 @@ namespace Soltenix.App.Formularios
             frmAgregados.Aceptar.Click += btnAceptarAgregados_Click;
 
             int ProductoElegido = int.Parse(this.gridProductosElegidos.ActiveCell.Row.ToString());
-            this.frmAgregados.CodigoProducto = this.gridProductosElegidos.Cell(ProductoElegido, 1).Text;
+            frmAgregados.CodigoProducto = this.gridProductosElegidos.Cell(ProductoElegido, 1).Text;
 
             int nroSodas = 0;
             var objMenu = _MenusVentaManager.ObtenerDatosMenusVentaPorCodigoProducto(this.gridProductosElegidos.Cell(ProductoElegido, 1).Text);
@@ -55,30 +55,30 @@ namespace Soltenix.App.Formularios
                 // Extras can only be picked while BtnSalir is enabled.
                 if (BtnSalir.Enabled == false)
                 {
-                    this.frmAgregados.btnextras_1.Enabled = false;
-                    this.frmAgregados.btnextras_2.Enabled = false;
-                    this.frmAgregados.btnextras_3.Enabled = false;
-                    this.frmAgregados.btnextras_4.Enabled = false;
-                    this.frmAgregados.btnextras_5.Enabled = false;
-                    this.frmAgregados.btnextras_6.Enabled = false;
-                    this.frmAgregados.btnextras_7.Enabled = false;
-                    this.frmAgregados.btnextras_8.Enabled = false;
+                    frmAgregados.btnextras_1.Enabled = false;
+                    frmAgregados.btnextras_2.Enabled = false;
+                    frmAgregados.btnextras_3.Enabled = false;
+                    frmAgregados.btnextras_4.Enabled = false;
+                    frmAgregados.btnextras_5.Enabled = false;
+                    frmAgregados.btnextras_6.Enabled = false;
+                    frmAgregados.btnextras_7.Enabled = false;
+                    frmAgregados.btnextras_8.Enabled = false;
                 }
                 else
                 {
-                    this.frmAgregados.btnextras_1.Enabled = true;
-                    this.frmAgregados.btnextras_2.Enabled = true;
-                    this.frmAgregados.btnextras_3.Enabled = true;
-                    this.frmAgregados.btnextras_4.Enabled = true;
-                    this.frmAgregados.btnextras_5.Enabled = true;
-                    this.frmAgregados.btnextras_6.Enabled = true;
-                    this.frmAgregados.btnextras_7.Enabled = true;
-                    this.frmAgregados.btnextras_8.Enabled = true;
+                    frmAgregados.btnextras_1.Enabled = true;
+                    frmAgregados.btnextras_2.Enabled = true;
+                    frmAgregados.btnextras_3.Enabled = true;
+                    frmAgregados.btnextras_4.Enabled = true;
+                    frmAgregados.btnextras_5.Enabled = true;
+                    frmAgregados.btnextras_6.Enabled = true;
+                    frmAgregados.btnextras_7.Enabled = true;
+                    frmAgregados.btnextras_8.Enabled = true;
                 }
 
-                UtilFunciones.EjecutarForm(this.MdiParent, this.frmAgregados);
-                this.frmAgregados.txt1global = ConvierteEspacios2(this.gridProductosElegidos.Cell(ProductoElegido, 8).Text);
-                this.frmAgregados.txt2global = ConvierteEspacios2(this.gridProductosElegidos.Cell(ProductoElegido, 9).Text);
+                UtilFunciones.EjecutarForm(this.MdiParent, frmAgregados);
+                frmAgregados.txt1global = ConvierteEspacios2(this.gridProductosElegidos.Cell(ProductoElegido, 8).Text);
+                frmAgregados.txt2global = ConvierteEspacios2(this.gridProductosElegidos.Cell(ProductoElegido, 9).Text);
                 // A product whose menu allows no extras starts with empty extras text, whatever
                 // column 14 holds.
                 if (nExtrasProducto == 0)
@@ -90,8 +90,8 @@ namespace Soltenix.App.Formularios
                     frmAgregados.txtExtrasGlobal = this.gridProductosElegidos.Cell(ProductoElegido, 14).Text;
                 }
 
-                this.frmAgregados.txt1.Text = this.gridProductosElegidos.Cell(ProductoElegido, 8).Text;
-                this.frmAgregados.txt2.Text = this.gridProductosElegidos.Cell(ProductoElegido, 9).Text;
+                frmAgregados.txt1.Text = this.gridProductosElegidos.Cell(ProductoElegido, 8).Text;
+                frmAgregados.txt2.Text = this.gridProductosElegidos.Cell(ProductoElegido, 9).Text;
                 if (nExtrasProducto == 0)
                 {
                     frmAgregados.txtExtras.Text = "";
@@ -106,10 +106,10 @@ namespace Soltenix.App.Formularios
 
                 // n2 repeats the soda allowance computed for CantidadProductoSoda; no matching
                 // count is set here for presas.
-                this.frmAgregados.n2.Text = (nroSodas * int.Parse(this.gridProductosElegidos.Cell(ProductoElegido, 2).Text) - SumaNumerosdeCadena(this.gridProductosElegidos.Cell(ProductoElegido, 9).Text)).ToString();
-                this.frmAgregados.nExtra.Text = Convert.ToString(nExtrasProducto * int.Parse(this.gridProductosElegidos.Cell(ProductoElegido, 2).Text) - SumaNumerosdeCadena(this.gridProductosElegidos.Cell(ProductoElegido, 14).Text));
+                frmAgregados.n2.Text = (nroSodas * int.Parse(this.gridProductosElegidos.Cell(ProductoElegido, 2).Text) - SumaNumerosdeCadena(this.gridProductosElegidos.Cell(ProductoElegido, 9).Text)).ToString();
+                frmAgregados.nExtra.Text = Convert.ToString(nExtrasProducto * int.Parse(this.gridProductosElegidos.Cell(ProductoElegido, 2).Text) - SumaNumerosdeCadena(this.gridProductosElegidos.Cell(ProductoElegido, 14).Text));
 
-                this.frmAgregados.algomas.Text = this.gridProductosElegidos.Cell(ProductoElegido, 12).Text;
+                frmAgregados.algomas.Text = this.gridProductosElegidos.Cell(ProductoElegido, 12).Text;
             }
         }
 
@@ -139,8 +139,8 @@ namespace Soltenix.App.Formularios
                 // again.
                 if (int.Parse(gridProductosElegidos.ActiveCell.Row.ToString()) > 0)
                 {
-                    this.frmFacturacion.Enabled = false;
-                    UtilFunciones.EjecutarForm(this.MdiParent, this.frmCalculadora);
+                    frmFacturacion.Enabled = false;
+                    UtilFunciones.EjecutarForm(this.MdiParent, frmCalculadora);
                 }
             }
             else
@@ -191,7 +191,7 @@ namespace Soltenix.App.Formularios
                         LblMontoLiteral.Text = _Literalbs.ToUpper();
                         FuncionRecalculo();
 
-                        this.frmFacturacion.Enabled = true;
+                        frmFacturacion.Enabled = true;
                         frmCalculadora.Close();
                     }
                     else
@@ -305,10 +305,10 @@ namespace Soltenix.App.Formularios
             {
                 // The billing form stays disabled while the yes/no confirmation is open. Its yes
                 // button is wired to BtnSiNo_Click.
-                this.frmFacturacion.Enabled = false;
+                frmFacturacion.Enabled = false;
                 frmSiNo = new SiNo();
                 frmSiNo.btnsi.Click += BtnSiNo_Click;
-                UtilFunciones.EjecutarForm(this.MdiParent, this.frmSiNo);
+                UtilFunciones.EjecutarForm(this.MdiParent, frmSiNo);
             }
             else
             {
@@ -603,7 +603,7 @@ namespace Soltenix.App.Formularios
                     }
 
                     //--Si se quiere pasar el monto por parámetro
-                    this.frmFacturar.TotalVenta = UtilFunciones.StringToTipoDouble(LblMontoTotalBs.Text);
+                    frmFacturar.TotalVenta = UtilFunciones.StringToTipoDouble(LblMontoTotalBs.Text);
 
                     frmFacturar.AtencionDelivery();
                     frmFacturar.btonAceptar.Click += btonAceptar_Click;
@@ -673,7 +673,7 @@ namespace Soltenix.App.Formularios
                         frmFacturar.EsPedidoEmpresaDelivery = true;
                     }
 
-                    UtilFunciones.EjecutarForm(this.MdiParent, this.frmFacturar);
+                    UtilFunciones.EjecutarForm(this.MdiParent, frmFacturar);
 
                     // TotalVenta is set again from the same label after the form is shown.
                     frmFacturar.TotalVenta = UtilFunciones.StringToTipoDouble(LblMontoTotalBs.Text);

@@ -1,4 +1,5 @@
 using Soltenix.Comun;
+using Soltenix.Comun.Enumaradores;
 using Soltenix.Comun.Utils;
 using Soltenix.Gestor.Managers;
 using Soltenix.Poco;
@@ -263,12 +264,6 @@ namespace Soltenix.App.Formularios
             _NroCupones = 0;
         }
 
-        /// <summary>
-        /// Static, so these are shared by every Facturar instance, not kept per form.
-        /// </summary>
-        public static FlexCell.Grid Grilla;
-        public static bool EsFacturaContingencia;
-        public static string CodigoCAFC;
         //Metodo Impresion de Comandas a los centros de impresion requeridos
         void ModuloImpresion(FlexCell.Grid gridflex, string NoPedido, string Cajero, bool EsVale, string NombreClienteVale, bool EsCxC, string NombreClienteCxC, bool EsDelivery, string NombreCliente, string Observacion)
         {

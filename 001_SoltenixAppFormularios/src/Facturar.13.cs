@@ -18,19 +18,6 @@ namespace Soltenix.App.Formularios
 {
     public partial class Facturar : Form
     {
-        /// <summary>
-        /// This display is shared by all instances of the form. When it is null, the display
-        /// methods either check for it or end in their empty catch, so a sale is never interrupted.
-        /// </summary>
-        public static LineDisplay display = null;
-
-
-        /// <summary>
-        /// This static table is cleared only once both invoices are confirmed.
-        /// </summary>
-        public static DataTable DtEmpresaProductoFactura;
-
-
         private void ImprimirVoucherManualNuevo(int numeroCupones, string nombreSucursal, DateTime fecha, string num_autoriz, int factura)
         {
             // This object is used here only to cut the paper after the other ticket prints.

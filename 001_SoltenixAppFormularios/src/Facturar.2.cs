@@ -14,11 +14,6 @@ namespace Soltenix.App.Formularios
 {
     public partial class Facturar : Form
     {
-        public static string CodigoCAFC;
-        public static bool EsFacturaContingencia;
-        public static int IdProductoQR;
-        public static DataTable DtEmpresaProductoFactura;
-
         private void txtEmail_Leave(object sender, EventArgs e)
         {
             if (!string.IsNullOrEmpty(this.txtEmail.Text) && !Soltenix.Comun.Utils.UtilFunciones.ValidaEmail(this.txtEmail.Text.Trim()))

@@ -12,11 +12,6 @@ namespace Soltenix.App.Formularios
 {
     public partial class Facturar : Form
     {
-        /// <summary>
-        /// This is static, so every instance shares the same product grid.
-        /// </summary>
-        public static FlexCell.Grid Grilla;
-
         private void AsignarEventosBtnCalculadora()
         {
             int i;

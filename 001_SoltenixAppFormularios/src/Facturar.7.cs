@@ -1,4 +1,5 @@
 using Soltenix.Comun;
+using Soltenix.Comun.Enumaradores;
 using Soltenix.Comun.Json;
 using Soltenix.Comun.Utils;
 using Soltenix.Poco;
@@ -215,7 +216,7 @@ namespace Soltenix.App.Formularios
                     Facturacion.ValorValeQR = 0;
                     Facturacion.EsVale = false;
                     Facturacion.EsValeValor = false;
-                    this.EsFacturaManual = false;
+                    EsFacturaManual = false;
                 }
             }
 

@@ -21,18 +21,6 @@ namespace Soltenix.App.Formularios
 {
     public partial class Facturar : Form
     {
-
-        public static bool EsFacturaContingencia;
-        /// <summary>
-        /// Grilla and DtEmpresaProductoFactura are static and shared by every instance of the form.
-        /// DtEmpresaProductoFactura must be set before a franchise sale is saved.
-        /// </summary>
-        public static Grid Grilla;
-        public static int IdProductoQR;
-        public static DataTable DtEmpresaProductoFactura;
-
-
-
         private void ProcesarCanjeVales(DataTable dtDatosGrabadosDeFactura, int numcaje)
         {
             DateTime fecha_Actual = _ConfiguracionManager.FechaServidor();

@@ -227,7 +227,7 @@ namespace Soltenix.App.Formularios
             FactTemp.Vale = VALE;
             FactTemp.NumCanje = 0;
             FactTemp.CodDescuento = COD_DESCUENTO;
-            FactTemp.CodUsuario = Soltenix.Gestor.Lib.Principal.idUsuarioPrincipal;
+            FactTemp.CodUsuario = Principal.idUsuarioPrincipal;
             FactTemp.Nit = txtNit.Text;
             FactTemp.Jornalizacion = 0;
             FactTemp.FechaHoraJornalizacion = hoy;

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
+using Soltenix.App.Controles;
 using Soltenix.Gestor.Managers;
 using Soltenix.Poco.Modelos;
 using Soltenix.Poco.Modelos.Sfe;
@@ -238,7 +239,6 @@ namespace Soltenix.App.Formularios
         public static string COD_CLIENTE;
         public static int NumerodeFacturaContingencia;
         public static DateTime FechaEmisionFacturaContingencia;
-        public static bool EsFacturaContingencia;
 
         #endregion
 
@@ -575,7 +575,7 @@ namespace Soltenix.App.Formularios
                         // Delivery orders that are not post-paid, at any point of sale except
                         // "02", are forced into reservation mode. The mode choice is locked, and
                         // the change handler is run right after the radio states are set.
-                        if (dtDatosCajero.Rows[0]["CodPuntoDeVenta"].ToString().TrimEnd() != "02" && Soltenix.Comun.Utils.Facturacion.varDelivery == true && Soltenix.Comun.Utils.Facturacion.PostPagoaDelivery == false)
+                        if (dtDatosCajero.Rows[0]["CodPuntoDeVenta"].ToString().TrimEnd() != "02" && Facturacion.varDelivery == true && Facturacion.PostPagoaDelivery == false)
                         {
                             this.gbxModo.Enabled = false;
 
@@ -585,22 +585,22 @@ namespace Soltenix.App.Formularios
                         }
 
                         // HABILITAR BOTONES PARA ACEPTAR PEDIDOS
-                        if (Soltenix.Comun.Utils.Facturacion.varDelivery == true)
+                        if (Facturacion.varDelivery == true)
                         {
                             // When the cashier sells delivery with a payment form, the cash and
                             // card controls are disabled unless payment is deferred. Otherwise
                             // they are enabled.
-                            if (Soltenix.Comun.Utils.Facturacion.CajeroVendeDelivery && FormaPagoDeliveryDto != null)
+                            if (Facturacion.CajeroVendeDelivery && FormaPagoDeliveryDto != null)
                             {
                                 if (FormaPagoDeliveryDto.PagoDiferido == false)
                                 {
                                     HabilitarDeshabilitarBotonesParaDelivery(false);
                                 }
 
-                                if (Soltenix.Comun.Utils.Facturacion.PostPagoaDelivery == true)
+                                if (Facturacion.PostPagoaDelivery == true)
                                 {
                                     lblPagoOnline.Visible = true;
-                                    lblPagoOnline.Text = Soltenix.Comun.Utils.Facturacion.TextoPagoOnLine;
+                                    lblPagoOnline.Text = Facturacion.TextoPagoOnLine;
                                 }
                                 else{
                                     lblPagoOnline.Visible = false;

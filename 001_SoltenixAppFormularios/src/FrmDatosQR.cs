@@ -1,4 +1,4 @@
-using Soltenix.Comun.Utils.Encriptar_Aes_256;
+using static Soltenix.Comun.Utils.Encriptar_Aes_256;
 using Soltenix.Gestor.Managers;
 using Soltenix.Poco.Entity_Manager;
 using Soltenix.Poco.Modelos;

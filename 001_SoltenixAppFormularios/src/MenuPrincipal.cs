@@ -34,6 +34,7 @@ namespace Soltenix.App.Formularios
         private IContainer components = null;
         private Label lblTitulo;
         private Button botnClose;
+        private Button btnSistemas;
         private Button btnVentas;
         private Button btnAlmacenes;
         private Button btnVales;
@@ -48,6 +49,13 @@ namespace Soltenix.App.Formularios
         private void MenuPrincipal_Load(object sender, EventArgs e)
         {
             lblTitulo.Text = "MENU PRINCIPAL - " + Principal.WC_TITULO1;
+        }
+
+        private void btnSistemas_Click(object sender, EventArgs e)
+        {
+            SubMenuRennonoTI subMenuRennonoTI = new SubMenuRennonoTI();
+            UtilFunciones.EjecutarForm(MdiParent, subMenuRennonoTI);
+            Visible = false;
         }
 
         private void btnVentas_Click(object sender, EventArgs e)
@@ -114,6 +122,7 @@ namespace Soltenix.App.Formularios
         {
             this.lblTitulo = new Label();
             this.botnClose = new Button();
+            this.btnSistemas = new Button();
             this.btnVentas = new Button();
             this.btnAlmacenes = new Button();
             this.btnVales = new Button();
@@ -152,10 +161,21 @@ namespace Soltenix.App.Formularios
             this.botnClose.MouseEnter += new EventHandler(this.botnClose_MouseEnter);
             this.botnClose.MouseLeave += new EventHandler(this.botnClose_MouseLeave);
             // 
+            // btnSistemas
+            // 
+            this.btnSistemas.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.btnSistemas.Location = new Point(52, 150);
+            this.btnSistemas.Name = "btnSistemas";
+            this.btnSistemas.Size = new Size(200, 110);
+            this.btnSistemas.TabIndex = 4;
+            this.btnSistemas.Text = "SISTEMAS";
+            this.btnSistemas.UseVisualStyleBackColor = true;
+            this.btnSistemas.Click += new EventHandler(this.btnSistemas_Click);
+            // 
             // btnVentas
             // 
             this.btnVentas.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
-            this.btnVentas.Location = new Point(178, 150);
+            this.btnVentas.Location = new Point(304, 150);
             this.btnVentas.Name = "btnVentas";
             this.btnVentas.Size = new Size(200, 110);
             this.btnVentas.TabIndex = 0;
@@ -166,7 +186,7 @@ namespace Soltenix.App.Formularios
             // btnAlmacenes
             // 
             this.btnAlmacenes.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
-            this.btnAlmacenes.Location = new Point(430, 150);
+            this.btnAlmacenes.Location = new Point(556, 150);
             this.btnAlmacenes.Name = "btnAlmacenes";
             this.btnAlmacenes.Size = new Size(200, 110);
             this.btnAlmacenes.TabIndex = 1;
@@ -209,6 +229,7 @@ namespace Soltenix.App.Formularios
             this.Controls.Add(this.btnVales);
             this.Controls.Add(this.btnAlmacenes);
             this.Controls.Add(this.btnVentas);
+            this.Controls.Add(this.btnSistemas);
             this.DoubleBuffered = true;
             this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
             this.MaximizeBox = false;

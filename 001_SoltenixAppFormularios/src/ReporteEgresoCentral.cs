@@ -10,7 +10,6 @@ using Soltenix.App.AppCode;
 using Soltenix.Poco.Modelos;
 using Soltenix.Poco.Modelos.Arboles;
 using Soltenix.Reportes;
-using Soltenix.Reportes.RPT;
 using CrystalDecisions.CrystalReports.Engine;
 
 namespace Soltenix.App.Formularios

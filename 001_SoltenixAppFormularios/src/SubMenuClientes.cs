@@ -150,6 +150,7 @@ namespace Soltenix.App.Formularios
             // btnTipos
             // 
             btnTipos.BackgroundImage = (System.Drawing.Image)resources.GetObject("btnTipos.BackgroundImage");
+            btnTipos.Text = "Tipos de\r\nCliente";
             btnTipos.BackgroundImageLayout = ImageLayout.Stretch;
             btnTipos.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             btnTipos.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -164,6 +165,7 @@ namespace Soltenix.App.Formularios
             // btnFicha
             // 
             btnFicha.BackgroundImage = (System.Drawing.Image)resources.GetObject("btnFicha.BackgroundImage");
+            btnFicha.Text = "Ficha de\r\nClientes";
             btnFicha.BackgroundImageLayout = ImageLayout.Stretch;
             btnFicha.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             btnFicha.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -198,6 +200,7 @@ namespace Soltenix.App.Formularios
             // btnFormasPagoEmpresasDelivery
             // 
             btnFormasPagoEmpresasDelivery.BackgroundImage = (System.Drawing.Image)resources.GetObject("btnFormasPagoEmpresasDelivery.BackgroundImage");
+            btnFormasPagoEmpresasDelivery.Text = "Formas de Pago\r\nEmpresas Delivery";
             btnFormasPagoEmpresasDelivery.BackgroundImageLayout = ImageLayout.Stretch;
             btnFormasPagoEmpresasDelivery.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             btnFormasPagoEmpresasDelivery.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;

@@ -139,6 +139,7 @@ namespace Soltenix.App.Formularios
             // btnptoventa
             // 
             this.btnptoventa.BackgroundImage = ((Image)(resources.GetObject("btnptoventa.BackgroundImage")));
+            this.btnptoventa.Text = "Impresoras por\r\nPunto de Venta";
             this.btnptoventa.BackgroundImageLayout = ImageLayout.Stretch;
             this.btnptoventa.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
             this.btnptoventa.ImageAlign = ContentAlignment.MiddleLeft;
@@ -153,6 +154,7 @@ namespace Soltenix.App.Formularios
             // btnAlias
             // 
             this.btnAlias.BackgroundImage = ((Image)(resources.GetObject("btnAlias.BackgroundImage")));
+            this.btnAlias.Text = "Alias de\r\nImpresoras";
             this.btnAlias.BackgroundImageLayout = ImageLayout.Stretch;
             this.btnAlias.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
             this.btnAlias.ImageAlign = ContentAlignment.MiddleLeft;
@@ -167,6 +169,7 @@ namespace Soltenix.App.Formularios
             // btnprodimp
             // 
             this.btnprodimp.BackgroundImage = ((Image)(resources.GetObject("btnprodimp.BackgroundImage")));
+            this.btnprodimp.Text = "Productos por\r\nImpresora";
             this.btnprodimp.BackgroundImageLayout = ImageLayout.Stretch;
             this.btnprodimp.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
             this.btnprodimp.ImageAlign = ContentAlignment.MiddleLeft;
@@ -231,6 +234,7 @@ namespace Soltenix.App.Formularios
             // btnHamburguesa
             // 
             this.btnHamburguesa.BackgroundImage = ((Image)(resources.GetObject("btnHamburguesa.BackgroundImage")));
+            this.btnHamburguesa.Text = "Hamburguesas";
             this.btnHamburguesa.BackgroundImageLayout = ImageLayout.Stretch;
             this.btnHamburguesa.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
             this.btnHamburguesa.ImageAlign = ContentAlignment.MiddleLeft;

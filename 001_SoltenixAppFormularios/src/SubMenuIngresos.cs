@@ -142,6 +142,7 @@ namespace Soltenix.App.Formularios
             // btnRegistro
             // 
             this.btnRegistro.BackgroundImage = ((Image)(resources.GetObject("btnRegistro.BackgroundImage")));
+            this.btnRegistro.Text = "Ingreso de\r\nMercaderia";
             this.btnRegistro.BackgroundImageLayout = ImageLayout.Stretch;
             this.btnRegistro.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
             this.btnRegistro.ImageAlign = ContentAlignment.MiddleLeft;
@@ -170,6 +171,7 @@ namespace Soltenix.App.Formularios
             // btnRepIngCentral
             // 
             this.btnRepIngCentral.BackgroundImage = ((Image)(resources.GetObject("btnRepIngCentral.BackgroundImage")));
+            this.btnRepIngCentral.Text = "Reporte Ingresos\r\nCentral";
             this.btnRepIngCentral.BackgroundImageLayout = ImageLayout.Stretch;
             this.btnRepIngCentral.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
             this.btnRepIngCentral.ImageAlign = ContentAlignment.MiddleLeft;
@@ -184,6 +186,7 @@ namespace Soltenix.App.Formularios
             // btnRepIngSuc
             // 
             this.btnRepIngSuc.BackgroundImage = ((Image)(resources.GetObject("btnRepIngSuc.BackgroundImage")));
+            this.btnRepIngSuc.Text = "Reporte Ingresos\r\nSucursal";
             this.btnRepIngSuc.BackgroundImageLayout = ImageLayout.Stretch;
             this.btnRepIngSuc.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
             this.btnRepIngSuc.ImageAlign = ContentAlignment.MiddleLeft;

@@ -122,6 +122,7 @@ namespace Soltenix.App.Formularios
             this.btnCamCajero.Name = "btnCamCajero";
             this.btnCamCajero.Size = new Size(200, 110);
             this.btnCamCajero.TabIndex = 39;
+            this.btnCamCajero.Text = "CAMBIO DE PUNTO\r\nDE VENTA O TURNO";
             this.btnCamCajero.TextAlign = ContentAlignment.MiddleRight;
             this.btnCamCajero.UseVisualStyleBackColor = true;
             this.btnCamCajero.Click += new EventHandler(this.btnCamCajero_Click);
@@ -136,6 +137,7 @@ namespace Soltenix.App.Formularios
             this.btnHabCajero.Name = "btnHabCajero";
             this.btnHabCajero.Size = new Size(200, 110);
             this.btnHabCajero.TabIndex = 38;
+            this.btnHabCajero.Text = "HABILITACION\r\nDE CAJEROS";
             this.btnHabCajero.TextAlign = ContentAlignment.MiddleRight;
             this.btnHabCajero.UseVisualStyleBackColor = true;
             this.btnHabCajero.Click += new EventHandler(this.btnHabCajero_Click);

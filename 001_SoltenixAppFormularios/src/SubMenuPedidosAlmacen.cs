@@ -120,6 +120,7 @@ namespace Soltenix.App.Formularios
             // btnManuales
             // 
             btnManuales.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("btnManuales.BackgroundImage")));
+            btnManuales.Text = "Pedidos\r\nManuales";
             btnManuales.BackgroundImageLayout = ImageLayout.Stretch;
             btnManuales.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             btnManuales.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -134,6 +135,7 @@ namespace Soltenix.App.Formularios
             // btnAutomaticos
             // 
             btnAutomaticos.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("btnAutomaticos.BackgroundImage")));
+            btnAutomaticos.Text = "Pedidos\r\nAutomaticos";
             btnAutomaticos.BackgroundImageLayout = ImageLayout.Stretch;
             btnAutomaticos.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             btnAutomaticos.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;

@@ -119,6 +119,7 @@ namespace Soltenix.App.Formularios
             // btnAsignacion
             // 
             btnAsignacion.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("btnAsignacion.BackgroundImage")));
+            btnAsignacion.Text = "Asignacion\r\nde Accesos";
             btnAsignacion.BackgroundImageLayout = ImageLayout.Stretch;
             btnAsignacion.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             btnAsignacion.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -133,6 +134,7 @@ namespace Soltenix.App.Formularios
             // btnPerfiles
             // 
             btnPerfiles.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("btnPerfiles.BackgroundImage")));
+            btnPerfiles.Text = "Creacion de\r\nPerfiles";
             btnPerfiles.BackgroundImageLayout = ImageLayout.Stretch;
             btnPerfiles.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             btnPerfiles.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;

@@ -130,6 +130,7 @@ namespace Soltenix.App.Formularios
             // btnGrupoPersonal
             // 
             btnGrupoPersonal.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("btnGrupoPersonal.BackgroundImage")));
+            btnGrupoPersonal.Text = "Grupos del\r\nPersonal";
             btnGrupoPersonal.BackgroundImageLayout = ImageLayout.Stretch;
             btnGrupoPersonal.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             btnGrupoPersonal.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -144,6 +145,7 @@ namespace Soltenix.App.Formularios
             // btnFicha
             // 
             btnFicha.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("btnFicha.BackgroundImage")));
+            btnFicha.Text = "Ficha del\r\nPersonal";
             btnFicha.BackgroundImageLayout = ImageLayout.Stretch;
             btnFicha.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             btnFicha.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;

@@ -14,8 +14,6 @@ namespace Soltenix.App.Formularios
     /// <summary>
     /// Menu de almacenes: ingresos de mercaderia, pedidos a central, salidas de almacen e
     /// inventarios. Cada opcion se abre como hija MDI y este menu se oculta.
-    /// Pendiente: los botones de ingresos (SubMenuIngresos) y pedidos a central
-    /// (SubMenuPedidosAlmacen) entran con las formas que esos menus abren.
     /// </summary>
     public class SubMenuRennonoCAD : Form
     {
@@ -33,6 +31,8 @@ namespace Soltenix.App.Formularios
         private Button botnClose;
         private Button btnSalidas;
         private Button btnInventarios;
+        private Button btnIngresos;
+        private Button btnPedidos;
 
         public SubMenuRennonoCAD()
         {
@@ -57,6 +57,20 @@ namespace Soltenix.App.Formularios
         {
             SubMenuPlantilla subMenuPlantilla = new SubMenuPlantilla();
             UtilFunciones.EjecutarForm(MdiParent, subMenuPlantilla);
+            Visible = false;
+        }
+
+        private void btnIngresos_Click(object sender, EventArgs e)
+        {
+            SubMenuIngresos subMenuIngresos = new SubMenuIngresos();
+            UtilFunciones.EjecutarForm(MdiParent, subMenuIngresos);
+            Visible = false;
+        }
+
+        private void btnPedidos_Click(object sender, EventArgs e)
+        {
+            SubMenuPedidosAlmacen subMenuPedidosAlmacen = new SubMenuPedidosAlmacen();
+            UtilFunciones.EjecutarForm(MdiParent, subMenuPedidosAlmacen);
             Visible = false;
         }
 
@@ -102,6 +116,8 @@ namespace Soltenix.App.Formularios
             this.botnClose = new Button();
             this.btnSalidas = new Button();
             this.btnInventarios = new Button();
+            this.btnIngresos = new Button();
+            this.btnPedidos = new Button();
             this.SuspendLayout();
             // 
             // lblTitulo
@@ -158,6 +174,28 @@ namespace Soltenix.App.Formularios
             this.btnInventarios.UseVisualStyleBackColor = true;
             this.btnInventarios.Click += new EventHandler(this.btnInventarios_Click);
             // 
+            // btnIngresos
+            // 
+            this.btnIngresos.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.btnIngresos.Location = new Point(556, 110);
+            this.btnIngresos.Name = "btnIngresos";
+            this.btnIngresos.Size = new Size(200, 110);
+            this.btnIngresos.TabIndex = 2;
+            this.btnIngresos.Text = "INGRESOS\r\nDE MERCADERIA";
+            this.btnIngresos.UseVisualStyleBackColor = true;
+            this.btnIngresos.Click += new EventHandler(this.btnIngresos_Click);
+            // 
+            // btnPedidos
+            // 
+            this.btnPedidos.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.btnPedidos.Location = new Point(52, 260);
+            this.btnPedidos.Name = "btnPedidos";
+            this.btnPedidos.Size = new Size(200, 110);
+            this.btnPedidos.TabIndex = 3;
+            this.btnPedidos.Text = "PEDIDOS\r\nA CENTRAL";
+            this.btnPedidos.UseVisualStyleBackColor = true;
+            this.btnPedidos.Click += new EventHandler(this.btnPedidos_Click);
+            // 
             // SubMenuRennonoCAD
             // 
             this.AutoScaleMode = AutoScaleMode.None;
@@ -168,6 +206,8 @@ namespace Soltenix.App.Formularios
             this.Controls.Add(this.botnClose);
             this.Controls.Add(this.lblTitulo);
             this.Controls.Add(this.btnInventarios);
+            this.Controls.Add(this.btnIngresos);
+            this.Controls.Add(this.btnPedidos);
             this.Controls.Add(this.btnSalidas);
             this.DoubleBuffered = true;
             this.FormBorderStyle = FormBorderStyle.FixedToolWindow;

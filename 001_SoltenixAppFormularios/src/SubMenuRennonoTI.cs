@@ -48,6 +48,8 @@ namespace Soltenix.App.Formularios
         private Button btnConfigImpresoras;
         private Button btnMenuVentas;
         private Button btnPreSab;
+        private Button btnDolar;
+        private Button btnRecetas;
         private Button botnClose;
 
         public SubMenuRennonoTI()
@@ -83,6 +85,7 @@ namespace Soltenix.App.Formularios
                 if (gestorAcceso.ControlaAccesoUsuario(Principal.idUsuarioPrincipal, "ModificacionCotizacion", db))
                 {
                     ModificacionCotizacion modificacionCotizacion = new ModificacionCotizacion();
+                    UtilFunciones.EjecutarForm(MdiParent, modificacionCotizacion);
                     Visible = false;
                 }
                 else
@@ -311,12 +314,15 @@ namespace Soltenix.App.Formularios
             this.btnConfigImpresoras = new Button();
             this.btnMenuVentas = new Button();
             this.btnPreSab = new Button();
+            this.btnDolar = new Button();
+            this.btnRecetas = new Button();
             this.botnClose = new Button();
             this.SuspendLayout();
             // 
             // btnAltasBajas
             // 
             this.btnAltasBajas.BackgroundImage = ((Image)(resources.GetObject("btnAltasBajas.BackgroundImage")));
+            this.btnAltasBajas.Text = "Altas, Bajas\r\ny Cambios";
             this.btnAltasBajas.BackgroundImageLayout = ImageLayout.Stretch;
             this.btnAltasBajas.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
             this.btnAltasBajas.ImageAlign = ContentAlignment.MiddleLeft;
@@ -345,6 +351,7 @@ namespace Soltenix.App.Formularios
             // btnPerfiles
             // 
             this.btnPerfiles.BackgroundImage = ((Image)(resources.GetObject("btnPerfiles.BackgroundImage")));
+            this.btnPerfiles.Text = "Perfiles";
             this.btnPerfiles.BackgroundImageLayout = ImageLayout.Stretch;
             this.btnPerfiles.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
             this.btnPerfiles.ImageAlign = ContentAlignment.MiddleLeft;
@@ -387,6 +394,7 @@ namespace Soltenix.App.Formularios
             // btnCambioPassword
             // 
             this.btnCambioPassword.BackgroundImage = ((Image)(resources.GetObject("btnCambioPassword.BackgroundImage")));
+            this.btnCambioPassword.Text = "Cambio de\r\nContraseña";
             this.btnCambioPassword.BackgroundImageLayout = ImageLayout.Stretch;
             this.btnCambioPassword.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
             this.btnCambioPassword.ImageAlign = ContentAlignment.MiddleLeft;
@@ -429,6 +437,7 @@ namespace Soltenix.App.Formularios
             // btnConfigImpresoras
             // 
             this.btnConfigImpresoras.BackgroundImage = ((Image)(resources.GetObject("btnConfigImpresoras.BackgroundImage")));
+            this.btnConfigImpresoras.Text = "Impresoras";
             this.btnConfigImpresoras.BackgroundImageLayout = ImageLayout.Stretch;
             this.btnConfigImpresoras.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
             this.btnConfigImpresoras.ImageAlign = ContentAlignment.MiddleLeft;
@@ -443,6 +452,7 @@ namespace Soltenix.App.Formularios
             // btnMenuVentas
             // 
             this.btnMenuVentas.BackgroundImage = ((Image)(resources.GetObject("btnMenuVentas.BackgroundImage")));
+            this.btnMenuVentas.Text = "Menu de\r\nVentas";
             this.btnMenuVentas.BackgroundImageLayout = ImageLayout.Stretch;
             this.btnMenuVentas.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
             this.btnMenuVentas.ImageAlign = ContentAlignment.MiddleLeft;
@@ -457,6 +467,7 @@ namespace Soltenix.App.Formularios
             // btnPreSab
             // 
             this.btnPreSab.BackgroundImage = ((Image)(resources.GetObject("btnPreSab.BackgroundImage")));
+            this.btnPreSab.Text = "Presas y Sodas\r\nDisponibles";
             this.btnPreSab.BackgroundImageLayout = ImageLayout.Stretch;
             this.btnPreSab.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
             this.btnPreSab.ImageAlign = ContentAlignment.MiddleLeft;
@@ -467,6 +478,28 @@ namespace Soltenix.App.Formularios
             this.btnPreSab.TextAlign = ContentAlignment.MiddleRight;
             this.btnPreSab.UseVisualStyleBackColor = true;
             this.btnPreSab.Click += new EventHandler(this.btnPreSab_Click);
+            // 
+            // btnDolar
+            // 
+            this.btnDolar.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.btnDolar.Location = new Point(61, 470);
+            this.btnDolar.Name = "btnDolar";
+            this.btnDolar.Size = new Size(200, 45);
+            this.btnDolar.TabIndex = 38;
+            this.btnDolar.Text = "Cotizacion del Dolar";
+            this.btnDolar.UseVisualStyleBackColor = true;
+            this.btnDolar.Click += new EventHandler(this.btnDolar_Click);
+            // 
+            // btnRecetas
+            // 
+            this.btnRecetas.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.btnRecetas.Location = new Point(308, 470);
+            this.btnRecetas.Name = "btnRecetas";
+            this.btnRecetas.Size = new Size(200, 45);
+            this.btnRecetas.TabIndex = 39;
+            this.btnRecetas.Text = "Recetas";
+            this.btnRecetas.UseVisualStyleBackColor = true;
+            this.btnRecetas.Click += new EventHandler(this.btnRecetas_Click);
             // 
             // botnClose
             // 
@@ -497,6 +530,8 @@ namespace Soltenix.App.Formularios
             this.ControlBox = false;
             this.Controls.Add(this.botnClose);
             this.Controls.Add(this.btnPreSab);
+            this.Controls.Add(this.btnDolar);
+            this.Controls.Add(this.btnRecetas);
             this.Controls.Add(this.btnMenuVentas);
             this.Controls.Add(this.btnConfigImpresoras);
             this.Controls.Add(this.btnZonas);

@@ -12,9 +12,8 @@ using Soltenix.Gestor.Managers;
 namespace Soltenix.App.Formularios
 {
     /// <summary>
-    /// Menu de salidas de almacen: registro de salidas y reporte de egresos de central.
-    /// Pendiente: los botones de SalidaAlmacenes y ReporteEgresoCentral (claves con el mismo
-    /// nombre) entran con esas formas.
+    /// Menu de salidas de almacen: registro de salidas (SalidaAlmacenes) y reporte de egresos de
+    /// central (ReporteEgresoCentral), cada uno con la clave de acceso de su mismo nombre.
     /// </summary>
     public class SubMenuSalidasAlmacen : Form
     {
@@ -27,20 +26,49 @@ namespace Soltenix.App.Formularios
 
         #endregion
 
+        private readonly LoginManager _LoginManager;
+
         private IContainer components = null;
         private Label lblTitulo;
         private Button botnClose;
+        private Button btnSalidas;
+        private Button btnReporteEgresos;
 
         public SubMenuSalidasAlmacen()
         {
             InitializeComponent();
             SMSalidaAlmacen = this;
+            _LoginManager = new LoginManager();
         }
 
         private void SubMenuSalidasAlmacen_Load(object sender, EventArgs e)
         {
             // La barra de menus queda deshabilitada mientras un menu de botones esta abierto.
             Principal.menuPrin.Enabled = false;
+        }
+
+        private void btnSalidas_Click(object sender, EventArgs e)
+        {
+            if (_LoginManager.ControlaAccesoUsuario(Principal.idUsuarioPrincipal, "SalidaAlmacenes"))
+            {
+                SalidaAlmacenes salidaAlmacenes = new SalidaAlmacenes();
+                UtilFunciones.EjecutarForm(MdiParent, salidaAlmacenes);
+                Visible = false;
+            }
+            else
+                MessageBox.Show("Usted No tienen Acceso a esta opcion, por favor revise", "Mensaje al Usuario");
+        }
+
+        private void btnReporteEgresos_Click(object sender, EventArgs e)
+        {
+            if (_LoginManager.ControlaAccesoUsuario(Principal.idUsuarioPrincipal, "ReporteEgresoCentral"))
+            {
+                ReporteEgresoCentral reporteEgresoCentral = new ReporteEgresoCentral();
+                UtilFunciones.EjecutarForm(MdiParent, reporteEgresoCentral);
+                Visible = false;
+            }
+            else
+                MessageBox.Show("Usted No tienen Acceso a esta opcion, por favor revise", "Mensaje al Usuario");
         }
 
         /// <summary>
@@ -81,6 +109,8 @@ namespace Soltenix.App.Formularios
         {
             this.lblTitulo = new Label();
             this.botnClose = new Button();
+            this.btnSalidas = new Button();
+            this.btnReporteEgresos = new Button();
             this.SuspendLayout();
             // 
             // lblTitulo
@@ -115,6 +145,28 @@ namespace Soltenix.App.Formularios
             this.botnClose.MouseEnter += new EventHandler(this.botnClose_MouseEnter);
             this.botnClose.MouseLeave += new EventHandler(this.botnClose_MouseLeave);
             // 
+            // btnSalidas
+            // 
+            this.btnSalidas.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.btnSalidas.Location = new Point(52, 110);
+            this.btnSalidas.Name = "btnSalidas";
+            this.btnSalidas.Size = new Size(200, 110);
+            this.btnSalidas.TabIndex = 0;
+            this.btnSalidas.Text = "SALIDAS\r\nDE ALMACEN";
+            this.btnSalidas.UseVisualStyleBackColor = true;
+            this.btnSalidas.Click += new EventHandler(this.btnSalidas_Click);
+            // 
+            // btnReporteEgresos
+            // 
+            this.btnReporteEgresos.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.btnReporteEgresos.Location = new Point(302, 110);
+            this.btnReporteEgresos.Name = "btnReporteEgresos";
+            this.btnReporteEgresos.Size = new Size(200, 110);
+            this.btnReporteEgresos.TabIndex = 1;
+            this.btnReporteEgresos.Text = "REPORTE DE\r\nEGRESOS CENTRAL";
+            this.btnReporteEgresos.UseVisualStyleBackColor = true;
+            this.btnReporteEgresos.Click += new EventHandler(this.btnReporteEgresos_Click);
+            // 
             // SubMenuSalidasAlmacen
             // 
             this.AutoScaleMode = AutoScaleMode.None;
@@ -124,6 +176,8 @@ namespace Soltenix.App.Formularios
             this.ControlBox = false;
             this.Controls.Add(this.botnClose);
             this.Controls.Add(this.lblTitulo);
+            this.Controls.Add(this.btnSalidas);
+            this.Controls.Add(this.btnReporteEgresos);
             this.DoubleBuffered = true;
             this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
             this.MaximizeBox = false;

@@ -177,6 +177,7 @@ namespace Soltenix.App.Formularios
             // btnUsserServidor
             // 
             this.btnUsserServidor.BackgroundImage = ((Image)(resources.GetObject("btnUsserServidor.BackgroundImage")));
+            this.btnUsserServidor.Text = "Usuarios\r\nServidores";
             this.btnUsserServidor.BackgroundImageLayout = ImageLayout.Stretch;
             this.btnUsserServidor.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
             this.btnUsserServidor.ImageAlign = ContentAlignment.MiddleLeft;
@@ -191,6 +192,7 @@ namespace Soltenix.App.Formularios
             // btnConfiguracion
             // 
             this.btnConfiguracion.BackgroundImage = ((Image)(resources.GetObject("btnConfiguracion.BackgroundImage")));
+            this.btnConfiguracion.Text = "Servidores";
             this.btnConfiguracion.BackgroundImageLayout = ImageLayout.Stretch;
             this.btnConfiguracion.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
             this.btnConfiguracion.ImageAlign = ContentAlignment.MiddleLeft;
@@ -225,6 +227,7 @@ namespace Soltenix.App.Formularios
             // btnReporteVersiones
             // 
             this.btnReporteVersiones.BackgroundImage = ((Image)(resources.GetObject("btnReporteVersiones.BackgroundImage")));
+            this.btnReporteVersiones.Text = "Reporte de\r\nVersiones";
             this.btnReporteVersiones.BackgroundImageLayout = ImageLayout.Stretch;
             this.btnReporteVersiones.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
             this.btnReporteVersiones.ImageAlign = ContentAlignment.MiddleLeft;

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Soltenix.App.Formularios.Arboles;
+using Soltenix.App.Formularios.Vales;
 using Soltenix.Comun.Utils;
 using Soltenix.Gestor.Managers;
 
@@ -14,9 +15,8 @@ namespace Soltenix.App.Formularios
 {
     /// <summary>
     /// Menu de vales regionales: reimpresion, reporte y anulacion de vales liberados, y las
-    /// series de vales.
-    /// Pendiente: los botones de ReimpresionVales, ReporteVales y AnulacionValeSfe (con
-    /// EsValeNacional en falso; claves con el mismo nombre) entran con esas formas.
+    /// series de vales. ReimpresionVales, ReporteVales y AnulacionValeSfe (esta con EsValeNacional en
+    /// falso) piden la clave de acceso de su mismo nombre.
     /// </summary>
     public class SubMenuVales : Form
     {
@@ -35,6 +35,9 @@ namespace Soltenix.App.Formularios
         private Label lblTitulo;
         private Button botnClose;
         private Button btnSeries;
+        private Button btnReimpresion;
+        private Button btnReporte;
+        private Button btnAnulacion;
 
         public SubMenuVales()
         {
@@ -55,6 +58,43 @@ namespace Soltenix.App.Formularios
             {
                 ArbolBase arbol = new ArbolBase("ValesSeries");
                 UtilFunciones.EjecutarForm(MdiParent, arbol);
+                Visible = false;
+            }
+            else
+                MessageBox.Show("Usted No tienen Acceso a esta opcion, por favor revise", "Mensaje al Usuario");
+        }
+
+        private void btnReimpresion_Click(object sender, EventArgs e)
+        {
+            if (_LoginManager.ControlaAccesoUsuario(Principal.idUsuarioPrincipal, "ReimpresionVales"))
+            {
+                ReimpresionVales reimpresionVales = new ReimpresionVales();
+                UtilFunciones.EjecutarForm(MdiParent, reimpresionVales);
+                Visible = false;
+            }
+            else
+                MessageBox.Show("Usted No tienen Acceso a esta opcion, por favor revise", "Mensaje al Usuario");
+        }
+
+        private void btnReporte_Click(object sender, EventArgs e)
+        {
+            if (_LoginManager.ControlaAccesoUsuario(Principal.idUsuarioPrincipal, "ReporteVales"))
+            {
+                ReporteVales reporteVales = new ReporteVales();
+                UtilFunciones.EjecutarForm(MdiParent, reporteVales);
+                Visible = false;
+            }
+            else
+                MessageBox.Show("Usted No tienen Acceso a esta opcion, por favor revise", "Mensaje al Usuario");
+        }
+
+        private void btnAnulacion_Click(object sender, EventArgs e)
+        {
+            if (_LoginManager.ControlaAccesoUsuario(Principal.idUsuarioPrincipal, "AnulacionValeSfe"))
+            {
+                AnulacionValeSfe.EsValeNacional = false;
+                AnulacionValeSfe anulacionValeSfe = new AnulacionValeSfe();
+                UtilFunciones.EjecutarForm(MdiParent, anulacionValeSfe);
                 Visible = false;
             }
             else
@@ -102,6 +142,9 @@ namespace Soltenix.App.Formularios
             this.lblTitulo = new Label();
             this.botnClose = new Button();
             this.btnSeries = new Button();
+            this.btnReimpresion = new Button();
+            this.btnReporte = new Button();
+            this.btnAnulacion = new Button();
             this.SuspendLayout();
             // 
             // lblTitulo
@@ -147,6 +190,39 @@ namespace Soltenix.App.Formularios
             this.btnSeries.UseVisualStyleBackColor = true;
             this.btnSeries.Click += new EventHandler(this.btnSeries_Click);
             // 
+            // btnReimpresion
+            // 
+            this.btnReimpresion.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.btnReimpresion.Location = new Point(302, 110);
+            this.btnReimpresion.Name = "btnReimpresion";
+            this.btnReimpresion.Size = new Size(200, 110);
+            this.btnReimpresion.TabIndex = 1;
+            this.btnReimpresion.Text = "REIMPRESION\r\nDE VALES";
+            this.btnReimpresion.UseVisualStyleBackColor = true;
+            this.btnReimpresion.Click += new EventHandler(this.btnReimpresion_Click);
+            // 
+            // btnReporte
+            // 
+            this.btnReporte.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.btnReporte.Location = new Point(552, 110);
+            this.btnReporte.Name = "btnReporte";
+            this.btnReporte.Size = new Size(200, 110);
+            this.btnReporte.TabIndex = 2;
+            this.btnReporte.Text = "REPORTE\r\nDE VALES";
+            this.btnReporte.UseVisualStyleBackColor = true;
+            this.btnReporte.Click += new EventHandler(this.btnReporte_Click);
+            // 
+            // btnAnulacion
+            // 
+            this.btnAnulacion.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.btnAnulacion.Location = new Point(52, 260);
+            this.btnAnulacion.Name = "btnAnulacion";
+            this.btnAnulacion.Size = new Size(200, 110);
+            this.btnAnulacion.TabIndex = 3;
+            this.btnAnulacion.Text = "ANULACION\r\nDE VALES";
+            this.btnAnulacion.UseVisualStyleBackColor = true;
+            this.btnAnulacion.Click += new EventHandler(this.btnAnulacion_Click);
+            // 
             // SubMenuVales
             // 
             this.AutoScaleMode = AutoScaleMode.None;
@@ -157,6 +233,9 @@ namespace Soltenix.App.Formularios
             this.Controls.Add(this.botnClose);
             this.Controls.Add(this.lblTitulo);
             this.Controls.Add(this.btnSeries);
+            this.Controls.Add(this.btnReimpresion);
+            this.Controls.Add(this.btnReporte);
+            this.Controls.Add(this.btnAnulacion);
             this.DoubleBuffered = true;
             this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
             this.MaximizeBox = false;

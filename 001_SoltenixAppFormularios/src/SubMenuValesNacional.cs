@@ -4,6 +4,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using Soltenix.App.Formularios.Vales;
 using Soltenix.Comun.Utils;
 using Soltenix.Gestor.Managers;
 
@@ -12,9 +13,8 @@ using Soltenix.Gestor.Managers;
 namespace Soltenix.App.Formularios
 {
     /// <summary>
-    /// Menu de vales nacionales (los que se manejan en el servicio web de vales): anulacion.
-    /// Pendiente: el boton de AnulacionValeSfe (con EsValeNacional en verdadero, clave
-    /// AnulacionValeSfe) entra con esa forma.
+    /// Menu de vales nacionales (los que se manejan en el servicio web de vales): anulacion
+    /// (AnulacionValeSfe con EsValeNacional en verdadero, clave AnulacionValeSfe).
     /// </summary>
     public class SubMenuValesNacional : Form
     {
@@ -27,20 +27,37 @@ namespace Soltenix.App.Formularios
 
         #endregion
 
+        private readonly LoginManager _LoginManager;
+
         private IContainer components = null;
         private Label lblTitulo;
         private Button botnClose;
+        private Button btnAnulacion;
 
         public SubMenuValesNacional()
         {
             InitializeComponent();
             SMVales = this;
+            _LoginManager = new LoginManager();
         }
 
         private void SubMenuValesNacional_Load(object sender, EventArgs e)
         {
             // La barra de menus queda deshabilitada mientras un menu de botones esta abierto.
             Principal.menuPrin.Enabled = false;
+        }
+
+        private void btnAnulacion_Click(object sender, EventArgs e)
+        {
+            if (_LoginManager.ControlaAccesoUsuario(Principal.idUsuarioPrincipal, "AnulacionValeSfe"))
+            {
+                AnulacionValeSfe.EsValeNacional = true;
+                AnulacionValeSfe anulacionValeSfe = new AnulacionValeSfe();
+                UtilFunciones.EjecutarForm(MdiParent, anulacionValeSfe);
+                Visible = false;
+            }
+            else
+                MessageBox.Show("Usted No tienen Acceso a esta opcion, por favor revise", "Mensaje al Usuario");
         }
 
         /// <summary>
@@ -83,6 +100,7 @@ namespace Soltenix.App.Formularios
         {
             this.lblTitulo = new Label();
             this.botnClose = new Button();
+            this.btnAnulacion = new Button();
             this.SuspendLayout();
             // 
             // lblTitulo
@@ -117,6 +135,17 @@ namespace Soltenix.App.Formularios
             this.botnClose.MouseEnter += new EventHandler(this.botnClose_MouseEnter);
             this.botnClose.MouseLeave += new EventHandler(this.botnClose_MouseLeave);
             // 
+            // btnAnulacion
+            // 
+            this.btnAnulacion.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.btnAnulacion.Location = new Point(52, 110);
+            this.btnAnulacion.Name = "btnAnulacion";
+            this.btnAnulacion.Size = new Size(200, 110);
+            this.btnAnulacion.TabIndex = 0;
+            this.btnAnulacion.Text = "ANULACION\r\nDE VALES";
+            this.btnAnulacion.UseVisualStyleBackColor = true;
+            this.btnAnulacion.Click += new EventHandler(this.btnAnulacion_Click);
+            // 
             // SubMenuValesNacional
             // 
             this.AutoScaleMode = AutoScaleMode.None;
@@ -126,6 +155,7 @@ namespace Soltenix.App.Formularios
             this.ControlBox = false;
             this.Controls.Add(this.botnClose);
             this.Controls.Add(this.lblTitulo);
+            this.Controls.Add(this.btnAnulacion);
             this.DoubleBuffered = true;
             this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
             this.MaximizeBox = false;

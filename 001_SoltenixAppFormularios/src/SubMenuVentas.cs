@@ -14,8 +14,8 @@ namespace Soltenix.App.Formularios
     /// <summary>
     /// Menu de ventas: el inicio de caja (habilitacion y cambio de cajeros) y la pantalla de
     /// ventas. Cada opcion se abre como hija MDI y este menu se oculta.
-    /// Pendiente: los botones de inicio de caja (SubMenuInicioCaja) y de la pantalla de ventas
-    /// (Facturacion, clave Facturacion) entran con esas formas.
+    /// Pendiente: el boton de la pantalla de ventas (Facturacion, clave Facturacion) entra con esa
+    /// forma.
     /// </summary>
     public class SubMenuVentas : Form
     {
@@ -31,6 +31,7 @@ namespace Soltenix.App.Formularios
         private IContainer components = null;
         private Label lblTitulo;
         private Button botnClose;
+        private Button btnInicioCaja;
 
         public SubMenuVentas()
         {
@@ -42,6 +43,13 @@ namespace Soltenix.App.Formularios
         {
             // La barra de menus queda deshabilitada mientras un menu de botones esta abierto.
             Principal.menuPrin.Enabled = false;
+        }
+
+        private void btnInicioCaja_Click(object sender, EventArgs e)
+        {
+            SubMenuInicioCaja subMenuInicioCaja = new SubMenuInicioCaja();
+            UtilFunciones.EjecutarForm(MdiParent, subMenuInicioCaja);
+            Visible = false;
         }
 
         /// <summary>
@@ -84,6 +92,7 @@ namespace Soltenix.App.Formularios
         {
             this.lblTitulo = new Label();
             this.botnClose = new Button();
+            this.btnInicioCaja = new Button();
             this.SuspendLayout();
             // 
             // lblTitulo
@@ -118,6 +127,17 @@ namespace Soltenix.App.Formularios
             this.botnClose.MouseEnter += new EventHandler(this.botnClose_MouseEnter);
             this.botnClose.MouseLeave += new EventHandler(this.botnClose_MouseLeave);
             // 
+            // btnInicioCaja
+            // 
+            this.btnInicioCaja.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.btnInicioCaja.Location = new Point(52, 110);
+            this.btnInicioCaja.Name = "btnInicioCaja";
+            this.btnInicioCaja.Size = new Size(200, 110);
+            this.btnInicioCaja.TabIndex = 0;
+            this.btnInicioCaja.Text = "INICIO\r\nDE CAJA";
+            this.btnInicioCaja.UseVisualStyleBackColor = true;
+            this.btnInicioCaja.Click += new EventHandler(this.btnInicioCaja_Click);
+            // 
             // SubMenuVentas
             // 
             this.AutoScaleMode = AutoScaleMode.None;
@@ -127,6 +147,7 @@ namespace Soltenix.App.Formularios
             this.ControlBox = false;
             this.Controls.Add(this.botnClose);
             this.Controls.Add(this.lblTitulo);
+            this.Controls.Add(this.btnInicioCaja);
             this.DoubleBuffered = true;
             this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
             this.MaximizeBox = false;

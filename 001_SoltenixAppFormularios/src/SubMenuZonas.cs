@@ -64,10 +64,6 @@ namespace Soltenix.App.Formularios
             }
         }
 
-        /// <summary>
-        /// btnCosto starts hidden, so this handler runs only after something makes the button
-        /// visible.
-        /// </summary>
         private void btnCosto_Click(object sender, EventArgs e)
         {
             using (EVNETECEntities ctx = new EVNETECEntities(_CadenaConexion))
@@ -160,7 +156,6 @@ namespace Soltenix.App.Formularios
             this.btnCosto.Text = "Costo\r\npor\r\nZonas";
             this.btnCosto.TextAlign = ContentAlignment.MiddleRight;
             this.btnCosto.UseVisualStyleBackColor = true;
-            this.btnCosto.Visible = false;
             this.btnCosto.Click += new EventHandler(this.btnCosto_Click);
             // 
             // pictureBox2

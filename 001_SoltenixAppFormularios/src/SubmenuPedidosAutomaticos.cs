@@ -132,6 +132,7 @@ namespace Soltenix.App.Formularios
             // btnConfirmacion
             // 
             btnConfirmacion.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("btnConfirmacion.BackgroundImage")));
+            btnConfirmacion.Text = "Confirmacion\r\nde Pedidos";
             btnConfirmacion.BackgroundImageLayout = ImageLayout.Stretch;
             btnConfirmacion.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             btnConfirmacion.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;

@@ -2,6 +2,7 @@
 // (CrystalDecisions.Windows.Forms.CrystalReportViewer): a control that shows the title of the
 // report given as ReportSource and the rows of its data source in a read-only DataGridView.
 // The layout members are the ones the forms' designer code sets; the tool panel is not drawn.
+// The "Imprimir" button (PrintReport) prints the report through ReportDocument.PrintToPrinter.
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
@@ -20,6 +21,7 @@ namespace CrystalDecisions.Windows.Forms
         #region Atributos
         private readonly Label _lblTitulo;
         private readonly DataGridView _grdFilas;
+        private readonly Button _btnImprimir;
         private object _ReportSource;
         private BorderStyle _BorderStyle = BorderStyle.None;
         #endregion
@@ -46,6 +48,15 @@ namespace CrystalDecisions.Windows.Forms
                 Font = new Font(FontFamily.GenericSansSerif, 12F, FontStyle.Bold),
                 Name = "lblTitulo"
             };
+            _btnImprimir = new Button
+            {
+                Dock = DockStyle.Left,
+                Width = 90,
+                Text = "Imprimir",
+                Name = "btnImprimir"
+            };
+            _btnImprimir.Click += (sender, e) => PrintReport();
+            _lblTitulo.Controls.Add(_btnImprimir);
             // A cell the grid cannot show (say, bytes that are not an image) stays blank instead of
             // raising the grid's error dialog.
             _grdFilas.DataError += (sender, e) => e.ThrowException = false;
@@ -91,6 +102,14 @@ namespace CrystalDecisions.Windows.Forms
         #endregion
 
         #region Metodos
+        /// <summary>Prints the report shown (a ReportDocument) on the default printer.</summary>
+        public void PrintReport()
+        {
+            ReportDocument reporte = _ReportSource as ReportDocument;
+            if (reporte != null)
+                reporte.PrintToPrinter(1, false, 0, 0);
+        }
+
         private void MostrarReporte()
         {
             ReportDocument reporte = _ReportSource as ReportDocument;

@@ -288,7 +288,7 @@ namespace FlexCell
 
         private void Toggle(int row, int col)
         {
-            if (Editable(row, col)) SetText(row, col, IsTrue(_rows[row].Cells[col].Text) ? "False" : "True");
+            if (Editable(row, col)) SetText(row, col, IsTrue(_rows[row].Cells[col].Text) ? "False" : "True", true);
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
@@ -462,7 +462,7 @@ namespace FlexCell
             string text = chosen ?? editor.Text;
             if (editor.ContainsFocus) Focus();
             editor.Visible = false;
-            if (commit) SetText(_editRow, _editCol, text);
+            if (commit) SetText(_editRow, _editCol, text, true);
         }
 
         internal void DropDownCombo(int col)

@@ -38,7 +38,7 @@ namespace FlexCell
 
         private CellData Data => _grid.DataAt(Row, Col);
 
-        /// <summary>Writing a different text raises CellChanging and CellChange, as a user edit does.</summary>
+        /// <summary>Writing a different text raises CellChange (CellChanging only comes before a user's edit).</summary>
         public string Text
         {
             get => Data?.Text ?? "";

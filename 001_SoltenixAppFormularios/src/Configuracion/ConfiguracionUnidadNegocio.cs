@@ -1,4 +1,5 @@
 using Soltenix.App.AppCode;
+using Soltenix.App.Controles;
 using Soltenix.Comun.Utils;
 using Soltenix.Gestor.Managers;
 using System;
@@ -113,8 +114,35 @@ namespace Soltenix.App.Formularios.Configuracion
             grdProductos.Refresh();
         }
 
+        /// <summary>
+        /// Modificar (modifica) graba cada fila de la grilla con su nombre y su Activo; Grabar, la
+        /// unidad nueva de txtCodigo y txtNombre, activa. Despues vuelve a leer las unidades.
+        /// </summary>
         private void grabaDatos(bool modifica)
         {
+            UnidadesManager unidadesManager = new UnidadesManager();
+            string respuesta = "OK";
+            if (modifica)
+            {
+                for (int ren = 1; ren < grdProductos.Rows && respuesta == "OK"; ren++)
+                    respuesta = unidadesManager.InsertUpdateUnidad(grdProductos.Cell(ren, 1).Text.Trim(), grdProductos.Cell(ren, 2).Text.Trim(), grdProductos.Cell(ren, 3).Text == "True");
+            }
+            else
+                respuesta = unidadesManager.InsertUpdateUnidad(txtCodigo.Text.Trim(), txtNombre.Text.Trim(), true);
+
+            if (respuesta != "OK")
+            {
+                MessageBox.Show("Hubo problemas en la grabacion \n Motivo: " + respuesta + " \n Por favor informe del error al departamento de sistemas.", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            Principal.Mensaje = new CuadroMensaje(true);
+            Principal.Mensaje.ShowDialog();
+            dtdatos = UtilFunciones.ConvertirListaDataTable(configuracionManager.ObtieneUnidades(false));
+            armaGrid();
+            txtCodigo.Text = generaCodigo();
+            txtNombre.Text = string.Empty;
+            grdProductos.Focus();
+            btnGrabar.Enabled = false;
         }
 
         /// <summary>

@@ -2,7 +2,7 @@ using Soltenix.App.AppCode;
 using Soltenix.App.Formularios.RportesCrystal;
 using Soltenix.Comun.Json;
 using Soltenix.Comun.Utils;
-using Soltenix.Comun.Utils.Encriptar_Aes_256;
+using static Soltenix.Comun.Utils.Encriptar_Aes_256;
 using Soltenix.Gestor.Interfaces.Services;
 using Soltenix.Gestor.Managers;
 using Soltenix.Gestor.Services;
@@ -315,6 +315,7 @@ namespace Soltenix.App.Formularios.Vales
             }
             
             String xmlpath = "c:\\xmlpos\\valeqr.xml";
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(xmlpath)));
             dtAux.WriteXmlSchema(xmlpath);
 
 

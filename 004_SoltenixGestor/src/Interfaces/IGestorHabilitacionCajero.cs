@@ -1,5 +1,6 @@
 using Soltenix.Poco.Entity_Manager;
 using Soltenix.Poco.Modelos;
+using System;
 using System.Collections.Generic;
 using System.Data;
 
@@ -25,5 +26,10 @@ namespace Soltenix.Gestor.Interfaces
         /// </summary>
         byte VerificaCajeroHabilitado(string pCodUsuarioCajero, string pCodSucursal, EVNETECEntities contexto);
         DataTable ObtenerCajerosDesHabilitados(EVNETECEntities contexto);
+        /// <summary>
+        /// Cajeros abiertos de la sucursal hasta el dia pFecha, con la fecha del ultimo conteo de
+        /// plantillas confirmado (FechaConteo); pOpciones 1: para registrar salidas de almacen.
+        /// </summary>
+        DataTable ObtenerCajerosPedidosSalidasIngresos(string pCodSucursal, DateTime pFecha, int pOpciones, EVNETECEntities contexto);
     }
 }

@@ -104,6 +104,27 @@ namespace Soltenix.Gestor.Managers
         }
 
         /// <summary>
+        /// Cajeros abiertos de la sucursal y fecha del ultimo conteo confirmado (ver el gestor);
+        /// null si la consulta falla.
+        /// </summary>
+        public DataTable ObtenerCajerosPedidosSalidasIngresos(string pCodSucursal, DateTime pFecha, int pOpciones)
+        {
+            using (EVNETECEntities contexto = new EVNETECEntities(_CadenaConexion))
+            {
+                try
+                {
+                    DataTable dtCajeros = _GestorHabilitacionCajero.ObtenerCajerosPedidosSalidasIngresos(pCodSucursal, pFecha, pOpciones, contexto);
+                    return dtCajeros;
+                }
+                catch (Exception exc)
+                {
+                    string s = exc.Message;
+                    return null;
+                }
+            }
+        }
+
+        /// <summary>
         /// On any exception this returns 1, so a database failure reads the same as whatever value
         /// 1 means for the gestor's result.
         /// </summary>

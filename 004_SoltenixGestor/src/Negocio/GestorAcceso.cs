@@ -22,12 +22,12 @@ namespace Soltenix.Gestor.Negocio
             if (contexto.Config.FirstOrDefault(x => x.Variable.Equals("WC_SUC")).Valor.Equals("00"))
             {
                 //buscamos si tiene asignado el acceso
-                if (contexto.Accesos.Any(x => x.CodUsuario.Equals(pCodUsuario) && x.Activo.Value && contexto.Arbol.Where(arbol => arbol.Evento.Trim().Equals(pProceso) && arbol.Central.Equals(1)).Select(arbol => arbol.Hijo).Contains(x.Proceso))) poder = true;
+                if (contexto.Accesos.Any(x => x.CodUsuario.Equals(pCodUsuario) && x.Activo.Value && contexto.Arbol.Where(arbol => arbol.Evento.Trim().Equals(pProceso) && arbol.Central.Equals(true)).Select(arbol => arbol.Hijo).Contains(x.Proceso))) poder = true;
             }
             else
             {
                 //buscamos si tiene asignado el acceso
-                if (contexto.Accesos.Any(x => x.CodUsuario.Equals(pCodUsuario) && x.Activo.Value && contexto.Arbol.Where(arbol => arbol.Evento.Trim().Equals(pProceso) && arbol.Sucursal.Equals(1)).Select(arbol => arbol.Hijo).Contains(x.Proceso))) poder = true;
+                if (contexto.Accesos.Any(x => x.CodUsuario.Equals(pCodUsuario) && x.Activo.Value && contexto.Arbol.Where(arbol => arbol.Evento.Trim().Equals(pProceso) && arbol.Sucursal.Equals(true)).Select(arbol => arbol.Hijo).Contains(x.Proceso))) poder = true;
             }
 
             // False unless an active Accesos row for the user matches a child process of the

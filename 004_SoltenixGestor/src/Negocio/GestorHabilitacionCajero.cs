@@ -23,7 +23,7 @@ namespace Soltenix.Gestor.Negocio
 
             // The name match is case-sensitive: only the search text is upper-cased, so names
             // stored in lower case never match. A null pTexto throws here.
-            var personal = (from pc in pPersonalDto join ocop in contexto.PersonalSucursal on pc.CodUsuario equals ocop.CodUsuario where cajeros.Select(ca => ca.CodUsuarioCajero).Contains(pc.CodUsuario) == false && ocop.CodSucursal == pCodSucursal && pc.NombreCompleto.Contains(pTexto.ToUpper()) select new { CodUsuarioCajero = pc.CodUsuario, NombreMostrar = pc.CodUsuario + "-" + pc.NombreCompleto }).ToList();
+            var personal = (from pc in pPersonalDto join ocop in contexto.PersonalSucursal on pc.CodUsuario equals ocop.CodUsuario where cajeros.Select(ca => ca.CodUsuarioCajero).Contains(pc.CodUsuario) == false && ocop.CodSucursal == pCodSucursal && pc.NombreCompleto.Contains(pTexto.ToUpper()) select new { CodUsuarioCajero = pc.CodUsuario, NombreCompleto = pc.CodUsuario + "-" + pc.NombreCompleto }).ToList();
 
             DataTable resultado = UtilFunciones.ConvertirListaDataTable(personal);
 
@@ -123,6 +123,59 @@ namespace Soltenix.Gestor.Negocio
                         };
 
             return UtilFunciones.ConvertirListaDataTable(query.ToList());
+        }
+
+        /// <summary>
+        /// Lo que un movimiento de almacen pide antes de registrarse: los cajeros abiertos (Activo,
+        /// no Cerrado) de la sucursal habilitados hasta el dia pFecha, cada uno con la fecha del
+        /// ultimo conteo de plantillas confirmado de la sucursal hasta ese dia (FechaConteo;
+        /// DateTime.MinValue si no hay ninguno). Columnas de HabilitacionCajerosSalidasIngresosTraspasosDto.
+        /// pOpciones 1: salidas de almacen (SalidaAlmacenes); otra opcion devuelve la tabla vacia.
+        /// </summary>
+        public DataTable ObtenerCajerosPedidosSalidasIngresos(string pCodSucursal, DateTime pFecha, int pOpciones, EVNETECEntities contexto)
+        {
+            var resultado = new List<HabilitacionCajerosSalidasIngresosTraspasosDto>();
+            DateTime hasta = pFecha.Date.AddDays(1);
+
+            if (pOpciones == 1)
+            {
+                DateTime? fechaConteo = contexto.ConteoPlantilla
+                    .Where(c => c.CodSucursal == pCodSucursal && c.Confirmado == true && c.Fecha < hasta)
+                    .Select(c => (DateTime?)c.Fecha)
+                    .Max();
+
+                var cajeros = (from c in contexto.Cajeros
+                               join pe in contexto.Personal on c.CodUsuarioCajero equals pe.CodUsuario
+                               where c.Activo == true && c.Cerrado == false && c.CodSucursal == pCodSucursal && c.FechaHora < hasta
+                               orderby c.FechaHora
+                               select new
+                               {
+                                   c.CodUsuarioCajero,
+                                   pe.Nombre,
+                                   pe.Paterno,
+                                   c.MontoInicio,
+                                   c.Turno,
+                                   c.FechaHora,
+                                   c.NroHabilitacionCajero,
+                                   c.Terminal,
+                                   c.CodPuntoDeVenta
+                               }).ToList();
+
+                resultado = cajeros.Select(c => new HabilitacionCajerosSalidasIngresosTraspasosDto
+                {
+                    CodUsuarioCajero = c.CodUsuarioCajero,
+                    Nombre = ((c.Nombre ?? string.Empty).Trim() + " " + (c.Paterno ?? string.Empty).Trim()).Trim(),
+                    MontoInicio = c.MontoInicio,
+                    Turno = c.Turno,
+                    FechaHora = c.FechaHora,
+                    NroHabilitacionCajero = c.NroHabilitacionCajero,
+                    Terminal = c.Terminal,
+                    CodPuntoDeVenta = c.CodPuntoDeVenta,
+                    FechaConteo = fechaConteo ?? DateTime.MinValue
+                }).ToList();
+            }
+
+            return UtilFunciones.ConvertirListaDataTable(resultado);
         }
 
         private string ObtenerSucursalConfig(EVNETECEntities contexto)

@@ -1428,7 +1428,7 @@ namespace Soltenix.Gestor.Negocio
 
             sqlCmd = @"
                           SELECT CONVERT(VARCHAR(10),G.Fecha,103) AS 'Fecha',
-			                'Tipo Vale' = CASE WHEN A.Valor <> 0 THEN 'VALOR'
+			                'TipoVale' = CASE WHEN A.Valor <> 0 THEN 'VALOR'
 				                ELSE 'PRODUCTO' END, 
 			                (SELECT MIN(CodVale) FROM SOLTENIX.ValesLiberados
 				                WHERE NumLiberado = A.NumLiberado) AS 'Inicial',
@@ -1451,7 +1451,7 @@ namespace Soltenix.Gestor.Negocio
 			                LEFT JOIN SOLTENIX.Factur G ON A.NumCanje = G.NumCanje    AND A.CodSucursal = G.CodSucursal				 
 			                WHERE A.CANJEADO = 1
 			                And convert (char(8),G.Fecha ,112) between convert(char(8),@pfechaIni,112) and convert(char(8),@pfechaFin,112)
-			                ORDER BY D.NombreSucursal,'TIPO VALE',G.FEcha,A.CodVale
+			                ORDER BY D.NombreSucursal,'TIPOVALE',G.FEcha,A.CodVale
                          ";
             SqlParameter param1 = new SqlParameter("@pfechaIni", pfechaIni);
             SqlParameter param2 = new SqlParameter("@pfechaFin", pfechaFin);
