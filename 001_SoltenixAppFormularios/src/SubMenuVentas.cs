@@ -14,8 +14,6 @@ namespace Soltenix.App.Formularios
     /// <summary>
     /// Menu de ventas: el inicio de caja (habilitacion y cambio de cajeros) y la pantalla de
     /// ventas. Cada opcion se abre como hija MDI y este menu se oculta.
-    /// Pendiente: el boton de la pantalla de ventas (Facturacion, clave Facturacion) entra con esa
-    /// forma.
     /// </summary>
     public class SubMenuVentas : Form
     {
@@ -32,6 +30,8 @@ namespace Soltenix.App.Formularios
         private Label lblTitulo;
         private Button botnClose;
         private Button btnInicioCaja;
+        private Button btnFacturacion;
+        private readonly LoginManager _LoginManager = new LoginManager();
 
         public SubMenuVentas()
         {
@@ -50,6 +50,23 @@ namespace Soltenix.App.Formularios
             SubMenuInicioCaja subMenuInicioCaja = new SubMenuInicioCaja();
             UtilFunciones.EjecutarForm(MdiParent, subMenuInicioCaja);
             Visible = false;
+        }
+
+        /// <summary>
+        /// La pantalla de ventas, con las dosificaciones activas de la sucursal que Facturar usa
+        /// (como las carga ClientesDeliveryHistorial).
+        /// </summary>
+        private void btnFacturacion_Click(object sender, EventArgs e)
+        {
+            if (_LoginManager.ControlaAccesoUsuario(Principal.idUsuarioPrincipal, "Facturacion"))
+            {
+                Principal.FormFacturacion = new Facturacion();
+                Facturacion.DtDosificaciones = new DosificacionManager().ObtieneDosificacionesActivos(Principal.WC_SUC, false, Principal.ActivaSfe);
+                UtilFunciones.EjecutarForm(MdiParent, Principal.FormFacturacion);
+                Visible = false;
+            }
+            else
+                MessageBox.Show("Usted No tienen Acceso a esta opcion, por favor revise", "Mensaje al Usuario");
         }
 
         /// <summary>
@@ -93,6 +110,7 @@ namespace Soltenix.App.Formularios
             this.lblTitulo = new Label();
             this.botnClose = new Button();
             this.btnInicioCaja = new Button();
+            this.btnFacturacion = new Button();
             this.SuspendLayout();
             // 
             // lblTitulo
@@ -127,6 +145,17 @@ namespace Soltenix.App.Formularios
             this.botnClose.MouseEnter += new EventHandler(this.botnClose_MouseEnter);
             this.botnClose.MouseLeave += new EventHandler(this.botnClose_MouseLeave);
             // 
+            // btnFacturacion
+            // 
+            this.btnFacturacion.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.btnFacturacion.Location = new Point(282, 110);
+            this.btnFacturacion.Name = "btnFacturacion";
+            this.btnFacturacion.Size = new Size(200, 110);
+            this.btnFacturacion.TabIndex = 1;
+            this.btnFacturacion.Text = "FACTURACION";
+            this.btnFacturacion.UseVisualStyleBackColor = true;
+            this.btnFacturacion.Click += new EventHandler(this.btnFacturacion_Click);
+            // 
             // btnInicioCaja
             // 
             this.btnInicioCaja.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
@@ -148,6 +177,7 @@ namespace Soltenix.App.Formularios
             this.Controls.Add(this.botnClose);
             this.Controls.Add(this.lblTitulo);
             this.Controls.Add(this.btnInicioCaja);
+            this.Controls.Add(this.btnFacturacion);
             this.DoubleBuffered = true;
             this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
             this.MaximizeBox = false;

@@ -140,8 +140,6 @@ namespace Soltenix.App.Formularios.Configuracion
             dtdatos = UtilFunciones.ConvertirListaDataTable(configuracionManager.ObtieneUnidades(false));
             armaGrid();
             txtCodigo.Text = generaCodigo();
-            txtNombre.Text = string.Empty;
-            grdProductos.Focus();
             btnGrabar.Enabled = false;
         }
 

@@ -1,0 +1,414 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using CrystalDecisions.CrystalReports.Engine;
+using Soltenix.App.Controles;
+using Soltenix.App.Formularios;
+using Soltenix.App.Formularios.Configuracion;
+using Soltenix.App.Formularios.RportesCrystal;
+using Soltenix.App.Formularios.Vales;
+using Soltenix.Comun.Utils;
+using Soltenix.Gestor.Managers;
+using Soltenix.Poco.Entity_Manager;
+using Soltenix.Poco.Modelos;
+using Soltenix.Reportes;
+using Xunit;
+
+namespace Soltenix.Tests
+{
+    /// <summary>
+    /// The back-office forms, each through its own handlers: the test fills the form's controls and calls the handler
+    /// the button runs; the message boxes and the CuadroMensaje it opens are answered as a user would. The forms need
+    /// an X display (run under xvfb-run) and, where they print a ticket, a default printer (CUPS: Caja1).
+    /// </summary>
+    [Collection("Sql")]
+    public class BackOfficeTests
+    {
+        #region Ayudas
+        static void Sql(string sql) { using (var c = new EVNETECEntities(ConexionBDCOI.CadenaConexion())) c.Database.ExecuteSqlCommand(sql); }
+        static T Uno<T>(string sql) { using (var c = new EVNETECEntities(ConexionBDCOI.CadenaConexion())) return c.Database.SqlQuery<T>(sql).First(); }
+
+        static T Campo<T>(object pForma, string pNombre) =>
+            (T)pForma.GetType().GetField(pNombre, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(pForma);
+
+        /// <summary>Runs a handler (or any private method) of the form, as its button does.</summary>
+        static void Llama(object pForma, string pMetodo, params object[] pArgumentos)
+        {
+            try
+            {
+                pForma.GetType().GetMethod(pMetodo, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(pForma, pArgumentos);
+            }
+            catch (TargetInvocationException ex)
+            {
+                ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+            }
+        }
+
+        static void Click(object pForma, string pMetodo) => Llama(pForma, pMetodo, null, EventArgs.Empty);
+
+        /// <summary>
+        /// As the program leaves things after the login of 0001 from the menu strip (Principal.MenuBarras): the forms
+        /// close back to MenuPrincipal.
+        /// </summary>
+        static void Ingreso()
+        {
+            Principal.idUsuarioPrincipal = "0001";
+            Principal.CargaConfiguracion();
+            if (Principal.menuPrin == null)
+                Principal.menuPrin = new MenuStrip();
+            if (MenuPrincipal.MPrincipal == null || MenuPrincipal.MPrincipal.IsDisposed)
+                new MenuPrincipal();
+            Principal.MenuBarras = true;
+        }
+
+        /// <summary>
+        /// Runs the test's steps on a thread of their own with the forms it opens, answering each modal box (a
+        /// MessageBox with the next answer given, OK when none is left; a CuadroMensaje with Aceptar) and keeping its
+        /// text; at the end every form it opened is closed.
+        /// </summary>
+        static List<string> EnPantalla(Action pPasos, params DialogResult[] pRespuestas)
+        {
+            var mensajes = new List<string>();
+            var respuestas = new Queue<DialogResult>(pRespuestas);
+            Exception error = null;
+            var hilo = new Thread(() =>
+            {
+                var previas = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+                using (var reloj = new System.Windows.Forms.Timer { Interval = 50 })
+                {
+                    reloj.Tick += (s, e) =>
+                    {
+                        foreach (Form caja in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                        {
+                            if (caja is CuadroMensaje)
+                            {
+                                mensajes.Add(string.Join(" ", caja.Controls.Cast<Control>().Select(c => c.Text)));
+                                caja.DialogResult = DialogResult.OK;
+                            }
+                            else if (caja.GetType().Name == "MessageBoxForm")
+                            {
+                                FieldInfo texto = caja.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                                mensajes.Add(texto != null ? Convert.ToString(texto.GetValue(caja)) : caja.Text);
+                                caja.DialogResult = respuestas.Count > 0 ? respuestas.Dequeue() : DialogResult.OK;
+                            }
+                        }
+                    };
+                    reloj.Start();
+                    try
+                    {
+                        pPasos();
+                    }
+                    catch (Exception ex)
+                    {
+                        error = ex;
+                    }
+                    reloj.Stop();
+                }
+                foreach (Form forma in Application.OpenForms.Cast<Form>().Where(f => !previas.Contains(f)).ToList())
+                    forma.Dispose();
+            });
+            hilo.SetApartmentState(ApartmentState.STA);
+            hilo.Start();
+            hilo.Join();
+            if (error != null)
+                ExceptionDispatchInfo.Capture(error).Throw();
+            return mensajes;
+        }
+
+        /// <summary>Shows the form and lets its Shown run, as the program's message loop does.</summary>
+        static void Muestra(Form pForma)
+        {
+            pForma.Show();
+            Application.DoEvents();
+        }
+
+        static T Abierta<T>() where T : Form => Application.OpenForms.OfType<T>().LastOrDefault();
+
+        /// <summary>The table that the report shown in the last ReporteViwer opened was given (the Crystal stand-in keeps it).</summary>
+        static DataTable ReporteAbierto<TReporte>() where TReporte : ReportDocument
+        {
+            var visor = Abierta<ReporteViwer>();
+            Assert.NotNull(visor);
+            var reporte = Assert.IsType<TReporte>(visor.crystalReportViewer1.ReportSource);
+            return (DataTable)typeof(ReportDocument).GetProperty("Datos", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(reporte);
+        }
+
+        /// <summary>A staff member of branch 01 with a four-digit code, who can be enabled as a cashier.</summary>
+        static void Personal(string pCodigo, string pNombre)
+        {
+            Sql($@"INSERT INTO SOLTENIX.Personal (CodUsuario, Nombre, Paterno, Materno, FechaCrea, Activo, CodGrupoPersonal, Saldo, Credito)
+                   VALUES ('{pCodigo}', '{pNombre}', 'PRUEBA', 'CAJA', GETDATE(), 1, '02', 0, 0);
+                   INSERT INTO SOLTENIX.PersonalSucursal (CodUsuario, CodSucursal, Activo) VALUES ('{pCodigo}', '01', 1)");
+        }
+
+        /// <summary>Three product vouchers (1/4 POLLO) of a series for a customer of their own, issued today.</summary>
+        static void LiberaVales(string pSerie, string pCliente, int pNumLiberado)
+        {
+            Sql($@"INSERT INTO SOLTENIX.ClientesCuentasPorCobrar (CodCliente, Nombres, Paterno, Materno, Ci, Credito, Saldo, CodTipoCliente, RazonSocial, Nit, Estado, FechaCreacion, FechaInicio, ClienteCorporativo)
+                   VALUES ('{pCliente}', 'CLIENTE {pSerie}', 'VALES', '', '0', 0, 0, '01', 'EMPRESA {pSerie}', '0', 1, GETDATE(), GETDATE(), 0);
+                   INSERT INTO SOLTENIX.ValesSeries (CodReferencia, Fecha, Activo) VALUES ('{pSerie}', GETDATE(), 1)");
+            var vales = Enumerable.Range(1, 3).Select(i => new ValeLiberadoDto
+            {
+                CodReferencia = pSerie, CodVale = i, CodTipoVale = "2", CodCliente = pCliente, NumLiberado = pNumLiberado, Valor = 0,
+                FechaInicio = DateTime.Today, FechaExpiracion = DateTime.Today.AddDays(30), Autorizado = true, CodUsuario = "0001",
+                Observacion = "VALES " + pSerie, CodValeQr = pNumLiberado * 10 + i, FacturaRespaldo = 55
+            }).ToList();
+            var productos = vales.Select(v => new ValeProductoDto { CodReferencia = pSerie, CodVale = v.CodVale, CodCliente = pCliente, CodProducto = "101001", Cantidad = 1 }).ToList();
+            Assert.Equal("OK", new ValesLiberadoManager().InsertValesLiberados(vales, productos));
+        }
+        #endregion
+
+        [Fact]
+        public void HabilitacionCajero_RechazaLaContraseñaErradaYHabilitaConLaDelJefe()
+        {
+            Personal("0911", "ROSA");
+            var mensajes = EnPantalla(() =>
+            {
+                Ingreso();
+                var forma = new HabilitacionCajero();
+                Muestra(forma);
+                var grilla = Campo<FlexCell.Grid>(forma, "grid1");
+                grilla.Cell(1, 1).Text = "0911-ROSA PRUEBA CAJA";
+                grilla.Cell(1, 3).Text = "150.00";
+                grilla.Cell(1, 5).Text = "CAJA 1";
+
+                Campo<TextBox>(forma, "txtPassword").Text = "Mala.2026";
+                Click(forma, "btnHabilitar_Click");
+                Assert.Equal(0, Uno<int>("SELECT COUNT(*) FROM SOLTENIX.Cajeros WHERE CodUsuarioCajero = '0911'"));
+
+                grilla.Cell(1, 1).Text = "0911-ROSA PRUEBA CAJA";
+                grilla.Cell(1, 3).Text = "150.00";
+                grilla.Cell(1, 5).Text = "CAJA 1";
+                Campo<TextBox>(forma, "txtPassword").Text = "Admin.2026";
+                Click(forma, "btnHabilitar_Click");
+
+                // The list of enabled cashiers shows the new one.
+                var lista = Campo<DataGridView>(forma, "dgwCajeros");
+                Assert.Contains(lista.Rows.Cast<DataGridViewRow>(), r => Convert.ToString(r.Cells["Codigo"].Value).StartsWith("0911-"));
+            }, DialogResult.Yes, DialogResult.OK, DialogResult.Yes);
+
+            Assert.Contains("Password incorrecto, por favor revise.", mensajes);
+            Assert.Contains(mensajes, m => m.Contains("Proceso realizado correctamente."));
+            Assert.Equal("01", Uno<string>("SELECT CodPuntoDeVenta FROM SOLTENIX.Cajeros WHERE CodUsuarioCajero = '0911' AND Activo = 1 AND Cerrado = 0"));
+            Assert.Equal(150m, Uno<decimal>("SELECT MontoInicio FROM SOLTENIX.Cajeros WHERE CodUsuarioCajero = '0911' AND Activo = 1 AND Cerrado = 0"));
+        }
+
+        [Fact]
+        public void CambioPuntoVentaTurnoCajero_MueveAlCajeroSoloConLaContraseñaDelJefe()
+        {
+            Personal("0912", "PEDRO");
+            Assert.True(new HabilitacionCajeroManager().InsertUpdateCajeros(new Cajeros { CodSucursal = "01", CodUsuarioCajero = "0912", Activo = true, FechaHora = DateTime.Now, MontoInicio = 100, CodUsuario = "0001", Turno = true, CodPuntoDeVenta = "01", CotizCompra = 6.96m, Terminal = "" }));
+
+            var mensajes = EnPantalla(() =>
+            {
+                Ingreso();
+                var forma = new CambioPuntoVentaTurnoCajero();
+                Muestra(forma);
+                Assert.False(forma.btnGrabar.Enabled);
+                Campo<RadioButton>(forma, "rbtPunto").Checked = true;
+                forma.cmbCajeros.SelectedValue = "0912";
+                Campo<ComboBox>(forma, "cmbPuntos").SelectedValue = "02";
+                Click(forma, "btnConfirmar_Click");
+
+                var jefe = Abierta<PasswordJefeTurno>();
+                Assert.Equal("0001", jefe.Usuario);
+                Campo<TextBox>(jefe, "txtPassword").Text = "Cajero.2026";
+                Click(jefe, "btnAceptar_Click");
+                Assert.False(jefe.Confirmado);
+                Campo<TextBox>(jefe, "txtPassword").Text = "Admin.2026";
+                Click(jefe, "btnAceptar_Click");
+                Assert.True(jefe.IsDisposed || !jefe.Visible);
+                Assert.True(forma.Visible);
+                Assert.True(forma.btnGrabar.Enabled);
+                Assert.Equal("01", Uno<string>("SELECT CodPuntoDeVenta FROM SOLTENIX.Cajeros WHERE CodUsuarioCajero = '0912'"));
+
+                Click(forma, "btnGrabar_Click");
+            }, DialogResult.OK, DialogResult.Yes);
+
+            Assert.Contains("Password incorrecto, por favor revise.", mensajes);
+            Assert.Equal("02", Uno<string>("SELECT CodPuntoDeVenta FROM SOLTENIX.Cajeros WHERE CodUsuarioCajero = '0912'"));
+        }
+
+        [Fact]
+        public void SalidaAlmacenes_RegistraDosInsumosYElReporteDeEgresosLosMuestra()
+        {
+            Personal("0913", "JUAN");
+            Assert.True(new HabilitacionCajeroManager().InsertUpdateCajeros(new Cajeros { CodSucursal = "01", CodUsuarioCajero = "0913", Activo = true, FechaHora = DateTime.Now, MontoInicio = 100, CodUsuario = "0001", Turno = true, CodPuntoDeVenta = "01", CotizCompra = 6.96m, Terminal = "" }));
+            // Today's count of template 01, confirmed (the form asks for it, with the enabled cashier).
+            Assert.True(new ExistenciaDiariaManager().InsertUpdateConteoPlantilla(new List<ConteoPlantilla> { new ConteoPlantilla { CodSucursal = "01", Fecha = DateTime.Today, CodPlantilla = "01", Confirmado = true, FechaHoraConfirmacion = DateTime.Now, CodUsuario = "0001", FechaHoraRegistro = DateTime.Now } }));
+            decimal pollo = Uno<decimal>("SELECT Cantidad FROM SOLTENIX.StockInsumoSaldoActual WHERE CodSucursal = '01' AND CodInsumo = '101001'");
+
+            var mensajes = EnPantalla(() =>
+            {
+                Ingreso();
+                var forma = new SalidaAlmacenes();
+                Muestra(forma);
+                var buscador = Campo<TextBox>(forma, "txtBuscaInsumos");
+                var lista = Campo<ListView>(forma, "lstBuscaInsumos");
+                foreach (string insumo in new[] { "POLLO ENTERO", "PAPA" })
+                {
+                    buscador.Text = insumo;
+                    lista.Items.Cast<ListViewItem>().First(i => i.SubItems[2].Text == insumo).Selected = true;
+                    Click(forma, "lstBuscaInsumos_DoubleClick");
+                }
+                var grilla = Campo<FlexCell.Grid>(forma, "grdNuevos");
+                Assert.Equal(3, grilla.Rows);
+                grilla.Cell(1, 5).Text = "4";
+                grilla.Cell(2, 5).Text = "1.5";
+                Campo<TextBox>(forma, "txtreferencia").Text = "MERMA DE PRUEBA";
+                Click(forma, "btnAceptar_Click");
+
+                // The central exit report of the branch, for today and every reason, opens the rows in ReporteViwer.
+                var reporte = new ReporteEgresoCentral();
+                Muestra(reporte);
+                Campo<ComboBox>(reporte, "cmbSucursal").SelectedValue = "01";
+                Campo<RadioButton>(reporte, "rbtnTodosMotivos").Checked = true;
+                Click(reporte, "btnProcesar_Click");
+                var filas = ReporteAbierto<crtSalidaAlmacenCentral>();
+                Assert.Contains(filas.Rows.Cast<DataRow>(), r => r.ItemArray.Any(v => Convert.ToString(v) == "POLLO ENTERO"));
+                Assert.Contains(filas.Rows.Cast<DataRow>(), r => r.ItemArray.Any(v => Convert.ToString(v) == "PAPA"));
+            }, DialogResult.Yes, DialogResult.No);
+
+            Assert.Contains(mensajes, m => m.Contains("Proceso realizado correctamente."));
+            int salida = Uno<int>("SELECT MAX(NroIngresoSalida) FROM SOLTENIX.IngresoSalidasAlmacen WHERE CodSucursal = '01' AND Referencia = 'MERMA DE PRUEBA'");
+            Assert.Equal(2, Uno<int>($"SELECT COUNT(*) FROM SOLTENIX.IngresoSalidasAlmacenDetalle WHERE CodSucursal = '01' AND NroIngresoSalida = {salida}"));
+            Assert.Equal(pollo - 4, Uno<decimal>("SELECT Cantidad FROM SOLTENIX.StockInsumoSaldoActual WHERE CodSucursal = '01' AND CodInsumo = '101001'"));
+            Sql("DELETE FROM SOLTENIX.ConteoPlantilla WHERE CodSucursal = '01' AND CodPlantilla = '01' AND Fecha = CAST(CAST(GETDATE() AS date) AS datetime)");
+        }
+
+        [Fact]
+        public void ReporteVales_ListaLosValesLiberadosSinCobrar()
+        {
+            LiberaVales("TRV1", "0921", 9201);
+            EnPantalla(() =>
+            {
+                Ingreso();
+                var forma = new ReporteVales();
+                Muestra(forma);
+                Campo<RadioButton>(forma, "rbtValesProductos").Checked = true;
+                Campo<RadioButton>(forma, "rbtnNoCobrados").Checked = true;
+                Campo<RadioButton>(forma, "rbtnRango").Checked = true;
+                Click(forma, "btnProcesar_Click");
+                var filas = ReporteAbierto<crtValesLiberadosProd>();
+                Assert.Equal(new[] { "1", "2", "3" }, filas.Rows.Cast<DataRow>().Where(r => Convert.ToString(r["COD_REFERENCIA"]) == "TRV1").Select(r => Convert.ToString(r["COD_VALE"])).Distinct().OrderBy(v => v));
+
+                // The price-by-product report is a screen of its own; closing it shows the voucher report again.
+                Campo<RadioButton>(forma, "rbtValesProductoPrecio").Checked = true;
+                Click(forma, "btnProcesar_Click");
+                var precios = Abierta<ReporteValesPrecioProducto>();
+                Assert.NotNull(precios);
+                Assert.False(forma.Visible);
+                precios.Close();
+                Assert.True(forma.Visible);
+            });
+        }
+
+        [Fact]
+        public void ReimpresionVales_ReimprimeLosValesConSuQR()
+        {
+            LiberaVales("TRI1", "0922", 9202);
+            // The reprint password is the Config value WC_PAS_LIBVALES, kept as Seguridad.Encrypt keeps it.
+            Assert.True(new ConfiguracionManager().ModificaInsertaValorConfig("WC_PAS_LIBVALES", Seguridad.Encrypt("Vales.2026"), "C"));
+
+            // The form writes its QR picture and the report's schema under "c:\\xmlpos\\" of the working folder.
+            string carpeta = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "soltenix-reimpresion-" + Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                EnPantalla(() =>
+                {
+                    Ingreso();
+                    var forma = new ReimpresionVales();
+                    Muestra(forma);
+                    Campo<ComboBox>(forma, "cmbNombreCliente").SelectedValue = "0922";
+                    var fechas = Campo<ComboBox>(forma, "cmbFechaInicio");
+                    var liberaciones = Campo<DataTable>(forma, "dtVales2");
+                    int indice = liberaciones.Rows.Cast<DataRow>().ToList().FindIndex(r => Convert.ToString(r["NumLiberado"]) == "9202");
+                    Assert.True(indice >= 0);
+                    var datos = Campo<DataGridView>(forma, "dgwDatos");
+                    for (int vez = 0; vez < 4 && datos.Rows.Count == 0; vez++)
+                    {
+                        fechas.SelectedIndex = indice;
+                        Click(forma, "cmbFechaInicio_SelectedIndexChanged");
+                    }
+                    Assert.Equal(3, datos.Rows.Count);
+
+                    var clave = Campo<TextBox>(forma, "txtPassword");
+                    clave.Text = "Otra.2026";
+                    Llama(forma, "txtPassword_Validating", clave, new System.ComponentModel.CancelEventArgs());
+                    Assert.False(Campo<Button>(forma, "btnImprimir").Enabled);
+                    clave.Text = "Vales.2026";
+                    Llama(forma, "txtPassword_Validating", clave, new System.ComponentModel.CancelEventArgs());
+                    Assert.True(Campo<Button>(forma, "btnImprimir").Enabled);
+                    Click(forma, "btnImprimir_Click");
+
+                    var filas = ReporteAbierto<crtValesImprimirProductoQR>();
+                    Assert.Equal(new[] { "1", "2", "3" }, filas.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["COD_VALE"])).OrderBy(v => v));
+                    // Each voucher carries its QR picture (a JPEG) for the printed report.
+                    Assert.All(filas.Rows.Cast<DataRow>(), r => Assert.Equal(new byte[] { 0xFF, 0xD8 }, ((byte[])r["IMAGEN_QR"]).Take(2)));
+                }, DialogResult.OK);
+            }
+            finally
+            {
+                string temporal = Environment.CurrentDirectory;
+                Environment.CurrentDirectory = carpeta;
+                System.IO.Directory.Delete(temporal, true);
+            }
+        }
+
+        [Fact]
+        public void AnulacionValeSfe_AnulaElLoteDeUnCliente()
+        {
+            LiberaVales("TAN1", "0923", 9203);
+            var mensajes = EnPantalla(() =>
+            {
+                Ingreso();
+                AnulacionValeSfe.EsValeNacional = false;
+                var forma = new AnulacionValeSfe();
+                Muestra(forma);
+                Campo<TextBox>(forma, "txtBuscaDatos").Text = "TAN1";
+                var clientes = Campo<DataGridView>(forma, "dgwClientes");
+                var fila = clientes.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells[0].Value) == "0923");
+                clientes.CurrentCell = fila.Cells[0];
+                Click(forma, "btnBuscarVale_Click");
+                var series = Campo<DataGridView>(forma, "dgwSeriesVales");
+                series.CurrentCell = series.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells[0].Value) == "TAN1").Cells[0];
+                Llama(forma, "dgwSeriesVales_CellDoubleClick", series, new DataGridViewCellEventArgs(0, series.CurrentRow.Index));
+                Assert.Equal(3, Campo<DataGridView>(forma, "dgwDatosVales").Rows.Count);
+                Click(forma, "btnAnular_Click");
+            }, DialogResult.Yes);
+
+            Assert.Contains(mensajes, m => m.Contains("ANULADA"));
+            Assert.Equal(3, Uno<int>("SELECT COUNT(*) FROM SOLTENIX.ValesLiberados WHERE CodReferencia = 'TAN1' AND Anulado = 1"));
+            Assert.Equal(0, Uno<int>("SELECT COUNT(*) FROM SOLTENIX.ValesLiberadosVigentes WHERE CodReferencia = 'TAN1'"));
+        }
+
+        [Fact]
+        public void ConfiguracionUnidadNegocio_GrabaUnaUnidadNuevaYModificaLaGrilla()
+        {
+            EnPantalla(() =>
+            {
+                Ingreso();
+                var forma = new ConfiguracionUnidadNegocio();
+                Muestra(forma);
+                string codigo = Campo<TextBox>(forma, "txtCodigo").Text;
+                Campo<TextBox>(forma, "txtNombre").Text = "CAJA DE 12";
+                Click(forma, "btnGrabar_Click");
+                Assert.True(Uno<bool>($"SELECT Activo FROM SOLTENIX.Unidades WHERE CodUnidad = '{codigo}' AND DescripcionUnidad = 'CAJA DE 12'"));
+
+                var grilla = Campo<FlexCell.Grid>(forma, "grdProductos");
+                int fila = Enumerable.Range(1, grilla.Rows - 1).First(f => grilla.Cell(f, 1).Text == codigo);
+                grilla.Cell(fila, 3).Text = "False";
+                Click(forma, "btnModificar_Click");
+                Assert.False(Uno<bool>($"SELECT Activo FROM SOLTENIX.Unidades WHERE CodUnidad = '{codigo}' AND DescripcionUnidad = 'CAJA DE 12'"));
+                // The unit goes, so that the catalogue tests still find the codes they expect.
+                Sql($"DELETE FROM SOLTENIX.Unidades WHERE CodUnidad = '{codigo}'");
+            });
+        }
+    }
+}
