@@ -34,9 +34,7 @@ namespace Soltenix.Gestor.Managers
             {
                 try
                 {
-                    // The gestor takes pMax before pTurno, the reverse of this method's own
-                    // parameter order.
-                    return _GestorCierreTurno.FacturaMaxMinCajeros(pCodSucursal, pFecha, pMax, pTurno, Context);
+                    return _GestorCierreTurno.FacturaMaxMinCajeros(pCodSucursal, pFecha, pTurno, pMax, Context);
                 }
                 catch (Exception ex)
                 {

@@ -7,10 +7,10 @@ namespace Soltenix.Poco.Modelos
     /// </summary>
     public class RecordKeyEliminarDto
     {
-        public string RecordKey { get; set; }
+        public decimal? RecordKey { get; set; }
         public string CardCode { get; set; }
         public DateTime DocDate { get; set; }
         public string WareHouseCode { get; set; }
-        public bool Eliminar { get; set; }
+        public int Eliminar { get; set; }
     }
 }
