@@ -635,6 +635,7 @@ namespace Soltenix.App.Formularios
                         if (cajero.Rows[0]["Terminal"].ToString() == "")
                         {
                             _FacturacionManager.ActualizaTerminalCajero(codigoCajero, _CodSuc, terminal);
+                            cajero.Rows[0]["Terminal"] = terminal;
                         }
 
                         // Trailing spaces in the stored terminal are ignored. On a match the form

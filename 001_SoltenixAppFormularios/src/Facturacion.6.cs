@@ -163,7 +163,7 @@ namespace Soltenix.App.Formularios
                     miDocumentoPDF.Open();
                     // The page is column 0 of dtimp, then the QR image, then columns 2 and 3.
                     miDocumentoPDF.Add(new Paragraph(dtimp.Rows[0][0].ToString(), new iTextSharp.text.Font(baseFont, fuenteTamanho)));
-                    iTextSharp.text.Image image = iTextSharp.text.Image.GetInstance(@"C:\xmlpos\codigoqr.jpg");
+                    iTextSharp.text.Image image = iTextSharp.text.Image.GetInstance(@"c:\xmlpos\codigoqr.jpg");
                     miDocumentoPDF.Add(image);
                     miDocumentoPDF.Add(new Paragraph(dtimp.Rows[0][2].ToString(), new iTextSharp.text.Font(baseFont, fuenteTamanho)));
                     miDocumentoPDF.Add(new Paragraph(dtimp.Rows[0][3].ToString(), new iTextSharp.text.Font(baseFont, fuenteTamanho)));

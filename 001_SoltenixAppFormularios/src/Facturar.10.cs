@@ -690,7 +690,7 @@ public partial class Facturar : Form
                 document.Add(new Paragraph(dtimp.Rows[0][0].ToString(), new Font(bf, fontSize)));
                 // A QR image must already exist at this fixed path, or GetInstance throws and the
                 // method returns false.
-                Image imagen = Image.GetInstance("C:\\xmlpos\\codigoqr.jpg");
+                Image imagen = Image.GetInstance("c:\\xmlpos\\codigoqr.jpg");
                 document.Add(imagen);
                 document.Add(new Paragraph(dtimp.Rows[0][2].ToString(), new Font(bf, fontSize)));
                 document.Add(new Paragraph(dtimp.Rows[0][3].ToString(), new Font(bf, fontSize)));

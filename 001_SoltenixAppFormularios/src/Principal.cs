@@ -220,6 +220,7 @@ namespace Soltenix.App.Formularios
             try
             {
                 CargaConfiguracion();
+                ObtenerTokenKraken();   // the NIT check (Facturar) asks Kraken with or without SFE
                 CreaMenuBarras();
             }
             catch (Exception ex)

@@ -603,16 +603,16 @@ namespace Soltenix.Gestor.Managers
                                                       s => s.CodProducto,
                                                        (r, s) => new
                                                        {
-                                                           codigoDeControl,
-                                                           pNroComanda,
-                                                           pNumFactura = (pNumFactura == 0) ? pNroNumCanje : pNumFactura,
-                                                           fechaServidor,
+                                                           CodControl = codigoDeControl,
+                                                           Comanda = pNroComanda,
+                                                           Factura = (pNumFactura == 0) ? pNroNumCanje : pNumFactura,
+                                                           Fecha = fechaServidor,
                                                            pFacturTempDto.Nit,
                                                            pFacturTempDto.Nombre,
-                                                           Cobrado = (pFacturTempDto.Cobrado < 0) ? 0 : pFacturTempDto.Cobrado,
-                                                           llave,
-                                                           CodAutorizacion = (dosificacion != null) ? dosificacion.NumAutorizacion : "0",
-                                                           pNroNumCanje = (pFacturTempDto.Vale == true) ? pNroNumCanje : 0,
+                                                           Monto = (pFacturTempDto.Cobrado < 0) ? 0 : pFacturTempDto.Cobrado,
+                                                           Llave = llave,
+                                                           NumAutorizacion = (dosificacion != null) ? dosificacion.NumAutorizacion : "0",
+                                                           NumCanje = (pFacturTempDto.Vale == true) ? pNroNumCanje : 0,
                                                            pFacturTempDto.Efectivo,
                                                            pFacturTempDto.Anotado,
                                                            pFacturTempDto.Descuento,
@@ -626,7 +626,7 @@ namespace Soltenix.Gestor.Managers
                                                            r.Cantidad,
                                                            s.Precio,
                                                            pFacturTempDto.Vales,
-                                                           pNumIdFActur,
+                                                           IdFactur = pNumIdFActur,
                                                            s.CodProducto
                                                        });
                         var result = Soltenix.Comun.Utils.UtilFunciones.ConvertirListaDataTable(join1.ToList());
@@ -1192,7 +1192,7 @@ namespace Soltenix.Gestor.Managers
             // Image.FromFile keeps the file locked until the image is disposed. The next print
             // regenerates the same codigoqr.jpg, so that write depends on this image having been
             // released.
-            p1.HeaderImage = Image.FromFile(@"C:\xmlpos\codigoqr.jpg");
+            p1.HeaderImage = Image.FromFile(@"c:\xmlpos\codigoqr.jpg");
 
             p1.AddTotal("IMPORTE TOTAL:          Bs.   ", p1.textoDecimal((decimal)diccionarioproducto));
             ticket.AgregaTotales("IMPORTE TOTAL:        Bs.   ", diccionarioproducto);
@@ -1504,7 +1504,7 @@ namespace Soltenix.Gestor.Managers
             // Image.FromFile locks the file until PrintTicket disposes the image, so it is loaded
             // only when the ticket is printed.
             if (pImprimir && !pDatosComplementoImpresionDto.ReimprimirFactura)
-                p1.HeaderImage = Image.FromFile(@"C:\xmlpos\codigoqr.jpg");
+                p1.HeaderImage = Image.FromFile(@"c:\xmlpos\codigoqr.jpg");
 
             // When the discount covers the whole sale or a voucher was used, the gross is shown as
             // the subtotal. Otherwise the subtotal is already net of the discount.
