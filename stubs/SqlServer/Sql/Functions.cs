@@ -63,10 +63,6 @@ namespace SqlServerStandIn.Sql
             c.CreateCollation("CIAI", (a, b) => Cmp.Compare(a.TrimEnd(' '), b.TrimEnd(' '), CompareOptions.IgnoreCase | CompareOptions.IgnoreNonSpace | CompareOptions.IgnoreKanaType | CompareOptions.IgnoreWidth));
             c.CreateFunction("tsql_fit", (object v, long n, string table, string col) => IsNull(v) ? null : Fit(ToText(v), (int)n, table, col), true);
             c.CreateFunction("tsql_div", (object d) => !IsNull(d) && ToDouble(d) == 0 ? throw new TsqlException(8134, 16, "Divide by zero error encountered.") : d, true);
-            c.CreateFunction("patindex", (object p, object s) => IsNull(p) || IsNull(s) ? null : (object)PatIndex(ToText(p), ToText(s)), true);
-            c.CreateFunction("stuff", (object s, object i, object n, object r) => IsNull(s) || IsNull(i) || IsNull(n) ? null : Stuff(ToText(s), (int)ToLong(i), (int)ToLong(n), IsNull(r) ? "" : ToText(r)), true);
-            c.CreateFunction("datefromparts", (object y, object m, object d) => IsNull(y) || IsNull(m) || IsNull(d) ? null : new DateTime((int)ToLong(y), (int)ToLong(m), (int)ToLong(d)).ToString(SqlType.DateFormat, Inv), true);
-            c.CreateFunction("tsql_format", (object v, string type, object f, object culture) => { if (IsNull(v) || IsNull(f)) return null; var x = SqlType.Parse(type).FromSqlite(v); try { return x is IFormattable fx ? fx.ToString(ToText(f), CultureInfo.GetCultureInfo(ToText(culture))) : ToText(x); } catch (Exception e) when (e is FormatException or CultureNotFoundException) { return null; } }, true);
             c.CreateFunction("tsql_trycast", (object v, string type, object style, string from) =>
                 { try { return Cast(v, type, style, from); } catch (Exception e) when (e is TsqlException or FormatException or OverflowException) { return null; } }, true);
             c.CreateFunction("unicode", (object s) => IsNull(s) || ToText(s).Length == 0 ? null : (object)(long)ToText(s)[0], true);
@@ -514,18 +510,6 @@ namespace SqlServerStandIn.Sql
         static string Fit(string s, int n, string table, string col) =>
             s.Length <= n || s.Substring(n).Trim(' ').Length == 0 ? Left(s, n)
             : throw new TsqlException(2628, 16, $"String or binary data would be truncated in table '{table}', column '{col}'. Truncated value: '{Left(s, n)}'.");
-
-        static string Stuff(string s, int i, int n, string r) =>
-            i < 1 || i > s.Length || n < 0 ? null : s.Remove(i - 1, Math.Min(n, s.Length - i + 1)).Insert(i - 1, r);
-
-        static long PatIndex(string p, string s)
-        {
-            var re = LikeToRegex(p, null);
-            if (re.StartsWith("^.*")) re = re.Substring(3);
-            if (re.EndsWith(".*$")) re = re.Substring(0, re.Length - 3);
-            var m = Regex.Match(s, re, RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.CultureInvariant);
-            return m.Success ? m.Index + 1 : 0;
-        }
 
         static string LikeToRegex(string p, string esc)
         {

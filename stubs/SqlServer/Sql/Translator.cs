@@ -723,10 +723,6 @@ namespace SqlServerStandIn.Sql
                 case "JSON_VALUE": t = SqlType.NVarChar(4000); return $"tsql_json({A(0)}, {A(1)}, 0)";
                 case "JSON_QUERY": t = SqlType.NVarChar(-1); return $"tsql_json({A(0)}, {(a.Count > 1 ? A(1) : "'$'")}, 1)";
                 case "ISJSON": t = SqlType.Int; return $"isjson({A(0)})";
-                case "PATINDEX": t = SqlType.Int; return $"patindex({Text(0)}, {Text(1)})";
-                case "STUFF": t = StrType(T0); return $"stuff({Text(0)}, {A(1)}, {A(2)}, {Text(3)})";
-                case "DATEFROMPARTS": t = SqlType.Date; return $"datefromparts({A(0)}, {A(1)}, {A(2)})";
-                case "FORMAT": t = SqlType.NVarChar(4000); return $"tsql_format({A(0)}, {Lit(T0.ToString())}, {Text(1)}, {(a.Count > 2 ? Text(2) : "'es-BO'")})";
                 case "LTRIM": t = StrType(T0); return $"ltrim({Text(0)}, ' ')";
                 case "RTRIM": t = StrType(T0); return $"rtrim({Text(0)}, ' ')";
                 case "TRIM": t = StrType(T0); return $"trim({Text(0)}, ' ')";
