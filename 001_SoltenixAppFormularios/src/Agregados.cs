@@ -18,10 +18,10 @@ namespace Soltenix.App.Formularios
     /// (txtExtras), mas una nota libre (algomas). Cada boton de presa, soda o extra suma uno de ese
     /// articulo mientras quede cupo (CantidadProducto*); Limpiar devuelve el cupo completo
     /// (auxCantidadProducto*).
-    /// Formatos que lee Facturacion: presas y sodas "2 PIERNA,1 ALA" (txt1/txt2; txt1global y
-    /// txt2global con "_" en lugar de los espacios de cada nombre, que ConvierteBarraBaja
-    /// devuelve); extras "1 PAPAS FRITAS - 2 ENSALADA" (txtExtras; txtExtrasGlobal con "_"), cuyo
-    /// nombre debe ser el Articulo del producto extra. n2 y nExtra muestran el cupo que queda de
+    /// Formatos que leen Facturacion y Facturar (FuncionClave): presas y sodas "2 PIERNA - 1 ALA"
+    /// (txt1/txt2; txt1global y txt2global con "_" en lugar de los espacios de cada nombre, que
+    /// ConvierteBarraBaja devuelve); extras "1 PAPAS FRITAS - 2 ENSALADA" (txtExtras;
+    /// txtExtrasGlobal con "_"), cuyo nombre debe ser el Articulo del producto extra. n2 y nExtra muestran el cupo que queda de
     /// sodas y de extras. Aceptar lo atiende Facturacion.
     /// </summary>
     public class Agregados : Form
@@ -171,8 +171,8 @@ namespace Soltenix.App.Formularios
                 MessageBox.Show("Ya eligió todas las presas del producto.", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
-            txt1.Text = SumaArticulo(txt1.Text, ((Button)sender).Text, ",");
-            txt1global = AGlobal(txt1.Text, ",");
+            txt1.Text = SumaArticulo(txt1.Text, ((Button)sender).Text, " - ");
+            txt1global = AGlobal(txt1.Text, " - ");
             CantidadProductoPresa--;
         }
 
@@ -183,8 +183,8 @@ namespace Soltenix.App.Formularios
                 MessageBox.Show("Ya eligió todas las sodas del producto.", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
-            txt2.Text = SumaArticulo(txt2.Text, ((Button)sender).Text, ",");
-            txt2global = AGlobal(txt2.Text, ",");
+            txt2.Text = SumaArticulo(txt2.Text, ((Button)sender).Text, " - ");
+            txt2global = AGlobal(txt2.Text, " - ");
             CantidadProductoSoda--;
             n2.Text = CantidadProductoSoda.ToString();
         }

@@ -19,6 +19,8 @@ using Soltenix.Poco.Modelos;
 using Soltenix.Reportes;
 using Xunit;
 
+using static Soltenix.Tests.Pantalla;
+
 namespace Soltenix.Tests
 {
     /// <summary>
@@ -33,101 +35,6 @@ namespace Soltenix.Tests
         static void Sql(string sql) { using (var c = new EVNETECEntities(ConexionBDCOI.CadenaConexion())) c.Database.ExecuteSqlCommand(sql); }
         static T Uno<T>(string sql) { using (var c = new EVNETECEntities(ConexionBDCOI.CadenaConexion())) return c.Database.SqlQuery<T>(sql).First(); }
 
-        static T Campo<T>(object pForma, string pNombre) =>
-            (T)pForma.GetType().GetField(pNombre, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(pForma);
-
-        /// <summary>Runs a handler (or any private method) of the form, as its button does.</summary>
-        static void Llama(object pForma, string pMetodo, params object[] pArgumentos)
-        {
-            try
-            {
-                pForma.GetType().GetMethod(pMetodo, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(pForma, pArgumentos);
-            }
-            catch (TargetInvocationException ex)
-            {
-                ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
-            }
-        }
-
-        static void Click(object pForma, string pMetodo) => Llama(pForma, pMetodo, null, EventArgs.Empty);
-
-        /// <summary>
-        /// As the program leaves things after the login of 0001 from the menu strip (Principal.MenuBarras): the forms
-        /// close back to MenuPrincipal.
-        /// </summary>
-        static void Ingreso()
-        {
-            Principal.idUsuarioPrincipal = "0001";
-            Principal.CargaConfiguracion();
-            if (Principal.menuPrin == null)
-                Principal.menuPrin = new MenuStrip();
-            if (MenuPrincipal.MPrincipal == null || MenuPrincipal.MPrincipal.IsDisposed)
-                new MenuPrincipal();
-            Principal.MenuBarras = true;
-        }
-
-        /// <summary>
-        /// Runs the test's steps on a thread of their own with the forms it opens, answering each modal box (a
-        /// MessageBox with the next answer given, OK when none is left; a CuadroMensaje with Aceptar) and keeping its
-        /// text; at the end every form it opened is closed.
-        /// </summary>
-        static List<string> EnPantalla(Action pPasos, params DialogResult[] pRespuestas)
-        {
-            var mensajes = new List<string>();
-            var respuestas = new Queue<DialogResult>(pRespuestas);
-            Exception error = null;
-            var hilo = new Thread(() =>
-            {
-                var previas = new HashSet<Form>(Application.OpenForms.Cast<Form>());
-                using (var reloj = new System.Windows.Forms.Timer { Interval = 50 })
-                {
-                    reloj.Tick += (s, e) =>
-                    {
-                        foreach (Form caja in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
-                        {
-                            if (caja is CuadroMensaje)
-                            {
-                                mensajes.Add(string.Join(" ", caja.Controls.Cast<Control>().Select(c => c.Text)));
-                                caja.DialogResult = DialogResult.OK;
-                            }
-                            else if (caja.GetType().Name == "MessageBoxForm")
-                            {
-                                FieldInfo texto = caja.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                                mensajes.Add(texto != null ? Convert.ToString(texto.GetValue(caja)) : caja.Text);
-                                caja.DialogResult = respuestas.Count > 0 ? respuestas.Dequeue() : DialogResult.OK;
-                            }
-                        }
-                    };
-                    reloj.Start();
-                    try
-                    {
-                        pPasos();
-                    }
-                    catch (Exception ex)
-                    {
-                        error = ex;
-                    }
-                    reloj.Stop();
-                }
-                foreach (Form forma in Application.OpenForms.Cast<Form>().Where(f => !previas.Contains(f)).ToList())
-                    forma.Dispose();
-            });
-            hilo.SetApartmentState(ApartmentState.STA);
-            hilo.Start();
-            hilo.Join();
-            if (error != null)
-                ExceptionDispatchInfo.Capture(error).Throw();
-            return mensajes;
-        }
-
-        /// <summary>Shows the form and lets its Shown run, as the program's message loop does.</summary>
-        static void Muestra(Form pForma)
-        {
-            pForma.Show();
-            Application.DoEvents();
-        }
-
-        static T Abierta<T>() where T : Form => Application.OpenForms.OfType<T>().LastOrDefault();
 
         /// <summary>The table that the report shown in the last ReporteViwer opened was given (the Crystal stand-in keeps it).</summary>
         static DataTable ReporteAbierto<TReporte>() where TReporte : ReportDocument

@@ -7,6 +7,10 @@ using Soltenix.Gestor.Managers;
 using Soltenix.Poco.Entity_Manager;
 using Soltenix.Poco.Modelos;
 using Xunit;
+using System.Windows.Forms;
+using Soltenix.App.Formularios;
+
+using static Soltenix.Tests.Pantalla;
 
 namespace Soltenix.Tests
 {
@@ -16,9 +20,113 @@ namespace Soltenix.Tests
     /// reads back (IdFactur, Factura, Comanda, NumCanje, Monto) and the rows in FacturTemp/FacturDetalleTemp.
     /// </summary>
     [Collection("Sql")]
-    public class VentaTests
+    public class VentaTests : IClassFixture<VentaTests.ServiciosVenta>
     {
+        /// <summary>
+        /// The web-API stand-in (invoicing service, QR bridge) on the tests' UrlWebApi; the Config URLs that the seed
+        /// points at the start's port point at it while these tests run.
+        /// </summary>
+        public sealed class ServiciosVenta : IDisposable
+        {
+            readonly ServidorWebApis _Api = new ServidorWebApis();
+            public ServiciosVenta() => Sql($"UPDATE SOLTENIX.Config SET Valor = REPLACE(Valor, 'http://127.0.0.1:5080', '{_Api.Url}')");
+            public void Dispose()
+            {
+                Sql($"UPDATE SOLTENIX.Config SET Valor = REPLACE(Valor, '{_Api.Url}', 'http://127.0.0.1:5080')");
+                _Api.Dispose();
+            }
+        }
+
         static T Uno<T>(string sql) { using (var c = new EVNETECEntities(ConexionBDCOI.CadenaConexion())) return c.Database.SqlQuery<T>(sql).First(); }
+
+        #region Ayudas
+        static void Sql(string sql) { using (var c = new EVNETECEntities(ConexionBDCOI.CadenaConexion())) c.Database.ExecuteSqlCommand(sql); }
+
+        /// <summary>
+        /// A cashier of their own (the accesses of 0002), enabled today at point of sale 01 and logged in; the sale
+        /// screen opened from SubMenuVentas as the program opens it.
+        /// </summary>
+        static Facturacion AbreVenta(string pCajero)
+        {
+            Sql($@"INSERT INTO SOLTENIX.Personal (CodUsuario, Nombre, Paterno, Materno, FechaCrea, Activo, CodGrupoPersonal, Saldo, Credito)
+                   VALUES ('{pCajero}', 'CAJERO', 'VENTA', '{pCajero}', GETDATE(), 1, '02', 0, 0);
+                   INSERT INTO SOLTENIX.PersonalSucursal (CodUsuario, CodSucursal, Activo) VALUES ('{pCajero}', '01', 1);
+                   INSERT INTO SOLTENIX.Accesos (CodUsuario, Proceso, Activo, Grabar, Modificar, Eliminar, Fecha, Sucursal, CodPerfil)
+                   SELECT '{pCajero}', Proceso, Activo, Grabar, Modificar, Eliminar, Fecha, Sucursal, CodPerfil FROM SOLTENIX.Accesos WHERE CodUsuario = '0002'");
+            Assert.True(new HabilitacionCajeroManager().InsertUpdateCajeros(new Cajeros { CodSucursal = "01", CodUsuarioCajero = pCajero, Activo = true, FechaHora = DateTime.Now, MontoInicio = 100, CodUsuario = "0001", Turno = true, CodPuntoDeVenta = "01", CotizCompra = 6.96m, Terminal = "" }));
+            // As the README starts the program: from its folder, with the digital-copy folder of WC_DIR_COPIA.
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            System.IO.Directory.CreateDirectory("/tmp/soltenix/copias");
+            Ingreso();
+            Principal.ObtenerTokenKraken();
+            Principal.idUsuarioPrincipal = pCajero;
+            var menu = new SubMenuVentas();
+            Muestra(menu);
+            Click(menu, "btnFacturacion_Click");
+            Application.DoEvents();
+            return Abierta<Facturacion>();
+        }
+
+        /// <summary>Presses the visible menu, sub-menu or combo button of the sale screen that carries this code.</summary>
+        static void Boton(Form pForma, string pCodigo)
+        {
+            var boton = Todos(pForma).OfType<Button>().First(b => b.Visible && Convert.ToString(b.Tag) == pCodigo && b.Name.StartsWith("Btn"));
+            boton.PerformClick();
+            Application.DoEvents();
+        }
+
+        static IEnumerable<Control> Todos(Control pControl) => pControl.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Todos(c)));
+        #endregion
+
+        [Fact]
+        public void VentaDesdeLaPantalla_ConAgregadosYCalculadora()
+        {
+            Sql(@"INSERT INTO SOLTENIX.PresasDisponibles (CodPresas, Nombre, Activo) VALUES ('P91', 'PIERNA', 1), ('P92', 'ALA', 1);
+                  INSERT INTO SOLTENIX.Presas (CodPresas, CodProducto, Titulo, CodProducto2) VALUES ('P91', '101002', 'PIERNA', '101002'), ('P92', '101002', 'ALA', '101002')");
+            Facturar cobro = null;
+            var mensajes = EnPantalla(() =>
+            {
+                var venta = AbreVenta("0931");
+                Boton(venta, "01");
+                Boton(venta, "0101");
+                Boton(venta, "0102");
+                var grilla = Campo<FlexCell.Grid>(venta, "gridProductosElegidos");
+                Assert.Equal(3, grilla.Rows);
+                Assert.Equal("70.00", venta.LblMontoTotalBs.Text);
+
+                Click(venta, "BtnPresasSabores_Click");
+                var agregados = Abierta<Agregados>();
+                foreach (var b in Todos(agregados).OfType<Button>().Where(b => b.Text == "PIERNA" || b.Text == "ALA").ToList())
+                    b.PerformClick();
+                agregados.Aceptar.PerformClick();
+                Assert.Contains("PIERNA", grilla.Cell(2, 3).Text);
+
+                grilla.Range(1, 1, 1, 2).SelectCells();
+                Click(venta, "BtnCambiarCantidad_Click");
+                var calculadora = Abierta<Calculadora>();
+                calculadora.txtnumeros.Text = "2";
+                calculadora.button2.PerformClick();
+                Assert.Equal("95.00", venta.LblMontoTotalBs.Text);
+
+                Click(venta, "BtnFacturacion_Click");
+                Application.DoEvents();
+                cobro = Abierta<Facturar>();
+                cobro.txtCi.Text = "7654321";
+                cobro.txtNombre.Text = "ROJAS";
+                Click(cobro, "BtonEfectivo_Click");
+                cobro.txtMontoBs.Text = "100";
+                Click(cobro, "btonAgregar_Click");
+                Click(cobro, "btonAceptar_Click");
+                Application.DoEvents();
+                var reporte = Abierta<ReporteVenta>();
+                Assert.Equal("5.00", reporte.txtCambio.Text);
+            });
+            Assert.Equal(new[] { "El cliente no esta registrado en la base de datos." }, mensajes);
+            int id = Uno<int>("SELECT IdFactur FROM SOLTENIX.FacturTemp WHERE Nit = '7654321'");
+            Assert.Equal((95m, 100m, 5m), (Uno<decimal>($"SELECT Cobrado FROM SOLTENIX.FacturTemp WHERE IdFactur = {id}"), Uno<decimal>($"SELECT Efectivo FROM SOLTENIX.FacturTemp WHERE IdFactur = {id}"), Uno<decimal>($"SELECT Cambio FROM SOLTENIX.FacturTemp WHERE IdFactur = {id}")));
+            Assert.Equal((2m, 1m), (Uno<decimal>($"SELECT Cantidad FROM SOLTENIX.FacturDetalleTemp WHERE IdFactur = {id} AND CodProducto = '101001'"), Uno<decimal>($"SELECT Cantidad FROM SOLTENIX.FacturDetalleTemp WHERE IdFactur = {id} AND CodProducto = '101002'")));
+            Assert.Equal(2, Uno<int>($"SELECT COUNT(*) FROM SOLTENIX.EstadisticaPresasSaboresTemp WHERE IdFactur = {id} AND CodProducto = '101002'"));
+        }
 
         [Fact]
         public void VentaEnEfectivo_GrabaLaFacturaConSuTotalYElCodigoDeControl()
