@@ -129,6 +129,65 @@ namespace Soltenix.Tests
         }
 
         [Fact]
+        public void VentaConDescuentoYSinDatosDelCliente()
+        {
+            var mensajes = EnPantalla(() =>
+            {
+                var venta = AbreVenta("0932");
+                Boton(venta, "01");
+                Boton(venta, "0102");
+                Boton(venta, "0102");
+                Click(venta, "BtnFacturacion_Click");
+                var cobro = Abierta<Facturar>();
+                Campo<RadioButton>(cobro, "rbtSinDatos").Checked = true;
+                Assert.Equal("99002", cobro.txtCi.Text);
+                cobro.txtNombre.Text = "SIN NOMBRE";
+                Click(cobro, "BtonEfectivo_Click");
+                cobro.txtMontoBs.Text = "100";
+                Click(cobro, "btonAgregar_Click");
+
+                Click(cobro, "btonDescontar_Click");
+                Abierta<Soltenix.App.Formularios.Descuentos>().Aceptar.PerformClick();
+                Assert.Equal("81.00", cobro.txtTotal_Neto.Text);
+                Click(cobro, "btonAceptar_Click");
+                Application.DoEvents();
+                Assert.Equal("19.00", Abierta<ReporteVenta>().txtCambio.Text);
+            });
+            Assert.Empty(mensajes);
+            int id = Uno<int>("SELECT IdFactur FROM SOLTENIX.FacturTemp WHERE Nombre = 'SIN NOMBRE'");
+            Assert.Equal((90m, 9m, 81m, 19m), (Uno<decimal>($"SELECT Anotado FROM SOLTENIX.FacturTemp WHERE IdFactur = {id}"), Uno<decimal>($"SELECT Descuento FROM SOLTENIX.FacturTemp WHERE IdFactur = {id}"), Uno<decimal>($"SELECT Cobrado FROM SOLTENIX.FacturTemp WHERE IdFactur = {id}"), Uno<decimal>($"SELECT Cambio FROM SOLTENIX.FacturTemp WHERE IdFactur = {id}")));
+            Assert.Equal("99002", Uno<string>($"SELECT Nit FROM SOLTENIX.FacturTemp WHERE IdFactur = {id}"));
+        }
+
+        [Fact]
+        public void VentaACuentaPorCobrar_BajaElSaldoDelCliente()
+        {
+            Sql(@"INSERT INTO SOLTENIX_CENTRAL.SOLTENIX.ClientesCuentasPorCobrar (CodCliente, Nombres, Paterno, Materno, Ci, Credito, Saldo, CodTipoCliente, RazonSocial, Nit, Estado, FechaCreacion, FechaInicio, ClienteCorporativo)
+                  VALUES ('C933', 'EMPRESA', 'CREDITO', '', '4455667', 500, 200, '01', 'EMPRESA CREDITO SRL', '1029384756', 1, GETDATE(), GETDATE(), 0)");
+            var mensajes = EnPantalla(() =>
+            {
+                var venta = AbreVenta("0933");
+                Boton(venta, "01");
+                Boton(venta, "0102");
+                Click(venta, "BtnFacturacion_Click");
+                var cobro = Abierta<Facturar>();
+                Click(cobro, "btonCuentasPorCobrar_Click");
+                var cuentas = Abierta<CuentasporCobrar>();
+                Campo<TextBox>(cuentas, "txtBuscar").Text = "C933";
+                Click(cuentas, "btnBuscar_Click");
+                cuentas.btnAceptarCxC.PerformClick();
+                Application.DoEvents();
+                Assert.Equal("1029384756", cobro.txtCi.Text);
+                Click(cobro, "btonAceptar_Click");
+                Application.DoEvents();
+            });
+            Assert.Empty(mensajes);
+            int id = Uno<int>("SELECT IdFactur FROM SOLTENIX.FacturTemp WHERE Nit = '1029384756'");
+            Assert.Equal(45m, Uno<decimal>($"SELECT CuentasXCobrar FROM SOLTENIX.FacturTemp WHERE IdFactur = {id}"));
+            Assert.Equal(155m, Uno<decimal>("SELECT Saldo FROM SOLTENIX_CENTRAL.SOLTENIX.ClientesCuentasPorCobrar WHERE CodCliente = 'C933'"));
+        }
+
+        [Fact]
         public void VentaEnEfectivo_GrabaLaFacturaConSuTotalYElCodigoDeControl()
         {
             var fecha = new DateTime(2031, 3, 3, 8, 0, 0);
