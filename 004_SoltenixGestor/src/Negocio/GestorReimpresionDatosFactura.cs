@@ -108,7 +108,7 @@ namespace Soltenix.Gestor.Negocio
 
         /// <summary>
         /// Returns the line items of an invoice by joining its header to its detail rows and
-        /// products.
+        /// products, from FACTUR and from FacturTemp (the open shift), as ObtieneDatosFactura does.
         /// </summary>
         public List<FacturDetalleReimpresionDatosFacturaDto> ObtieneDatosFacturaDetalle(string pNumAutorizacion, int pFactura, EVNETECEntities contexto)
         {
@@ -125,8 +125,8 @@ namespace Soltenix.Gestor.Negocio
                             union 
                             SELECT B.Articulo AS Descripcion, A.CANTIDAD AS Cantidad, A.Anotado/A.Cantidad AS Unit, 
 	                            A.COBRADO + a.DESCUENTO as  Importe, B.CodProducto AS Codigo
-                            FROM SOLTENIX.Factur F
-                            INNER JOIN SOLTENIX.FacturDetalle A  ON F.IdFactur = A.IdFactur and F.CodSucursal = A.CodSucursal
+                            FROM SOLTENIX.FacturTemp F
+                            INNER JOIN SOLTENIX.FacturDetalleTemp A  ON F.IdFactur = A.IdFactur and F.CodSucursal = A.CodSucursal
                             inner join SOLTENIX.StockProducto B on A.CodProducto = B.CodProducto
                             WHERE F.NumAutorizacion = @NUM_AUTORIZACION AND F.FACTURA = @FACTURA");
 

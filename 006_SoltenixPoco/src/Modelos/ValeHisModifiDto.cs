@@ -13,12 +13,16 @@ namespace Soltenix.Poco.Modelos
         public string COD_REFERENCIA { get; set; }
         public string ARTICULO { get; set; }
         /// <summary>
-        /// Nullable because not every history row has a quantity.
+        /// Nullable because not every history row has a quantity; int, as ValesProductos.Cantidad
+        /// that the report reads.
         /// </summary>
-        public decimal? CANTIDAD { get; set; }
+        public int? CANTIDAD { get; set; }
         public DateTime FECHA_CANJE_VALE { get; set; }
         public int NUM_CANJE { get; set; }
         public string NOMBRE_USUARIO { get; set; }
-        public string TIPO { get; set; }
+        /// <summary>
+        /// 1 for the voucher that was changed, 2 for the one given instead (an int in the query).
+        /// </summary>
+        public int TIPO { get; set; }
     }
 }
