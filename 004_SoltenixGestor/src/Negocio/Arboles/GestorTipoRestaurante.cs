@@ -61,7 +61,7 @@ namespace Soltenix.Gestor.Negocio.Arboles
             // Every row gets parent "0", giving a flat tree. The label is the code and name joined
             // by one space.
             var lista = contexto.Database.SqlQuery<TipoRestauranteLista>
-                ("SELECT '0' as CodTipoRestPadre, CodTipoRest, CodTipoRest + ' ' + Nombre as Nombre FROM SOLTENIX.PuntoDeVenta").ToList();
+                ("SELECT '0' as CodTipoRestPadre, CodTipoRest, CodTipoRest + ' ' + Nombre as Nombre FROM SOLTENIX.TipoRestaurante").ToList();
             return lista;
         }
 
