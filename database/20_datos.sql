@@ -476,3 +476,17 @@ GO
 INSERT INTO SOLTENIX.CotizacionDolar ([FechaCotizacion], [Cerrado], [Compra], [CodUsuario], [FechaRegistro]) VALUES
     (CAST(CAST(GETDATE() AS date) AS datetime), 0, 6.96, N'0001', GETDATE());
 GO
+
+-- ---------------------------------------------------------------------------
+-- QR payments: the bank service (FormasPago 1, QR) with the bank-bridge stand-in's account, and branch 01's
+-- business code under the company's NIT.
+
+INSERT INTO SOLTENIX.EmpresaServiciosWebApi ([CodigoServicio], [AppUserId], [UserName], [Password], [UrlDominio],
+    [CertificadoPfx], [PasswordCertificado], [CuentaEmpresa], [BusinessCode], [PublicToken], [Activo]) VALUES
+    (N'BCPQR', N'SOLTENIX', N'soltenix', N'Bcp.2026', N'http://127.0.0.1:5080/', NULL, NULL, N'201-5012345-3-01',
+     N'BC01', N'TOKEN-PUBLICO-01', 1);
+GO
+
+INSERT INTO SOLTENIX.BusinessCodeBcp ([CodSucursal], [Nit], [BusinessCode], [Activo]) VALUES
+    (N'01', N'1020304050', N'BC01', 1);
+GO

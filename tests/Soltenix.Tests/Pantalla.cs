@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -7,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Soltenix.App.Controles;
 using Soltenix.App.Formularios;
+using Xunit;
 
 namespace Soltenix.Tests
 {
@@ -47,16 +49,37 @@ namespace Soltenix.Tests
         }
 
         /// <summary>
-        /// Runs the test's steps on a thread of their own with the forms it opens, answering each modal box (a
-        /// MessageBox with the next answer given, OK when none is left; a CuadroMensaje with Aceptar) and keeping its
-        /// text; at the end every form it opened is closed.
+        /// The one thread of the forms, as the program has one: the awaited calls of its async handlers come back to
+        /// the thread that made the first form.
+        /// </summary>
+        static readonly BlockingCollection<Action> _Trabajos = Hilo();
+
+        static BlockingCollection<Action> Hilo()
+        {
+            var trabajos = new BlockingCollection<Action>();
+            var hilo = new Thread(() =>
+            {
+                foreach (Action trabajo in trabajos.GetConsumingEnumerable())
+                    trabajo();
+            }) { IsBackground = true };
+            hilo.SetApartmentState(ApartmentState.STA);
+            hilo.Start();
+            return trabajos;
+        }
+
+        /// <summary>
+        /// Runs the test's steps on the forms' thread with the forms it opens, answering each modal box (a
+        /// MessageBox with the next answer given, OK when none is left; a CuadroMensaje with Aceptar; another modal form
+        /// through OtroModal) and keeping its text; at the end every form it opened is closed.
         /// </summary>
         internal static List<string> EnPantalla(Action pPasos, params DialogResult[] pRespuestas)
         {
             var mensajes = new List<string>();
             var respuestas = new Queue<DialogResult>(pRespuestas);
+            var atendidas = new HashSet<Form>();
             Exception error = null;
-            var hilo = new Thread(() =>
+            var hecho = new ManualResetEventSlim();
+            _Trabajos.Add(() =>
             {
                 var previas = new HashSet<Form>(Application.OpenForms.Cast<Form>());
                 using (var reloj = new System.Windows.Forms.Timer { Interval = 50 })
@@ -70,7 +93,24 @@ namespace Soltenix.Tests
                                 mensajes.Add(string.Join(" ", caja.Controls.Cast<Control>().Select(c => c.Text)));
                                 caja.DialogResult = DialogResult.OK;
                             }
-                            else if (caja.GetType().Name == "MessageBoxForm")
+                            else if (caja.GetType().Name != "MessageBoxForm")
+                            {
+                                // Run from the form's own message loop, not this tick, so the boxes it opens are answered.
+                                if (OtroModal != null && atendidas.Add(caja))
+                                    caja.BeginInvoke((Action)(() =>
+                                    {
+                                        try
+                                        {
+                                            OtroModal(caja);
+                                        }
+                                        catch (Exception ex)
+                                        {
+                                            error = error ?? ex;
+                                            caja.Close();
+                                        }
+                                    }));
+                            }
+                            else
                             {
                                 FieldInfo texto = caja.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                                 mensajes.Add(texto != null ? Convert.ToString(texto.GetValue(caja)) : caja.Text);
@@ -85,19 +125,34 @@ namespace Soltenix.Tests
                     }
                     catch (Exception ex)
                     {
-                        error = ex;
+                        error = error ?? ex;
                     }
                     reloj.Stop();
                 }
+                OtroModal = null;
                 foreach (Form forma in Application.OpenForms.Cast<Form>().Where(f => !previas.Contains(f)).ToList())
                     forma.Dispose();
+                hecho.Set();
             });
-            hilo.SetApartmentState(ApartmentState.STA);
-            hilo.Start();
-            hilo.Join();
+            hecho.Wait();
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
             return mensajes;
+        }
+
+        /// <summary>What the user does in a modal form of the program's own that EnPantalla meets (once a form).</summary>
+        internal static Action<Form> OtroModal;
+
+        /// <summary>Lets the program's messages run (the awaited calls of its async handlers) until the condition holds.</summary>
+        internal static void Espera(Func<bool> pCondicion)
+        {
+            var limite = DateTime.Now.AddSeconds(20);
+            while (!pCondicion() && DateTime.Now < limite)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Assert.True(pCondicion());
         }
 
         /// <summary>Shows the form and lets its Shown run, as the program's message loop does.</summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data;
 using System.Linq;
 using Soltenix.Comun.Utils;
@@ -75,6 +76,17 @@ namespace Soltenix.Tests
             Application.DoEvents();
         }
 
+        /// <summary>The cashier's order of these menu buttons (menu POLLOS) taken to Facturar.</summary>
+        static Facturar AlCobro(string pCajero, params string[] pProductos)
+        {
+            var venta = AbreVenta(pCajero);
+            Boton(venta, "01");
+            foreach (string producto in pProductos)
+                Boton(venta, producto);
+            Click(venta, "BtnFacturacion_Click");
+            return Abierta<Facturar>();
+        }
+
         static IEnumerable<Control> Todos(Control pControl) => pControl.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Todos(c)));
         #endregion
 
@@ -133,12 +145,7 @@ namespace Soltenix.Tests
         {
             var mensajes = EnPantalla(() =>
             {
-                var venta = AbreVenta("0932");
-                Boton(venta, "01");
-                Boton(venta, "0102");
-                Boton(venta, "0102");
-                Click(venta, "BtnFacturacion_Click");
-                var cobro = Abierta<Facturar>();
+                var cobro = AlCobro("0932", "0102", "0102");
                 Campo<RadioButton>(cobro, "rbtSinDatos").Checked = true;
                 Assert.Equal("99002", cobro.txtCi.Text);
                 cobro.txtNombre.Text = "SIN NOMBRE";
@@ -166,11 +173,7 @@ namespace Soltenix.Tests
                   VALUES ('C933', 'EMPRESA', 'CREDITO', '', '4455667', 500, 200, '01', 'EMPRESA CREDITO SRL', '1029384756', 1, GETDATE(), GETDATE(), 0)");
             var mensajes = EnPantalla(() =>
             {
-                var venta = AbreVenta("0933");
-                Boton(venta, "01");
-                Boton(venta, "0102");
-                Click(venta, "BtnFacturacion_Click");
-                var cobro = Abierta<Facturar>();
+                var cobro = AlCobro("0933", "0102");
                 Click(cobro, "btonCuentasPorCobrar_Click");
                 var cuentas = Abierta<CuentasporCobrar>();
                 Campo<TextBox>(cuentas, "txtBuscar").Text = "C933";
@@ -185,6 +188,39 @@ namespace Soltenix.Tests
             int id = Uno<int>("SELECT IdFactur FROM SOLTENIX.FacturTemp WHERE Nit = '1029384756'");
             Assert.Equal(45m, Uno<decimal>($"SELECT CuentasXCobrar FROM SOLTENIX.FacturTemp WHERE IdFactur = {id}"));
             Assert.Equal(155m, Uno<decimal>("SELECT Saldo FROM SOLTENIX_CENTRAL.SOLTENIX.ClientesCuentasPorCobrar WHERE CodCliente = 'C933'"));
+        }
+
+        [Fact]
+        public void VentaConPagoQR_SeFacturaCuandoElBancoDaPorPagadoElQR()
+        {
+            var mensajes = EnPantalla(() =>
+            {
+                var cobro = AlCobro("0934", "0101");
+                cobro.txtCi.Text = "5544332";
+                cobro.txtNombre.Text = "QUISPE";
+                Click(cobro, "BtonOtraFormaPago_Click");
+                var otros = Abierta<Soltenix.App.Formularios.Ventas.FrmOtroPagos>();
+                otros.cmbFormasPago.SelectedValue = 1;
+                otros.btonAceptar.PerformClick();
+                Espera(() => otros.IsDisposed);
+
+                OtroModal = f =>
+                {
+                    var qr = (FrmPagoDatosQR)f;
+                    qr.btonConfirmarPago.PerformClick(); // not paid yet: the sale waits
+                    Espera(() => qr.btonConfirmarPago.Enabled);
+                    Assert.True(qr.Visible);
+                    using (var web = new System.Net.WebClient())
+                        web.UploadString($"{ConfigurationManager.AppSettings["UrlWebApi"]}stand-in/qr/{qr.ResponseWebApiBcpDto.Data.Id}/pagar", "{}");
+                    qr.btonConfirmarPago.PerformClick(); // paid: the dialog's own loop saves the sale and closes it
+                };
+                Click(cobro, "btonAceptar_Click");
+                Espera(() => Abierta<ReporteVenta>() != null);
+            });
+            Assert.Equal(new[] { "QR Pendiente de pago, vuelva a intentar." }, mensajes);
+            int id = Uno<int>("SELECT IdFactur FROM SOLTENIX.FacturTemp WHERE Nit = '5544332'");
+            Assert.Equal(25m, Uno<decimal>($"SELECT Cobrado FROM SOLTENIX.FacturTemp WHERE IdFactur = {id}"));
+            Assert.Equal("P", Uno<string>("SELECT Status FROM SOLTENIX_CENTRAL.SOLTENIX.PagosQrBcp WHERE Cajero = '0934'"));
         }
 
         [Fact]
