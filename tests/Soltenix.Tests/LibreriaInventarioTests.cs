@@ -22,6 +22,11 @@ namespace Soltenix.Tests
         static void Sql(string sql) { using (var c = new EVNETECEntities(ConexionBDCOI.CadenaConexion())) c.Database.ExecuteSqlCommand(sql); }
         static T Uno<T>(string sql) { using (var c = new EVNETECEntities(ConexionBDCOI.CadenaConexion())) return c.Database.SqlQuery<T>(sql).First(); }
         static string Columna(DataTable t, string col) => t == null ? null : string.Join(",", t.Rows.Cast<DataRow>().Select(r => r[col]));
+        /// <summary>A product (unit, reference quantity given) made of supplies (unit KILOGRAMO, supplier 8PR) by its recipe.</summary>
+        static void Receta(string producto, int referencia, params (string insumo, decimal cantidad)[] insumos) =>
+            Sql($"INSERT INTO SOLTENIX.StockProducto (CodProducto, CodProductoPadre, Activo, Articulo, Precio, CodUnidad, CodSap, CantidadReferencia, Extra, Refrigerio) VALUES ('{producto}', '101', 1, 'PRODUCTO {producto}', 30, '01', 'PT{producto}', {referencia}, 0, 0);" +
+                string.Concat(insumos.Select(i => $"INSERT INTO SOLTENIX.StockInsumo (CodInsumo, CodInsumoPadre, Articulo, Activo, CodUnidad, CodSap, CodProveedor) SELECT '{i.insumo}', '102', 'INSUMO {i.insumo}', 1, '02', 'IN-{i.insumo}', '8PR' WHERE NOT EXISTS (SELECT 1 FROM SOLTENIX.StockInsumo WHERE CodInsumo = '{i.insumo}');" +
+                    $"INSERT INTO SOLTENIX.RecetasDetalle (CodProducto, CodInsumo, Cantidad, CodUsuario) VALUES ('{producto}', '{i.insumo}', {i.cantidad.ToString(System.Globalization.CultureInfo.InvariantCulture)}, '0001');")));
         #endregion
 
         #region Productos
@@ -58,6 +63,73 @@ namespace Soltenix.Tests
             Assert.Equal("COLA", sodas.ObtieneListaSodasDisponibles("8S").Single().Nombre);
             Assert.True(sodas.BorraSodasProducto("802001"));
             Assert.Empty(sodas.ObtieneListaSodasProducto("802001"));
+        }
+        #endregion
+
+        #region Eventos
+        [Fact]
+        public void Eventos_SeGrabaAsignaProgramaYCierra()
+        {
+            Receta("803001", 2, ("8I301", 0.5m), ("8I302", 1m));
+            var fecha = new DateTime(2034, 3, 1);
+            var manager = new EventosManager();
+            int numero = manager.ObtieneNumeroEvento();
+            Assert.Equal("OK", manager.InsertUpdateEventos(new Eventos { FechaRegistro = fecha, NombreEvento = "BODA 8", FechaEvento = "01/03/2034", Nit = "8001", RazonSocial = "NOVIOS" },
+                new List<ProductosEventos> { new ProductosEventos { CodProducto = "803001", Cantidad = 10, FechaRegistro = fecha } }));
+            Assert.Equal(numero + 1, manager.ObtieneNumeroEvento());
+            Assert.Equal(numero + " - BODA 8", manager.ObtenerEventosPendientes().First(e => e.CodEvento == numero).NombreEvento);
+            Assert.Equal("PRODUCTO 803001|10", string.Join(",", manager.ObtenerPorductosPorEvento(numero).Select(p => p.Articulo + "|" + p.Cantidad)));
+            Assert.Equal("INSUMO 8I301|2.5000|KILOGRAMO,INSUMO 8I302|5.0000|KILOGRAMO", string.Join(",", manager.ObtieneInsumosNecesariosDeProducto(10, "803001").OrderBy(i => i.CodInsumo)
+                .Select(i => i.Articulo + "|" + i.Cantidad.ToString("F4", System.Globalization.CultureInfo.InvariantCulture) + "|" + i.DescripcionUnidad)));
+
+            Assert.True(manager.InsertaAsignacionProductosInsumos(new List<AsignacionProductosInsumos> { new AsignacionProductosInsumos { CodEvento = numero, CodSucursal = "01", FechaRegistro = fecha, Cantidad = 6, CodProducto = "803001" } }, numero, "01", true));
+            Assert.True(manager.InsertaAsignacionProductosInsumos(new List<AsignacionProductosInsumos> { new AsignacionProductosInsumos { CodEvento = numero, CodSucursal = "01", FechaRegistro = fecha, Cantidad = 3, CodInsumo = "8I302" } }, numero, "01", false));
+            Assert.Equal(4, manager.ObetenrTotalEventosAsignacion(numero, "803001"));
+            Assert.Equal("01|SUCURSAL PRADO", string.Join(",", manager.ObtenerSucursalesPorEvento(numero).Select(s => s.CodSucursal + "|" + s.NombreSucursal)));
+            Assert.Equal("INSUMO 8I302|3,PRODUCTO 803001|6", string.Join(",", manager.ObtieneProductosInsumosporEventoySucursal(numero, "01").Select(p => p.Articulo + "|" + p.Cantidad)));
+            Assert.Equal("prado@soltenix.local", manager.CorreosSucursalesParaEventos(numero).Single().Correo1);
+            Assert.Equal("PRODUCTO 803001|SUCURSAL PRADO,INSUMO 8I302|SUCURSAL PRADO", string.Join(",", manager.ObtieneSucursalesResumenEvento(numero).Select(s => s.Articulo + "|" + s.NombreSucursal)));
+            Assert.Equal("BODA 8", manager.ObtenerResumenEvento(numero).Rows[0]["NombreEvento"]);
+            Assert.Equal("PT803001", manager.ObtenerResumenProductosEvento(numero).Rows[0]["CodSap"]);
+
+            Assert.True(manager.InsertaCronogramaEventos(new List<CronogramaEventos> {
+                new CronogramaEventos { CodEvento = numero, CodSucursal = "01", Cantidad = 4, CodProducto = "803001", Encargado = "JUAN", Ruta = "R1", HoraSalida = "10:00", HoraLlegada = "11:00", FechaRegistro = fecha },
+                new CronogramaEventos { CodEvento = numero, CodSucursal = "01", Cantidad = 1, CodInsumo = "8I302", Encargado = "JUAN", Ruta = "R1", HoraSalida = "10:00", HoraLlegada = "11:00", FechaRegistro = fecha } }, numero));
+            Assert.Equal("PRODUCTO 803001|4,INSUMO 8I302|1", string.Join(",", manager.ObtieneCronogramaCodEvento(numero).Select(c => c.Articulo + "|" + c.Cantidad)));
+            var total = manager.ObtieneCronogramaTotalGeneral(numero, "01").Single();
+            Assert.Equal((2, 2), (total.TotalProductos, total.TotalInsumos));
+            // kitchen order: 4 of 803001 need 1 kg of 8I301 and 2 kg of 8I302, plus the 1 kg of 8I302 sent as it is
+            Assert.Equal((1m, 3m), (Uno<decimal>($"SELECT Cantidad FROM SOLTENIX.PedidoEventos WHERE CodEvento = {numero} AND CodInsumo = '8I301'"), Uno<decimal>($"SELECT Cantidad FROM SOLTENIX.PedidoEventos WHERE CodEvento = {numero} AND CodInsumo = '8I302'")));
+
+            Assert.True(manager.DeleteAsignacionProductosInsumos(numero, "01"));
+            Assert.Empty(manager.ObtieneSucursalesResumenEvento(numero));
+            Assert.True(manager.ActualizaEventosFInalizados(numero));
+            Assert.DoesNotContain(manager.ObtenerEventosPendientes(), e => e.CodEvento == numero);
+        }
+
+        [Fact]
+        public void EventosSucursal_LoProgramadoSeDesagregaYSeEnvia()
+        {
+            Receta("803101", 2, ("8I311", 0.5m));
+            Sql(@"INSERT INTO SOLTENIX.Eventos (CodEvento, FechaRegistro, Generado, NombreEvento, FechaEvento, Enviado) VALUES (88311, '20340302', 0, 'CENA 8', '02/03/2034', 0);
+                  INSERT INTO SOLTENIX.AsignacionProductosInsumos VALUES (883111, 88311, '01', '20340302', 6, '803101', NULL), (883112, 88311, '01', '20340302', 2, NULL, '8I311');
+                  INSERT INTO SOLTENIX.CronogramaEventos (CodEvento, CronogramaEventosId, CodSucursal, Cantidad, CodProducto, CodInsumo, Encargado, Ruta, HoraSalida, HoraLlegada, FechaRegistro, Nota) VALUES
+                      (88311, 883111, '01', 6, '803101', NULL, 'ANA', 'R2', '09:00', '09:30', '20340302', 'FRIO'), (88311, 883112, '01', 2, NULL, '8I311', 'ANA', 'R2', '09:00', '09:30', '20340302', NULL);
+                  INSERT INTO SOLTENIX.StockInsumoSaldoActual VALUES ('01', 20, '8I311', 0, 100)");
+            var manager = new EventosSucursalManager();
+            Assert.Equal("88311", Columna(manager.ObtieneEventosPorFecha("02/03/2034"), "CodEvento"));
+            var programado = manager.ObtieneProductosInsumosByEvento(88311);
+            Assert.Equal("8I311|2||FALSE,803101|6|FRIO|FALSE", string.Join(",", programado.Rows.Cast<DataRow>().Select(r => $"{r["Codigo"]}|{r["Cantidad"]}|{r["Nota"]}|{r["Enviado"]}".ToUpper())));
+            var insumos = manager.DesagragadoProductos(new List<DesagragadoProductoDto> { new DesagragadoProductoDto { CodProducto = "803101", Cantidad = 6 }, new DesagragadoProductoDto { CodProducto = "803101", Cantidad = 2 } });
+            Assert.Equal("8I311|2.0000", string.Join(",", insumos.Select(i => i.CodInsumo + "|" + i.Cantidad.ToString("F4", System.Globalization.CultureInfo.InvariantCulture))));
+
+            DateTime ahora = new DateTime(2034, 3, 2, 9, 0, 0);
+            Assert.Equal("OK", manager.InsertUpdateEventosSucursal(new List<EnviaEvento> {
+                    new EnviaEvento { CodSucursal = "01", CodEvento = 88311, NombreEvento = "CENA 8", FechaEvento = "02/03/2034", CodProducto = "803101", Cantidad = 6, HoraSalida = "09:00", HoraLlegada = "09:30", Encargado = "ANA", Ruta = "R2", Enviado = true, FechaRegistro = ahora } },
+                new List<IngresoSalidasAlmacenDetalle> { new IngresoSalidasAlmacenDetalle { CodSucursal = "01", Ingreso = false, CodInsumo = "8I311", Fecha = ahora, Cantidad = 4, SaldoActual = 16 } }, "01", "0001"));
+            Assert.Equal(16m, Uno<decimal>("SELECT Cantidad FROM SOLTENIX.StockInsumoSaldoActual WHERE CodSucursal = '01' AND CodInsumo = '8I311'"));
+            Assert.Equal("Eventos|06", Uno<string>("SELECT TOP 1 Referencia + '|' + CodMotivo FROM SOLTENIX.IngresoSalidasAlmacen A JOIN SOLTENIX.IngresoSalidasAlmacenDetalle D ON A.CodSucursal = D.CodSucursal AND A.NroIngresoSalida = D.NroIngresoSalida AND A.Ingreso = D.Ingreso WHERE D.CodInsumo = '8I311'"));
+            Assert.Equal("8I311", Columna(manager.ObtieneProductosInsumosByEvento(88311), "Codigo")); // the product went out
         }
         #endregion
     }
