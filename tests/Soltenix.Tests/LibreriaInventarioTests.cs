@@ -21,6 +21,7 @@ namespace Soltenix.Tests
         #region Ayudas
         static void Sql(string sql) { using (var c = new EVNETECEntities(ConexionBDCOI.CadenaConexion())) c.Database.ExecuteSqlCommand(sql); }
         static T Uno<T>(string sql) { using (var c = new EVNETECEntities(ConexionBDCOI.CadenaConexion())) return c.Database.SqlQuery<T>(sql).First(); }
+        static string Campos(DataRow r, params string[] cols) => string.Join("|", cols.Select(c => r[c] is decimal d ? d.ToString("0.####", System.Globalization.CultureInfo.InvariantCulture) : Convert.ToString(r[c])));
         static string Columna(DataTable t, string col) => t == null ? null : string.Join(",", t.Rows.Cast<DataRow>().Select(r => r[col]));
         /// <summary>A product (unit, reference quantity given) made of supplies (unit KILOGRAMO, supplier 8PR) by its recipe.</summary>
         static void Receta(string producto, int referencia, params (string insumo, decimal cantidad)[] insumos) =>
@@ -130,6 +131,26 @@ namespace Soltenix.Tests
             Assert.Equal(16m, Uno<decimal>("SELECT Cantidad FROM SOLTENIX.StockInsumoSaldoActual WHERE CodSucursal = '01' AND CodInsumo = '8I311'"));
             Assert.Equal("Eventos|06", Uno<string>("SELECT TOP 1 Referencia + '|' + CodMotivo FROM SOLTENIX.IngresoSalidasAlmacen A JOIN SOLTENIX.IngresoSalidasAlmacenDetalle D ON A.CodSucursal = D.CodSucursal AND A.NroIngresoSalida = D.NroIngresoSalida AND A.Ingreso = D.Ingreso WHERE D.CodInsumo = '8I311'"));
             Assert.Equal("8I311", Columna(manager.ObtieneProductosInsumosByEvento(88311), "Codigo")); // the product went out
+        }
+        #endregion
+
+        #region Kardex
+        [Fact]
+        public void Kardex_MovimientosPorTipoYStockInicialDelMes()
+        {
+            Receta("804001", 1, ("8I401", 1m));
+            Sql(@"INSERT INTO SOLTENIX.Plantilla VALUES ('8PL4', 'PLANTILLA KARDEX', 1); INSERT INTO SOLTENIX.PlantillaStock VALUES ('8PL4', '8I401', 1);
+                  INSERT INTO SOLTENIX.IngresoSalidasAlmacen VALUES ('01', 884001, 1, '20340405 08:15', 884001, '0001', '01', NULL, 'COMPRA 8'), ('01', 884002, 0, '20340405 09:00', 884002, '0001', '02', NULL, 'MERMA 8');
+                  INSERT INTO SOLTENIX.IngresoSalidasAlmacenDetalle VALUES ('01', 884001, 1, '8I401', '20340405 08:15', 12, 12), ('01', 884002, 0, '8I401', '20340405 09:00', 2, 10);
+                  INSERT INTO SOLTENIX.ExistenciaDiaria (CodSucursal, Fecha, CodPlantilla, CodInsumo, Inicial, InventarioFinal, Uso, Ventas, Diferencia, CantVerificada, Procesado) VALUES ('01', '20340401', '8PL4', '8I401', 0, 5, 0, 0, 0, 5.5, 1)");
+            var manager = new KardexManager();
+            var ingresos = manager.ProfundidadKardexList("20340405", "20340405", "8I401", "01", "", "INGRESO");
+            Assert.Equal("884001|INGRESO POR COMPRA|12|KILOGRAMO|05/04/2034|08:15|0001|COMPRA 8", Campos(ingresos.Rows.Cast<DataRow>().Single(), "CODIGO", "DESCRIPCION", "CANTIDAD", "UMEDIDA", "FECHA", "HORA", "USUARIO", "REFERENCIA"));
+            Assert.Equal("884002", Columna(manager.ProfundidadKardexList("20340405", "20340405", "8I401", "01", "02", "SALIDA"), "CODIGO"));
+            Assert.Equal(0, manager.ProfundidadKardexList("20340405", "20340405", "8I401", "01", "06", "SALIDA").Rows.Count);
+
+            var inicial = manager.StockInicialesMes(new DateTime(2034, 4, 1, 17, 0, 0), "8PL4", "00").Rows.Cast<DataRow>().Single();
+            Assert.Equal("8I401|SUCURSAL PRADO|PLANTILLA KARDEX|IN-8I401|5.5|VERDURAS", Campos(inicial, "COD_INSUMO", "NOMBRE_SUCURSAL", "DESCRIPCION_PLANTILLA", "COD_SAP", "CANT_VERIFICADA", "FAMILIA"));
         }
         #endregion
     }
