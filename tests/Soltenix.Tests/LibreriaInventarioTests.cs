@@ -153,5 +153,29 @@ namespace Soltenix.Tests
             Assert.Equal("8I401|SUCURSAL PRADO|PLANTILLA KARDEX|IN-8I401|5.5|VERDURAS", Campos(inicial, "COD_INSUMO", "NOMBRE_SUCURSAL", "DESCRIPCION_PLANTILLA", "COD_SAP", "CANT_VERIFICADA", "FAMILIA"));
         }
         #endregion
+
+        #region Plantillas
+        [Fact]
+        public void PlantillasDeConteo_InsumosSeAsignanYSeLeen()
+        {
+            Receta("805001", 1, ("8I501", 1m), ("8I502", 1m));
+            Sql("INSERT INTO SOLTENIX.Plantilla VALUES ('8PL5', 'PLANTILLA CAMARA 8', 1), ('8PL6', 'PLANTILLA BARRA 8', 1)");
+            var inventarios = new InventariosManager();
+            Assert.True(inventarios.InsertarPlanillaStock(new List<PlantillaInsumoLista> { new PlantillaInsumoLista { CodPlantilla = "8PL5", CodInsumo = "8I501", Activo = true }, new PlantillaInsumoLista { CodPlantilla = "8PL5", CodInsumo = "8I502", Activo = true } }));
+            Assert.True(inventarios.InsertarPlanillaStock(new List<PlantillaInsumoLista> { new PlantillaInsumoLista { CodPlantilla = "8PL5", CodInsumo = "8I502", Activo = false }, new PlantillaInsumoLista { CodPlantilla = "8PL6", CodInsumo = "8I502", Activo = true } }));
+
+            Assert.Equal("8I501|INSUMO 8I501", string.Join(",", new PlantillaManager().ObtenerInsumosPorPlantilla("8PL5").Rows.Cast<DataRow>().Select(r => Campos(r, "CodInsumo", "Articulo"))));
+            Assert.Equal(new bool?[] { true, true }, inventarios.ListaInsumos().Where(i => i.CodInsumo.StartsWith("8I50")).OrderBy(i => i.CodInsumo).Select(i => i.Activo));
+            using (var contexto = new EVNETECEntities(ConexionBDCOI.CadenaConexion()))
+            {
+                Assert.Equal("8I501,8I502", string.Join(",", inventarios.ListaInsumosPorFiltro("INSUMO 8I50", contexto).Select(i => i.CodInsumo).OrderBy(c => c)));
+                Assert.Equal("8PL5|False,8PL6|True", string.Join(",", inventarios.ObtienePlantillaStockPorInsumo("8I502", contexto).OrderBy(p => p.CodPlantilla).Select(p => p.CodPlantilla + "|" + p.Activo)));
+                var plantillas = inventarios.PlantillaByInsumo("8I501", contexto);
+                Assert.Contains("8PL6", plantillas);
+                Assert.DoesNotContain("8PL5", plantillas);
+                Assert.Equal("PLANTILLA BARRA 8|1", string.Join(",", inventarios.ListaPlantillasPorCodInsumo("8I502", contexto).Where(p => p.Activo == 1).Select(p => p.DescripcionPlantilla + "|" + p.Activo)));
+            }
+        }
+        #endregion
     }
 }
