@@ -28,6 +28,14 @@ namespace Soltenix.Tests
             Sql($"INSERT INTO SOLTENIX.StockProducto (CodProducto, CodProductoPadre, Activo, Articulo, Precio, CodUnidad, CodSap, CantidadReferencia, Extra, Refrigerio) VALUES ('{producto}', '101', 1, 'PRODUCTO {producto}', 30, '01', 'PT{producto}', {referencia}, 0, 0);" +
                 string.Concat(insumos.Select(i => $"INSERT INTO SOLTENIX.StockInsumo (CodInsumo, CodInsumoPadre, Articulo, Activo, CodUnidad, CodSap, CodProveedor) SELECT '{i.insumo}', '102', 'INSUMO {i.insumo}', 1, '02', 'IN-{i.insumo}', '8PR' WHERE NOT EXISTS (SELECT 1 FROM SOLTENIX.StockInsumo WHERE CodInsumo = '{i.insumo}');" +
                     $"INSERT INTO SOLTENIX.RecetasDetalle (CodProducto, CodInsumo, Cantidad, CodUsuario) VALUES ('{producto}', '{i.insumo}', {i.cantidad.ToString(System.Globalization.CultureInfo.InvariantCulture)}, '0001');")));
+
+        /// <summary>An invoice of a cashier session of that day (at the given time) whose sale used that much of a supply.</summary>
+        static void VentaConInsumo(int id, string fechaHora, string insumo, decimal cantidad) =>
+            Sql($"INSERT INTO SOLTENIX.Cajeros (CodSucursal, NroHabilitacionCajero, CodUsuarioCajero, Activo, FechaHora, MontoInicio, Cerrado, DeclaradoBs, DeclaradoUs, Turno, CodPuntoDeVenta, CierreTurno, CotizCompra, Diferencia, Terminal) " +
+                $"VALUES ('01', {id}, '0002', 0, '{fechaHora}', 100, 1, 0, 0, 1, '01', 0, 6.86, 0, 'T1');" +
+                "INSERT INTO SOLTENIX.Factur (CodSucursal, IdFactur, NumAutorizacion, Factura, Comanda, Fecha, Anotado, Descuento, Cobrado, Vale, FechaHoraRegistro, Estado, NroHabilitacionCajero, Moneda, CuentasXCobrar, Vales, Tarjeta, Cambio, Efectivo, CodUsuario) " +
+                $"VALUES ('01', {id}, '290401100063', {id}, 1, '{fechaHora.Substring(0, 8)}', 10, 0, 10, 0, '{fechaHora}', 'V', {id}, 0, 0, 0, 0, 0, 10, '0002');" +
+                $"INSERT INTO SOLTENIX.MaterialUsoProduccion VALUES (1, '01', {id}, '101001', '{insumo}', '01', '{fechaHora.Substring(0, 8)}', {cantidad.ToString(System.Globalization.CultureInfo.InvariantCulture)})");
         #endregion
 
         #region Productos
@@ -175,6 +183,27 @@ namespace Soltenix.Tests
                 Assert.DoesNotContain("8PL5", plantillas);
                 Assert.Equal("PLANTILLA BARRA 8|1", string.Join(",", inventarios.ListaPlantillasPorCodInsumo("8I502", contexto).Where(p => p.Activo == 1).Select(p => p.DescripcionPlantilla + "|" + p.Activo)));
             }
+        }
+        #endregion
+
+        #region Reportes de insumos
+        [Fact]
+        public void ReportesInsumos_ConsumoPorHoraPorItemYContraReceta()
+        {
+            Receta("806001", 1, ("8I601", 1m));
+            VentaConInsumo(886001, "20340601 12:10", "8I601", 1.5m);
+            VentaConInsumo(886002, "20340601 12:40", "8I601", 2m);
+            VentaConInsumo(886003, "20340601 14:05", "8I601", 0.5m);
+            Sql("INSERT INTO SOLTENIX.ExistenciaDiaria (CodSucursal, Fecha, CodPlantilla, CodInsumo, Inicial, CantIngreso, CantTraspaso, CantDesperdiciada, CantRefrigerio, CantControlCalidad, InventarioFinal, Uso, Ventas, Diferencia, CantVerificada, Procesado) " +
+                "VALUES ('01', '20340601', '8PL7', '8I601', 10, 0, 0, 1, 0, 0, 5, 4, 4, 0, 5, 1)");
+            var manager = new ReportesInsumosManager();
+            var fecha = new DateTime(2034, 6, 1);
+            // #TMP's CANTIDAD is a plain decimal, decimal(18,0): 3.5 in the 12:00 hour is kept as 4, as SQL Server keeps it
+            Assert.Equal("12:00|4,14:00|1", string.Join(",", manager.HourlyInsumos(fecha, "01", 60, "8I601").Rows.Cast<DataRow>().Select(r => ((DateTime)r["Fecha"]).ToString("HH:mm") + "|" + ((decimal)r["Cantidad"]).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture))));
+            var consumo = manager.ObtenerConsumoItemsInventario(fecha, fecha, "01").Single(c => c.CodInsumo == "8I601");
+            Assert.Equal(("INSUMO 8I601", 4m), (consumo.Articulo, consumo.Cantidad));
+            var receta = manager.ObtieneConsumoVsReceta(fecha, fecha, "8I601", "8PL7").Single(); // 4 by recipe, 10 - 1 wasted - 5 counted = 4 used
+            Assert.Equal(("VERDURAS", "IN-8I601", "KILOGRAMO", "SUCURSAL PRADO", 4m, 4m, 0m, 0m), (receta.FAMILIA, receta.CODIGO_SAP, receta.MEDIDA, receta.SUCURSAL, receta.CANTIDAD_A_UTILIZAR, receta.CANTIDAD_UTILIZADA, receta.DIFERENCIA, receta.Porcentaje));
         }
         #endregion
     }
