@@ -976,6 +976,7 @@ CREATE TABLE SOLTENIX.IngresoSalidasAlmacen (
     [CodMotivo] nvarchar(20) NULL,
     [CodProveedor] nvarchar(20) NULL,
     [Referencia] nvarchar(500) NULL,
+    [CodInsumo] nvarchar(20) NULL, -- named only by the raw SQL of the stock-count reports (GestorReportesExistenciaDiaria)
     CONSTRAINT [PK_IngresoSalidasAlmacen] PRIMARY KEY ([CodSucursal], [NroIngresoSalida], [Ingreso])
 );
 GO
@@ -1192,6 +1193,7 @@ CREATE TABLE SOLTENIX.PedidosCentral (
     [CodProveedor] nvarchar(20) NULL,
     [FechaConfirmada] datetime NULL,
     [Referencia] nvarchar(500) NULL,
+    [CodInsumo] nvarchar(20) NULL, -- named only by the raw SQL of the stock-count reports (GestorReportesExistenciaDiaria)
     CONSTRAINT [PK_PedidosCentral] PRIMARY KEY ([CodSucursal], [NumPedido])
 );
 GO

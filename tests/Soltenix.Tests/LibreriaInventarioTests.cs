@@ -148,7 +148,7 @@ namespace Soltenix.Tests
         {
             Receta("804001", 1, ("8I401", 1m));
             Sql(@"INSERT INTO SOLTENIX.Plantilla VALUES ('8PL4', 'PLANTILLA KARDEX', 1); INSERT INTO SOLTENIX.PlantillaStock VALUES ('8PL4', '8I401', 1);
-                  INSERT INTO SOLTENIX.IngresoSalidasAlmacen VALUES ('01', 884001, 1, '20340405 08:15', 884001, '0001', '01', NULL, 'COMPRA 8'), ('01', 884002, 0, '20340405 09:00', 884002, '0001', '02', NULL, 'MERMA 8');
+                  INSERT INTO SOLTENIX.IngresoSalidasAlmacen (CodSucursal, NroIngresoSalida, Ingreso, Fecha, NumFactura, CodUsuario, CodMotivo, CodProveedor, Referencia) VALUES ('01', 884001, 1, '20340405 08:15', 884001, '0001', '01', NULL, 'COMPRA 8'), ('01', 884002, 0, '20340405 09:00', 884002, '0001', '02', NULL, 'MERMA 8');
                   INSERT INTO SOLTENIX.IngresoSalidasAlmacenDetalle VALUES ('01', 884001, 1, '8I401', '20340405 08:15', 12, 12), ('01', 884002, 0, '8I401', '20340405 09:00', 2, 10);
                   INSERT INTO SOLTENIX.ExistenciaDiaria (CodSucursal, Fecha, CodPlantilla, CodInsumo, Inicial, InventarioFinal, Uso, Ventas, Diferencia, CantVerificada, Procesado) VALUES ('01', '20340401', '8PL4', '8I401', 0, 5, 0, 0, 0, 5.5, 1)");
             var manager = new KardexManager();
@@ -206,5 +206,45 @@ namespace Soltenix.Tests
             Assert.Equal(("VERDURAS", "IN-8I601", "KILOGRAMO", "SUCURSAL PRADO", 4m, 4m, 0m, 0m), (receta.FAMILIA, receta.CODIGO_SAP, receta.MEDIDA, receta.SUCURSAL, receta.CANTIDAD_A_UTILIZAR, receta.CANTIDAD_UTILIZADA, receta.DIFERENCIA, receta.Porcentaje));
         }
         #endregion
+
+        [Fact]
+        public void ReportesExistenciaDiaria_ReconstruccionDelConteoYSuHistorial()
+        {
+            Receta("807001", 1, ("8I701", 1m), ("8I702", 1m));
+            string hoy = DateTime.Today.ToString("yyyyMMdd");
+            Sql(@"INSERT INTO SOLTENIX.Plantilla VALUES ('8PL7', 'PLANTILLA EXISTENCIA 8', 1); INSERT INTO SOLTENIX.PlantillaStock VALUES ('8PL7', '8I701', 1);
+                  INSERT INTO SOLTENIX.IngresoSalidasAlmacen (CodSucursal, NroIngresoSalida, Ingreso, Fecha, NumFactura, CodUsuario, CodMotivo, Referencia) VALUES
+                      ('01', 887001, 1, '20340701 10:00', 1, '0001', '01', 'COMPRA'), ('01', 887002, 0, '20340701 11:00', 2, '0001', '02', 'MERMA'),
+                      ('01', 887003, 1, '" + hoy + @" 10:00', 3, '0001', '01', 'COMPRA'), ('01', 887004, 0, '" + hoy + @" 11:00', 4, '0001', '02', 'MERMA');
+                  INSERT INTO SOLTENIX.IngresoSalidasAlmacenDetalle VALUES ('01', 887001, 1, '8I701', '20340701 10:00', 8, 8), ('01', 887002, 0, '8I701', '20340701 11:00', 1.5, 6.5),
+                      ('01', 887003, 1, '8I702', '" + hoy + @" 10:00', 4, 4), ('01', 887004, 0, '8I702', '" + hoy + @" 11:00', 1, 3);
+                  INSERT INTO SOLTENIX.ExistenciaDiaria (CodSucursal, Fecha, CodPlantilla, CodInsumo, Inicial, CantIngreso, CantTraspaso, CantDesperdiciada, CantRefrigerio, CantControlCalidad, InventarioFinal, Uso, Ventas, Diferencia, CantVerificada, Procesado, FechaConfirmacion)
+                      VALUES ('01', '20340702', '8PL7', '8I701', 0, 8, 0, 1.5, 0, 0, 6.5, 0, 1, 0.5, 6, 1, '20340702 20:00')");
+            var manager = new ReportesExistenciaDiariaManager();
+            string Filas(DataTable t, params string[] cols) => string.Join(",", t.Rows.Cast<DataRow>().Select(r => Campos(r, cols)));
+
+            // since the last confirmed count (none for 8I702: since its first movement), up to today
+            Assert.Equal("8I702|4.0000|INGRESO MERCADERIA|0001-ADMINISTRADOR SISTEMA SOLTENIX", Filas(manager.ObtenerReconstruccionIngresosConteo("8I702", "01"), "Codigo", "Cantidad", "TipoIngreso", "Usuario"));
+            // its query joins header and detail without Ingreso: every movement, with the balance after it and the quantity moved
+            Assert.Equal("8I702|4.0000|4.0000,8I702|3.0000|1.0000", Filas(manager.ObtenerReconstruccionSalidasConteo("8I702", "01"), "Codigo", "Cantidad", "Sucursal"));
+            Assert.Equal(0, manager.ObtenerReconstruccionIngresosConteo("8I701", "01").Rows.Count); // counted on 02/07/2034
+            foreach (var vacio in new[] { manager.ObtenerReconstruccionTransferenciasSucursalConteo("8I702", "01"), manager.ObtenerReconstruccionRefrigerioConteo("8I702", "01"), manager.ObtenerReconstruccionControlCalidadConteo("8I702", "01") })
+                Assert.Equal(0, vacio.Rows.Count);
+            Assert.Equal(new DateTime(2034, 7, 2), manager.ObtieneExistenciaFechaIni("8I701", "01"));
+            Assert.Equal(new DateTime(2034, 7, 2, 20, 0, 0), manager.ObtieneExistenciaFechaFin("8I701", "01", new DateTime(2034, 7, 3)));
+
+            var reporte = manager.ObtenerExistenciaDiariaReporte("8PL7", "01", "20340702", 0).Single();
+            Assert.Equal(("INSUMO 8I701", 8m, 6.5m, 6m), (reporte.Articulo, reporte.CantIngreso, reporte.InventarioFinal, reporte.CantVerificada));
+
+            DateTime desde = new DateTime(2034, 7, 1), hasta = new DateTime(2034, 7, 31);
+            foreach (int mes in new[] { 0, 7 }) // by dates, by month
+            {
+                Assert.Equal("8I701|8.0000|INGRESO MERCADERIA", Filas(manager.ObtenerReconstruccionIngresosConteoHistorial("8I701", "01", desde, hasta, mes), "Codigo", "Cantidad", "TipoIngreso"));
+                Assert.Equal("8I701|8.0000|INGRESO POR COMPRA,8I701|6.5000|SALIDA POR DESPERDICIO", Filas(manager.ObtenerReconstruccionSalidasConteoHistorial("8I701", "01", desde, hasta, mes), "Codigo", "Cantidad", "TipoIngreso"));
+                Assert.Equal("8I701|0.5000|6.0000", Filas(manager.ObtenerReconstruccionDiferenciasConteoHistorial("8I701", "01", desde, hasta, mes), "Codigo", "Cantidad", "Usuario"));
+                foreach (var vacio in new[] { manager.ObtenerReconstruccionTransferenciasSucursalConteoHistorial("8I701", "01", desde, hasta, mes), manager.ObtenerReconstruccionRefrigerioConteoHistorial("8I701", "01", desde, hasta, mes), manager.ObtenerReconstruccionControlCalidadConteooHistorial("8I701", "01", desde, hasta, mes) })
+                    Assert.Equal(0, vacio.Rows.Count);
+            }
+        }
     }
 }
