@@ -246,5 +246,52 @@ namespace Soltenix.Tests
                     Assert.Equal(0, vacio.Rows.Count);
             }
         }
+
+        #region Recetas
+        [Fact]
+        public void Recetas_LocalYCentralSeGrabanBuscanActualizanYBorran()
+        {
+            Receta("808001", 2);
+            Sql(@"INSERT INTO SOLTENIX.StockInsumo (CodInsumo, CodInsumoPadre, Articulo, Activo, CodUnidad, CodUnidad2, CodSap) VALUES ('8I8001', '102', 'HARINA 8', 1, '02', '02', 'IN-8I8001'), ('8I8002', '102', 'ACEITE 8', 1, '02', '02', 'IN-8I8002');
+                  INSERT INTO SOLTENIX.StockProductoCentral SELECT * FROM SOLTENIX.StockProducto WHERE CodProducto = '808001';
+                  INSERT INTO SOLTENIX.StockInsumoCentral SELECT * FROM SOLTENIX.StockInsumo WHERE CodInsumo LIKE '8I800_'");
+            var manager = new RecetasManager();
+            RecetasDetalleDto Linea(string insumo, decimal cantidad) => new RecetasDetalleDto { CodProducto = "808001", CodInsumo = insumo, Cantidad = cantidad, CodUsuario = "0001" };
+            string Lineas(IEnumerable<RecetasDePorductosDto> r) => string.Join(",", r.OrderBy(x => x.CodInsumo).Select(x => $"{x.NombreProducto}|{x.NombreInsumo}|{x.CantidadInsumo:0.##}|{x.Unidad}"));
+
+            // the branch's recipes
+            Assert.Contains(manager.ObtieneProductosRecetas("PRODUCTO 8080", false), p => p.CodProducto == "808001");
+            Assert.Equal("OK", manager.InsertaReceta(new List<RecetasDetalleDto> { Linea("8I8001", 0.25m) }));
+            Assert.True(manager.VerificaProductoConReceta("808001"));
+            Assert.Equal("808001", manager.ObtieneProductosRecetas("PRODUCTO 8080", true).Single().CodProducto);
+            Assert.Equal("8I8001|KILOGRAMO,8I8002|KILOGRAMO", string.Join(",", manager.ObtieneInsumosParaReceta(" 8", true).Where(i => i.CodInsumo.StartsWith("8I800")).Select(i => i.CodInsumo + "|" + i.UnidadReceta).OrderBy(c => c)));
+            Assert.True(manager.ActualizaRecetasDetalle(new List<RecetasDetalleDto> { Linea("8I8001", 0.3m), Linea("8I8002", 0.05m) }));
+            Assert.Equal("PRODUCTO 808001|HARINA 8|0.3|KILOGRAMO,PRODUCTO 808001|ACEITE 8|0.05|KILOGRAMO", Lineas(manager.RecetasDeProductos("808001", "808001")));
+            var historial = manager.ObtieneHistorialRecetasDeProducto("808001", "").Single();
+            Assert.Equal(("8I8001", 0.25m), (historial.CodInsumo, historial.Cantidad));
+            Assert.Single(manager.ObtieneHistorialRecetasDeProducto("808001", historial.Fecha.ToString("dd/MM/yyyy HH:mm")));
+            Assert.Equal("ACEITE 8", manager.BusquedaRecetasDeProductos<RecetasDePorductosDto>("8080", "", "aceite", "", "").Single().NombreInsumo);
+            Assert.Contains(manager.ProductosConRecetaList(true), p => p.CodProducto == "808001");
+            Assert.Contains(manager.ObtieneProductos<StockProductoDto>("808001"), p => p.CodProducto == "808001");
+            Assert.True(manager.DeleteRecetasDetalle("808001"));
+            Assert.Single(manager.RecetasDeProductos("808001", "808001")); // it takes out one line
+
+            // the central catalog's, through spRecetasDetalleInsertUpdate and spRecetasDetalleConsultas
+            Assert.False(manager.VerificaProductoConRecetaCentral("808001"));
+            Assert.Equal("OK", manager.InsertaRecetaCentral(new List<RecetasDetalleDto> { Linea("8I8001", 0.25m) }));
+            Assert.True(manager.VerificaProductoConRecetaCentral("808001"));
+            Assert.True(manager.ActualizaRecetasDetalleCentral(new List<RecetasDetalleDto> { Linea("8I8002", 0.1m) }));
+            Assert.Equal("PRODUCTO 808001|ACEITE 8|0.1|KILOGRAMO", Lineas(manager.RecetasDeProductosCentral("808001", "808001")));
+            Assert.Equal("8I8001|0.25", string.Join(",", manager.ObtieneHistorialRecetasDeProductoCentral("808001", "").Select(h => $"{h.CodInsumo}|{h.Cantidad:0.##}")));
+            Assert.Equal("808001", manager.BusquedaRecetasDeProductosCentral("8080", "", "", "IN-8I8002", "").Single().CodProducto);
+            Assert.Equal("808001", manager.ObtieneProductosRecetasCentral("PRODUCTO 8080", true).Single().CodProducto);
+            Assert.Equal(2, manager.ObtieneInsumosParaRecetaCentral(" 8", true).Count(i => i.CodInsumo.StartsWith("8I800")));
+            Assert.Contains(manager.ProductosConRecetaListCentral(true), p => p.CodProducto == "808001");
+            Assert.Contains(manager.ObtieneProductosCentral("808001"), p => p.CodProducto == "808001");
+            Assert.True(manager.DeleteRecetasDetalleCentral("808001"));
+            Assert.False(manager.VerificaProductoConRecetaCentral("808001"));
+            Assert.Equal(2, manager.ObtieneHistorialRecetasDeProductoCentral("808001", "").Count);
+        }
+        #endregion
     }
 }
