@@ -22,6 +22,7 @@ namespace Soltenix.Tests
         static void Sql(string sql) { using (var c = new EVNETECEntities(ConexionBDCOI.CadenaConexion())) c.Database.ExecuteSqlCommand(sql); }
         static T Uno<T>(string sql) { using (var c = new EVNETECEntities(ConexionBDCOI.CadenaConexion())) return c.Database.SqlQuery<T>(sql).First(); }
         static string Campos(DataRow r, params string[] cols) => string.Join("|", cols.Select(c => r[c] is decimal d ? d.ToString("0.####", System.Globalization.CultureInfo.InvariantCulture) : Convert.ToString(r[c])));
+        static string Filas(DataTable t, params string[] cols) => string.Join(",", t.Rows.Cast<DataRow>().Select(r => Campos(r, cols)));
         static string Columna(DataTable t, string col) => t == null ? null : string.Join(",", t.Rows.Cast<DataRow>().Select(r => r[col]));
         /// <summary>A product (unit, reference quantity given) made of supplies (unit KILOGRAMO, supplier 8PR) by its recipe.</summary>
         static void Receta(string producto, int referencia, params (string insumo, decimal cantidad)[] insumos) =>
@@ -221,7 +222,6 @@ namespace Soltenix.Tests
                   INSERT INTO SOLTENIX.ExistenciaDiaria (CodSucursal, Fecha, CodPlantilla, CodInsumo, Inicial, CantIngreso, CantTraspaso, CantDesperdiciada, CantRefrigerio, CantControlCalidad, InventarioFinal, Uso, Ventas, Diferencia, CantVerificada, Procesado, FechaConfirmacion)
                       VALUES ('01', '20340702', '8PL7', '8I701', 0, 8, 0, 1.5, 0, 0, 6.5, 0, 1, 0.5, 6, 1, '20340702 20:00')");
             var manager = new ReportesExistenciaDiariaManager();
-            string Filas(DataTable t, params string[] cols) => string.Join(",", t.Rows.Cast<DataRow>().Select(r => Campos(r, cols)));
 
             // since the last confirmed count (none for 8I702: since its first movement), up to today
             Assert.Equal("8I702|4.0000|INGRESO MERCADERIA|0001-ADMINISTRADOR SISTEMA SOLTENIX", Filas(manager.ObtenerReconstruccionIngresosConteo("8I702", "01"), "Codigo", "Cantidad", "TipoIngreso", "Usuario"));
@@ -291,6 +291,46 @@ namespace Soltenix.Tests
             Assert.True(manager.DeleteRecetasDetalleCentral("808001"));
             Assert.False(manager.VerificaProductoConRecetaCentral("808001"));
             Assert.Equal(2, manager.ObtieneHistorialRecetasDeProductoCentral("808001", "").Count);
+        }
+        #endregion
+
+        #region Stock
+        [Fact]
+        public void StockInsumo_SaldoSeRecalculaDesdeElConteoYLosInsumosDeReceta()
+        {
+            Receta("809001", 1, ("8I901", 1m));
+            Sql(@"INSERT INTO SOLTENIX.StockInsumoSaldoActual VALUES ('01', 99, '8I901', 0, 100);
+                  INSERT INTO SOLTENIX.StockInsumoCentral SELECT * FROM SOLTENIX.StockInsumo WHERE CodInsumo = '8I901';
+                  INSERT INTO SOLTENIX.RecetasDetalleCentral SELECT * FROM SOLTENIX.RecetasDetalle WHERE CodProducto = '809001';
+                  INSERT INTO SOLTENIX.ExistenciaDiaria (CodSucursal, Fecha, CodPlantilla, CodInsumo, Inicial, InventarioFinal, Uso, Ventas, Diferencia, CantVerificada, Procesado) VALUES ('01', '20340901', '8PL9', '8I901', 0, 12, 0, 0, 0, 10, 1);
+                  INSERT INTO SOLTENIX.IngresoSalidasAlmacen (CodSucursal, NroIngresoSalida, Ingreso, Fecha, NumFactura, CodUsuario, CodMotivo) VALUES ('01', 889001, 1, '20340905', 1, '0001', '01');
+                  INSERT INTO SOLTENIX.IngresoSalidasAlmacenDetalle VALUES ('01', 889001, 1, '8I901', '20340905', 5, 15)");
+            VentaConInsumo(889002, "20340906 12:00", "8I901", 2);
+            var manager = new StockInsumoManager();
+            Assert.True(manager.RecalculoSaldosStockPorPlantilla("8I901"));
+            Assert.Equal(13m, Uno<decimal>("SELECT Cantidad FROM SOLTENIX.StockInsumoSaldoActual WHERE CodSucursal = '01' AND CodInsumo = '8I901'")); // 10 counted + 5 in - 2 sold
+            Assert.Equal("INSUMO 8I901|KILOGRAMO", string.Join(",", manager.ObtenerStockInsumosEnReceta("01").Where(i => i.CodInsumo == "8I901").Select(i => i.Articulo + "|" + i.Unidad)));
+            Assert.Contains(manager.ObtenerStockInsumosEnRecetaCentral("").Select(i => i.CodInsumo), c => c == "8I901");
+            Assert.DoesNotContain(manager.ObtenerStockInsumosEnReceta("00").Select(i => i.CodInsumo), c => c == "8I901"); // no balance in 00
+        }
+
+        [Fact]
+        public void StockProducto_PreciosPromocionesOnlineYProductosConReceta()
+        {
+            Receta("809101", 1, ("8I911", 1m));
+            Receta("809102", 1);
+            var manager = new StockManager();
+            Assert.Contains(manager.ObtenerProductosParaCambioPrecio().Rows.Cast<DataRow>(), r => (string)r["CodProducto"] == "809101");
+            Assert.Equal("809101|30|UNIDAD,809102|30|UNIDAD", Filas(manager.ProductosPrecios("809101", "809102", ""), "CodProducto", "PrecioActual", "DescripcionUnidad"));
+            Assert.Equal("OK", manager.UpdateStockProductoPrecio(new List<StockProductoDto> { new StockProductoDto { CodProducto = "809101", Precio = 32.5m }, new StockProductoDto { CodProducto = "809102", Precio = 12m } }));
+            Assert.Equal("32.5,12", Filas(manager.ProductosPrecios("809101", "809102", ""), "Precio"));
+            Assert.NotEqual("OK", manager.UpdateStockProductoPrecio(new List<StockProductoDto> { new StockProductoDto { CodProducto = "809101", Precio = 1m }, new StockProductoDto { CodProducto = "8NOEXISTE", Precio = 1m } }));
+            Assert.Equal(32.5m, Uno<decimal>("SELECT Precio FROM SOLTENIX.StockProducto WHERE CodProducto = '809101'")); // the batch rolled back
+            Assert.Equal("809101", string.Join(",", manager.ObtenerProductosConReceta().Where(p => p.CodProducto.StartsWith("8091")).Select(p => p.CodProducto)));
+
+            Assert.Equal(0, manager.InsertUpdateProductosOnline(new List<ProductosPromocionOnlineDto> { new ProductosPromocionOnlineDto { CodProducto = "809101", Cantidad = 2, Activo = true } }, 1).Success);
+            Assert.Equal(0, manager.InsertUpdateProductosOnline(new List<ProductosPromocionOnlineDto> { new ProductosPromocionOnlineDto { CodProducto = "809101", Cantidad = 3, Activo = false }, new ProductosPromocionOnlineDto { CodProducto = "809102", Cantidad = 1, Activo = true } }, 2).Success);
+            Assert.Equal("PRODUCTO 809101|3|False", string.Join(",", manager.ProductosPromocionOnlineList().Where(p => p.CodProducto.StartsWith("8091")).Select(p => p.Articulo + "|" + p.Cantidad + "|" + p.Activo))); // option 2 only updates
         }
         #endregion
     }
