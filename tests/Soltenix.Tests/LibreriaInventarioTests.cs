@@ -333,5 +333,31 @@ namespace Soltenix.Tests
             Assert.Equal("PRODUCTO 809101|3|False", string.Join(",", manager.ProductosPromocionOnlineList().Where(p => p.CodProducto.StartsWith("8091")).Select(p => p.Articulo + "|" + p.Cantidad + "|" + p.Activo))); // option 2 only updates
         }
         #endregion
+
+        #region Pedidos a proveedores
+        [Fact]
+        public void PedidosCentral_SugerenciaPorEventosTemporalesYCorreoDelProveedor()
+        {
+            string hoy = DateTime.Today.ToString("dd/MM/yyyy");
+            Sql(@"INSERT INTO SOLTENIX.Proveedores (CodProveedor, NombreProveedor, Observaciones, CodSap, Activo) VALUES ('8PR5', 'GRANJA 8', 'pedidos@granja8.local', 'P-8PR5', 1);
+                  INSERT INTO SOLTENIX.StockInsumo (CodInsumo, CodInsumoPadre, Articulo, Activo, Equivalencia, CodUnidad, CodUnidad2, CodSap, CodProveedor) VALUES ('8I8501', '102', 'HUEVO 8', 1, 30, '01', '02', 'IN-8I8501', '8PR5');
+                  INSERT INTO SOLTENIX.StockInsumoSaldoActual VALUES ('01', 40, '8I8501', 10, 100);
+                  INSERT INTO SOLTENIX.Eventos (CodEvento, FechaRegistro, Generado, NombreEvento, FechaEvento, FechaPedido, Enviado) VALUES (88501, GETDATE(), 0, 'FERIA 8', '" + hoy + @"', '" + hoy + @"', 0);
+                  INSERT INTO SOLTENIX.PedidoEventos VALUES (88501, '01', '8I8501', 12.5, 2, 0, '8PR5')");
+            var manager = new PedidosCentralManager();
+            Assert.Equal("8PR5|GRANJA 8|88501|FERIA 8", Filas(manager.ObtieneProveedoresEventos("8PR5"), "CodProveedor", "NombreProveedor", "CodEvento", "NombreEvento"));
+            var sugerido = manager.ObtieneDatosPedidosEventosPorProveedor("8PR5", "01").Single();
+            Assert.Equal((88501, "8I8501", "KILOGRAMO", "UNIDAD", 40m, 12.5m, 2m, "VERDURAS"), (sugerido.CodEvento, sugerido.CodInsumo, sugerido.Empaque, sugerido.Manipuleo, sugerido.Saldo, sugerido.CantidadEvento, sugerido.Adicional, sugerido.Familia));
+            Assert.Equal("pedidos@granja8.local", Columna(manager.ObtieneCorreoSiEsProveedorExterno("8PR5"), "correo"));
+
+            Assert.True(manager.InsertUpdatePedidosCentralTemp(new PedidosCentralTemp { CodSucursal = "01", Fecha = DateTime.Today, CodUsuario = "0001", CodProveedor = "8PR5", Referencia = "EVENTOS" },
+                new List<PedidosCentralDetalleTemp> { new PedidosCentralDetalleTemp { CodSucursal = "01", CodInsumo = "8I8501", Cantidad = 14.5m, SaldoActual = 40 } }, false));
+            Assert.Contains(manager.ObtienePedidosTempProveedorSinSap(), p => p.CodProveedor == "8PR5" && p.Referencia == "EVENTOS");
+            Assert.True(manager.ActualizaPeididosEventos(DateTime.Today));
+            Assert.True(Uno<bool>("SELECT Generado FROM SOLTENIX.Eventos WHERE CodEvento = 88501"));
+            Assert.True(manager.LimpiaTBLPedidoTMP());
+            Assert.Empty(manager.ObtienePedidosTempProveedorSinSap());
+        }
+        #endregion
     }
 }
