@@ -359,5 +359,27 @@ namespace Soltenix.Tests
             Assert.Empty(manager.ObtienePedidosTempProveedorSinSap());
         }
         #endregion
+
+        #region Zonas
+        [Fact]
+        public void ZonasYDirecciones_DeLaSucursalSeLeenYLaDireccionSeGraba()
+        {
+            Sql("INSERT INTO SOLTENIX.Zona VALUES (8801, 'ZONA SUR 8', '01', 0, '20340101', 1), (8802, 'ZONA ESTE 8', '01', 0, '20340101', 0)");
+            var manager = new ZonaCostoManager();
+            Assert.Contains("8801|ZONA SUR 8", Filas(manager.ObtenerZonas("01"), "CodZona", "Descripcion"));
+            Assert.DoesNotContain("8802|", Filas(manager.ObtenerZonas("01"), "CodZona", "Descripcion")); // inactive
+            Assert.Equal("8801", Columna(manager.ObtenerZonasPorNombre("01", "zona sur 8 "), "CodZona"));
+            Assert.Equal(("ZONA SUR 8", "01"), (manager.ObtenerZonaPorId(8801).Descripcion, manager.ObtenerZonaPorId(8801).CodSucursal));
+            using (var contexto = new EVNETECEntities(ConexionBDCOI.CadenaConexion()))
+                Assert.DoesNotContain(manager.ObtieneDatosSucursales(contexto), s => s.CodSucursal == "00");
+
+            int id = manager.InsertUpdateDirecciones("01", "CALLE 8 N 10", true, 8801, 0, "8D01", "PORTON VERDE");
+            Assert.Equal(1, id);
+            Assert.Equal(2, manager.InsertUpdateDirecciones("01", "AV 8 N 20", true, 8801, 0, "8D01", null));
+            Assert.Equal(id, manager.InsertUpdateDirecciones("01", "CALLE 8 N 12", true, 8801, id, "8D01", "PORTON ROJO"));
+            Assert.Equal("1|CALLE 8 N 12,2|AV 8 N 20", Filas(manager.ObtenerDirecciones("01", "8D01"), "DireccionDeliveryId", "Descripcion"));
+            Assert.Equal("PORTON ROJO", Uno<string>("SELECT Referencia FROM SOLTENIX.Direcciones WHERE CodDelivery = '8D01' AND DireccionDeliveryId = 1"));
+        }
+        #endregion
     }
 }
