@@ -30,10 +30,10 @@ namespace Soltenix.Tests
                 string.Concat(insumos.Select(i => $"INSERT INTO SOLTENIX.StockInsumo (CodInsumo, CodInsumoPadre, Articulo, Activo, CodUnidad, CodSap, CodProveedor) SELECT '{i.insumo}', '102', 'INSUMO {i.insumo}', 1, '02', 'IN-{i.insumo}', '8PR' WHERE NOT EXISTS (SELECT 1 FROM SOLTENIX.StockInsumo WHERE CodInsumo = '{i.insumo}');" +
                     $"INSERT INTO SOLTENIX.RecetasDetalle (CodProducto, CodInsumo, Cantidad, CodUsuario) VALUES ('{producto}', '{i.insumo}', {i.cantidad.ToString(System.Globalization.CultureInfo.InvariantCulture)}, '0001');")));
 
-        /// <summary>An invoice of a cashier session of that day (at the given time) whose sale used that much of a supply.</summary>
+        /// <summary>An invoice of a cashier session of that day (at the given time, its shift already closed) whose sale used that much of a supply.</summary>
         static void VentaConInsumo(int id, string fechaHora, string insumo, decimal cantidad) =>
             Sql($"INSERT INTO SOLTENIX.Cajeros (CodSucursal, NroHabilitacionCajero, CodUsuarioCajero, Activo, FechaHora, MontoInicio, Cerrado, DeclaradoBs, DeclaradoUs, Turno, CodPuntoDeVenta, CierreTurno, CotizCompra, Diferencia, Terminal) " +
-                $"VALUES ('01', {id}, '0002', 0, '{fechaHora}', 100, 1, 0, 0, 1, '01', 0, 6.86, 0, 'T1');" +
+                $"VALUES ('01', {id}, '0002', 0, '{fechaHora}', 100, 1, 0, 0, 1, '01', 1, 6.86, 0, 'T1');" +
                 "INSERT INTO SOLTENIX.Factur (CodSucursal, IdFactur, NumAutorizacion, Factura, Comanda, Fecha, Anotado, Descuento, Cobrado, Vale, FechaHoraRegistro, Estado, NroHabilitacionCajero, Moneda, CuentasXCobrar, Vales, Tarjeta, Cambio, Efectivo, CodUsuario) " +
                 $"VALUES ('01', {id}, '290401100063', {id}, 1, '{fechaHora.Substring(0, 8)}', 10, 0, 10, 0, '{fechaHora}', 'V', {id}, 0, 0, 0, 0, 0, 10, '0002');" +
                 $"INSERT INTO SOLTENIX.MaterialUsoProduccion VALUES (1, '01', {id}, '101001', '{insumo}', '01', '{fechaHora.Substring(0, 8)}', {cantidad.ToString(System.Globalization.CultureInfo.InvariantCulture)})");
