@@ -224,6 +224,52 @@ namespace Soltenix.Tests
         }
 
         [Fact]
+        public void LimpiarTodo_VaciaElPedidoTrasElSi()
+        {
+            var mensajes = EnPantalla(() =>
+            {
+                var venta = AbreVenta("0935");
+                Boton(venta, "01");
+                Boton(venta, "0101");
+                Boton(venta, "0102");
+                Click(venta, "BtnLimpiarTodo_Click");
+                Assert.False(venta.Enabled);
+                Abierta<SiNo>().btnsi.PerformClick();
+                Assert.True(venta.Enabled);
+                Assert.Equal(1, Campo<FlexCell.Grid>(venta, "gridProductosElegidos").Rows);
+                Assert.Equal("0.00", venta.LblMontoTotalBs.Text);
+            });
+            Assert.Empty(mensajes);
+        }
+
+        [Fact]
+        public void AnulacionDeUnaFacturaDelTurno_DesdeLaVenta()
+        {
+            var mensajes = EnPantalla(() =>
+            {
+                var cobro = AlCobro("0936", "0102");
+                cobro.txtCi.Text = "6677889";
+                cobro.txtNombre.Text = "MAMANI";
+                Click(cobro, "BtonEfectivo_Click");
+                Click(cobro, "btonAgregar_Click");
+                Click(cobro, "btonAceptar_Click");
+                Application.DoEvents();
+
+                var venta = Abierta<Facturacion>();
+                OtroModal = f => Click(f, "btnAnularFactura_Click");
+                Click(venta, "BtnAnularFactura_Click");
+                var anulacion = Abierta<AnulacionFactura>();
+                Campo<TextBox>(anulacion, "txtFactura").Text = Uno<int>("SELECT Factura FROM SOLTENIX.FacturTemp WHERE Nit = '6677889'").ToString();
+                Click(anulacion, "btnBuscar_Click");
+                Campo<TextBox>(anulacion, "txtMotivo").Text = "ERROR DEL CAJERO";
+                Click(anulacion, "btnAnular_Click");
+            }, DialogResult.OK, DialogResult.Yes);
+            Assert.Contains(mensajes, m => m.StartsWith("¿Está seguro de anular la factura"));
+            Assert.Contains(mensajes, m => m.Contains(" anulada."));
+            Assert.Equal("A", Uno<string>("SELECT Estado FROM SOLTENIX.FacturTemp WHERE Nit = '6677889'"));
+        }
+
+        [Fact]
         public void VentaEnEfectivo_GrabaLaFacturaConSuTotalYElCodigoDeControl()
         {
             var fecha = new DateTime(2031, 3, 3, 8, 0, 0);
