@@ -237,8 +237,8 @@ namespace Soltenix.App.Formularios
                 int fila = FilaDelProducto(facturacion.gridProductosElegidos, linea.CodProducto);
                 if (fila == 0)
                     continue;
-                AgregaTexto(facturacion.gridProductosElegidos, fila, 8, linea.Presa, ",");
-                AgregaTexto(facturacion.gridProductosElegidos, fila, 9, linea.Soda, ",");
+                AgregaTexto(facturacion.gridProductosElegidos, fila, 8, linea.Presa, " - ");
+                AgregaTexto(facturacion.gridProductosElegidos, fila, 9, linea.Soda, " - ");
                 AgregaTexto(facturacion.gridProductosElegidos, fila, 12, linea.Extras, " ");
                 facturacion.gridProductosElegidos.Row(fila).AutoFit();
             }

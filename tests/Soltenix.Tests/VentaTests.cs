@@ -270,6 +270,40 @@ namespace Soltenix.Tests
         }
 
         [Fact]
+        public void PedidoEnMesa_SeAsignaYSeCobraDesdeAtencionMesas()
+        {
+            var mensajes = EnPantalla(() =>
+            {
+                var venta = AbreVenta("0937");
+                Boton(venta, "01");
+                Boton(venta, "0102");
+                Click(venta, "BtnAtencionMesa_Click");
+                var mesas = Abierta<AtencionMesas>();
+                Campo<TextBox>(mesas, "txtMesa").Text = "7";
+                Campo<TextBox>(mesas, "txtCliente").Text = "MESA SIETE";
+                Click(mesas, "btnAsignar_Click");
+                Assert.Equal(1, Campo<FlexCell.Grid>(venta, "gridProductosElegidos").Rows);
+                Click(mesas, "botnClose_Click");
+
+                Click(venta, "BtnAtencionMesa_Click");
+                mesas = Abierta<AtencionMesas>();
+                Click(mesas, "btnCobrar_Click");
+                Assert.Equal("45.00", venta.LblMontoTotalBs.Text);
+                Click(venta, "BtnFacturacion_Click");
+                var cobro = Abierta<Facturar>();
+                cobro.txtCi.Text = "3322110";
+                cobro.txtNombre.Text = "MESA SIETE";
+                Click(cobro, "BtonEfectivo_Click");
+                Click(cobro, "btonAgregar_Click");
+                Click(cobro, "btonAceptar_Click");
+                Application.DoEvents();
+            });
+            Assert.Contains(mensajes, m => m.Contains("Pedido asignado a la mesa 7"));
+            Assert.Equal(45m, Uno<decimal>("SELECT Cobrado FROM SOLTENIX.FacturTemp WHERE Nit = '3322110'"));
+            Assert.Equal(0, Uno<int>("SELECT COUNT(*) FROM SOLTENIX.AsignacionAtencionMesa WHERE NroMesa = 7"));
+        }
+
+        [Fact]
         public void VentaEnEfectivo_GrabaLaFacturaConSuTotalYElCodigoDeControl()
         {
             var fecha = new DateTime(2031, 3, 3, 8, 0, 0);
