@@ -304,6 +304,37 @@ namespace Soltenix.Tests
         }
 
         [Fact]
+        public void PedidoDelivery_DesdeClientesDelivery()
+        {
+            var mensajes = EnPantalla(() =>
+            {
+                AbreVenta("0938").Close();
+                var clientes = new Soltenix.App.Formularios.ClientesDelivery();
+                Muestra(clientes);
+                Campo<TextBox>(clientes, "txtNombre").Text = "ROSA";
+                Campo<TextBox>(clientes, "txtPaterno").Text = "VARGAS";
+                Campo<TextBox>(clientes, "txtCi").Text = "8899001";
+                Campo<TextBox>(clientes, "txtTelefono").Text = "70711111";
+                Campo<TextBox>(clientes, "txtDireccion").Text = "CALLE 1 N 10";
+                Click(clientes, "btnGuardar_Click");
+                Click(clientes, "btnPedido_Click");
+                var venta = Abierta<Facturacion>();
+                Boton(venta, "01");
+                Boton(venta, "0102");
+                Click(venta, "BtnFacturacion_Click");
+                var cobro = Abierta<Facturar>();
+                Click(cobro, "BtonEfectivo_Click");
+                Click(cobro, "btonAgregar_Click");
+                Click(cobro, "btonRegistrar_Click");
+                Application.DoEvents();
+            });
+            Assert.Equal(new[] { "Aceptar Cliente 8899001 grabado. CORRECTO" }, mensajes);
+            Assert.Equal((10m, 55m), (Uno<decimal>("SELECT CostoDeEnvio FROM SOLTENIX.HistorialAtencionDelivery WHERE CodDelivery = '8899001'"), Uno<decimal>("SELECT Total FROM SOLTENIX.HistorialAtencionDelivery WHERE CodDelivery = '8899001'")));
+            Assert.Equal(1, Uno<int>("SELECT Cantidad FROM SOLTENIX.ProductosClientesDelivery WHERE CodDelivery = '8899001' AND CodProducto = '101002'"));
+            Assert.Equal(2, Uno<int>("SELECT COUNT(*) FROM SOLTENIX.ProductosClientesDelivery WHERE CodDelivery = '8899001'"));
+        }
+
+        [Fact]
         public void VentaEnEfectivo_GrabaLaFacturaConSuTotalYElCodigoDeControl()
         {
             var fecha = new DateTime(2031, 3, 3, 8, 0, 0);
