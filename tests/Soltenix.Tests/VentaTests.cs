@@ -24,12 +24,13 @@ namespace Soltenix.Tests
     public class VentaTests : IClassFixture<VentaTests.ServiciosVenta>
     {
         /// <summary>
-        /// The web-API stand-in (invoicing service, QR bridge) on the tests' UrlWebApi; the Config URLs that the seed
+        /// The web-API stand-in (invoicing service, QR bridge) on the tests' UrlWebApi, on the central catalog as the
+        /// README starts it; the Config URLs that the seed
         /// points at the start's port point at it while these tests run.
         /// </summary>
         public sealed class ServiciosVenta : IDisposable
         {
-            readonly ServidorWebApis _Api = new ServidorWebApis();
+            readonly ServidorWebApis _Api = new ServidorWebApis("--sql", $"Data Source={ConfigurationManager.AppSettings["ServerCentral"]};Initial Catalog=SOLTENIX_CENTRAL;User ID=soltenix;Password=Soltenix.2026;Encrypt=False");
             public ServiciosVenta() => Sql($"UPDATE SOLTENIX.Config SET Valor = REPLACE(Valor, 'http://127.0.0.1:5080', '{_Api.Url}')");
             public void Dispose()
             {
@@ -85,6 +86,17 @@ namespace Soltenix.Tests
                 Boton(venta, producto);
             Click(venta, "BtnFacturacion_Click");
             return Abierta<Facturar>();
+        }
+
+        /// <summary>The customer's NIT and name, then cash for the whole amount (Efectivo, Agregar) and Aceptar.</summary>
+        static void PagaEnEfectivo(Facturar pCobro, string pNit, string pNombre)
+        {
+            pCobro.txtCi.Text = pNit;
+            pCobro.txtNombre.Text = pNombre;
+            Click(pCobro, "BtonEfectivo_Click");
+            Click(pCobro, "btonAgregar_Click");
+            Click(pCobro, "btonAceptar_Click");
+            Application.DoEvents();
         }
 
         static IEnumerable<Control> Todos(Control pControl) => pControl.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Todos(c)));
@@ -248,12 +260,7 @@ namespace Soltenix.Tests
             var mensajes = EnPantalla(() =>
             {
                 var cobro = AlCobro("0936", "0102");
-                cobro.txtCi.Text = "6677889";
-                cobro.txtNombre.Text = "MAMANI";
-                Click(cobro, "BtonEfectivo_Click");
-                Click(cobro, "btonAgregar_Click");
-                Click(cobro, "btonAceptar_Click");
-                Application.DoEvents();
+                PagaEnEfectivo(cobro, "6677889", "MAMANI");
 
                 var venta = Abierta<Facturacion>();
                 OtroModal = f => Click(f, "btnAnularFactura_Click");
@@ -291,12 +298,7 @@ namespace Soltenix.Tests
                 Assert.Equal("45.00", venta.LblMontoTotalBs.Text);
                 Click(venta, "BtnFacturacion_Click");
                 var cobro = Abierta<Facturar>();
-                cobro.txtCi.Text = "3322110";
-                cobro.txtNombre.Text = "MESA SIETE";
-                Click(cobro, "BtonEfectivo_Click");
-                Click(cobro, "btonAgregar_Click");
-                Click(cobro, "btonAceptar_Click");
-                Application.DoEvents();
+                PagaEnEfectivo(cobro, "3322110", "MESA SIETE");
             });
             Assert.Contains(mensajes, m => m.Contains("Pedido asignado a la mesa 7"));
             Assert.Equal(45m, Uno<decimal>("SELECT Cobrado FROM SOLTENIX.FacturTemp WHERE Nit = '3322110'"));
@@ -332,6 +334,27 @@ namespace Soltenix.Tests
             Assert.Equal((10m, 55m), (Uno<decimal>("SELECT CostoDeEnvio FROM SOLTENIX.HistorialAtencionDelivery WHERE CodDelivery = '8899001'"), Uno<decimal>("SELECT Total FROM SOLTENIX.HistorialAtencionDelivery WHERE CodDelivery = '8899001'")));
             Assert.Equal(1, Uno<int>("SELECT Cantidad FROM SOLTENIX.ProductosClientesDelivery WHERE CodDelivery = '8899001' AND CodProducto = '101002'"));
             Assert.Equal(2, Uno<int>("SELECT COUNT(*) FROM SOLTENIX.ProductosClientesDelivery WHERE CodDelivery = '8899001'"));
+        }
+
+        [Fact]
+        public void VentaConFacturacionElectronica_SeEnviaAlServicioYSeGuardaSuRespuesta()
+        {
+            Sql("UPDATE SOLTENIX.Config SET Valor = 'True' WHERE Variable = 'ACTIVASFE'");
+            try
+            {
+                var mensajes = EnPantalla(() =>
+                {
+                    var cobro = AlCobro("0939", "0101");
+                    PagaEnEfectivo(cobro, "1122334", "FLORES");
+                });
+                Assert.Equal(new[] { "El cliente no esta registrado en la base de datos." }, mensajes);
+                string factura = Uno<string>("SELECT FacturaId FROM SOLTENIX.Sfe_ControlFacturasKraken WHERE ValidadoSin = 1 AND NroHabilitacionCajero = (SELECT NroHabilitacionCajero FROM SOLTENIX.FacturTemp WHERE Nit = '1122334')");
+                Assert.Contains("\"cuf\"", Uno<string>($"SELECT Response FROM SOLTENIX.Sfe_LogKraken WHERE FacturaId = '{factura}' AND Recepcionado = 1"));
+            }
+            finally
+            {
+                Sql("UPDATE SOLTENIX.Config SET Valor = 'False' WHERE Variable = 'ACTIVASFE'");
+            }
         }
 
         [Fact]
