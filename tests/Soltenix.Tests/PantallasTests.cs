@@ -19,21 +19,6 @@ namespace Soltenix.Tests
     public class PantallasSistemasTests
     {
         [Fact]
-        public void ModificacionCotizacion_GrabaLaCotizacionQueLeeLaVenta()
-        {
-            DateTime hoy = new ConfiguracionManager().FechaServidor();
-            try
-            {
-                Assert.True(ModificacionCotizacion.GrabaCotizacion(hoy, 7.05m, "0001"));
-                Assert.Equal(7.05m, new CotizacionManager().ObtieneUltimaCotizacionCompra());
-            }
-            finally
-            {
-                ModificacionCotizacion.GrabaCotizacion(hoy, 6.96m, "0001");
-            }
-        }
-
-        [Fact]
         public void CambiarPasswordIniciado_LaContrasenaAnteriorDejaDeServir()
         {
             Assert.NotNull(CambiarPasswordIniciado.CambiaPassword("0002", "Mala.2026", "Otra.2027", "Otra.2027"));

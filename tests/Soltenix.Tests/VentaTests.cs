@@ -45,17 +45,17 @@ namespace Soltenix.Tests
         static void Sql(string sql) { using (var c = new EVNETECEntities(ConexionBDCOI.CadenaConexion())) c.Database.ExecuteSqlCommand(sql); }
 
         /// <summary>
-        /// A cashier of their own (the accesses of 0002), enabled today at point of sale 01 and logged in; the sale
+        /// A cashier of their own (the accesses of 0002), enabled today at point of sale 01 (unless told not) and logged in; the sale
         /// screen opened from SubMenuVentas as the program opens it.
         /// </summary>
-        static Facturacion AbreVenta(string pCajero)
+        static Facturacion AbreVenta(string pCajero, bool pHabilitado = true)
         {
             Sql($@"INSERT INTO SOLTENIX.Personal (CodUsuario, Nombre, Paterno, Materno, FechaCrea, Activo, CodGrupoPersonal, Saldo, Credito)
                    VALUES ('{pCajero}', 'CAJERO', 'VENTA', '{pCajero}', GETDATE(), 1, '02', 0, 0);
                    INSERT INTO SOLTENIX.PersonalSucursal (CodUsuario, CodSucursal, Activo) VALUES ('{pCajero}', '01', 1);
                    INSERT INTO SOLTENIX.Accesos (CodUsuario, Proceso, Activo, Grabar, Modificar, Eliminar, Fecha, Sucursal, CodPerfil)
                    SELECT '{pCajero}', Proceso, Activo, Grabar, Modificar, Eliminar, Fecha, Sucursal, CodPerfil FROM SOLTENIX.Accesos WHERE CodUsuario = '0002'");
-            Assert.True(new HabilitacionCajeroManager().InsertUpdateCajeros(new Cajeros { CodSucursal = "01", CodUsuarioCajero = pCajero, Activo = true, FechaHora = DateTime.Now, MontoInicio = 100, CodUsuario = "0001", Turno = true, CodPuntoDeVenta = "01", CotizCompra = 6.96m, Terminal = "" }));
+            Assert.True(!pHabilitado || new HabilitacionCajeroManager().InsertUpdateCajeros(new Cajeros { CodSucursal = "01", CodUsuarioCajero = pCajero, Activo = true, FechaHora = DateTime.Now, MontoInicio = 100, CodUsuario = "0001", Turno = true, CodPuntoDeVenta = "01", CotizCompra = 6.96m, Terminal = "" }));
             // As the README starts the program: from its folder, with the digital-copy folder of WC_DIR_COPIA.
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             System.IO.Directory.CreateDirectory("/tmp/soltenix/copias");
@@ -354,6 +354,54 @@ namespace Soltenix.Tests
             finally
             {
                 Sql("UPDATE SOLTENIX.Config SET Valor = 'False' WHERE Variable = 'ACTIVASFE'");
+            }
+        }
+
+        [Fact]
+        public void ComandaDeCocina_SaleEnLaImpresoraQueTieneElProducto()
+        {
+            Func<int> trabajosCocina = () =>
+            {
+                using (var lpstat = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("lpstat", "-W all -o Cocina") { UseShellExecute = false, RedirectStandardOutput = true }))
+                    return lpstat.StandardOutput.ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Length;
+            };
+            int antes = trabajosCocina();
+            EnPantalla(() =>
+            {
+                var venta = AbreVenta("0940");
+                for (int i = 0; i < 2; i++)
+                {
+                    if (i == 1) // the soda goes to the kitchen printer too
+                        Assert.Equal("OK", ConfigurarProductosParaImpresora.GrabaProductos(3, new[] { new Soltenix.Poco.Modelos.Configuracion.ProductosImpresoraDto { CodTexto = "102001", NombreTexto = "GASEOSA 500ML", Grupo = 1 } }));
+                    Boton(venta, "03");
+                    Boton(venta, "0301");
+                    Click(venta, "BtnFacturacion_Click");
+                    PagaEnEfectivo(Abierta<Facturar>(), "4433221", "SODA " + i);
+                    Assert.Equal(antes + i, trabajosCocina());
+                }
+            });
+            Assert.Equal(2, Uno<int>("SELECT COUNT(*) FROM SOLTENIX.FacturTemp WHERE Nit = '4433221'"));
+        }
+
+        [Fact]
+        public void ModificacionCotizacion_GrabaLaCotizacionQueLeeLaVenta()
+        {
+            DateTime hoy = new ConfiguracionManager().FechaServidor();
+            try
+            {
+                Assert.True(ModificacionCotizacion.GrabaCotizacion(hoy, 7.05m, "0001"));
+                EnPantalla(() =>
+                {
+                    var venta = AbreVenta("0941", false); // no cashier row: Facturar takes the latest buy rate
+                    Boton(venta, "01");
+                    Boton(venta, "0101");
+                    Click(venta, "BtnFacturacion_Click");
+                    Assert.Equal("7.05", Campo<Label>(Abierta<Facturar>(), "label15").Text);
+                });
+            }
+            finally
+            {
+                ModificacionCotizacion.GrabaCotizacion(hoy, 6.96m, "0001");
             }
         }
 
