@@ -463,8 +463,11 @@ namespace Soltenix.App.Formularios
                 return;
             }
 
-            MenuBarras = true;
-            Form forma = (Form)Activator.CreateInstance(tipoForma);
+            // La venta se abre desde su sub-menu, que la prepara, vuelve a mostrarse al cerrarla y
+            // al cerrarse vuelve al menu principal.
+            bool subMenu = tipoForma == typeof(Facturacion);
+            MenuBarras = !subMenu;
+            Form forma = (Form)Activator.CreateInstance(subMenu ? typeof(SubMenuVentas) : tipoForma);
             if (MenuPrincipal.MPrincipal != null)
                 MenuPrincipal.MPrincipal.Visible = false;
             UtilFunciones.EjecutarForm(this, forma);

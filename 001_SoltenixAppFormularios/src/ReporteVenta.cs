@@ -75,6 +75,17 @@ namespace Soltenix.App.Formularios
             Close();
         }
 
+        /// <summary>
+        /// Cerrado el resumen termina la venta: Facturacion, deshabilitada mientras se finaliza,
+        /// vuelve a habilitarse para la siguiente.
+        /// </summary>
+        private void ReporteVenta_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            Facturacion.FinalizandoVenta = false;
+            if (Facturacion.frmFacturacion != null && !Facturacion.frmFacturacion.IsDisposed)
+                Facturacion.frmFacturacion.Enabled = true;
+        }
+
         #endregion
 
         protected override void Dispose(bool disposing)
@@ -233,6 +244,7 @@ namespace Soltenix.App.Formularios
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Load += new EventHandler(this.ReporteVenta_Load);
             this.Shown += new EventHandler(this.ReporteVenta_Shown);
+            this.FormClosed += new FormClosedEventHandler(this.ReporteVenta_FormClosed);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -95,7 +95,7 @@ namespace Soltenix.Tests
             pCobro.txtNombre.Text = pNombre;
             Click(pCobro, "BtonEfectivo_Click");
             Click(pCobro, "btonAgregar_Click");
-            Click(pCobro, "btonAceptar_Click");
+            pCobro.btonAceptar.PerformClick();
             Application.DoEvents();
         }
 
@@ -140,10 +140,13 @@ namespace Soltenix.Tests
                 Click(cobro, "BtonEfectivo_Click");
                 cobro.txtMontoBs.Text = "100";
                 Click(cobro, "btonAgregar_Click");
-                Click(cobro, "btonAceptar_Click");
+                cobro.btonAceptar.PerformClick();
                 Application.DoEvents();
                 var reporte = Abierta<ReporteVenta>();
                 Assert.Equal("5.00", reporte.txtCambio.Text);
+                Click(reporte, "btnAceptar_Click"); // the sale screen is ready for the next one
+                Assert.True(venta.Enabled);
+                Assert.Equal(1, grilla.Rows);
             });
             Assert.Equal(new[] { "El cliente no esta registrado en la base de datos." }, mensajes);
             int id = Uno<int>("SELECT IdFactur FROM SOLTENIX.FacturTemp WHERE Nit = '7654321'");
@@ -168,7 +171,7 @@ namespace Soltenix.Tests
                 Click(cobro, "btonDescontar_Click");
                 Abierta<Soltenix.App.Formularios.Descuentos>().Aceptar.PerformClick();
                 Assert.Equal("81.00", cobro.txtTotal_Neto.Text);
-                Click(cobro, "btonAceptar_Click");
+                cobro.btonAceptar.PerformClick();
                 Application.DoEvents();
                 Assert.Equal("19.00", Abierta<ReporteVenta>().txtCambio.Text);
             });
@@ -193,7 +196,7 @@ namespace Soltenix.Tests
                 cuentas.btnAceptarCxC.PerformClick();
                 Application.DoEvents();
                 Assert.Equal("1029384756", cobro.txtCi.Text);
-                Click(cobro, "btonAceptar_Click");
+                cobro.btonAceptar.PerformClick();
                 Application.DoEvents();
             });
             Assert.Empty(mensajes);
@@ -226,7 +229,7 @@ namespace Soltenix.Tests
                         web.UploadString($"{ConfigurationManager.AppSettings["UrlWebApi"]}stand-in/qr/{qr.ResponseWebApiBcpDto.Data.Id}/pagar", "{}");
                     qr.btonConfirmarPago.PerformClick(); // paid: the dialog's own loop saves the sale and closes it
                 };
-                Click(cobro, "btonAceptar_Click");
+                cobro.btonAceptar.PerformClick();
                 Espera(() => Abierta<ReporteVenta>() != null);
             });
             Assert.Equal(new[] { "QR Pendiente de pago, vuelva a intentar." }, mensajes);
@@ -378,6 +381,7 @@ namespace Soltenix.Tests
                     Click(venta, "BtnFacturacion_Click");
                     PagaEnEfectivo(Abierta<Facturar>(), "4433221", "SODA " + i);
                     Assert.Equal(antes + i, trabajosCocina());
+                    Click(Abierta<ReporteVenta>(), "btnAceptar_Click");
                 }
             });
             Assert.Equal(2, Uno<int>("SELECT COUNT(*) FROM SOLTENIX.FacturTemp WHERE Nit = '4433221'"));
