@@ -363,12 +363,14 @@ namespace Soltenix.Tests
         [Fact]
         public void ComandaDeCocina_SaleEnLaImpresoraQueTieneElProducto()
         {
-            Func<int> trabajosCocina = () =>
+            // The last job of the Cocina queue (CUPS numbers jobs upwards and may drop the oldest ones).
+            Func<int> ultimoCocina = () =>
             {
                 using (var lpstat = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("lpstat", "-W all -o Cocina") { UseShellExecute = false, RedirectStandardOutput = true }))
-                    return lpstat.StandardOutput.ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Length;
+                    return lpstat.StandardOutput.ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries)
+                        .Select(l => int.Parse(l.Split(' ')[0].Substring("Cocina-".Length))).DefaultIfEmpty(0).Max();
             };
-            int antes = trabajosCocina();
+            int antes = ultimoCocina();
             EnPantalla(() =>
             {
                 var venta = AbreVenta("0940");
@@ -380,7 +382,7 @@ namespace Soltenix.Tests
                     Boton(venta, "0301");
                     Click(venta, "BtnFacturacion_Click");
                     PagaEnEfectivo(Abierta<Facturar>(), "4433221", "SODA " + i);
-                    Assert.Equal(antes + i, trabajosCocina());
+                    Assert.Equal(i == 1, ultimoCocina() > antes);
                     Click(Abierta<ReporteVenta>(), "btnAceptar_Click");
                 }
             });
