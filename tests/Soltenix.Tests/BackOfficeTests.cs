@@ -19,6 +19,7 @@ using Soltenix.Poco.Modelos;
 using Soltenix.Reportes;
 using Xunit;
 
+using static Soltenix.Tests.Consultas;
 using static Soltenix.Tests.Pantalla;
 
 namespace Soltenix.Tests
@@ -32,10 +33,6 @@ namespace Soltenix.Tests
     public class BackOfficeTests
     {
         #region Ayudas
-        static void Sql(string sql) { using (var c = new EVNETECEntities(ConexionBDCOI.CadenaConexion())) c.Database.ExecuteSqlCommand(sql); }
-        static T Uno<T>(string sql) { using (var c = new EVNETECEntities(ConexionBDCOI.CadenaConexion())) return c.Database.SqlQuery<T>(sql).First(); }
-
-
         /// <summary>The table that the report shown in the last ReporteViwer opened was given (the Crystal stand-in keeps it).</summary>
         static DataTable ReporteAbierto<TReporte>() where TReporte : ReportDocument
         {

@@ -8,6 +8,8 @@ using Soltenix.Poco.Entity_Manager;
 using Soltenix.Poco.Modelos;
 using Xunit;
 
+using static Soltenix.Tests.Consultas;
+
 namespace Soltenix.Tests
 {
     /// <summary>
@@ -19,11 +21,8 @@ namespace Soltenix.Tests
     public class LibreriaInventarioTests
     {
         #region Ayudas
-        static void Sql(string sql) { using (var c = new EVNETECEntities(ConexionBDCOI.CadenaConexion())) c.Database.ExecuteSqlCommand(sql); }
-        static T Uno<T>(string sql) { using (var c = new EVNETECEntities(ConexionBDCOI.CadenaConexion())) return c.Database.SqlQuery<T>(sql).First(); }
         static string Campos(DataRow r, params string[] cols) => string.Join("|", cols.Select(c => r[c] is decimal d ? d.ToString("0.####", System.Globalization.CultureInfo.InvariantCulture) : Convert.ToString(r[c])));
         static string Filas(DataTable t, params string[] cols) => string.Join(",", t.Rows.Cast<DataRow>().Select(r => Campos(r, cols)));
-        static string Columna(DataTable t, string col) => t == null ? null : string.Join(",", t.Rows.Cast<DataRow>().Select(r => r[col]));
         /// <summary>A product (unit, reference quantity given) made of supplies (unit KILOGRAMO, supplier 8PR) by its recipe.</summary>
         static void Receta(string producto, int referencia, params (string insumo, decimal cantidad)[] insumos) =>
             Sql($"INSERT INTO SOLTENIX.StockProducto (CodProducto, CodProductoPadre, Activo, Articulo, Precio, CodUnidad, CodSap, CantidadReferencia, Extra, Refrigerio) VALUES ('{producto}', '101', 1, 'PRODUCTO {producto}', 30, '01', 'PT{producto}', {referencia}, 0, 0);" +

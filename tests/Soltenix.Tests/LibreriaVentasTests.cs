@@ -9,6 +9,8 @@ using Soltenix.Poco.Entity_Manager;
 using Soltenix.Poco.Modelos;
 using Xunit;
 
+using static Soltenix.Tests.Consultas;
+
 namespace Soltenix.Tests
 {
     /// <summary>
@@ -22,11 +24,6 @@ namespace Soltenix.Tests
     public class LibreriaVentasTests
     {
         #region Ayudas
-        static void Sql(string sql) { using (var c = new EVNETECEntities(ConexionBDCOI.CadenaConexion())) c.Database.ExecuteSqlCommand(sql); }
-        static T Uno<T>(string sql) { using (var c = new EVNETECEntities(ConexionBDCOI.CadenaConexion())) return c.Database.SqlQuery<T>(sql).First(); }
-        static List<T> L<T>(params T[] x) => x.ToList();
-        static string Columna(DataTable t, string col) => t == null ? null : string.Join(",", t.Rows.Cast<DataRow>().Select(r => r[col]));
-
         /// <summary>A cash invoice of one line (Efectivo = Cobrado = Anotado = monto) at 10:00, in Factur or FacturTemp.</summary>
         static void Factura(string tabla, int id, int factura, string autorizacion, string fecha, int nro, decimal monto, string suc = "01", string producto = "101001", int cantidad = 1)
         {

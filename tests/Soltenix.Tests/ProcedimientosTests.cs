@@ -10,6 +10,8 @@ using Soltenix.Poco.Entity_Manager;
 using Soltenix.Poco.Modelos;
 using Xunit;
 
+using static Soltenix.Tests.Consultas;
+
 namespace Soltenix.Tests
 {
     /// <summary>
@@ -20,10 +22,6 @@ namespace Soltenix.Tests
     public class ProcedimientosTests
     {
         #region Ayudas
-        static void Sql(string sql) { using (var c = new EVNETECEntities(ConexionBDCOI.CadenaConexion())) c.Database.ExecuteSqlCommand(sql); }
-        static T Uno<T>(string sql) { using (var c = new EVNETECEntities(ConexionBDCOI.CadenaConexion())) return c.Database.SqlQuery<T>(sql).First(); }
-        static string Columna(DataTable t, string col) => t == null ? null : string.Join(",", t.Rows.Cast<DataRow>().Select(r => r[col]));
-
         /// <summary>A sale of two 1/4 pollos (50 Bs) on the seeded dosage, through spInsertFactur.</summary>
         static DataTable Vende(int pNroHabilitacion, bool pSfe)
         {

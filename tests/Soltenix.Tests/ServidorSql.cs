@@ -1,4 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
+using Soltenix.Comun.Utils;
+using Soltenix.Poco.Entity_Manager;
 using System.Configuration;
 using System.Diagnostics;
 using System.IO;
@@ -57,6 +61,15 @@ namespace Soltenix.Tests
             _proceso.WaitForExit();
             Directory.Delete(_carpeta, true);
         }
+    }
+
+    /// <summary>The tests' own SQL on the branch catalog, through ConexionBDCOI's settings.</summary>
+    static class Consultas
+    {
+        internal static void Sql(string sql) { using (var c = new EVNETECEntities(ConexionBDCOI.CadenaConexion())) c.Database.ExecuteSqlCommand(sql); }
+        internal static T Uno<T>(string sql) { using (var c = new EVNETECEntities(ConexionBDCOI.CadenaConexion())) return c.Database.SqlQuery<T>(sql).First(); }
+        internal static List<T> L<T>(params T[] x) => x.ToList();
+        internal static string Columna(DataTable t, string col) => t == null ? null : string.Join(",", t.Rows.Cast<DataRow>().Select(r => r[col]));
     }
 
     [CollectionDefinition("Sql")]

@@ -11,6 +11,7 @@ using Xunit;
 using System.Windows.Forms;
 using Soltenix.App.Formularios;
 
+using static Soltenix.Tests.Consultas;
 using static Soltenix.Tests.Pantalla;
 
 namespace Soltenix.Tests
@@ -39,11 +40,8 @@ namespace Soltenix.Tests
             }
         }
 
-        static T Uno<T>(string sql) { using (var c = new EVNETECEntities(ConexionBDCOI.CadenaConexion())) return c.Database.SqlQuery<T>(sql).First(); }
 
         #region Ayudas
-        static void Sql(string sql) { using (var c = new EVNETECEntities(ConexionBDCOI.CadenaConexion())) c.Database.ExecuteSqlCommand(sql); }
-
         /// <summary>
         /// A cashier of their own (the accesses of 0002), enabled today at point of sale 01 (unless told not) and logged in; the sale
         /// screen opened from SubMenuVentas as the program opens it.
