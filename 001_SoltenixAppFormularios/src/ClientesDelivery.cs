@@ -393,7 +393,13 @@ namespace Soltenix.App.Formularios
             if (!_Continua)
             {
                 Facturacion.DesdeFormularioDelivery = false;
-                if (SubMenuVentas.SMVentas != null && !SubMenuVentas.SMVentas.IsDisposed)
+                if (Principal.MenuBarras)
+                {
+                    Principal.menuPrin.Enabled = true;
+                    MenuPrincipal.MPrincipal.Visible = true;
+                    Principal.MenuBarras = false;
+                }
+                else if (SubMenuVentas.SMVentas != null && !SubMenuVentas.SMVentas.IsDisposed)
                     SubMenuVentas.SMVentas.Visible = true;
             }
         }
