@@ -21,8 +21,8 @@ namespace Soltenix.App.Formularios
     /// Formatos que leen Facturacion y Facturar (FuncionClave): presas y sodas "2 PIERNA - 1 ALA"
     /// (txt1/txt2; txt1global y txt2global con "_" en lugar de los espacios de cada nombre, que
     /// ConvierteBarraBaja devuelve); extras "1 PAPAS FRITAS - 2 ENSALADA" (txtExtras;
-    /// txtExtrasGlobal con "_"), cuyo nombre debe ser el Articulo del producto extra. n2 y nExtra muestran el cupo que queda de
-    /// sodas y de extras. Aceptar lo atiende Facturacion.
+    /// txtExtrasGlobal con "_"), cuyo nombre debe ser el Articulo del producto extra. n2 y nExtra
+    /// muestran el cupo que queda de sodas y de extras. Aceptar lo atiende Facturacion.
     /// </summary>
     public class Agregados : Form
     {
