@@ -139,13 +139,18 @@ namespace Soltenix.Tests
         }
 
         [Fact]
-        public void SalidaAlmacenes_RegistraDosInsumosYElReporteDeEgresosLosMuestra()
+        public void SalidaAlmacenes_DosSalidasSeguidasYSusReportesSinLasLineasDelIngresoDeIgualNumero()
         {
             Personal("0913", "JUAN");
             Assert.True(new HabilitacionCajeroManager().InsertUpdateCajeros(new Cajeros { CodSucursal = "01", CodUsuarioCajero = "0913", Activo = true, FechaHora = DateTime.Now, MontoInicio = 100, CodUsuario = "0001", Turno = true, CodPuntoDeVenta = "01", CotizCompra = 6.96m, Terminal = "" }));
             // Today's count of template 01, confirmed (the form asks for it, with the enabled cashier).
             Assert.True(new ExistenciaDiariaManager().InsertUpdateConteoPlantilla(new List<ConteoPlantilla> { new ConteoPlantilla { CodSucursal = "01", Fecha = DateTime.Today, CodPlantilla = "01", Confirmado = true, FechaHoraConfirmacion = DateTime.Now, CodUsuario = "0001", FechaHoraRegistro = DateTime.Now } }));
             decimal pollo = Uno<decimal>("SELECT Cantidad FROM SOLTENIX.StockInsumoSaldoActual WHERE CodSucursal = '01' AND CodInsumo = '101001'");
+            // A receipt today with the number the first exit takes (receipts and exits number apart).
+            int salida = Uno<int>("SELECT MAX(Actual) + 1 FROM SOLTENIX.NumeroDocumento WHERE Variable IN ('SALIDA ALMACEN', 'INGRESO MERCADERIA')");
+            Sql($@"UPDATE SOLTENIX.NumeroDocumento SET Actual = CASE Variable WHEN 'SALIDA ALMACEN' THEN {salida} - 1 ELSE {salida} END WHERE Variable IN ('SALIDA ALMACEN', 'INGRESO MERCADERIA');
+                   INSERT INTO SOLTENIX.IngresoSalidasAlmacen (CodSucursal, NroIngresoSalida, Ingreso, Fecha, NumFactura, CodUsuario, CodMotivo, Referencia) VALUES ('01', {salida}, 1, GETDATE(), 0, '0001', '01', 'COMPRA');
+                   INSERT INTO SOLTENIX.IngresoSalidasAlmacenDetalle VALUES ('01', {salida}, 1, '104001', GETDATE(), 7, 7)");
 
             var mensajes = EnPantalla(() =>
             {
@@ -154,18 +159,32 @@ namespace Soltenix.Tests
                 Muestra(forma);
                 var buscador = Campo<TextBox>(forma, "txtBuscaInsumos");
                 var lista = Campo<ListView>(forma, "lstBuscaInsumos");
-                foreach (string insumo in new[] { "POLLO ENTERO", "PAPA" })
+                var grilla = Campo<FlexCell.Grid>(forma, "grdNuevos");
+                void Elige(string pInsumo)
                 {
-                    buscador.Text = insumo;
-                    lista.Items.Cast<ListViewItem>().First(i => i.SubItems[2].Text == insumo).Selected = true;
+                    buscador.Text = pInsumo;
+                    lista.Items.Cast<ListViewItem>().First(i => i.SubItems[2].Text == pInsumo).Selected = true;
                     Click(forma, "lstBuscaInsumos_DoubleClick");
                 }
-                var grilla = Campo<FlexCell.Grid>(forma, "grdNuevos");
+                Elige("POLLO ENTERO");
+                Elige("PAPA");
                 Assert.Equal(3, grilla.Rows);
+                // The user types the quantities, the last one in row 2, column 5.
                 grilla.Cell(1, 5).Text = "4";
+                grilla.Range(2, 5, 2, 5).SelectCells();
                 grilla.Cell(2, 5).Text = "1.5";
                 Campo<TextBox>(forma, "txtreferencia").Text = "MERMA DE PRUEBA";
                 Click(forma, "btnAceptar_Click");
+
+                // A second exit on the same form.
+                Elige("PAPA");
+                grilla.Cell(1, 5).Text = "1";
+                Campo<TextBox>(forma, "txtreferencia").Text = "MERMA DE PRUEBA 2";
+                Click(forma, "btnAceptar_Click");
+
+                // The Reportes tab: the first exit lists its own two lines.
+                Campo<ComboBox>(forma, "cmbregistro2").SelectedValue = salida;
+                Assert.Equal("101001,102001", string.Join(",", Enumerable.Range(1, Campo<FlexCell.Grid>(forma, "grdReportes").Rows - 1).Select(f => Campo<FlexCell.Grid>(forma, "grdReportes").Cell(f, 1).Text).OrderBy(c => c)));
 
                 // The central exit report of the branch, for today and every reason, opens the rows in ReporteViwer.
                 var reporte = new ReporteEgresoCentral();
@@ -173,16 +192,48 @@ namespace Soltenix.Tests
                 Campo<ComboBox>(reporte, "cmbSucursal").SelectedValue = "01";
                 Campo<RadioButton>(reporte, "rbtnTodosMotivos").Checked = true;
                 Click(reporte, "btnProcesar_Click");
-                var filas = ReporteAbierto<crtSalidaAlmacenCentral>();
-                Assert.Contains(filas.Rows.Cast<DataRow>(), r => r.ItemArray.Any(v => Convert.ToString(v) == "POLLO ENTERO"));
-                Assert.Contains(filas.Rows.Cast<DataRow>(), r => r.ItemArray.Any(v => Convert.ToString(v) == "PAPA"));
-            }, DialogResult.Yes, DialogResult.No);
+                var articulos = ReporteAbierto<crtSalidaAlmacenCentral>().Rows.Cast<DataRow>().SelectMany(r => r.ItemArray.Select(Convert.ToString)).ToList();
+                Assert.Contains("POLLO ENTERO", articulos);
+                Assert.Contains("PAPA", articulos);
+                Assert.DoesNotContain("SERVICIO DE ENVIO", articulos);
+            }, DialogResult.Yes, DialogResult.No, DialogResult.Yes, DialogResult.No);
 
-            Assert.Contains(mensajes, m => m.Contains("Proceso realizado correctamente."));
-            int salida = Uno<int>("SELECT MAX(NroIngresoSalida) FROM SOLTENIX.IngresoSalidasAlmacen WHERE CodSucursal = '01' AND Referencia = 'MERMA DE PRUEBA'");
-            Assert.Equal(2, Uno<int>($"SELECT COUNT(*) FROM SOLTENIX.IngresoSalidasAlmacenDetalle WHERE CodSucursal = '01' AND NroIngresoSalida = {salida}"));
+            Assert.Equal(2, mensajes.Count(m => m.Contains("Proceso realizado correctamente.")));
+            Assert.Equal(2, Uno<int>($"SELECT COUNT(*) FROM SOLTENIX.IngresoSalidasAlmacenDetalle WHERE CodSucursal = '01' AND NroIngresoSalida = {salida} AND Ingreso = 0"));
             Assert.Equal(pollo - 4, Uno<decimal>("SELECT Cantidad FROM SOLTENIX.StockInsumoSaldoActual WHERE CodSucursal = '01' AND CodInsumo = '101001'"));
             Sql("DELETE FROM SOLTENIX.ConteoPlantilla WHERE CodSucursal = '01' AND CodPlantilla = '01' AND Fecha = CAST(CAST(GETDATE() AS date) AS datetime)");
+        }
+
+        [Fact]
+        public void Inventarios_LaPlantillaDeUnInsumoSeLeeYSeGrabaPorSuCodigo()
+        {
+            var marcadas = new List<bool>();
+            EnPantalla(() =>
+            {
+                Ingreso();
+                var forma = new Inventarios();
+                Muestra(forma);
+                var grilla = Campo<DataGridView>(forma, "dgvInventario");
+                // Ver Plantilla: the dialog shows template 01 (PLANTILLA DIARIA) of the supply; the user ticks it and accepts.
+                OtroModal = dialogo =>
+                {
+                    var plantilla = (PlantillaInventario)dialogo;
+                    DataGridViewRow diaria = plantilla.dgvPlantilla.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells[0].Value) == "01");
+                    marcadas.Add(Convert.ToBoolean(diaria.Cells[2].Value));
+                    diaria.Cells[2].Value = true;
+                    plantilla.btnAceptar.PerformClick();
+                };
+                foreach (string insumo in new[] { "PAPA", "SERVICIO DE ENVIO" })
+                {
+                    DataGridViewRow fila = grilla.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells[1].Value) == insumo);
+                    grilla.CurrentCell = fila.Cells[3];
+                    Llama(forma, "dgvInventario_CellClick", grilla, new DataGridViewCellEventArgs(3, fila.Index));
+                }
+            });
+
+            Assert.Equal(new[] { true, false }, marcadas);
+            Assert.True(Uno<bool>("SELECT Activo FROM SOLTENIX.PlantillaStock WHERE CodPlantilla = '01' AND CodInsumo = '104001'"));
+            Sql("DELETE FROM SOLTENIX.PlantillaStock WHERE CodInsumo = '104001'");
         }
 
         [Fact]

@@ -186,7 +186,7 @@ namespace Soltenix.App.Formularios.Configuracion
                 int rowIndex = e.RowIndex;
                 // CodigoInsumo must be set before ShowDialog, because the dialog's Load reads it
                 // to fill its grid.
-                this.frmPlantilla.CodigoInsumo = this.dgvInventario.Rows[rowIndex].Cells[1].Value.ToString();
+                this.frmPlantilla.CodigoInsumo = this.dgvInventario.Rows[rowIndex].Cells[0].Value.ToString();
                 this.frmPlantilla.ShowDialog();
             }
         }

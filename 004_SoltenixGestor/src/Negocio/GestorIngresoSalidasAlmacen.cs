@@ -256,11 +256,11 @@ namespace Soltenix.Gestor.Negocio
 	                                        ltrim(rtrim(cast(I.SaldoActual as varchar(12)))) as 'SaldoActual',
 	                                        ltrim(rtrim(cast(I.Cantidad as varchar(12)))) as 'CantidadBaja'
                                         FROM SOLTENIX.IngresoSalidasAlmacen A 
-                                        INNER JOIN SOLTENIX.IngresoSalidasAlmacenDetalle I ON A.CodSucursal = I.CodSucursal AND A.NroIngresoSalida = I.NroIngresoSalida
+                                        INNER JOIN SOLTENIX.IngresoSalidasAlmacenDetalle I ON A.CodSucursal = I.CodSucursal AND A.NroIngresoSalida = I.NroIngresoSalida AND A.Ingreso = I.Ingreso
                                         LEFT JOIN SOLTENIX.StockInsumo B ON i.CodInsumo = B.CodInsumo 
                                         LEFT JOIN SOLTENIX.StockInsumoSaldoActual D ON I.CodInsumo = D.CodInsumo AND A.CodSucursal = D.CodSucursal 
                                         LEFT JOIN SOLTENIX.Unidades E ON B.CodUnidad = E.CodUnidad
-                                        WHERE A.NroIngresoSalida = @NUM_SALIDA AND A.CodSucursal = @CHRSUCURSAL" );
+                                        WHERE A.NroIngresoSalida = @NUM_SALIDA AND A.CodSucursal = @CHRSUCURSAL AND A.Ingreso = 0" );
 
             SqlParameter nSal = new SqlParameter( "NUM_SALIDA", pNroIngresoSalida );
             SqlParameter cSuc = new SqlParameter( "CHRSUCURSAL", pCodSucursal );
@@ -360,14 +360,14 @@ namespace Soltenix.Gestor.Negocio
 	                                        ltrim(rtrim(M.DESCRIPCION)) as 'Usuario',
 	                                        ltrim(rtrim(S.NombreSucursal)) as 'MOTIVO'
                                         FROM SOLTENIX.IngresoSalidasAlmacenDetalle A 
-                                        INNER JOIN SOLTENIX.IngresoSalidasAlmacen SA ON A.CodSucursal = SA.CodSucursal AND A.NroIngresoSalida = SA.NroIngresoSalida
+                                        INNER JOIN SOLTENIX.IngresoSalidasAlmacen SA ON A.CodSucursal = SA.CodSucursal AND A.NroIngresoSalida = SA.NroIngresoSalida AND A.Ingreso = SA.Ingreso
                                         LEFT JOIN SOLTENIX.StockInsumo B ON A.CodInsumo = B.CodInsumo 
                                         LEFT JOIN SOLTENIX.StockInsumoSaldoActual D ON A.CodInsumo = D.CodInsumo AND A.CodSucursal = D.CodSucursal 
                                         LEFT JOIN SOLTENIX.Unidades E ON B.CodUnidad = E.CodUnidad
                                         LEFT JOIN SOLTENIX.Sucursales S ON S.CodSucursal=A.CodSucursal
                                         LEFT JOIN SOLTENIX.Personal L ON SA.CodUsuario = L.CodUsuario
                                         LEFT JOIN SOLTENIX.MotivoSalidaIngreso M ON SA.CodMotivo = M.CodMotivo
-                                        WHERE  convert( varchar(8),SA.Fecha ,112) between convert( varchar(8),@FECHA1,112) AND convert( varchar(8),@FECHA2,112)
+                                        WHERE  SA.Ingreso = 0 AND convert( varchar(8),SA.Fecha ,112) between convert( varchar(8),@FECHA1,112) AND convert( varchar(8),@FECHA2,112)
                                         AND (SA.CodMotivo = @COD_MOTIVO or @COD_MOTIVO='')
                                         AND (@chrSUCURSAL=A.CodSucursal or @chrSUCURSAL='')
                                         ORDER BY 10,7,9,1" );
