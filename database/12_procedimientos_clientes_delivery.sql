@@ -354,6 +354,8 @@ BEGIN
            C.Paterno,
            C.Materno,
            ISNULL(C.Ci, H.Ci) AS Ci,
+           H.Nit,
+           H.RazonSocial,
            H.FechaRegistro,
            H.Delivery,
            H.Direccion,

@@ -157,7 +157,9 @@ INSERT INTO SOLTENIX.TipoCliente ([CodTipoCliente], [Descripcion], [Activo]) VAL
 GO
 
 -- Factur.CodCliente '0001' eventual/credit customer, '0002' staff; '0003' franchise vouchers
--- (Config WCCLI_FRQ_VALE).
+-- (Config WCCLI_FRQ_VALE); '0004' a delivery company (FACTURA DELIVERY, the payment screen's Cliente
+-- Empresa Delivery) with one online payment method; '0005' an agreement customer of the central
+-- office (VALES EXTERNOS).
 INSERT INTO SOLTENIX.ClientesCuentasPorCobrar ([CodCliente], [Nombres], [Paterno], [Materno], [Ci],
     [Credito], [Saldo], [Direccion], [Email], [Telefono], [Celular], [CodTipoCliente], [RazonSocial],
     [Nit], [Estado], [FechaCreacion], [Tarjeta], [FechaInicio], [CodSap], [ClienteCorporativo]) VALUES
@@ -166,7 +168,23 @@ INSERT INTO SOLTENIX.ClientesCuentasPorCobrar ([CodCliente], [Nombres], [Paterno
     (N'0002', N'PERSONAL', N'SOLTENIX', N'', N'0', 0, 0, NULL, NULL, NULL, NULL, N'02', N'PERSONAL',
      N'0', 1, '20260101', NULL, '20260101', NULL, 0),
     (N'0003', N'FRANQUICIA', N'VALES', N'', N'0', 0, 0, NULL, NULL, NULL, NULL, N'01', N'FRANQUICIA VALES',
-     N'1020304050', 1, '20260101', NULL, '20260101', NULL, 1);
+     N'1020304050', 1, '20260101', NULL, '20260101', NULL, 1),
+    (N'0004', N'', N'', N'', N'0', 5000, 5000, NULL, NULL, NULL, NULL, N'01', N'PEDIDOS EN LINEA S.R.L.',
+     N'4040404019', 1, '20260101', NULL, '20260101', NULL, 1),
+    (N'0005', N'', N'', N'', N'0', 5000, 5000, NULL, NULL, NULL, NULL, N'01', N'CONVENIO SALUD S.A.',
+     N'5050505015', 1, '20260101', NULL, '20260101', NULL, 1);
+GO
+
+INSERT INTO SOLTENIX.ClientesEmpresaDelivery ([CodCliente], [Nombre], [Nit], [Activo], [EmpresaDelivery], [NotaCredito]) VALUES
+    (N'0004', N'PEDIDOS EN LINEA S.R.L.', N'4040404019', 1, 1, 0);
+GO
+
+INSERT INTO SOLTENIX.FormaPagosOnline ([FormaPagoOnlineId], [CodCliente], [Nombre], [Activo]) VALUES
+    (1, N'0004', N'PAGO EN LA APLICACION', 1);
+GO
+
+INSERT INTO SOLTENIX.ClientesCentral ([CodCliente], [RazonSocial], [Ci], [Nit], [Activo]) VALUES
+    (N'0005', N'CONVENIO SALUD S.A.', N'0', N'5050505015', 1);
 GO
 
 -- Payment types of online orders and the other payment methods (GestorMetodoPago: id + 50).

@@ -97,8 +97,10 @@ namespace Soltenix.App.Formularios
 
         private void ClientesDelivery_Load(object sender, EventArgs e)
         {
-            if (SubMenuVentas.SMVentas != null && !SubMenuVentas.SMVentas.IsDisposed)
-                SubMenuVentas.SMVentas.Visible = false;
+            // La venta delivery oculta el menu de ventas (Facturacion_Shown); desde la barra de menus aun no existe.
+            if (SubMenuVentas.SMVentas == null || SubMenuVentas.SMVentas.IsDisposed)
+                new SubMenuVentas { MdiParent = MdiParent };
+            SubMenuVentas.SMVentas.Visible = false;
 
             grdClientes.Cols = 8;
             grdClientes.Rows = 1;

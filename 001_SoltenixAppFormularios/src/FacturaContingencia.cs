@@ -88,11 +88,12 @@ namespace Soltenix.App.Formularios
         }
 
         /// <summary>
-        /// Costo llega despues de Load, cuando Facturacion ya abrio la forma.
+        /// Facturacion asigna Costo despues de abrir la forma, asi que el total se lee cuando termina el clic que la
+        /// abrio.
         /// </summary>
         private void FacturaContingencia_Shown(object sender, EventArgs e)
         {
-            lblTotal.Text = "Total: Bs " + Costo.ToString("##,##0.00");
+            BeginInvoke(new Action(() => lblTotal.Text = "Total: Bs " + Costo.ToString("##,##0.00")));
             txtNroFactura.Focus();
         }
 

@@ -129,7 +129,7 @@ namespace Soltenix.App.Formularios
                 }
 
                 ImprimeDatos(cabecera, detalle);
-                Tuple<bool, string> historial = _ReimpresionDatosFacturaManager.InsertaHistorialReimpresionFactura(cabecera.IdFactur, Principal.idUsuarioPrincipal, Principal.WC_SUC, false);
+                Tuple<bool, string> historial = _ReimpresionDatosFacturaManager.InsertaHistorialReimpresionFactura(elegida.IdFactur, Principal.idUsuarioPrincipal, Principal.WC_SUC, false);
                 Principal.Mensaje = historial.Item1
                     ? new CuadroMensaje(true, "Datos de la factura " + cabecera.Factura + " impresos.", false, "")
                     : new CuadroMensaje(false, historial.Item2, false, "");

@@ -312,6 +312,8 @@ namespace Soltenix.Tests
             var mensajes = EnPantalla(() =>
             {
                 AbreVenta("0938").Close();
+                // As the menu strip opens it right after the login: the VENTAS menu was never opened.
+                SubMenuVentas.SMVentas = null;
                 var clientes = new Soltenix.App.Formularios.ClientesDelivery();
                 Muestra(clientes);
                 Campo<TextBox>(clientes, "txtNombre").Text = "ROSA";
@@ -335,6 +337,50 @@ namespace Soltenix.Tests
             Assert.Equal((10m, 55m), (Uno<decimal>("SELECT CostoDeEnvio FROM SOLTENIX.HistorialAtencionDelivery WHERE CodDelivery = '8899001'"), Uno<decimal>("SELECT Total FROM SOLTENIX.HistorialAtencionDelivery WHERE CodDelivery = '8899001'")));
             Assert.Equal(1, Uno<int>("SELECT Cantidad FROM SOLTENIX.ProductosClientesDelivery WHERE CodDelivery = '8899001' AND CodProducto = '101002'"));
             Assert.Equal(2, Uno<int>("SELECT COUNT(*) FROM SOLTENIX.ProductosClientesDelivery WHERE CodDelivery = '8899001'"));
+        }
+
+        [Fact]
+        public void HistorialDelivery_ElPedidoElegidoMuestraSusDatosYAlCerrarVuelveAlMenu()
+        {
+            Sql(@"INSERT INTO SOLTENIX.ClientesDelivery (CodDelivery, Nombre, Paterno, Materno, Ci) VALUES ('D951', 'EVA', 'LUNA', 'SOL', '5566001');
+                  INSERT INTO SOLTENIX.Direcciones (CodDelivery, DireccionDeliveryId, Descripcion, Activo, CodZona, Revisado, FechaHoraRegistro, CodSucursal) VALUES ('D951', 1, 'CALLE 9', 1, 1, 1, GETDATE(), '01');
+                  INSERT INTO SOLTENIX.HistorialAtencionDelivery (CodDelivery, Delivery, Nombre, Nit, RazonSocial, DireccionId, Direccion, AtencionDelivery, EnUso, Facturado, Entregado, Total, Cambio, CostoDeEnvio, TotalNeto, Cambio2, Prioridad, CodSucursal, FechaRegistro)
+                  VALUES ('D951', 1, 'EVA LUNA', '5566001019', 'LUNA SRL', 1, 'CALLE 9', 1, 0, 1, 50, 45, 5, 10, 45, 0, 0, '01', DATEADD(day, -1, GETDATE())),
+                         ('D951', 2, 'EVA LUNA', '5566001', 'EVA LUNA', 1, 'CALLE 9', 1, 0, 1, 50, 45, 5, 10, 45, 0, 0, '01', GETDATE())");
+            EnPantalla(() =>
+            {
+                Ingreso();
+                var historial = new ClientesDeliveryHistorial { CodDelivery = "D951" };
+                Muestra(historial);
+                // The older order, second in the list.
+                Campo<FlexCell.Grid>(historial, "grid1").Range(2, 1, 2, 1).SelectCells();
+                Assert.Equal(("LUNA SRL", "5566001019"), (Campo<TextBox>(historial, "txtFactura").Text, Campo<TextBox>(historial, "txtCINIT").Text));
+                Click(historial, "btnCancelar_Click");
+                Abierta<Soltenix.App.Formularios.ClientesDelivery>().Close();
+                Assert.True(MenuPrincipal.MPrincipal.Visible);
+            });
+        }
+
+        [Fact]
+        public void FacturaDelivery_SeCobraALaEmpresaDelivery()
+        {
+            EnPantalla(() =>
+            {
+                var venta = AbreVenta("0943");
+                Boton(venta, "01");
+                Boton(venta, "0101");
+                venta.BtnFacturacionQR.PerformClick();
+                var pago = Abierta<FormasPagoClientesDelivery>();
+                Assert.Equal("0004", Campo<ComboBox>(pago, "cmbEmpresa").SelectedValue);
+                Campo<RadioButton>(pago, "rbtEfectivo").Checked = true;
+                Campo<RadioButton>(pago, "rbtCi").Checked = true;
+                Campo<TextBox>(pago, "txtNit").Text = "6655443";
+                Campo<TextBox>(pago, "txtRazonSocial").Text = "QUISPE";
+                pago.ibtnAceptar.PerformClick();
+                Abierta<Facturar>().btonAceptar.PerformClick();
+                Application.DoEvents();
+            });
+            Assert.Equal(25m, Uno<decimal>("SELECT Cobrado FROM SOLTENIX.FacturTemp WHERE Nit = '6655443'"));
         }
 
         [Fact]

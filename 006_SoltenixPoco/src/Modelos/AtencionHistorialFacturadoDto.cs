@@ -13,6 +13,8 @@ namespace Soltenix.Poco.Modelos
         public string Paterno { get; set; }
         public string Materno { get; set; }
         public string Ci { get; set; }
+        public string Nit { get; set; }
+        public string RazonSocial { get; set; }
         public DateTime FechaRegistro { get; set; }
         public int Delivery { get; set; }
         public string Direccion { get; set; }
