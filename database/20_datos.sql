@@ -442,13 +442,17 @@ GO
 -- Sale screen menu: families under '0', their products under the family code. CodProducto is
 -- the eat-in code and CodProducto2 the take-away one. Family '02' is kept free: the screen treats
 -- the family tagged '02' as the burgers.
+-- A combo (Combo 'True') is a product entry whose own products hang under its code.
 INSERT INTO SOLTENIX.MenusVentas ([CodMenusPadre], [CodMenus], [Titulo], [CodProducto], [Activo], [Combo],
     [Extras], [Presas], [Soda], [Articulo], [Grafico], [Numero], [CodProducto2], [Articulo2], [CantExtra]) VALUES
     (N'0', N'01', N'POLLOS', NULL, 1, N'False', 0, 0, 0, N'POLLOS', N'', 1, NULL, N'POLLOS', 0),
     (N'0', N'03', N'BEBIDAS', NULL, 1, N'False', 0, 0, 0, N'BEBIDAS', N'', 2, NULL, N'BEBIDAS', 0),
     (N'01', N'0101', N'1/4 POLLO', N'101001', 1, N'False', 0, 0, 0, N'1/4 POLLO', N'', 3, N'101001', N'1/4 POLLO', 0),
     (N'01', N'0102', N'1/2 POLLO', N'101002', 1, N'False', 0, 0, 0, N'1/2 POLLO', N'', 4, N'101002', N'1/2 POLLO', 0),
-    (N'03', N'0301', N'GASEOSA 500ML', N'102001', 1, N'False', 0, 0, 0, N'GASEOSA 500ML', N'', 5, N'102001', N'GASEOSA 500ML', 0);
+    (N'03', N'0301', N'GASEOSA 500ML', N'102001', 1, N'False', 0, 0, 0, N'GASEOSA 500ML', N'', 5, N'102001', N'GASEOSA 500ML', 0),
+    (N'01', N'0103', N'COMBO 1/4 POLLO', NULL, 1, N'True', 0, 0, 0, N'COMBO 1/4 POLLO', N'', 6, NULL, N'COMBO 1/4 POLLO', 0),
+    (N'0103', N'010301', N'1/4 POLLO', N'101001', 1, N'False', 0, 0, 0, N'1/4 POLLO', N'', 7, N'101001', N'1/4 POLLO', 0),
+    (N'0103', N'010302', N'GASEOSA 500ML', N'102001', 1, N'False', 0, 0, 0, N'GASEOSA 500ML', N'', 8, N'102001', N'GASEOSA 500ML', 0);
 GO
 
 -- ---------------------------------------------------------------------------

@@ -387,7 +387,7 @@ namespace Soltenix.App.Formularios
 
             HacerPing(Servidor1, Servidor2);
 
-            this._TotalBotonesSubMenuCombo = 0;
+            this._ContadorSubMenuCombo = 0;
 
             _ArrayImagenesSubMenuCombo = new Bitmap[100];
 
@@ -396,38 +396,36 @@ namespace Soltenix.App.Formularios
 
             for (int Fila = 1; Fila <= dtTemp.Rows.Count; Fila++)
             {
-                // Unlike the other builders, this one scans every menu entry, matches padre
-                // against column 1, and needs column 4 to read literally "1".
-                if (dtTemp.Rows[Fila - 1][1].ToString() == padre && dtTemp.Rows[Fila - 1][4].ToString() == "1")
+                if (dtTemp.Rows[Fila - 1][0].ToString() == padre && System.Convert.ToBoolean(dtTemp.Rows[Fila - 1][4].ToString()))
                 {
                     if (!string.IsNullOrEmpty(dtTemp.Rows[Fila - 1][10].ToString().Trim()))
                     {
-                        _ArrayNombresSubMenuCombo[_TotalBotonesSubMenuCombo + 1] = dtTemp.Rows[Fila - 1][2].ToString();
+                        _ArrayNombresSubMenuCombo[_ContadorSubMenuCombo + 1] = dtTemp.Rows[Fila - 1][2].ToString();
 
                         string strPath;
 
                         strPath = @"\\" + Servidor1.ToString() + @"\Imagenes\" + dtTemp.Rows[Fila - 1][10].ToString();
 
-                        if (_ArrayNombresSubMenuCombo[_TotalBotonesSubMenuCombo + 1].Length >= 12)
+                        if (_ArrayNombresSubMenuCombo[_ContadorSubMenuCombo + 1].Length >= 12)
                         {
-                            _ArrayImagenesSubMenuCombo[_TotalBotonesSubMenuCombo + 1] = new Bitmap(Image.FromFile(strPath), 75, 43);
+                            _ArrayImagenesSubMenuCombo[_ContadorSubMenuCombo + 1] = new Bitmap(Image.FromFile(strPath), 75, 43);
                         }
                         else
                         {
-                            _ArrayImagenesSubMenuCombo[_TotalBotonesSubMenuCombo + 1] = new Bitmap(Image.FromFile(strPath), 75, 53);
+                            _ArrayImagenesSubMenuCombo[_ContadorSubMenuCombo + 1] = new Bitmap(Image.FromFile(strPath), 75, 53);
                         }
-                        _ArrayHijosSubMenuCombo[_TotalBotonesSubMenuCombo + 1] = dtTemp.Rows[Fila - 1][2].ToString();
+                        _ArrayHijosSubMenuCombo[_ContadorSubMenuCombo + 1] = dtTemp.Rows[Fila - 1][1].ToString();
                     }
                     else
                     {
-                        _ArrayNombresSubMenuCombo[_TotalBotonesSubMenuCombo + 1] = dtTemp.Rows[Fila - 1][0].ToString();
-                        _ArrayHijosSubMenuCombo[_TotalBotonesSubMenuCombo + 1] = dtTemp.Rows[Fila - 1][2].ToString();
+                        _ArrayNombresSubMenuCombo[_ContadorSubMenuCombo + 1] = dtTemp.Rows[Fila - 1][2].ToString();
+                        _ArrayHijosSubMenuCombo[_ContadorSubMenuCombo + 1] = dtTemp.Rows[Fila - 1][1].ToString();
                     }
-                    this._TotalBotonesSubMenuCombo = (this._TotalBotonesSubMenuCombo + 1);
+                    this._ContadorSubMenuCombo = (this._ContadorSubMenuCombo + 1);
                 }
             }
             // This only warns. The caller still goes on to build and show the combo buttons.
-            if (_TotalBotonesSubMenuCombo == 0)
+            if (_ContadorSubMenuCombo == 0)
             {
                 MessageBox.Show("No existen productos para esta familia", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
@@ -437,29 +435,26 @@ namespace Soltenix.App.Formularios
         private void ConstruccionSubMenuKombos()
         {
             int reg = 0;
-            for (int Fila = 30; Fila <= 39; Fila++)
+            for (int Fila = (_TotalBotonesSubMenuCombo - 1); Fila >= 0; Fila--)
             {
-                // This slot expression reduces to 1 + (Fila - 30) on every page. For page 2 and
-                // button 30 it is 20 - 9 + 0 - 10 = 1, so the picture check always reads slots 1
-                // to 10.
-                if (_ArrayImagenesSubMenuCombo[(10 * _TrackBarNroMenus) - (10 - 1) + (Fila - 30) - ((10) * (_TrackBarNroMenus - 1))] != null)
+                if (_ArrayImagenesSubMenuCombo[(_TotalBotonesSubMenuCombo * trackBar3.Value) - (_TotalBotonesSubMenuCombo - 1) + reg] != null)
                 {
-                    _ArrayBtnSubMenuCombos[Fila].Text = _ArrayNombresSubMenuCombo[(_TotalBotonesSubMenuCombo * _TrackBarNroMenus) - (_TotalBotonesSubMenuCombo - 1) + reg];
+                    _ArrayBtnSubMenuCombos[Fila].Text = _ArrayNombresSubMenuCombo[(_TotalBotonesSubMenuCombo * trackBar3.Value) - (_TotalBotonesSubMenuCombo - 1) + reg];
 
                     _ArrayBtnSubMenuCombos[Fila].TextAlign = ContentAlignment.BottomCenter;
 
-                    _ArrayBtnSubMenuCombos[Fila].Image = _ArrayImagenesSubMenuCombo[(_TotalBotonesSubMenuCombo * _TrackBarNroMenus) - (10 - 1) + reg];
+                    _ArrayBtnSubMenuCombos[Fila].Image = _ArrayImagenesSubMenuCombo[(_TotalBotonesSubMenuCombo * trackBar3.Value) - (_TotalBotonesSubMenuCombo - 1) + reg];
                     _ArrayBtnSubMenuCombos[Fila].ImageAlign = ContentAlignment.TopCenter;
-                    _ArrayBtnSubMenuCombos[Fila].Tag = _ArrayHijosSubMenuCombo[(_TotalBotonesSubMenuCombo * _TrackBarNroMenus) - (_TotalBotonesSubMenuCombo - 1) + reg];
+                    _ArrayBtnSubMenuCombos[Fila].Tag = _ArrayHijosSubMenuCombo[(_TotalBotonesSubMenuCombo * trackBar3.Value) - (_TotalBotonesSubMenuCombo - 1) + reg];
 
                 }
                 else
                 {
-                    _ArrayBtnSubMenuCombos[Fila].Text = _ArrayNombresSubMenuCombo[(_TotalBotonesSubMenuCombo * _TrackBarNroMenus) - (_TotalBotonesSubMenuCombo - 1) + reg];
+                    _ArrayBtnSubMenuCombos[Fila].Text = _ArrayNombresSubMenuCombo[(_TotalBotonesSubMenuCombo * trackBar3.Value) - (_TotalBotonesSubMenuCombo - 1) + reg];
                     _ArrayBtnSubMenuCombos[Fila].TextAlign = ContentAlignment.MiddleCenter;
                     _ArrayBtnSubMenuCombos[Fila].Image = null;
                     _ArrayBtnSubMenuCombos[Fila].ImageAlign = ContentAlignment.TopCenter;
-                    _ArrayBtnSubMenuCombos[Fila].Tag = _ArrayHijosSubMenuCombo[(_TotalBotonesSubMenuCombo * _TrackBarNroMenus) - (_TotalBotonesSubMenuCombo - 1) + reg];
+                    _ArrayBtnSubMenuCombos[Fila].Tag = _ArrayHijosSubMenuCombo[(_TotalBotonesSubMenuCombo * trackBar3.Value) - (_TotalBotonesSubMenuCombo - 1) + reg];
 
                 }
                 reg = (reg + 1);
