@@ -154,6 +154,25 @@ namespace Soltenix.Tests
         }
 
         [Fact]
+        public void VentaDeUnCombo_SusProductosSeAgreganDesdeSusBotones()
+        {
+            EnPantalla(() =>
+            {
+                var venta = AbreVenta("0942");
+                Boton(venta, "01");
+                Boton(venta, "0103");
+                Boton(venta, "010301");
+                Boton(venta, "010302");
+                Assert.Equal("33.00", venta.LblMontoTotalBs.Text);
+                Click(venta, "bsalircombo_Click");
+                Click(venta, "BtnFacturacion_Click");
+                PagaEnEfectivo(Abierta<Facturar>(), "5566778", "COMBO");
+            });
+            int id = Uno<int>("SELECT IdFactur FROM SOLTENIX.FacturTemp WHERE Nit = '5566778'");
+            Assert.Equal((25m, 8m), (Uno<decimal>($"SELECT Cobrado FROM SOLTENIX.FacturDetalleTemp WHERE IdFactur = {id} AND CodProducto = '101001'"), Uno<decimal>($"SELECT Cobrado FROM SOLTENIX.FacturDetalleTemp WHERE IdFactur = {id} AND CodProducto = '102001'")));
+        }
+
+        [Fact]
         public void VentaConDescuentoYSinDatosDelCliente()
         {
             var mensajes = EnPantalla(() =>
