@@ -15,6 +15,8 @@ namespace Soltenix.App.Formularios
     /// <summary>
     /// Cambio de la contraseña del usuario que ingreso: pide la actual y dos veces la nueva. La
     /// nueva se guarda cifrada (Seguridad.Encrypt) en SOLTENIX.Login, como la compara el ingreso.
+    /// El ingreso (Principal) tambien la abre, como dialogo, a quien debe elegir una contraseña
+    /// nueva (Principal.PasswordPendiente) antes de ingresar.
     /// </summary>
     public class CambiarPasswordIniciado : Form
     {
@@ -68,6 +70,7 @@ namespace Soltenix.App.Formularios
             {
                 Principal.Mensaje = new CuadroMensaje(true, "La contraseña fue cambiada.", true, "Mensaje al Usuario");
                 Principal.Mensaje.ShowDialog();
+                DialogResult = DialogResult.OK;
                 Close();
             }
             else
@@ -84,6 +87,8 @@ namespace Soltenix.App.Formularios
 
         private void CambiarPasswordIniciado_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (Modal)
+                return;   // abierta desde el ingreso: no hay menu que volver a mostrar
             if (Principal.MenuBarras)
             {
                 Principal.menuPrin.Enabled = true;
@@ -100,7 +105,8 @@ namespace Soltenix.App.Formularios
 
         /// <summary>
         /// Cambia la contraseña de pUsuario si pActual es la suya y la nueva es valida. Devuelve
-        /// null si la cambio, o el motivo por el que no.
+        /// null si la cambio, o el motivo por el que no. En su primer ingreso (sin historial)
+        /// graba tambien el historial con el nombre del equipo; si no, deja sin reinicio pendiente.
         /// </summary>
         public static string CambiaPassword(string pUsuario, string pActual, string pNueva, string pConfirmacion)
         {
@@ -113,11 +119,17 @@ namespace Soltenix.App.Formularios
             if (pNueva == pActual)
                 return "La contraseña nueva debe ser distinta de la actual.";
 
-            int acceso = Principal.ValidaIngreso(pUsuario, pActual);
-            if (acceso != Principal.IngresoCorrecto)
+            LoginManager loginManager = new LoginManager();
+            string reinicio = string.Empty;
+            int acceso = loginManager.ValidaUsuario(pUsuario.Trim(), Seguridad.Encrypt(pActual), ref reinicio);
+            if (acceso != Principal.IngresoCorrecto && acceso != Principal.PasswordPendiente)
                 return acceso == -2 ? "La contraseña actual no es correcta, por favor revise." : Principal.MensajeIngreso(acceso);
 
-            if (!new LoginManager().InsertaActualizaHistorialLogin(pUsuario.Trim(), Seguridad.Encrypt(pNueva)))
+            // Pendiente sin reinicio en el historial: es su primer ingreso, no tiene historial.
+            bool grabo = acceso == Principal.PasswordPendiente && reinicio == "N"
+                ? loginManager.InsertaActualizaHistorialLogin(pUsuario.Trim(), Environment.MachineName, Seguridad.Encrypt(pNueva))
+                : loginManager.InsertaActualizaHistorialLogin(pUsuario.Trim(), Seguridad.Encrypt(pNueva));
+            if (!grabo)
                 return "Hubo problemas en la grabacion, por favor informe del error al departamento de sistemas.";
             return null;
         }

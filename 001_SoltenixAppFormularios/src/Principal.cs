@@ -101,6 +101,12 @@ namespace Soltenix.App.Formularios
         /// </summary>
         public const int IngresoCorrecto = 2;
 
+        /// <summary>
+        /// Codigo de ValidaUsuario para la contraseña correcta de quien debe elegir una nueva: su
+        /// primer ingreso (sin SOLTENIX.HistorialLogin) o un reinicio pendiente.
+        /// </summary>
+        public const int PasswordPendiente = 3;
+
         private const string _TituloMensaje = "Mensaje al Usuario";
 
         #endregion
@@ -126,8 +132,8 @@ namespace Soltenix.App.Formularios
         /// Valida el usuario y la contraseña como lo hace HabilitacionCajero: la contraseña se
         /// cifra con Seguridad.Encrypt y LoginManager.ValidaUsuario la compara con SOLTENIX.Login.
         /// Devuelve el codigo de ValidaUsuario: 2 es correcto; -1 el usuario no existe, -2 la
-        /// contraseña no es la suya, -4 esta bloqueado, -5 no esta activo, 3 tiene un reinicio
-        /// pendiente. Si la base de datos no responde, lanza la excepcion.
+        /// contraseña no es la suya, -4 esta bloqueado, -5 no esta activo, 3 (PasswordPendiente)
+        /// debe elegir una contraseña nueva. Si la base de datos no responde, lanza la excepcion.
         /// </summary>
         public static int ValidaIngreso(string pUsuario, string pPassword)
         {
@@ -150,8 +156,8 @@ namespace Soltenix.App.Formularios
                     return "El usuario esta bloqueado, por favor informe al departamento de sistemas.";
                 case -5:
                     return "El usuario no esta activo, por favor informe al departamento de sistemas.";
-                case 3:
-                    return "El usuario tiene un reinicio de contraseña pendiente, por favor informe al departamento de sistemas.";
+                case PasswordPendiente:
+                    return "Es su primer ingreso o su contraseña fue reiniciada: elija una contraseña nueva para ingresar.";
                 default:
                     return "Password incorrecto, por favor revise.";
             }
@@ -176,9 +182,20 @@ namespace Soltenix.App.Formularios
                 return;
             }
 
+            if (acceso == PasswordPendiente)
+            {
+                // La elige en CambiarPasswordIniciado, que graba la nueva (y el historial) y deja ingresar.
+                MuestraMensaje(false, MensajeIngreso(acceso));
+                idUsuarioPrincipal = txtUsuario.Text.Trim();
+                if (new CambiarPasswordIniciado().ShowDialog(this) == DialogResult.OK)
+                    acceso = IngresoCorrecto;
+                idUsuarioPrincipal = null;
+            }
+            else if (acceso != IngresoCorrecto)
+                MuestraMensaje(false, MensajeIngreso(acceso));
+
             if (acceso != IngresoCorrecto)
             {
-                MuestraMensaje(false, MensajeIngreso(acceso));
                 txtPassword.Text = string.Empty;
                 txtPassword.Focus();
                 return;

@@ -315,4 +315,63 @@ namespace Soltenix.Tests
             });
         }
     }
+
+    /// <summary>
+    /// The login screen (Principal) through its own handlers; the session it starts asks the invoicing service for a
+    /// token, so the web-API stand-in of the sale tests answers.
+    /// </summary>
+    [Collection("Sql")]
+    public class PantallaIngresoTests : IClassFixture<VentaTests.ServiciosVenta>
+    {
+        [Fact]
+        public void PersonalNuevo_EligeSuContrasenaEntraConSuMenuYVuelveAEntrar()
+        {
+            // As Ficha del Personal leaves a new staff member (a Login, no HistorialLogin), with the cashier's accesses.
+            Sql($@"INSERT INTO SOLTENIX.Personal (CodUsuario, Nombre, Paterno, Materno, FechaCrea, Activo, CodGrupoPersonal, Saldo, Credito)
+                   VALUES ('0914', 'LUIS', 'PRUEBA', 'INGRESO', GETDATE(), 1, '02', 0, 0);
+                   INSERT INTO SOLTENIX.PersonalSucursal (CodUsuario, CodSucursal, Activo) VALUES ('0914', '01', 1);
+                   INSERT INTO SOLTENIX.Login (CodUsuario, Pass, Opciones, FechaExp, Activo, Bloqueado) VALUES ('0914', '{Seguridad.Encrypt("Nuevo.2026")}', '0', '20991231', 1, 0);
+                   INSERT INTO SOLTENIX.Accesos (CodUsuario, Proceso, Activo, Grabar, Modificar, Eliminar, Fecha, Sucursal, CodPerfil)
+                   SELECT '0914', Proceso, Activo, Grabar, Modificar, Eliminar, Fecha, Sucursal, CodPerfil FROM SOLTENIX.Accesos WHERE CodUsuario = '0002'");
+            MenuStrip barra = Principal.menuPrin;   // each Principal makes the static strip anew
+
+            // A new login screen; pNueva is what the user types in the change-password dialog if the login opens it.
+            List<string> Ingresa(string pPassword, string pNueva = null)
+            {
+                return EnPantalla(() =>
+                {
+                    var ingreso = new Principal();
+                    Muestra(ingreso);
+                    Campo<TextBox>(ingreso, "txtUsuario").Text = "0914";
+                    Campo<TextBox>(ingreso, "txtPassword").Text = pPassword;
+                    OtroModal = f =>
+                    {
+                        Campo<TextBox>(f, "txtActual").Text = pPassword;
+                        Campo<TextBox>(f, "txtNueva").Text = Campo<TextBox>(f, "txtConfirma").Text = pNueva;
+                        Click(f, "btnGrabar_Click");
+                    };
+                    Click(ingreso, "btnIngresar_Click");
+                    Assert.NotNull(Abierta<MenuPrincipal>());
+                    Assert.Equal(new[] { "VENTAS" }, Principal.menuPrin.Items.Cast<ToolStripItem>().Select(i => i.Text));
+                });
+            }
+
+            try
+            {
+                var mensajes = Ingresa("Nuevo.2026", "Nuevo.2027");
+                Assert.Contains(mensajes, m => m.Contains(Principal.MensajeIngreso(Principal.PasswordPendiente)));
+                Assert.Contains(mensajes, m => m.Contains("La contraseña fue cambiada."));
+                Assert.Equal(Environment.MachineName, Uno<string>("SELECT Terminal FROM SOLTENIX.HistorialLogin WHERE CodUsuario = '0914'"));
+
+                // A pending reset takes the same way; then the chosen password lets the user straight in.
+                Sql("UPDATE SOLTENIX.HistorialLogin SET Reinicio = 1 WHERE CodUsuario = '0914'");
+                Assert.Contains(Ingresa("Nuevo.2027", "Nuevo.2028"), m => m.Contains("La contraseña fue cambiada."));
+                Assert.Empty(Ingresa("Nuevo.2028"));
+            }
+            finally
+            {
+                Principal.menuPrin = barra;
+            }
+        }
+    }
 }
