@@ -466,7 +466,8 @@ namespace Soltenix.App.Formularios
             if (string.IsNullOrEmpty(evento))
                 return;
 
-            Type tipoForma = typeof(Principal).Assembly.GetTypes()
+            // La clave de acceso de Costo por zona (la que mira SubMenuZonas) no es el nombre de su forma.
+            Type tipoForma = evento == "FrmZonaCosto" ? typeof(Configuracion.ZonaCosto) : typeof(Principal).Assembly.GetTypes()
                 .FirstOrDefault(t => t.Name == evento && typeof(Form).IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null);
             if (tipoForma == null)
             {
