@@ -240,6 +240,7 @@ namespace Soltenix.App.Formularios.Arboles
         {
             tvArbol.BeginUpdate();
             tvArbol.Nodes.Clear();
+            tvArbol.SelectedNode = null;   // Clear deja el nodo elegido antes, que Modificar abriria
             TreeNode raiz = tvArbol.Nodes.Add("0", lblTitulo.Text);
 
             Dictionary<string, TreeNode> porCodigo = new Dictionary<string, TreeNode>();
