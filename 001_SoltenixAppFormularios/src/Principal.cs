@@ -248,6 +248,7 @@ namespace Soltenix.App.Formularios
             }
 
             pnlIngreso.Visible = false;
+            AcceptButton = null;   // el Enter queda para la forma abierta (la busqueda de los arboles)
             txtPassword.Text = string.Empty;
             menuPrin.Visible = true;
             menuPrin.Enabled = true;
