@@ -181,7 +181,7 @@ namespace Soltenix.Tests
                 var plantillas = inventarios.PlantillaByInsumo("8I501", contexto);
                 Assert.Contains("8PL6", plantillas);
                 Assert.DoesNotContain("8PL5", plantillas);
-                Assert.Equal("PLANTILLA BARRA 8|1", string.Join(",", inventarios.ListaPlantillasPorCodInsumo("8I502", contexto).Where(p => p.Activo == 1).Select(p => p.DescripcionPlantilla + "|" + p.Activo)));
+                Assert.Equal("PLANTILLA BARRA 8|True", string.Join(",", inventarios.ListaPlantillasPorCodInsumo("8I502", contexto).Where(p => p.Activo).Select(p => p.DescripcionPlantilla + "|" + p.Activo)));
             }
         }
         #endregion

@@ -9,15 +9,11 @@ namespace Soltenix.Poco.Modelos
         public bool Activo { get; set; }
     }
 
-    /// <summary>
-    /// Activo is an int here, unlike the bool in the other template classes, so mapping code must
-    /// convert it.
-    /// </summary>
     public class PlantillaStockLista
     {
         public String CodPlantilla { get; set; }
         public String DescripcionPlantilla { get; set; }
-        public int Activo { get; set; }
+        public bool Activo { get; set; }
     }
 
     /// <summary>
