@@ -198,7 +198,7 @@ namespace Soltenix.App.Formularios
             ValorValeQR = TipoValeValor ? _Vales.Sum(v => (decimal)v.Valor) : 0;
             Facturacion.ValorValeQR = (double)ValorValeQR;
             Facturacion.EsVale = true;
-            Facturacion.EsValeQR = true;
+            Facturacion.EsValeQR = !TipoValeValor;
             Facturacion.EsValeValor = TipoValeValor;
             Facturacion.ValesCanjeadosQR = new List<ValeLiberadoDto>(_Vales);
             Facturacion.CodigoClienteVale = _Vales[0].CodCliente;
