@@ -25,7 +25,8 @@ namespace Soltenix.App.Formularios
     /// copia grdDatos y cierra esta forma. Facturacion se deshabilita al abrirla y esta forma la
     /// vuelve a habilitar al cerrarse.
     /// Columnas de grdDatos que lee Facturacion: 1 numero del vale (serie de 4, "-tipo-" y numero),
-    /// 4 valor, 8 cliente, 11 cantidad y 12 producto.
+    /// 4 valor del vale de valor o descripcion del producto del vale por producto, 8 cliente,
+    /// 11 cantidad y 12 producto; el detalle del vale (CrearDetalleQR) imprime las columnas 1, 4 y 11.
     /// </summary>
     public class ValesQR : Form
     {
@@ -97,12 +98,12 @@ namespace Soltenix.App.Formularios
             grdDatos.Cols = 13;
             grdDatos.Rows = 1;
             grdDatos.Column(0).Width = 0;
-            string[] titulos = { "", "Vale", "Serie", "Tipo", "Valor", "Desde", "Hasta", "Liberado", "Cliente", "Descripción", "Código QR", "Cant.", "Producto" };
+            string[] titulos = { "", "Vale", "Serie", "Tipo", "Valor / Producto", "Desde", "Hasta", "Liberado", "Cliente", "Descripción", "Código QR", "Cant.", "Producto" };
             for (int c = 1; c < titulos.Length; c++)
                 grdDatos.Cell(0, c).Text = titulos[c];
             grdDatos.Column(_ColNumero).Width = 110;
             grdDatos.Column(_ColNombre).Width = 180;
-            grdDatos.Column(_ColValor).Width = 60;
+            grdDatos.Column(_ColValor).Width = 100;
             grdDatos.Column(_ColCantidad).Width = 40;
             grdDatos.Column(_ColProducto).Width = 70;
             foreach (int c in new[] { _ColReferencia, _ColTipoVale, _ColFechaInicio, _ColFechaExpiracion, _ColNumLiberado, _ColCliente, _ColCodigoQr })
@@ -238,7 +239,7 @@ namespace Soltenix.App.Formularios
             grdDatos.Cell(fila, _ColNumero).Text = NumeroVale(pFila);
             grdDatos.Cell(fila, _ColReferencia).Text = (pFila.CodReferencia ?? string.Empty).Trim();
             grdDatos.Cell(fila, _ColTipoVale).Text = (pFila.CodTipoVale ?? string.Empty).Trim();
-            grdDatos.Cell(fila, _ColValor).Text = pValor.ToString("0.00", CultureInfo.InvariantCulture);
+            grdDatos.Cell(fila, _ColValor).Text = string.IsNullOrWhiteSpace(pFila.Codigo) ? pValor.ToString("0.00", CultureInfo.InvariantCulture) : (pFila.Nombre ?? string.Empty).Trim();
             grdDatos.Cell(fila, _ColFechaInicio).Text = pFila.FechaInicio.ToString("dd/MM/yyyy");
             grdDatos.Cell(fila, _ColFechaExpiracion).Text = pFila.FechaExpiracion.ToString("dd/MM/yyyy");
             grdDatos.Cell(fila, _ColNumLiberado).Text = pFila.NumLiberado.ToString();
