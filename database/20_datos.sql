@@ -491,3 +491,39 @@ GO
 INSERT INTO SOLTENIX.BusinessCodeBcp ([CodSucursal], [Nit], [BusinessCode], [Activo]) VALUES
     (N'01', N'1020304050', N'BC01', 1);
 GO
+
+-- ---------------------------------------------------------------------------
+-- Vouchers to try with, released to customer 0003: series VV01 of value vouchers (TipoVale '1',
+-- Bs 50 each, QR 1001 and 1002) and series VP01 of product vouchers (TipoVale '2', Valor 0, QR 2001
+-- and 2002, each for a 1/4 POLLO and a GASEOSA 500ML). The sale reads them in ValesLiberadosVigentes
+-- of the central catalog; the reports, reprint and annulment in ValesLiberados.
+
+INSERT INTO SOLTENIX.ValesSeries ([CodReferencia], [Fecha], [Activo]) VALUES
+    (N'VV01', '20260101', 1),
+    (N'VP01', '20260101', 1);
+GO
+
+INSERT INTO SOLTENIX.ValesLiberados ([CodReferencia], [CodVale], [CodTipoVale], [CodCliente], [NumLiberado], [Valor],
+    [FechaInicio], [FechaExpiracion], [Autorizado], [Anulado], [Canjeado], [NumCanje], [CodUsuario], [IdFactur],
+    [CodSucursal], [Observacion], [CodValeQr], [IdRegion], [FacturaRespaldo]) VALUES
+    (N'VV01', 1, N'1', N'0003', 1, 50, '20260101', '20991231', 1, 0, 0, 0, N'0001', 0, N'', N'VALES DE VALOR', 1001, 1, 1),
+    (N'VV01', 2, N'1', N'0003', 1, 50, '20260101', '20991231', 1, 0, 0, 0, N'0001', 0, N'', N'VALES DE VALOR', 1002, 1, 1),
+    (N'VP01', 1, N'2', N'0003', 2, 0, '20260101', '20991231', 1, 0, 0, 0, N'0001', 0, N'', N'VALES POR PRODUCTO', 2001, 1, 2),
+    (N'VP01', 2, N'2', N'0003', 2, 0, '20260101', '20991231', 1, 0, 0, 0, N'0001', 0, N'', N'VALES POR PRODUCTO', 2002, 1, 2);
+GO
+
+INSERT INTO SOLTENIX.ValesLiberadosVigentes ([CodReferencia], [CodVale], [CodTipoVale], [CodCliente], [NumLiberado], [Valor],
+    [FechaInicio], [FechaExpiracion], [Autorizado], [Anulado], [Canjeado], [NumCanje], [CodUsuario], [IdFactur],
+    [CodSucursal], [Observacion], [CodValeQr], [IdRegion], [FacturaRespaldo])
+    SELECT [CodReferencia], [CodVale], [CodTipoVale], [CodCliente], [NumLiberado], [Valor], [FechaInicio], [FechaExpiracion],
+        [Autorizado], [Anulado], [Canjeado], [NumCanje], [CodUsuario], [IdFactur], [CodSucursal], [Observacion], [CodValeQr],
+        [IdRegion], [FacturaRespaldo]
+    FROM SOLTENIX.ValesLiberados;
+GO
+
+INSERT INTO SOLTENIX.ValesProductos ([CodReferencia], [CodVale], [CodCliente], [CodProducto], [Cantidad]) VALUES
+    (N'VP01', 1, N'0003', N'101001', 1),
+    (N'VP01', 1, N'0003', N'102001', 1),
+    (N'VP01', 2, N'0003', N'101001', 1),
+    (N'VP01', 2, N'0003', N'102001', 1);
+GO
