@@ -237,6 +237,33 @@ namespace Soltenix.Tests
         }
 
         [Fact]
+        public void VentaConValeDeValor_ElValePagaYQuedaCanjeado()
+        {
+            var mensajes = EnPantalla(() =>
+            {
+                var venta = AbreVenta("0942");
+                Click(venta, "BtnMasOpciones_Click");
+                Click(venta, "BtnFacturacionQR_Click"); // VALES QR
+                var vales = Abierta<ValesQR>();
+                Campo<TextBox>(vales, "txtCodigoQr").Text = "1001"; // the seed's VV01-1, Bs 50
+                Click(vales, "btnAgregar_Click");
+                vales.btnAceptar.PerformClick();
+                Application.DoEvents();
+                Assert.Equal("50.00", venta.lblSaldoVale.Text);
+                Boton(venta, "01");
+                Boton(venta, "0101");
+                Boton(venta, "0102");
+                Assert.Equal("-20.00", venta.lblSaldoVale.Text);
+                Click(venta, "BtnFacturacion_Click");
+                PagaEnEfectivo(Abierta<Facturar>(), "2233445", "VALE VALOR"); // cash for the Bs 20 the voucher leaves
+                Assert.Equal("50.00", Abierta<ReporteVenta>().txtVales.Text);
+            });
+            Assert.Equal(new[] { "El cliente no esta registrado en la base de datos." }, mensajes);
+            Assert.Equal((50m, 20m), (Uno<decimal>("SELECT Vales FROM SOLTENIX.FacturTemp WHERE Nit = '2233445'"), Uno<decimal>("SELECT Efectivo FROM SOLTENIX.FacturTemp WHERE Nit = '2233445'")));
+            Assert.True(Uno<bool>("SELECT Canjeado FROM SOLTENIX_CENTRAL.SOLTENIX.ValesLiberados WHERE CodValeQr = 1001"));
+        }
+
+        [Fact]
         public void LimpiarTodo_VaciaElPedidoTrasElSi()
         {
             var mensajes = EnPantalla(() =>
