@@ -67,6 +67,20 @@ namespace Soltenix.Tests
             return Abierta<Facturacion>();
         }
 
+        /// <summary>The sale screen with this value voucher read in MAS OPCIONES → VALES QR and accepted.</summary>
+        static Facturacion AbreVentaConVale(string pCajero, string pCodigoQr)
+        {
+            var venta = AbreVenta(pCajero);
+            Click(venta, "BtnMasOpciones_Click");
+            Click(venta, "BtnFacturacionQR_Click");
+            var vales = Abierta<ValesQR>();
+            Campo<TextBox>(vales, "txtCodigoQr").Text = pCodigoQr;
+            Click(vales, "btnAgregar_Click");
+            vales.btnAceptar.PerformClick();
+            Application.DoEvents();
+            return venta;
+        }
+
         /// <summary>Presses the visible menu, sub-menu or combo button of the sale screen that carries this code.</summary>
         static void Boton(Form pForma, string pCodigo)
         {
@@ -260,14 +274,7 @@ namespace Soltenix.Tests
         {
             var mensajes = EnPantalla(() =>
             {
-                var venta = AbreVenta("0944");
-                Click(venta, "BtnMasOpciones_Click");
-                Click(venta, "BtnFacturacionQR_Click"); // VALES QR
-                var vales = Abierta<ValesQR>();
-                Campo<TextBox>(vales, "txtCodigoQr").Text = "1001"; // the seed's VV01-1, Bs 50
-                Click(vales, "btnAgregar_Click");
-                vales.btnAceptar.PerformClick();
-                Application.DoEvents();
+                var venta = AbreVentaConVale("0944", "1001"); // the seed's VV01-1, Bs 50
                 Assert.Equal("50.00", venta.lblSaldoVale.Text);
                 Boton(venta, "01");
                 Boton(venta, "0101");
@@ -280,6 +287,31 @@ namespace Soltenix.Tests
             Assert.Equal(new[] { "El cliente no esta registrado en la base de datos." }, mensajes);
             Assert.Equal((50m, 20m), (Uno<decimal>("SELECT Vales FROM SOLTENIX.FacturTemp WHERE Nit = '2233445'"), Uno<decimal>("SELECT Efectivo FROM SOLTENIX.FacturTemp WHERE Nit = '2233445'")));
             Assert.True(Uno<bool>("SELECT Canjeado FROM SOLTENIX_CENTRAL.SOLTENIX.ValesLiberados WHERE CodValeQr = 1001"));
+        }
+
+        [Fact]
+        public void VentaConValeMayorQueLaVenta_ImprimeElTicketYElValeQuedaCanjeado()
+        {
+            var mensajes = EnPantalla(() =>
+            {
+                var venta = AbreVentaConVale("0945", "1002"); // the seed's VV01-2, Bs 50
+                Boton(venta, "03");
+                Boton(venta, "0301"); // GASEOSA 500ML, Bs 8: the net is -42
+                Click(venta, "BtnFacturacion_Click");
+                var cobro = Abierta<Facturar>();
+                cobro.txtCi.Text = "2233446";
+                cobro.txtNombre.Text = "VALE MAYOR";
+                cobro.btonAceptar.PerformClick();
+                Application.DoEvents();
+                Click(Abierta<ReporteVenta>(), "btnAceptar_Click"); // the sale screen is ready for the next one
+                Assert.True(venta.Enabled);
+                Assert.Equal(1, Campo<FlexCell.Grid>(venta, "gridProductosElegidos").Rows);
+                Click(venta, "BtnFacturacionQR_Click"); // the next sale does not take the voucher again
+                Campo<TextBox>(Abierta<ValesQR>(), "txtCodigoQr").Text = "1002";
+                Click(Abierta<ValesQR>(), "btnAgregar_Click");
+            });
+            Assert.Equal(new[] { "El vale no existe, ya fue canjeado, fue anulado o no está vigente." }, mensajes);
+            Assert.Equal(50m, Uno<decimal>("SELECT Vales FROM SOLTENIX.FacturTemp WHERE Nit = '2233446'"));
         }
 
         [Fact]

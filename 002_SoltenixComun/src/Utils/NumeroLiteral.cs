@@ -32,7 +32,7 @@ namespace Soltenix.Comun.Utils
         /// en la forma "NN/100". Ejemplo: "1234.50" devuelve "mil doscientos treinta y cuatro 50/100".
         /// </summary>
         /// <param name="numero">Importe con punto decimal y sin separador de miles ("1234.50", o la salida de double.ToString()).</param>
-        /// <returns>El literal en minúsculas, o cadena vacía si el texto no es un número.</returns>
+        /// <returns>El literal en minúsculas ("menos ..." si es negativo), o cadena vacía si el texto no es un número.</returns>
         public static string ToCardinal(string numero)
         {
             if (string.IsNullOrWhiteSpace(numero))
@@ -50,9 +50,12 @@ namespace Soltenix.Comun.Utils
 
             // Cents are rounded half away from zero, so 10.005 prints as "diez 01/100".
             valor = Math.Round(valor, 2, MidpointRounding.AwayFromZero);
+            // A negative amount (a voucher worth more than the sale) gets its words with its sign.
+            string signo = valor < 0 ? "menos " : string.Empty;
+            valor = Math.Abs(valor);
             decimal entero = decimal.Truncate(valor);
             int centavos = (int)((valor - entero) * 100);
-            return Convertir((int)entero, false) + " " + centavos.ToString("00", CultureInfo.InvariantCulture) + "/100";
+            return signo + Convertir((int)entero, false) + " " + centavos.ToString("00", CultureInfo.InvariantCulture) + "/100";
         }
 
         /// <summary>
