@@ -711,7 +711,8 @@ namespace Soltenix.App.Formularios
                         Facturacion.BanderitaDelivery = true;
                         Facturacion.varDelivery = false;
                         // Closes the main billing form, then reopens the delivery customers form
-                        // when the order came from it.
+                        // when the order came from it. It is enabled first: Mono does not close a disabled form.
+                        Facturacion.frmFacturacion.Enabled = true;
                         Facturacion.frmFacturacion.Close();
 
                         if (Facturacion.DesdeFormularioDelivery)

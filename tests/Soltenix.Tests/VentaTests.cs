@@ -410,6 +410,8 @@ namespace Soltenix.Tests
                 Click(cobro, "btonAgregar_Click");
                 Click(cobro, "btonRegistrar_Click");
                 Application.DoEvents();
+                Assert.True(venta.IsDisposed); // the sale screen is closed and ClientesDelivery is back
+                Assert.True(Abierta<Soltenix.App.Formularios.ClientesDelivery>().Visible);
             });
             Assert.Equal(new[] { "Aceptar Cliente 8899001 grabado. CORRECTO" }, mensajes);
             Assert.Equal((10m, 55m), (Uno<decimal>("SELECT CostoDeEnvio FROM SOLTENIX.HistorialAtencionDelivery WHERE CodDelivery = '8899001'"), Uno<decimal>("SELECT Total FROM SOLTENIX.HistorialAtencionDelivery WHERE CodDelivery = '8899001'")));
