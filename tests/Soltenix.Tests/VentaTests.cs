@@ -425,16 +425,17 @@ namespace Soltenix.Tests
             Sql(@"INSERT INTO SOLTENIX.ClientesDelivery (CodDelivery, Nombre, Paterno, Materno, Ci) VALUES ('D951', 'EVA', 'LUNA', 'SOL', '5566001');
                   INSERT INTO SOLTENIX.Direcciones (CodDelivery, DireccionDeliveryId, Descripcion, Activo, CodZona, Revisado, FechaHoraRegistro, CodSucursal) VALUES ('D951', 1, 'CALLE 9', 1, 1, 1, GETDATE(), '01');
                   INSERT INTO SOLTENIX.HistorialAtencionDelivery (CodDelivery, Delivery, Nombre, Nit, RazonSocial, DireccionId, Direccion, AtencionDelivery, EnUso, Facturado, Entregado, Total, Cambio, CostoDeEnvio, TotalNeto, Cambio2, Prioridad, CodSucursal, FechaRegistro)
-                  VALUES ('D951', 1, 'EVA LUNA', '5566001019', 'LUNA SRL', 1, 'CALLE 9', 1, 0, 1, 50, 45, 5, 10, 45, 0, 0, '01', DATEADD(day, -1, GETDATE())),
-                         ('D951', 2, 'EVA LUNA', '5566001', 'EVA LUNA', 1, 'CALLE 9', 1, 0, 1, 50, 45, 5, 10, 45, 0, 0, '01', GETDATE())");
+                  VALUES ('D951', 1, 'EVA LUNA', '5566001019', 'LUNA SRL', 1, 'CALLE 9', 1, 0, 1, 50, 45, 5, 10, 45, 0, 0, '01', GETDATE());
+                  INSERT INTO SOLTENIX.ProductosClientesDelivery (CodDelivery, CodProducto, Delivery, Cantidad, Producto, CodSucursal, FechaHoraRegistro) VALUES ('D951', '101002', 1, 1, '1/2 POLLO', '01', GETDATE())");
             EnPantalla(() =>
             {
                 Ingreso();
                 var historial = new ClientesDeliveryHistorial { CodDelivery = "D951" };
                 Muestra(historial);
-                // The older order, second in the list.
-                Campo<FlexCell.Grid>(historial, "grid1").Range(2, 1, 2, 1).SelectCells();
+                // The only order, on the row where the grid's active cell already stands.
+                Campo<FlexCell.Grid>(historial, "grid1").Range(1, 1, 1, 1).SelectCells();
                 Assert.Equal(("LUNA SRL", "5566001019"), (Campo<TextBox>(historial, "txtFactura").Text, Campo<TextBox>(historial, "txtCINIT").Text));
+                Assert.Equal("1/2 POLLO", Campo<FlexCell.Grid>(historial, "grid2").Cell(1, 2).Text);
                 Click(historial, "btnCancelar_Click");
                 Abierta<Soltenix.App.Formularios.ClientesDelivery>().Close();
                 Assert.True(MenuPrincipal.MPrincipal.Visible);
