@@ -312,7 +312,9 @@ GO
 -- Access tree: a process is an Arbol node; its Evento is the key the forms pass to
 -- ControlaAccesoUsuario, and Accesos.Proceso names the node (Hijo). A node's code starts with its
 -- root's one-character code; roots have Padre '0' and no Evento. Every node is flagged for both
--- the central office and the branch, so the keys work whatever WC_SUC says.
+-- the central office and the branch, so the keys work whatever WC_SUC says. The menu strip lists the
+-- nodes with a bar code (PadreBar, HijoBar, NombreBar); the catalogue trees (Evento Arbol*), which
+-- their sub-menus open as ArbolBase, have none.
 
 INSERT INTO SOLTENIX.Arbol ([PadreBar], [HijoBar], [Hijo], [Padre], [NombreBar], [Nombre], [Evento], [Detalle],
     [Grabar], [Modificar], [Eliminar], [Central], [Sucursal]) VALUES
@@ -325,18 +327,18 @@ INSERT INTO SOLTENIX.Arbol ([PadreBar], [HijoBar], [Hijo], [Padre], [NombreBar],
     (N'1', N'106', N'106', N'1', N'Perfiles', N'Perfiles', N'Perfiles', N'Creación de perfiles', 1, 1, 1, 1, 1),
     (N'1', N'107', N'107', N'1', N'Accesos', N'Accesos', N'Accesos', N'Accesos por perfil', 1, 1, 1, 1, 1),
     (N'0', N'2', N'2', N'0', N'ALTAS, BAJAS Y CAMBIOS', N'ALTAS, BAJAS Y CAMBIOS', N'', N'Catálogos', 1, 1, 1, 1, 1),
-    (N'2', N'201', N'201', N'2', N'Clientes', N'Clientes', N'ArbolClientes', N'Ficha de clientes', 1, 1, 1, 1, 1),
-    (N'2', N'202', N'202', N'2', N'Tipos de cliente', N'Tipos de cliente', N'Arbol_Tipo_Cliente', N'Tipos de cliente', 1, 1, 1, 1, 1),
+    (NULL, NULL, N'201', N'2', NULL, N'Clientes', N'ArbolClientes', N'Ficha de clientes', 1, 1, 1, 1, 1),
+    (NULL, NULL, N'202', N'2', NULL, N'Tipos de cliente', N'Arbol_Tipo_Cliente', N'Tipos de cliente', 1, 1, 1, 1, 1),
     (N'2', N'203', N'203', N'2', N'Formas de pago online', N'Formas de pago online', N'ConfigFormasPagoOnline', N'Formas de pago por empresa de delivery', 1, 1, 1, 1, 1),
-    (N'2', N'204', N'204', N'2', N'Personal', N'Personal', N'ArbolPersonal', N'Ficha y grupos del personal', 1, 1, 1, 1, 1),
+    (NULL, NULL, N'204', N'2', NULL, N'Personal', N'ArbolPersonal', N'Ficha y grupos del personal', 1, 1, 1, 1, 1),
     (N'2', N'205', N'205', N'2', N'Usuarios de servidores', N'Usuarios de servidores', N'UsuariosServidores', N'Servidores por usuario', 1, 1, 1, 1, 1),
-    (N'2', N'206', N'206', N'2', N'Servidores', N'Servidores', N'ArbolServidores', N'Configuración de servidores', 1, 1, 1, 1, 1),
+    (NULL, NULL, N'206', N'2', NULL, N'Servidores', N'ArbolServidores', N'Configuración de servidores', 1, 1, 1, 1, 1),
     (N'2', N'207', N'207', N'2', N'Reporte de versiones', N'Reporte de versiones', N'ReporteVersionesRennonoPos', N'Versiones del punto de venta', 1, 1, 1, 1, 1),
-    (N'2', N'208', N'208', N'2', N'Zonas', N'Zonas', N'Arbol_Zonas', N'Zonas de delivery', 1, 1, 1, 1, 1),
+    (NULL, NULL, N'208', N'2', NULL, N'Zonas', N'Arbol_Zonas', N'Zonas de delivery', 1, 1, 1, 1, 1),
     (N'2', N'209', N'209', N'2', N'Costo por zona', N'Costo por zona', N'FrmZonaCosto', N'Costo de envío por zona', 1, 1, 1, 1, 1),
-    (N'2', N'210', N'210', N'2', N'Regiones', N'Regiones', N'ArbolRegiones', N'Regiones', 1, 1, 1, 1, 1),
+    (NULL, NULL, N'210', N'2', NULL, N'Regiones', N'ArbolRegiones', N'Regiones', 1, 1, 1, 1, 1),
     (N'2', N'211', N'211', N'2', N'Unidad de negocio', N'Unidad de negocio', N'ConfiguracionUnidadNegocio', N'Configuración de la unidad de negocio', 1, 1, 1, 1, 1),
-    (N'2', N'212', N'212', N'2', N'Descuentos', N'Descuentos', N'ArbolDescuentos', N'Descuentos', 1, 1, 1, 1, 1),
+    (NULL, NULL, N'212', N'2', NULL, N'Descuentos', N'ArbolDescuentos', N'Descuentos', 1, 1, 1, 1, 1),
     (N'0', N'3', N'3', N'0', N'VENTAS', N'VENTAS', N'', N'Ventas y caja', 1, 1, 1, 1, 1),
     (N'3', N'301', N'301', N'3', N'Habilitación de cajeros', N'Habilitación de cajeros', N'HabilitacionCajero', N'Habilitación de cajeros', 1, 1, 1, 1, 1),
     (N'3', N'302', N'302', N'3', N'Cambio de punto de venta', N'Cambio de punto de venta', N'CambioPuntoVentaTurnoCajero', N'Cambio de punto de venta y turno', 1, 1, 1, 1, 1),
@@ -355,7 +357,7 @@ INSERT INTO SOLTENIX.Arbol ([PadreBar], [HijoBar], [Hijo], [Padre], [NombreBar],
     (N'5', N'501', N'501', N'5', N'Reimpresión de vales', N'Reimpresión de vales', N'ReimpresionVales', N'Liberación y reimpresión de vales', 1, 1, 1, 1, 1),
     (N'5', N'502', N'502', N'5', N'Reporte de vales', N'Reporte de vales', N'ReporteVales', N'Vales liberados', 1, 1, 1, 1, 1),
     (N'5', N'503', N'503', N'5', N'Anulación de vales', N'Anulación de vales', N'AnulacionValeSfe', N'Anulación de vales', 1, 1, 1, 1, 1),
-    (N'5', N'504', N'504', N'5', N'Series de vales', N'Series de vales', N'ArbolValesSeries', N'Series de vales', 1, 1, 1, 1, 1);
+    (NULL, NULL, N'504', N'5', NULL, N'Series de vales', N'ArbolValesSeries', N'Series de vales', 1, 1, 1, 1, 1);
 GO
 
 INSERT INTO SOLTENIX.Perfiles ([CodPerfil], [Nombre], [FechaCrea]) VALUES

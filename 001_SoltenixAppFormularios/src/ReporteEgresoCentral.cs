@@ -143,11 +143,11 @@ namespace Soltenix.App.Formularios
             {
                 Principal.menuPrin.Enabled = true;
                 MenuPrincipal.MPrincipal.Visible = true;
+                Principal.MenuBarras = false;
             }
             else
             {
                 SubMenuSalidasAlmacen.SMSalidaAlmacen.Visible = true;
-                Principal.MenuBarras = false;
             }
         }
 

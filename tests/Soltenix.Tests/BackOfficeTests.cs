@@ -374,6 +374,72 @@ namespace Soltenix.Tests
     [Collection("Sql")]
     public class PantallaIngresoTests : IClassFixture<VentaTests.ServiciosVenta>
     {
+        /// <summary>0001 logged in at a new login screen, whose menu strip the test then uses; the strip before it is put back.</summary>
+        static List<string> ComoAdministrador(Action<Principal> pPasos)
+        {
+            MenuStrip barra = Principal.menuPrin;
+            try
+            {
+                return EnPantalla(() =>
+                {
+                    var ingreso = new Principal();
+                    Muestra(ingreso);
+                    Campo<TextBox>(ingreso, "txtUsuario").Text = "0001";
+                    Campo<TextBox>(ingreso, "txtPassword").Text = "Admin.2026";
+                    Click(ingreso, "btnIngresar_Click");
+                    pPasos(ingreso);
+                });
+            }
+            finally
+            {
+                Principal.menuPrin = barra;
+            }
+        }
+
+        static IEnumerable<ToolStripMenuItem> Hojas(ToolStripItemCollection pOpciones) =>
+            pOpciones.OfType<ToolStripMenuItem>().SelectMany(o => o.DropDownItems.Count == 0 ? new[] { o } : Hojas(o.DropDownItems));
+
+        [Fact]
+        public void MenuDeBarras_CadaOpcionAbreSuFormaYAlCerrarlaVuelveAlMenuPrincipal()
+        {
+            var mensajes = ComoAdministrador(ingreso =>
+            {
+                foreach (ToolStripMenuItem hoja in Hojas(Principal.menuPrin.Items).ToList())
+                {
+                    var antes = ingreso.MdiChildren.Where(f => f.Visible).ToList();
+                    hoja.PerformClick();
+                    Application.DoEvents();
+                    // A form that refuses to open (Salidas de almacén with no cashier today) has closed itself.
+                    ingreso.MdiChildren.Where(f => f.Visible).Except(antes).SingleOrDefault()?.Close();
+                    Application.DoEvents();
+                    Assert.True(MenuPrincipal.MPrincipal.Visible && Principal.menuPrin.Enabled, hoja.Text);
+                }
+                // The trees the strip does not list still open from their sub-menus.
+                Click(MenuPrincipal.MPrincipal, "btnSistemas_Click");
+                Click(Abierta<SubMenuRennonoTI>(), "btnAltasBajas_Click");
+                Click(Abierta<SubMemuAltasBajasCambios>(), "btnDescuentos_Click");
+                Assert.NotNull(Abierta<Soltenix.App.Formularios.Arboles.ArbolBase>());
+            });
+            Assert.DoesNotContain(mensajes, m => m.Contains("no esta disponible"));
+        }
+
+        [Fact]
+        public void UnidadDeNegocio_AbiertaDesdeLaBarraYLuegoDesdeSuSubMenuVuelveASuSubMenu()
+        {
+            ComoAdministrador(ingreso =>
+            {
+                Hojas(Principal.menuPrin.Items).First(h => h.Text == "Unidad de negocio").PerformClick();
+                Abierta<ConfiguracionUnidadNegocio>().Close();
+                Click(MenuPrincipal.MPrincipal, "btnSistemas_Click");
+                Click(Abierta<SubMenuRennonoTI>(), "btnAltasBajas_Click");
+                var subMenu = Abierta<SubMemuAltasBajasCambios>();
+                Click(subMenu, "btnUnidadNegocio_Click");
+                Abierta<ConfiguracionUnidadNegocio>().Close();
+                Assert.True(subMenu.Visible);
+                Assert.False(MenuPrincipal.MPrincipal.Visible);
+            });
+        }
+
         [Fact]
         public void PersonalNuevo_EligeSuContrasenaEntraConSuMenuYVuelveAEntrar()
         {

@@ -80,11 +80,11 @@ namespace Soltenix.App.Formularios.Configuracion
             {
                 Principal.menuPrin.Enabled = true;
                 MenuPrincipal.MPrincipal.Visible = true;
+                Principal.MenuBarras = false;
             }
             else
             {
                 SubMemuAltasBajasCambios.SMSltasBajasCambios.Visible = true;
-                Principal.MenuBarras = false;
             }
         }
 

@@ -319,11 +319,11 @@ namespace Soltenix.App.Formularios.Configuracion
             {
                 Principal.menuPrin.Enabled = true;
                 MenuPrincipal.MPrincipal.Visible = true;
+                Principal.MenuBarras = false;
             }
             else
             {
                 SubMenuPlantilla.SMPlantilla.Visible = true;
-                Principal.MenuBarras = false;
             }
         }
 

@@ -489,11 +489,11 @@ namespace Soltenix.App.Formularios.Vales
             {
                 Principal.menuPrin.Enabled = true;
                 MenuPrincipal.MPrincipal.Visible = true;
+                Principal.MenuBarras = false;
             }
             else
             {
                 SubMenuVales.SMVales.Visible = true;
-                Principal.MenuBarras = false;
             }
         }
 
