@@ -251,6 +251,9 @@ public partial class Facturar : Form
                 if (EsPedidoEmpresaDelivery)
                 {
                     Visible = true;
+                    // Under Mono an MDI child shown again stays behind the others: sent back and then to the front, it is raised.
+                    SendToBack();
+                    BringToFront();
                 }
 
                 // The form is hidden rather than closed, so its entered data stays available on
