@@ -433,6 +433,7 @@ namespace Soltenix.App.Formularios
             {
                 Principal.menuPrin.Enabled = true;
                 MenuPrincipal.MPrincipal.Visible = true;
+                Principal.MenuBarras = false;
             }
             else { SubMenuInicioCaja.SMInicioCaja.Visible = true; Principal.MenuBarras = false; }
         }

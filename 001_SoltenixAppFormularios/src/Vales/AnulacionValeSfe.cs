@@ -122,6 +122,7 @@ namespace Soltenix.App.Formularios.Vales
             {
                 Principal.menuPrin.Enabled = true;
                 MenuPrincipal.MPrincipal.Visible = true;
+                Principal.MenuBarras = false;
             }
             else if (AnulacionValeSfe.EsValeNacional == true)
             {

@@ -393,6 +393,7 @@ namespace Soltenix.App.Formularios.Vales
             {
                 Principal.menuPrin.Enabled = true;
                 MenuPrincipal.MPrincipal.Visible = true;
+                Principal.MenuBarras = false;
             }
             else
                 SubMenuVales.SMVales.Visible = true;
