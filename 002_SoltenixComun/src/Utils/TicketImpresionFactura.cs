@@ -23,7 +23,7 @@ namespace Soltenix.Comun.Utils
             List<Linea> footerLines = new List<Linea>();
             int maxChar = 40;
             int maxCharDescription = 17;
-            /// <summary>Top of the next row, in device pixels.</summary>
+            /// <summary>Top of the next row, in points.</summary>
             float posicionY = 0;
             string fontName = "Lucida Console";
             int fontSize = 8;
@@ -218,8 +218,8 @@ namespace Soltenix.Comun.Utils
 
             private void IniciarPagina(PrintPageEventArgs e)
             {
-                // Device pixels: libgdiplus (Mono) places DrawString text in pixels whatever the PageUnit, so pixels are used throughout.
-                e.Graphics.PageUnit = GraphicsUnit.Pixel;
+                // Points: libgdiplus (Mono) places DrawString text in points whatever the PageUnit, and images in the PageUnit.
+                e.Graphics.PageUnit = GraphicsUnit.Point;
                 this.gfx = e.Graphics;
                 this.posicionY = 0;
             }
@@ -280,11 +280,11 @@ namespace Soltenix.Comun.Utils
             {
                 if (this.headerImage == null)
                     return;
-                // Image pixels to printer pixels, at the image's own resolution (96 dpi when it has none).
+                // Image pixels to points, at the image's own resolution (96 dpi when it has none).
                 float dpiX = this.headerImage.HorizontalResolution > 0 ? this.headerImage.HorizontalResolution : 96;
                 float dpiY = this.headerImage.VerticalResolution > 0 ? this.headerImage.VerticalResolution : 96;
-                float ancho = this.headerImage.Width / dpiX * this.gfx.DpiX;
-                float alto = this.headerImage.Height / dpiY * this.gfx.DpiY;
+                float ancho = this.headerImage.Width / dpiX * 72;
+                float alto = this.headerImage.Height / dpiY * 72;
                 float anchoTicket = this.gfx.MeasureString(new string('0', this.maxChar), this.printFont).Width;
                 this.gfx.DrawImage(this.headerImage, System.Math.Max(0, (anchoTicket - ancho) / 2), this.posicionY, ancho, alto);
                 this.posicionY += alto + this.printFont.GetHeight(this.gfx);
