@@ -87,11 +87,16 @@ namespace Soltenix.App.Formularios
                     // the column order the manager returns.
                     cmbCajeros.ValueMember = dt.Columns[0].ColumnName;
                     cmbCajeros.DisplayMember = dt.Columns[1].ColumnName;
+                    btnConfirmar.Enabled = true;
                     Datoscajero();
                 }
                 else
+                {
+                    cmbCajeros.DataSource = dt;
+                    btnConfirmar.Enabled = false;
                     MessageBox.Show(@"El no existen datos para el cambio, por favor verifique.", @"Mensaje al Usuario", MessageBoxButtons.OK,
                                     MessageBoxIcon.Warning);
+                }
             }
         }
 
@@ -196,6 +201,7 @@ namespace Soltenix.App.Formularios
 
         private void Datoscajero()
         {
+            if (cmbCajeros.SelectedIndex < 0 || cmbCajeros.SelectedIndex >= dt.Rows.Count) return;
             txtPunto.Text = dt.Rows[cmbCajeros.SelectedIndex]["PuntoVenta"].ToString();
             // Turno is stored as a boolean, where true means Mañana and false means Tarde.
             // Convert.ToBoolean throws on anything other than "True" or "False".
