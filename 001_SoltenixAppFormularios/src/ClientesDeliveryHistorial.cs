@@ -298,7 +298,7 @@ namespace Soltenix.App.Formularios
                         Descripcion = txtDireccion.Text.TrimEnd(),
                         DireccionDeliveryId = 0,
                         FechaHoraRegistro = fechaHoraActual,
-                        Referencia = txtDireccion.Text.TrimEnd(),
+                        Referencia = txtReferencia.Text.TrimEnd(),
                         Revisado = false,
                         CodSucursal=_CodSuc
                     };
@@ -385,7 +385,7 @@ namespace Soltenix.App.Formularios
                             FechaRegistro = datosCliente.Fecha.Value,
                             Comanda = 0,
                             Reclamo = string.Empty,
-                            Observaciones = dtCli.Rows[_FilaActivaCliente - 1]["Observaciones"].ToString(),
+                            Observaciones = ObtieneObservacionesPedido(_FilaActivaCliente),
                             MontoTarjeta = 0,
                             CodSucursal = _CodSuc,
                             IdFactur = null,
@@ -461,6 +461,24 @@ namespace Soltenix.App.Formularios
             }
 
             return tipoDocumentoIdentidad;
+        }
+
+        /// <summary>
+        /// Returns the Observaciones of the first dtCli row whose Delivery matches hidden column 7
+        /// of the given grid1 row.
+        /// </summary>
+        private string ObtieneObservacionesPedido(int fila)
+        {
+            var observaciones = "";
+            foreach (DataRow dr in dtCli.Rows)
+            {
+                if (Convert.ToInt32(dr["Delivery"].ToString()) == Convert.ToInt32(grid1.Cell(fila, 7).Text))
+                {
+                    observaciones = dr["Observaciones"].ToString();
+                    break;
+                }
+            }
+            return observaciones;
         }
 
         #region Otros Metodos
