@@ -392,6 +392,9 @@ namespace CommonClass
                         this.count++;
                         cut += this.maxCharDescription;
                     }
+                    this.gfx.DrawString("      " + it.Substring(cut), this.printFont, this.myBrush, this.leftMargin, this.YPosition(), new StringFormat());
+
+                    this.count++;
                 }
                 else
                 {
