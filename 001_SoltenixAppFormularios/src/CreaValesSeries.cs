@@ -126,9 +126,9 @@ namespace Soltenix.App.Formularios
             {
                 MessageBox.Show("Hubo problemas en la grabacion \n Motivo: " + Mensaje + " \n Por favor informe del error al departamento de sistemas.", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
-            // Runs whether or not the local save returned OK. Both stores receive the same server
+            // Runs only when the local save returned OK. Both stores receive the same server
             // Fecha.
-            if (Principal.WL_VALE_WEBAPI)
+            if (Principal.WL_VALE_WEBAPI && Mensaje == "OK")
             {
                 ValesSeriesDto SeriesDto = new ValesSeriesDto
                 {
