@@ -610,8 +610,11 @@ namespace Soltenix.App.Formularios
                                         lstcomandasEnPantallaDtos2.Add(ingresaenpantalla);
                                     }
                                 }
-                                _FacturacionManager.InsertaComandasEnPantalla(lstcomandasEnPantallaDtos2);
                             }
+                        }
+                        if (lstcomandasEnPantallaDtos2.Count > 0)
+                        {
+                            _FacturacionManager.InsertaComandasEnPantalla(lstcomandasEnPantallaDtos2);
                         }
                         // Keeping only row 0 empties the grid. The buttons and voucher flags are
                         // then restored so the next sale starts as a normal one.
