@@ -465,6 +465,12 @@ namespace Soltenix.App.Formularios
                             }
                         }
                     }
+                    if (TextoaImprimirGrupo != "")
+                    {
+                        EnciendeImpresora.ImpresionInicio("  " + TextoaImprimirGrupo);
+                    }
+                    TextoaImprimirGrupo = "";
+                    GrupoActualaImprimir = 2;
                     // The column 12 note is printed after all of the row's items.
                     if (gridflex.Cell(i, 12).Text != "")
                     {
@@ -625,6 +631,12 @@ namespace Soltenix.App.Formularios
                             }
                         }
                     }
+                    if (TextoaImprimirGrupo != "")
+                    {
+                        impTicket.AddSubHeaderLine(impTicket.ImpresionInicio("  " + TextoaImprimirGrupo), true);
+                    }
+                    TextoaImprimirGrupo = "";
+                    GrupoActualaImprimir = 2;
                     if (gridflex.Cell(i, 12).Text != "")
                     {
                         // In this variant the column 12 note is printed in lower case.
