@@ -379,7 +379,8 @@ namespace Soltenix.App.Formularios
 
         /// <summary>
         /// Adds up every run of digits in the text: "2 Papas 10 Soda" gives 2 + 10 = 12. Runs are
-        /// kept from nums[1], and a run ends at the first non-digit after it.
+        /// kept from nums[1], and a run ends at the first non-digit after it or at the end of the
+        /// text.
         /// </summary>
         private int SumaNumerosdeCadena(string cadena)
         {
@@ -409,6 +410,11 @@ namespace Soltenix.App.Formularios
                         j = false;
                     }
                 }
+            }
+
+            if (j)
+            {
+                i = i + 1;
             }
 
             for (int x = 1; x <= i - 1; x++)
