@@ -434,8 +434,8 @@ namespace Soltenix.App.Formularios
                     string lsInsumosFaltantes = "";
                     for (int i = 1; i <= dtInsumosFaltantes.Rows.Count; i++)
                     {
-                        lsInsumosFaltantes = lsInsumosFaltantes + "- " + dtInsumosFaltantes.Rows[i - 1]["Cantidad"].ToString() + '\n';
-                        InsumosFaltantes[i] = dtInsumosFaltantes.Rows[i - 1]["Cantidad"].ToString();
+                        lsInsumosFaltantes = lsInsumosFaltantes + "- " + dtInsumosFaltantes.Rows[i - 1][0].ToString() + '\n';
+                        InsumosFaltantes[i] = dtInsumosFaltantes.Rows[i - 1][0].ToString();
                         ContadorInsumosFaltantes = i;
                     }
                     if (dtInsumosFaltantes.Rows.Count > 0)
