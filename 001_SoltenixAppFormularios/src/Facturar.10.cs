@@ -683,7 +683,7 @@ public partial class Facturar : Form
                 }
 
                 Document document = new Document();
-                PdfWriter.GetInstance(document, new FileStream(NombreArchivo, FileMode.OpenOrCreate));
+                PdfWriter.GetInstance(document, new FileStream(NombreArchivo, FileMode.Create));
                 document.Open();
                 // dtimp row 0 supplies the text: column 0 above the QR image, columns 2 and 3
                 // below it; column 1 is not printed.
