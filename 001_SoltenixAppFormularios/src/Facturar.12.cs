@@ -219,9 +219,8 @@ namespace Soltenix.App.Formularios
                                 // At the last text of the grid row, the pending line is printed
                                 // and the group is reset to 2, so the next row starts grouping
                                 // from 2. This branch is skipped when the last text is in group 1
-                                // or is not routed to this printer. In that case FilaProducto
-                                // stays pending into the next row, because it is declared once for
-                                // the whole method.
+                                // or is not routed to this printer. In that case the pending line
+                                // is printed once all texts of the grid row are processed.
                                 if (CuentaTextos(_ArrayTextos) == k)
                                 {
                                     if (FilaProducto != "")
@@ -234,6 +233,13 @@ namespace Soltenix.App.Formularios
                                 }
                             }
                         }
+                    }
+
+                    if (FilaProducto != "")
+                    {
+                        nuevoTicket.AddSubHeaderLine(nuevoTicket.ImpresionInicio("  " + FilaProducto), true);
+                        FilaProducto = "";
+                        GrupoActualaImprimir = 2;
                     }
 
                     // Column 12 prints under its item with a "** " prefix. In the local section it
@@ -361,6 +367,13 @@ namespace Soltenix.App.Formularios
                                 }
                             }
                         }
+                    }
+
+                    if (FilaProducto != "")
+                    {
+                        nuevoTicket.AddSubHeaderLine(nuevoTicket.ImpresionInicioBold("  " + FilaProducto), true);
+                        FilaProducto = "";
+                        GrupoActualaImprimir = 2;
                     }
 
                     if (gridflex.Cell(i, 12).Text != "")
@@ -606,6 +619,18 @@ namespace Soltenix.App.Formularios
             {
                 var pd = new PrintDocument();
                 pd.PrinterSettings.PrinterName = Soltenix.Comun.Utils.UtilFunciones.CreaTicket.NombreImpresora();
+                pd.PrintPage += (s, e) =>
+                {
+                    float alto = this.Font.GetHeight(e.Graphics);
+                    float y = e.MarginBounds.Top;
+                    string linea;
+                    while (y + alto <= e.MarginBounds.Bottom && (linea = sr.ReadLine()) != null)
+                    {
+                        e.Graphics.DrawString(linea, this.Font, System.Drawing.Brushes.Black, e.MarginBounds.Left, y);
+                        y += alto;
+                    }
+                    e.HasMorePages = sr.Peek() >= 0;
+                };
                 pd.Print();
                 sr.Close();
             }
