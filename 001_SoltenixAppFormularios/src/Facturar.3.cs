@@ -117,6 +117,7 @@ namespace Soltenix.App.Formularios
                                 }
                             }
                             _FacturacionManager.InsertaComandasEnPantalla(comandasEnPantallaDtos);
+                            comandasEnPantallaDtos = new List<ComandasEnPantallaDto>();
                         }
                     }
                 }
@@ -735,6 +736,7 @@ namespace Soltenix.App.Formularios
             }
             catch (Exception ex)
             {
+                btonRegistrar.Enabled = true;
                 MessageBox.Show(ex.Message, "Mensaje al Usuario (Registrar)", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
