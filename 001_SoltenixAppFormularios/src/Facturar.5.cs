@@ -58,7 +58,9 @@ public partial class Facturar : Form
             _FormasPagoClientesDelivery = new FormasPagoClientesDelivery();
         }
         _FormasPagoClientesDelivery.lblTotalFactura.Text = TotalVenta.ToString();
+        _FormasPagoClientesDelivery.ibtnAceptar.Click -= btnEmpresasDeliveryAceptar;
         _FormasPagoClientesDelivery.ibtnAceptar.Click += btnEmpresasDeliveryAceptar;
+        _FormasPagoClientesDelivery.ibtnCancelar.Click -= btnEmpresasDeliveryCancelar;
         _FormasPagoClientesDelivery.ibtnCancelar.Click += btnEmpresasDeliveryCancelar;
         UtilFunciones.EjecutarForm(MdiParent, _FormasPagoClientesDelivery);
         // This form stays disabled until the delivery payment form accepts (Enabled = true further
