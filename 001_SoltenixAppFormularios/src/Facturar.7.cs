@@ -135,9 +135,13 @@ namespace Soltenix.App.Formularios
                         // the same object.
                         _facturaKrakenResponseParaReenvio = facturaKrakenResponseDto;
                         if (swEnvioFacturaOk) {
-                            GrabarYProcesarFacturaNormal(factur, facturaKrakenResponseDto, swEnvioFacturaOk,
+                            if (!GrabarYProcesarFacturaNormal(factur, facturaKrakenResponseDto, swEnvioFacturaOk,
                                     estadisticaPresasSabores, facturacionAtencionMesasList, materialUsoProduccion,
-                                    NUM_AUTORIZ, anotado, VALES, VALE, ref numcaje, ref dtDatosGrabadosDeFactura);
+                                    NUM_AUTORIZ, anotado, VALES, VALE, ref numcaje, ref dtDatosGrabadosDeFactura))
+                            {
+                                swEnvioFacturaOk = false;
+                                _pendienteReenvioNormal = true;
+                            }
                                 }else{
                                     // If the tax service did not accept the invoice, an external
                                     // voucher is still recorded. Its invoice id and number are
