@@ -32,8 +32,8 @@ namespace Soltenix.App.Formularios
                 // shorter text makes Substring throw before any replication runs.
                 if (grdPagos.Cell(fila, 1).Text.Substring(0, 4) == "VALE")
                 {
-                    // Every voucher in ValesCanjeadosQR is added once for each payment row that
-                    // starts with VALE, so the list holds one copy per matching row.
+                    // Every voucher in ValesCanjeadosQR is added once, at the first payment row
+                    // that starts with VALE.
                     foreach (ValeLiberadoDto item in Facturacion.ValesCanjeadosQR)
                     {
                         var vale = new ValeLiberadoDto
@@ -61,6 +61,7 @@ namespace Soltenix.App.Formularios
                         };
                         _valesLiberados.Add(vale);
                     }
+                    break;
                 }
             }
 
@@ -475,7 +476,7 @@ namespace Soltenix.App.Formularios
             }
         }
         /// <summary>
-        /// Same as LogsKraken but serializes the franchise request.
+        /// Same as LogsKraken but logs the franchise request and response.
         /// </summary>
         private void LogsKrakenFranquicia(bool pInsertar)
         {
@@ -487,8 +488,8 @@ namespace Soltenix.App.Formularios
                 FechaHoraRecepcion = pInsertar is true ? null : _ConfiguracionManager.FechaServidor().ToString("yyyy-MM-ddTHH:mm:ss.fff"),
                 FechaHoraRegistro = _Sfe_ControlFacturasKrakenDto.FechaHoraRegistro.ToString("yyyy-MM-ddTHH:mm:ss.fff"),
                 FacturaId = _Sfe_ControlFacturasKrakenDto.FacturaId,
-                Recepcionado = (string.IsNullOrEmpty(_KrakenResultadoDto) ? 0 : 1) is 1,
-                Response = pInsertar is true ? null : _KrakenResultadoDto,
+                Recepcionado = (string.IsNullOrEmpty(_krakenResultadoFranquiciaDto) ? 0 : 1) is 1,
+                Response = pInsertar is true ? null : _krakenResultadoFranquiciaDto,
                 Request = pJsonRequet,
                 Url = Principal.WC_URLAPIKRAKEN + "/msinvoice/api/integrations/create-invoice/buy-and-sell"
             };
