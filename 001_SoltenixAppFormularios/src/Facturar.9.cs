@@ -387,7 +387,8 @@ namespace Soltenix.App.Formularios
                     cafc = CodigoCAFC,
                     details = _FacturaDetalleKrakenDtos,
                     cufdCode = CufdContingencia,
-                    significativeEventId = Convert.ToInt32(CodEvento)
+                    significativeEventId = Convert.ToInt32(CodEvento),
+                    emissionDate = FechaEmisionFacturaContingencia.ToString("yyyy-MM-ddTHH:mm:ss.fffZ")
                 };
             }
             else
