@@ -136,7 +136,7 @@ namespace Soltenix.App.Formularios
                     {
 
                         if (Convert.ToDecimal(dtEmpresaProducto.Rows[0]["SALDO"]) == 0
-                            && Convert.ToDateTime(dtEmpresaProducto.Rows[0]["FECHA_INICIO"]).ToShortDateString() == Convert.ToDateTime(dtEmpresaProducto.Rows[0]["FECHA_FINAL"]).ToShortDateString())
+                            && Convert.ToDateTime(dtEmpresaProducto.Rows[0]["FechaInicio"]).ToShortDateString() == Convert.ToDateTime(dtEmpresaProducto.Rows[0]["FechaFinal"]).ToShortDateString())
                         {
                             MessageBox.Show("La promocion finalizo por no existir saldo del producto.", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             btnAceptar.Enabled = true;
@@ -275,6 +275,12 @@ namespace Soltenix.App.Formularios
         private bool validarVigenciaQR()
         {
             bool band = true;
+            if (datosQR == null)
+            {
+                MessageBox.Show("Debe leer el codigo QR, por favor revise", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                btnAceptar.Enabled = true;
+                return false;
+            }
             if (!datosQR[0].ToString().Contains(cmbEmpresas.SelectedValue.ToString()))
             {
                 MessageBox.Show("El codigo QR no corresponde a la empresa elegida, por favor revise", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
