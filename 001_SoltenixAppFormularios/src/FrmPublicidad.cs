@@ -164,17 +164,21 @@ namespace Soltenix.App.Formularios
             // equals TAMANO_BLOQUE, so the block here is 0.
             int bloqueNecesario = _indiceImagenActual / TAMANO_BLOQUE;
 
-            // Si este bloque no es el que tenemos en caché, carga y prepara background
-            if (bloqueNecesario != _bloqueActual)
+            // Si este bloque no es el que tenemos en caché, lo carga en background junto al siguiente,
+            // sólo si no hay precarga en curso
+            if (bloqueNecesario != _bloqueActual && (_precargaEnCurso == null || _precargaEnCurso.IsCompleted))
             {
                 LimpiarCacheImagenes();
-                CargarBloqueCache(bloqueNecesario);
                 _bloqueActual = bloqueNecesario;
-
-                // Prepara el bloque siguiente sólo si no hay precarga en curso
-                if (_precargaEnCurso == null || _precargaEnCurso.IsCompleted)
-                    _precargaEnCurso = Task.Run(() => CargarBloqueCache(bloqueNecesario + 1));
+                _precargaEnCurso = Task.Run(() =>
+                {
+                    CargarBloqueCache(bloqueNecesario);
+                    CargarBloqueCache(bloqueNecesario + 1);
+                });
             }
+
+            // Mientras la carga sigue en background queda la imagen anterior en pantalla.
+            if (bloqueNecesario != _bloqueActual || _precargaEnCurso?.IsCompleted == false) return;
 
             // If the read failed or timed out there is no cached entry, and the previous picture
             // stays on screen.
