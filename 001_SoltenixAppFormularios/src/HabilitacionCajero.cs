@@ -421,6 +421,8 @@ namespace Soltenix.App.Formularios
                             }
                         }
                     }
+                    grid1.CellChange += new FlexCell.Grid.CellChangeEventHandler(grid1_CellChange);
+                    grid1.CellChanging += new FlexCell.Grid.CellChangingEventHandler(grid1_CellChanging);
                 }
             }
         }
@@ -856,13 +858,13 @@ namespace Soltenix.App.Formularios
                             oCajero.CodPuntoDeVenta = cod;
                             // Table service counts as on only when the cell text is "1".
                             oCajero.AtencionMesa = (grid1.Cell(i, 6).Text == "1" ? 1 : 0) != 0;
-                            Grabado = _HabilitacionCajeroManager.InsertUpdateCajeros(oCajero);
+                            Grabado = _HabilitacionCajeroManager.InsertUpdateCajeros(oCajero) && (i == 1 || Grabado);
                             // The staff list is refreshed after each row is saved.
                             actualizabox();
                         }
 
-                        // Grabado holds only the result of the last InsertUpdateCajeros call, so
-                        // the slips and the success message follow that one value.
+                        // Grabado is true only when every InsertUpdateCajeros call succeeded, so
+                        // the slips and the success message follow that combined value.
                         if (Grabado == true)
                         {
                             // One signed slip is printed per entry row.
