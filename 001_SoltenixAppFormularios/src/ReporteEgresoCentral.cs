@@ -69,6 +69,7 @@ namespace Soltenix.App.Formularios
             // text.
             cmbMotivos.ValueMember = dt.Columns[0].ColumnName;
             cmbMotivos.DisplayMember = dt.Columns[1].ColumnName;
+            rbtnTodosMotivos.Checked = true;
         }
 
         private void obtieneSucursalesConsolidado()
