@@ -156,10 +156,10 @@ namespace Soltenix.App.Formularios
 
       if (e.Col == 5 && e.Row > 0 && grdNuevos.Cell(e.Row, e.Col).Text != "" )
       {
-        // The quantity is rewritten with four decimals and invariant grouping, e.g. 1234.5 becomes
-        // "1,234.5000".
+        // The quantity is rewritten with four decimals and the current culture's grouping, e.g.
+        // 1234.5 becomes "1,234.5000" under comma grouping.
         double _Cantidad = Convert.ToDouble(grdNuevos.Cell(e.Row, e.Col).Text);
-        grdNuevos.Cell(e.Row, e.Col).Text = (_Cantidad).ToString("##,##0.0000", CultureInfo.InvariantCulture);
+        grdNuevos.Cell(e.Row, e.Col).Text = (_Cantidad).ToString("##,##0.0000", CultureInfo.CurrentCulture);
       }
     }
 
@@ -210,7 +210,7 @@ namespace Soltenix.App.Formularios
       int _registro = 0;
       // If SelectedValue does not parse, the report is requested with 0, the same number the date
       // handlers pass.
-      int.TryParse(cmbregistro2.SelectedValue.ToString(), out _registro);
+      int.TryParse(Convert.ToString(cmbregistro2.SelectedValue), out _registro);
       this.ObtieneSalidasAlmacenReporte(_registro);
       redimencionargrid();
     }
@@ -257,6 +257,7 @@ namespace Soltenix.App.Formularios
 
           for (int i = 1; i <= grdNuevos.Rows - 1; i++)
           {
+            if (grdNuevos.Cell(i, 5).Text == "") continue;
             IngresoSalidasAlmacenDetalleDto SalidaDetalle = new IngresoSalidasAlmacenDetalleDto();
             SalidaDetalle.NroIngresoSalida = 0;
             SalidaDetalle.CodInsumo = grdNuevos.Cell(i, 1).Text;
@@ -265,8 +266,7 @@ namespace Soltenix.App.Formularios
             SalidaDetalle.Cantidad = Convert.ToDecimal(grdNuevos.Cell(i, 5).Text);
             SalidaDetalle.Ingreso = false;
             // The stored balance is the shown balance minus the write-off, e.g. 12.5 - 2.25 =
-            // 10.25. Each row's column 5 must hold a number here; an empty cell makes
-            // Convert.ToDecimal throw.
+            // 10.25. Rows whose column 5 is empty are skipped above.
             SalidaDetalle.SaldoActual = (decimal)grdNuevos.Cell(i, 4).SingleValue - Convert.ToDecimal(grdNuevos.Cell(i, 5).Text);
             SalidasDetalle.Add(SalidaDetalle);
 
@@ -546,6 +546,7 @@ namespace Soltenix.App.Formularios
         // Ticket columns are fixed width: the description is padded or cut to 21 characters, the
         // unit to 6, and the quantity to 10, right-aligned. For example, 1234.5 prints as "
         // 1,234.50" under comma grouping.
+        if (grdNuevos.Cell(i, 5).Text == "") continue;
         var descripcion = grdNuevos.Cell(i, 2).Text.PadRight(21, ' ').Substring(0, 21);
         var unid = grdNuevos.Cell(i, 3).Text.PadRight(6).Substring(0, 6);
         var cantid = Convert.ToDecimal(grdNuevos.Cell(i, 5).Text).ToString("##,##0.00").PadLeft(10).Substring(0, 10);
