@@ -802,6 +802,16 @@ namespace Soltenix.App.Formularios.Vales
             ObtenerdatosValesLiberados();
         }
 
+        /// <summary>
+        /// Moving to another series row empties the voucher grid, so vouchers loaded for one
+        /// series never stay on screen under another series.
+        /// </summary>
+        private void dgwSeriesVales_SelectionChanged(object sender, EventArgs e)
+        {
+            dgwDatosVales.Rows.Clear();
+            ActualizarInterfaz();
+        }
+
         private void dgwClientes_SelectionChanged(object sender, EventArgs e)
         {
             VerificarSeleccion();
@@ -1032,6 +1042,7 @@ namespace Soltenix.App.Formularios.Vales
             this.dgwSeriesVales.Size = new Size(310, 165);
             this.dgwSeriesVales.TabIndex = 3;
             this.dgwSeriesVales.CellDoubleClick += new DataGridViewCellEventHandler(this.dgwSeriesVales_CellDoubleClick);
+            this.dgwSeriesVales.SelectionChanged += new EventHandler(this.dgwSeriesVales_SelectionChanged);
             // 
             // CodReferencia
             // 
