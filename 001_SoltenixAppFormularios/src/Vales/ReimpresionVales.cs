@@ -625,6 +625,7 @@ namespace Soltenix.App.Formularios.Vales
         {
             try
             {
+                this.btnImprimir.Enabled = false;
                 this.dgwDatos.Rows.Clear();
                 this.dgwProductos.Rows.Clear();
                 this.txtcantvales.Text = "0";
