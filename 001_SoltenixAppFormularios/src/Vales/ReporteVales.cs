@@ -65,9 +65,9 @@ namespace Soltenix.App.Formularios.Vales
             {
                 str = this.cmbSucursalNoCobrados.SelectedValue.ToString();
             }
-            // This reads both combos, including the hidden one. If either one shows CONSOLIDADO,
-            // an empty branch code is sent.
-            if (this.cmbSucursal.Text == "CONSOLIDADO" || this.cmbSucursalNoCobrados.Text == "CONSOLIDADO")
+            // This reads only the visible combo. If it shows CONSOLIDADO, an empty branch code is
+            // sent.
+            if ((this.cmbSucursal.Visible && this.cmbSucursal.Text == "CONSOLIDADO") || (this.cmbSucursalNoCobrados.Visible && this.cmbSucursalNoCobrados.Text == "CONSOLIDADO"))
             {
                 str = "";
             }
@@ -283,7 +283,7 @@ namespace Soltenix.App.Formularios.Vales
 
         /// <summary>
         /// The product radios share a group, so checking one unchecks the other. swProducto takes
-        /// the selected product code either way.
+        /// the selected product code only when a single product is chosen.
         /// </summary>
         private void cmbProductos_SelectedIndexChanged_1(object sender, EventArgs e)
         {
@@ -296,7 +296,10 @@ namespace Soltenix.App.Formularios.Vales
                 this.rbtnElejirProductos.Checked = true;
             }
             // This throws if the product list is empty, because SelectedValue is then null.
-            this.swProducto = this.cmbProductos.SelectedValue.ToString();
+            if (this.rbtnElejirProductos.Checked)
+            {
+                this.swProducto = this.cmbProductos.SelectedValue.ToString();
+            }
         }
 
         private void cmbRazonSocial_SelectedIndexChanged(object sender, EventArgs e)
@@ -516,7 +519,7 @@ namespace Soltenix.App.Formularios.Vales
             this.obtieneRazonSocialClientes();
             this.obtieneProductos();
             // Binding the product combo can raise SelectedIndexChanged, which stores a product
-            // code. This reset must come after obtieneProductos to keep the "all products"
+            // code when a single product is chosen. This reset must come after obtieneProductos to keep the "all products"
             // default.
             this.swProducto = "";
         }
