@@ -4,6 +4,7 @@ using Soltenix.Poco.Entity_Manager;
 using Soltenix.Poco.Modelos;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Soltenix.Comun.Utils;
 
 namespace Soltenix.Gestor.Managers
@@ -34,12 +35,12 @@ namespace Soltenix.Gestor.Managers
         }
 
         /// <summary>
-        /// Adds every item in the list as a new row and returns "OK" on success. On any failure it
+        /// Adds each new item and updates each existing one, and returns "OK" on success. On any failure it
         /// returns the exception message instead, so callers must compare against "OK".
         /// </summary>
         public string InsertaModificaAdicion(List<AdicionDisponibles> pListaAdicion)
         {
-            using (var entity = new EVNETECEntities())
+            using (var entity = new EVNETECEntities(_CadenaConexion))
             {
                 using (var ctxTransaction = entity.Database.BeginTransaction())
                 {
@@ -51,12 +52,21 @@ namespace Soltenix.Gestor.Managers
                            
                                         // A null Nombre throws at ToUpper, which lands in the
                                         // catch and rolls back the whole batch.
+                                        var existente = entity.AdicionDisponibles.FirstOrDefault(x => x.CodAdicion == item.CodAdicion);
+                                        if (existente != null)
+                                        {
+                                            existente.Nombre = item.Nombre.ToUpper();
+                                            existente.Activo = item.Activo;
+                                        }
+                                        else
+                                        {
                                         entity.AdicionDisponibles.Add(new AdicionDisponibles()
                                         {
                                             CodAdicion = item.CodAdicion,
                                             Nombre = item.Nombre.ToUpper(),
                                             Activo = item.Activo
                                         });
+                                        }
                                      
                         }
 
