@@ -327,6 +327,7 @@ namespace Soltenix.Gestor.Managers
                     // default of 9 the method runs at most 10 times (9, 8, … 0), then returns
                     // null. This local only receives pContador - 1 when the call repeats.
                     int contador = 10; //maximo 10 intentos
+                    bool confirmado = false;
                     try
                     {
                         //FECHA FIJA
@@ -477,10 +478,11 @@ namespace Soltenix.Gestor.Managers
                         // at all.
                         context.SaveChanges();
                         transaction.Commit();
+                        confirmado = true;
 
                         // This runs after the commit, so a failure while building the result still
-                        // leaves the void committed. The catch below would then try the void
-                        // again. detalleFactura is already a list, so the join runs in memory and
+                        // leaves the void committed. The catch below then returns null without
+                        // trying the void again. detalleFactura is already a list, so the join runs in memory and
                         // enumerates StockProducto from the database.
                         var itemDetalles = detalleFactura.Join(context.StockProducto, r => r.CodProducto, s => s.CodProducto, (r, s) => new
                         {
@@ -516,6 +518,8 @@ namespace Soltenix.Gestor.Managers
                     catch (Exception ex)
                     {
                         string error = ex.Message;
+                        if (confirmado)
+                            return null;
                         transaction.Rollback();
                         transaction.Dispose();
                         // Each new attempt runs again from the start with a new context and
@@ -548,6 +552,7 @@ namespace Soltenix.Gestor.Managers
                 using (var transaction = context.Database.BeginTransaction())
                 {
                     int contador = 10; //maximo 10 intentos
+                    bool confirmado = false;
                     try
                     {
                         //FECHA FIJA
@@ -683,8 +688,9 @@ namespace Soltenix.Gestor.Managers
                         // reads on the same context, so it sees the voided state.
                         context.SaveChanges();
                         transaction.Commit();
+                        confirmado = true;
                         // This call runs outside the committed transaction. An exception here
-                        // still reaches the catch, whose Rollback follows a completed commit.
+                        // still reaches the catch, which returns null without a rollback or retry.
                         var dt = DatosFacturaAnulada(idFactur, pCodSucursal, context);
                         return dt;
                         
@@ -692,12 +698,13 @@ namespace Soltenix.Gestor.Managers
                     catch (Exception ex)
                     {
                         string error = ex.Message;
+                        if (confirmado)
+                            return null;
                         transaction.Rollback();
                         transaction.Dispose();
-                        // The retry goes through AnularFacturaSinjornalizar with the same
-                        // arguments. Later attempts return that method's joined detail table, not
-                        // the DatosFacturaAnulada result.
-                        return pContador > 0 ? this.AnularFacturaSinjornalizar(dtFactura, pCodUsuario, pMotivo, pCodSucursal, pPreparado, pSfe, contador = pContador - 1) : null;
+                        // The retry goes through AnularFacturaSinjornalizarSFE with the same
+                        // arguments, so later attempts also return the DatosFacturaAnulada result.
+                        return pContador > 0 ? this.AnularFacturaSinjornalizarSFE(dtFactura, pCodUsuario, pMotivo, pCodSucursal, pPreparado, pSfe, contador = pContador - 1) : null;
                     }
                 }
             }
