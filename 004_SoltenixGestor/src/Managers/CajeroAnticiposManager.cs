@@ -48,7 +48,7 @@ namespace Soltenix.Gestor.Managers
         }
 
         /// <summary>
-        /// Returns 0 on any failure, which a caller cannot tell apart from a cashier who sold
+        /// Rethrows on any failure, so a failed query is never mistaken for a cashier who sold
         /// nothing.
         /// </summary>
         public decimal MontoVendidoCajero(int pNroHabilitacionCajero,decimal pCotizacionDolar)
@@ -63,14 +63,14 @@ namespace Soltenix.Gestor.Managers
                 catch (Exception ex)
                 {
                     var m = ex.Message;
-                    return 0;
+                    throw;
                 }
             }
         }
 
         /// <summary>
-        /// Delegates to the cashier gestor, not the advances gestor; on failure it returns 0, same
-        /// as having no advances.
+        /// Delegates to the cashier gestor, not the advances gestor; on failure it rethrows, so a
+        /// failed query is never taken as having no advances.
         /// </summary>
         public decimal ObtenerMontoAnticiposDeCajero(int pNroHabilitacionCajero,string pCodSucursal,bool pBs)
         {
@@ -84,7 +84,7 @@ namespace Soltenix.Gestor.Managers
                 catch (Exception ex)
                 {
                     var m = ex.Message;
-                    return 0;
+                    throw;
                 }
             }
         }
