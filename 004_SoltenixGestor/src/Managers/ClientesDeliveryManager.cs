@@ -273,9 +273,9 @@ namespace Soltenix.Gestor.Managers
                             {
                                 cue.RazonSocial = pClientesDelivery.RazonSocial;
                             }
-                            // Only DireccionDeliveryId is set on pDirecciones. Its CodDelivery is
-                            // left as the caller sent it, while pDireccionesDelivery gets the
-                            // generated code.
+                            // pDirecciones gets the generated code and address id, the same as
+                            // pDireccionesDelivery.
+                            pDirecciones.CodDelivery = codigo;
                             pDirecciones.DireccionDeliveryId = IdDireccion;
                             context.Direcciones.Add(pDirecciones);
                             context.DireccionesDelivery.Add(pDireccionesDelivery);
