@@ -81,15 +81,15 @@ namespace Soltenix.Gestor.Managers
                     {
                         foreach (var item in pListaExtra)
                         {
-                            // A null Titulo, CodProducto or CodProducto2 throws; every insert in
+                            // A null Titulo throws; every insert in
                             // the batch is then rolled back and the message returned instead of
                             // "OK".
                             contexto.Extras.Add(new Extras
                             {
                                 CodExtra = item.CodExtra,
                                 Titulo = item.Titulo.ToUpper(),
-                                CodProducto = item.CodProducto == "" ? null : item.CodProducto.ToUpper(),
-                                CodProducto2 = item.CodProducto2 == "" ? null : item.CodProducto2.ToUpper(),
+                                CodProducto = string.IsNullOrEmpty(item.CodProducto) ? null : item.CodProducto.ToUpper(),
+                                CodProducto2 = string.IsNullOrEmpty(item.CodProducto2) ? null : item.CodProducto2.ToUpper(),
                                 Grafico = item.Grafico
                             });
                         }
