@@ -86,7 +86,7 @@ namespace Soltenix.Gestor.Managers
         public DataTable InsertAtencionEnMesa(DataTable pProductosEnMesa, Int16 pMesa)
         {
             using (var contexto = new EVNETECEntities(_CadenaConexion))
-            using (var Transaccion = contexto.Database.BeginTransaction())
+            using (var Transaccion = contexto.Database.BeginTransaction(IsolationLevel.Serializable))
                 try
                 {
                     // First() throws if the "COMANDA" or "ASIGNACION MESA" counter row is missing,
