@@ -108,9 +108,9 @@ namespace Soltenix.Gestor.Managers
                         // follow the database time.
                         FechaHoy = _GestorConfig.FechaServidor(Contexto);
                         // One query returns the next id (max + 1). For example, with ids 1..4 this
-                        // gives 5. On an empty table, MAX is NULL, so the column arrives null, not
-                        // as a missing row.
-                        var FactActiva = Contexto.Database.SqlQuery<TextoFactura>("SELECT max(IdTexto) + 1 as IdTexto, getdate() as FechaInicio, null as FechaFin FROM[SOLTENIX].TextoFactura").First();
+                        // gives 5. On an empty table, MAX is NULL, so ISNULL turns it into 0 and
+                        // the query gives 1.
+                        var FactActiva = Contexto.Database.SqlQuery<TextoFactura>("SELECT ISNULL(max(IdTexto), 0) + 1 as IdTexto, getdate() as FechaInicio, null as FechaFin FROM[SOLTENIX].TextoFactura").First();
                         // Subtracting one recovers the current active id, for example 5 - 1 = 4.
                         // This is the version that gets closed.
                         int IdTexto = FactActiva == null ? 0 : FactActiva.IdTexto - 1;
