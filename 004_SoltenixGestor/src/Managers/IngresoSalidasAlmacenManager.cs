@@ -165,7 +165,7 @@ namespace Soltenix.Gestor.Managers
             // one transaction, so a failure in any step leaves the document number and balances
             // unchanged.
             using (EVNETECEntities db = new EVNETECEntities(_CadenaConexion))
-            using (var transaction = db.Database.BeginTransaction())
+            using (var transaction = db.Database.BeginTransaction(IsolationLevel.Serializable))
             {
                 try
                 {
@@ -391,9 +391,9 @@ namespace Soltenix.Gestor.Managers
             {
                 try
                 {
-                    // Calls the same gestor method as ReporteIngresoSucursalDatos with the same
-                    // arguments, so both return the same rows.
-                    List<ReporteIngresoSucursalDatosDto> Lista = _GestorIngresoSalidasAlmacen.ReporteIngresoSucursalDatos(pCodSucursal, pFecha1, pFecha2, pCodMotivo, db);
+                    // Calls the gestor exits method, so the rows are the branch exits in the same
+                    // DTO shape as the entries report.
+                    List<ReporteIngresoSucursalDatosDto> Lista = _GestorIngresoSalidasAlmacen.ReporteSalidasSucursalDatos(pCodSucursal, pFecha1, pFecha2, pCodMotivo, db);
                     return Lista;
                 }
                 catch (System.Exception ex)
