@@ -199,15 +199,12 @@ namespace Soltenix.Gestor.Managers
                                                                             select p).ToList());
 
                         // The key is the cashier enablement number, product code and bank
-                        // transaction number. FirstOrDefault keeps at most one matching input, so
-                        // at most one row is added per call.
-                        ProductoQrTransaccionesTempDto objCliente = (from p in pProductoQrTransaccionesTempDtos
-                        join r in listaClientes on new { Codigo1 = p.NroHabilitacionCajero, Codigo2 = p.CodProducto, Codigo3 = p.NroTransaccionBancaria }
-                        equals new { Codigo1 = r.NroHabilitacionCajero, Codigo2 = r.CodProducto, Codigo3 = r.NroTransaccionBancaria }
-                        select p).FirstOrDefault();
-
-                        // With no match nothing is added. SaveChanges and Commit still run, and
-                        // the call returns true.
+                        // transaction number. Each input with no matching unbilled row is added.
+                        // When no input is new nothing is added. SaveChanges and Commit still run,
+                        // and the call returns true.
+                        foreach (ProductoQrTransaccionesTempDto objCliente in (from p in pProductoQrTransaccionesTempDtos
+                        where !listaClientes.Any(r => r.NroHabilitacionCajero == p.NroHabilitacionCajero && r.CodProducto == p.CodProducto && r.NroTransaccionBancaria == p.NroTransaccionBancaria)
+                        select p).ToList())
                         if (objCliente != null)
                         {
                             ProductoQrTransaccionesTemp objClienteAadir = new ProductoQrTransaccionesTemp()
