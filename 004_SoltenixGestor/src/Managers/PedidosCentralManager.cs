@@ -206,7 +206,7 @@ namespace Soltenix.Gestor.Managers
         {
             using (var _Context = new EVNETECEntities(_CadenaConexion))
             {
-                using (var _Transaction = _Context.Database.BeginTransaction())
+                using (var _Transaction = _Context.Database.BeginTransaction(IsolationLevel.Serializable))
                 {
                     try
                     {
@@ -306,7 +306,7 @@ namespace Soltenix.Gestor.Managers
         {
             using (var _Context = new EVNETECEntities(_CadenaConexion))
             {
-                using (var _Transaction = _Context.Database.BeginTransaction())
+                using (var _Transaction = _Context.Database.BeginTransaction(IsolationLevel.Serializable))
                 {
                     try
                     {
