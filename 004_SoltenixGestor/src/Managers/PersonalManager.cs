@@ -254,11 +254,10 @@ namespace Soltenix.Gestor.Managers
 
                         #endregion
 
-                        // An item is inserted only when its Proceso does not match any row loaded
-                        // for the user before deletion, including rows that were just removed
-                        // because CodPerfil was null; those processes are therefore deleted and
-                        // not re-added in this call.
-                        var vAccesosNuevos = pAccesosDtos.Where(l1 => !vAccesos.Select(l2 => l2.Proceso).Contains((l1.Proceso)))
+                        // An item is inserted only when its Proceso does not match any row kept
+                        // for the user (rows with CodPerfil set); processes of the rows just
+                        // removed are re-added from the incoming list.
+                        var vAccesosNuevos = pAccesosDtos.Where(l1 => !vAccesos.Where(l2 => l2.CodPerfil != null).Select(l2 => l2.Proceso).Contains((l1.Proceso)))
                                                          .ToList();
 
                         foreach (AccesosDto vAccesosDto1 in vAccesosNuevos)
@@ -494,10 +493,10 @@ namespace Soltenix.Gestor.Managers
                                 existeLogin.Bloqueado = login.Bloqueado;
                                 existeLogin.FechaExp = login.FechaExp;
                                 existeLogin.FechaMod = login.FechaMod;
-                                // For a non-system user the password is set to the user code
-                                // itself, and the login history is cleared below so earlier
+                                // For a non-system user the password is set to the encrypted user
+                                // code, and the login history is cleared below so earlier
                                 // passwords do not count against the reset.
-                                existeLogin.Pass = pUsuarioSistema == false ? login.CodUsuario : login.Pass;
+                                existeLogin.Pass = pUsuarioSistema == false ? Seguridad.Encrypt(login.CodUsuario) : login.Pass;
                                 existeLogin.PassJefeTurno = login.PassJefeTurno;
                                 existeLogin.Opciones = login.Opciones;
 
