@@ -77,9 +77,8 @@ namespace Soltenix.Gestor.Managers
                 {
                     try
                     {
-                        // Contains matches substrings, so a code like "12" also removes portions
-                        // of products "123" or "A12"; an empty code removes every row.
-                        var listaERaserPresas = _Contexto.Presas.Where(x=>x.CodProducto.Contains(pCodProducto)).ToList();
+                        // Only portions whose code equals pCodProducto exactly are removed.
+                        var listaERaserPresas = _Contexto.Presas.Where(x=>x.CodProducto == pCodProducto).ToList();
                         _Contexto.Presas.RemoveRange(listaERaserPresas);
                         //guardado
                         foreach (var item in pListaPresas)
