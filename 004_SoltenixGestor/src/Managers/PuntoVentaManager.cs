@@ -44,7 +44,7 @@ namespace Soltenix.Gestor.Managers
                 }
                 catch (Exception ex)
                 {
-                    string mensaje = ex.Message;
+                    System.Diagnostics.Trace.TraceError(ex.ToString());
                     return null;
                 }
 
@@ -121,7 +121,7 @@ namespace Soltenix.Gestor.Managers
                 }
                 catch (Exception ex)
                 {
-                    string cMensaje = ex.Message;
+                    System.Diagnostics.Trace.TraceError(ex.ToString());
                     return null;
                 }
             }
