@@ -61,7 +61,7 @@ namespace Soltenix.Gestor.Managers
             {
                 try
                 {
-                    List<StockProductoDto> vLista = _GestorRecetas.ObtieneProductosCentral("", contexto);
+                    List<StockProductoDto> vLista = _GestorRecetas.ObtieneProductosCentral(pCodProducto, contexto);
                     return vLista;
                 }
                 catch (Exception ex)
@@ -274,12 +274,11 @@ namespace Soltenix.Gestor.Managers
                 {
                     try
                     {
-                        // Removes only the first row found for the product, so a recipe with
-                        // several supplies keeps the others. If none exists, Remove receives null,
-                        // throws, and the method returns false.
-                        var vRecetaDetalle = contexto.RecetasDetalle.Where(r => r.CodProducto == pCodProducto).FirstOrDefault();
+                        // Removes every row found for the product, so the whole recipe goes.
+                        // If none exists, nothing is removed and the method returns true.
+                        var vRecetaDetalle = contexto.RecetasDetalle.Where(r => r.CodProducto == pCodProducto).ToList();
                         
-                        contexto.RecetasDetalle.Remove(vRecetaDetalle);
+                        contexto.RecetasDetalle.RemoveRange(vRecetaDetalle);
                         contexto.SaveChanges();
                         vTransaccion.Commit();
                         return true;
@@ -365,7 +364,7 @@ namespace Soltenix.Gestor.Managers
             {
                 try
                 {
-                    List<StockProductoDto> vLista = _GestorRecetas.ObtieneProductos<StockProductoDto>("", contexto);
+                    List<StockProductoDto> vLista = _GestorRecetas.ObtieneProductos<StockProductoDto>(pCodProducto, contexto);
                     return vLista;
                 }
                 catch (Exception ex)
