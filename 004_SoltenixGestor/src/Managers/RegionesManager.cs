@@ -148,14 +148,13 @@ namespace Soltenix.Gestor.Managers
                         .Where(s => s.CodSucursal == pCodSucursal)
                         .FirstOrDefault();
 
-                    // Null means either that no branch has this code or that the lookup failed;
-                    // callers cannot tell the two apart.
+                    // Null means that no branch has this code; a failed lookup is rethrown.
                     return vSucursal;
                 }
                 catch (Exception ex)
                 {
                     string mensaje = ex.Message;
-                    return null;
+                    throw;
                 }
 
             }
