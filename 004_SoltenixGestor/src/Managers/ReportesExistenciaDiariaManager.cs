@@ -11,8 +11,8 @@ namespace Soltenix.Gestor.Managers
 {
     /// <summary>
     /// Wraps the daily stock report business class, opening a new database context for every call
-    /// and turning its lists into DataTables for the UI. Every method catches any exception and
-    /// returns a fallback value instead of throwing.
+    /// and turning its lists into DataTables for the UI. Every method except the two date lookups
+    /// catches any exception and returns a fallback value instead of throwing.
     /// </summary>
     public class ReportesExistenciaDiariaManager
     {
@@ -152,8 +152,8 @@ namespace Soltenix.Gestor.Managers
         }
 
         /// <summary>
-        /// Returns an end date for the item's stock, bounded by pFechaFin. On failure it returns
-        /// the current local time, so an error looks like a valid date to the caller.
+        /// Returns an end date for the item's stock, bounded by pFechaFin. On failure the
+        /// exception is passed on to the caller.
         /// </summary>
         public DateTime ObtieneExistenciaFechaFin(string pCodInsumo, string pCodSucursal, DateTime pFechaFin)
         {
@@ -167,16 +167,16 @@ namespace Soltenix.Gestor.Managers
                 catch (Exception ex)
                 {
                     string mensaje = ex.Message;
-                    // DateTime is a value type, so null cannot signal failure here; the current
-                    // time is used as the fallback instead.
-                    return System.DateTime.Now;
+                    // DateTime is a value type, so null cannot signal failure here; the
+                    // exception is passed on instead.
+                    throw;
                 }
             }
         }
 
         /// <summary>
-        /// Returns the start date of the item's stock history. On failure it also returns the
-        /// current local time instead of throwing.
+        /// Returns the start date of the item's stock history. On failure the exception is also
+        /// passed on to the caller.
         /// </summary>
         public DateTime ObtieneExistenciaFechaIni(string pCodInsumo, string pCodSucursal)
         {
@@ -190,7 +190,7 @@ namespace Soltenix.Gestor.Managers
                 catch (Exception ex)
                 {
                     string mensaje = ex.Message;
-                    return System.DateTime.Now;
+                    throw;
                 }
             }
         }
