@@ -69,9 +69,8 @@ namespace Soltenix.Gestor.Managers
                 {
                     try
                     {
-                        // Substring match: other products whose code contains this one lose their
-                        // drinks too, and an empty code clears the table.
-                        var listaERaserSodas = contexto.Sodas.Where(x => x.CodProducto.Contains(pCodProducto)).ToList();
+                        // Exact match: only the drinks of this product are removed.
+                        var listaERaserSodas = contexto.Sodas.Where(x => x.CodProducto == pCodProducto).ToList();
                         contexto.Sodas.RemoveRange(listaERaserSodas);
                         //guardado
                         foreach (var item in pListaSodas)
