@@ -60,7 +60,7 @@ namespace Soltenix.Gestor.Managers
                 catch (Exception ex)
                 {
                     var test = ex.Message;
-                    return null;
+                    throw;
                 }
             }
         }
@@ -80,7 +80,7 @@ namespace Soltenix.Gestor.Managers
                 catch (Exception ex)
                 {
                     var test = ex.Message;
-                    return null;
+                    throw;
                 }
             }
         }
@@ -101,7 +101,7 @@ namespace Soltenix.Gestor.Managers
                 catch (Exception ex)
                 {
                     var test = ex.Message;
-                    return null;
+                    throw;
                 }
             }
         }
@@ -121,7 +121,7 @@ namespace Soltenix.Gestor.Managers
                 catch (Exception ex)
                 {
                     var test = ex.Message;
-                    return null;
+                    throw;
                 }
             }
         }
@@ -138,7 +138,7 @@ namespace Soltenix.Gestor.Managers
                 catch (Exception ex)
                 {
                     var test = ex.Message;
-                    return null;
+                    throw;
                 }
             }
         }
@@ -155,7 +155,7 @@ namespace Soltenix.Gestor.Managers
                 catch (Exception ex)
                 {
                     var test = ex.Message;
-                    return null;
+                    throw;
                 }
             }
         }
@@ -175,7 +175,7 @@ namespace Soltenix.Gestor.Managers
                 catch (Exception ex)
                 {
                     var test = ex.Message;
-                    return null;
+                    throw;
                 }
             }
         }
