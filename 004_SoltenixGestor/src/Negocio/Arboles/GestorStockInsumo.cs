@@ -162,13 +162,9 @@ namespace Soltenix.Gestor.Negocio.Arboles
                         CodGrupo = pCodigo + "01";
                     else
                     {
-                        // Increments the full numeric code and left-pads only below 9, e.g. "0301"
-                        // becomes "302", so the leading zero is lost whenever the parent starts
-                        // with 0.
-                        if (int.Parse(CodGrupo) < 9)
-                            CodGrupo = "0" + (int.Parse(CodGrupo) + 1).ToString();
-                        else
-                            CodGrupo = (int.Parse(CodGrupo) + 1).ToString();
+                        // Increments the full numeric code and left-pads it back to the
+                        // subgroup-1 width, e.g. "0301" becomes "0302".
+                        CodGrupo = (int.Parse(CodGrupo) + 1).ToString().PadLeft(pNivel1 + pNivel2, '0');
                     }
                 }
             }
@@ -182,14 +178,9 @@ namespace Soltenix.Gestor.Negocio.Arboles
                     CodGrupo = pCodigo + "001";
                 else
                 {
-                    // Pads to three digits only for values under 99; longer codes are not padded
-                    // back to their width.
-                    if (int.Parse(CodGrupo) < 9)
-                        CodGrupo = "00" + (int.Parse(CodGrupo) + 1).ToString();
-                    else if (int.Parse(CodGrupo) < 99)
-                        CodGrupo = "0" + (int.Parse(CodGrupo) + 1).ToString();
-                    else
-                        CodGrupo = (int.Parse(CodGrupo) + 1).ToString();
+                    // Increments the full numeric code and left-pads it back to the subgroup-2
+                    // width.
+                    CodGrupo = (int.Parse(CodGrupo) + 1).ToString().PadLeft(pNivel1 + pNivel2 + pNivel3, '0');
                 }
             }
             return CodGrupo;
