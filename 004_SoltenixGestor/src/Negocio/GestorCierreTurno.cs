@@ -50,7 +50,7 @@ namespace Soltenix.Gestor.Negocio
             var bit = new SqlParameter("@bitTurno", pTurno);
 
 
-            int ord = contexto.Database.SqlQuery<int>(strSql, suc, fecha, bit).First();
+            int ord = contexto.Database.SqlQuery<int?>(strSql, suc, fecha, bit).First().GetValueOrDefault();
             return ord;
         }
 
