@@ -66,9 +66,12 @@ namespace Soltenix.Gestor.Negocio
         /// </returns>
         public decimal ObtieneUltimaCotizacionDolar(EVNETECEntities contexto)
         {
-            // Max throws on an empty table, so the zero return below is reached only when rows
-            // exist.
-            var fechaServidor = contexto.CotizacionDolar.Max(c => c.FechaCotizacion);
+            // Max over a nullable date yields null on an empty table, in which case zero is
+            // returned.
+            var fechaMaxima = contexto.CotizacionDolar.Max(c => (DateTime?)c.FechaCotizacion);
+            if (fechaMaxima == null)
+                return decimal.Zero;
+            var fechaServidor = fechaMaxima.Value;
             // Matches every rate on the calendar day of the latest entry, ignoring time of day;
             // with several rows that day, which one First picks is unspecified.
             var fechaCotizacion = contexto.CotizacionDolar
