@@ -59,6 +59,10 @@ namespace Soltenix.Gestor.Negocio
         /// de cotizacion, o 0 si no existe</returns>
         public decimal ObtieneUltimaCotizacionCompra(EVNETECEntities contexto)
         {
+            if (!contexto.CotizacionDolar.Any())
+            {
+                return decimal.Zero;
+            }
             var maximaFecha = ObtieneUltimaFechaCotizacionCompra(contexto);
             // Matches the exact latest timestamp, time included, unlike the day-based lookup in
             // GestorConfig.
