@@ -55,8 +55,8 @@ namespace Soltenix.Gestor.Negocio
 
         public List<DescuentosSucursalesDto> ObtenerSucursalesConDescuento(string pCodigo, EVNETECEntities contexto)
         {
-            // A contains match, so code "1" also returns branches for codes "10" and "21".
-            string query = "SELECT * FROM SOLTENIX.DescuentosSucursales WHERE CodDescuento LIKE '%' + @pCodigo + '%'";
+            // An exact match, so code "1" returns only the branches for code "1".
+            string query = "SELECT * FROM SOLTENIX.DescuentosSucursales WHERE CodDescuento = @pCodigo";
             var paramCodigo = new System.Data.SqlClient.SqlParameter("pCodigo", pCodigo);
 
             List<DescuentosSucursalesDto> lista = contexto.Database.
