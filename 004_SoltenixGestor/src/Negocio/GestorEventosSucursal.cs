@@ -73,6 +73,7 @@ namespace Soltenix.Gestor.Negocio
                                         INNER JOIN SOLTENIX.CronogramaEventos C ON A.CodEvento = C.CodEvento 
                                         AND (A.CODIGO = C.CodInsumo OR A.CODIGO = C.CodProducto)  AND
                                         A.HoraLlegada = C.HoraLlegada AND A.HoraSalida = C.HoraSalida AND
+                                        ISNULL(A.NombreSucursal,'') = ISNULL((SELECT SC.NombreSucursal FROM SOLTENIX.Sucursales SC WHERE SC.CodSucursal = C.CodSucursal),'') AND
                                         A.ENCARGADO = C.ENCARGADO AND A.RUTA = C.RUTA 
                                         WHERE C.CodInsumo != '' OR isnull(C.CodProducto,'') != ''
                                         ORDER BY 5,6";
