@@ -82,8 +82,8 @@ namespace Soltenix.Gestor.Negocio
                         {
                             CodExtra = list.CodExtra,
                             Titulo = list.Titulo.ToUpper(),
-                            CodProducto = list.CodProducto == "" ? null : list.CodProducto.ToUpper(),
-                            CodProducto2 = list.CodProducto2 == "" ? null : list.CodProducto2.ToUpper(),
+                            CodProducto = string.IsNullOrEmpty(list.CodProducto) ? null : list.CodProducto.ToUpper(),
+                            CodProducto2 = string.IsNullOrEmpty(list.CodProducto2) ? null : list.CodProducto2.ToUpper(),
                             Grafico = list.Grafico
                         });
                     }
