@@ -125,10 +125,10 @@ namespace Soltenix.Gestor.Negocio
                                                         WHERE A.CodProducto = @CodProducto		
 
                                                         SELECT C.Articulo, A.CodInsumo, A.Cantidad
-                                                        FROM SOLTENIX.DESAGREGADO A LEFT JOIN SOLTENIX.StockInsumoSaldoActual B ON A.CodInsumo = B.CodInsumo
+                                                        FROM SOLTENIX.DESAGREGADO A LEFT JOIN SOLTENIX.StockInsumoSaldoActual B ON A.CodInsumo = B.CodInsumo AND B.CodSucursal = @CodSucursal
                                                         LEFT JOIN SOLTENIX.StockInsumo C ON C.CodInsumo = A.CodInsumo
                                                         LEFT JOIN SOLTENIX.UNIDADES D ON D.CodUnidad = C.CodUnidad
-                                                        WHERE A.CANTIDAD > B.CANTIDAD AND B.CodSucursal = @CodSucursal");
+                                                        WHERE A.CANTIDAD > ISNULL(B.CANTIDAD, 0)");
 
 
                         SqlParameter ProductoCodigo = new SqlParameter("@CodProducto", pCodProducto);
