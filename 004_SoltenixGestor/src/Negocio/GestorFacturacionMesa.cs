@@ -118,7 +118,7 @@ namespace Soltenix.Gestor.Negocio
 
             //Si tiene registros en la tabla caja con CodUsuarioCajero y Activo = 1, significa que esta en una mesa
             //Covertimos a Date DateTIme para ignorar la Hora por usar GetDate en la inserccion
-            var cajera = contexto.Cajeros.Where(c => c.CodUsuarioCajero == pCodUsuarioCajero && 
+            var cajera = contexto.Cajeros.Where(c => c.CodUsuarioCajero == pCodUsuarioCajero && c.Activo == true &&
                                                      DbFunctions.TruncateTime(c.FechaHora) == DbFunctions.TruncateTime(fecha))
                                           .Select(c => new { c.CodUsuarioCajero, c.CodPuntoDeVenta }).FirstOrDefault();
 
