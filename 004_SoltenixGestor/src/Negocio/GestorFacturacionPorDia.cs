@@ -197,7 +197,7 @@ namespace Soltenix.Gestor.Negocio{
 			                        convert(varchar(8),[FechaHora],112) <= convert(varchar(8),@dtmFechaHasta,112)
 			                        AND TURNO = 1) C
 		                        ON A.NroHabilitacionCajero = C.NroHabilitacionCajero AND C.TURNO = 1
-		                        WHERE (A.CodSucursal = @chrSuc OR @chrSuc = '') AND A.ESTADO != 'A' 
+		                        WHERE (A.CodSucursal = @chrSuc OR @chrSuc = '') AND A.ESTADO != 'A' AND NOT (A.COBRADO = 0 AND A.DESCUENTO = A.ANOTADO)
 		                        GROUP BY A.CodSucursal, A.CodPuntoDeVenta, A.FECHA, C.TURNO
 		                        UNION 
 		                        SELECT A.CodSucursal, A.CodPuntoDeVenta, DATEPART(YEAR, A.FECHA) AS ANIO, 
@@ -231,7 +231,7 @@ namespace Soltenix.Gestor.Negocio{
 			                        convert(varchar(8),[FechaHora],112) <= convert(varchar(8),@dtmFechaHasta,112)
 			                        AND TURNO = 0) C
 		                        ON A.NroHabilitacionCajero = C.NroHabilitacionCajero AND C.TURNO = 0
-		                        WHERE (A.CodSucursal = @chrSuc OR @chrSuc = '') AND A.ESTADO != 'A' --AND NOT (A.COBRADO = 0 AND A.DESCUENTO = A.ANOTADO)
+		                        WHERE (A.CodSucursal = @chrSuc OR @chrSuc = '') AND A.ESTADO != 'A' AND NOT (A.COBRADO = 0 AND A.DESCUENTO = A.ANOTADO)
 		                        GROUP BY A.CodSucursal, A.CodPuntoDeVenta, A.FECHA, C.TURNO
 		                        UNION 
 		                        SELECT A.CodSucursal, A.CodPuntoDeVenta, DATEPART(YEAR, A.FECHA) AS ANIO, 
