@@ -146,9 +146,9 @@ namespace Soltenix.Gestor.Negocio
         public int ObtieneCodigoImpresoras(EVNETECEntities contexto)
         {
             int max = 0;
-            // Max on an empty table throws, because the column is a non-nullable int. Callers get
+            // An empty table gives 0. Callers get
             // the highest existing code, not the next free one.
-            max = contexto.Impresoras.Max(x => x.CodImpresora);
+            max = contexto.Impresoras.Max(x => (int?)x.CodImpresora) ?? 0;
             return max;
         }
 
