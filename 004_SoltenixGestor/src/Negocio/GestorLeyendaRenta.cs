@@ -15,7 +15,7 @@ namespace Soltenix.Gestor.Negocio
             {
                 try
                 {
-                    var leyendaModificar = contexto.LeyendaRenta.FirstOrDefault(x => x.CodLeyenda.Equals(pCodigo) && x.Leyenda.Equals(pLeyenda) && x.Activo.Equals(pActivo)); //Buscamos registro a editar
+                    var leyendaModificar = contexto.LeyendaRenta.FirstOrDefault(x => x.CodLeyenda.Equals(pCodigo)); //Buscamos registro a editar
                     if (leyendaModificar != null) //Modificar existente
                     {
                         leyendaModificar.CodLeyenda = pCodigo;
