@@ -144,11 +144,16 @@ namespace Soltenix.Gestor.Negocio
             SqlParameter pFechaInicioParam = new SqlParameter("@FECHA_INICIO", pFechaInicio);
             SqlParameter pActivoParam = new SqlParameter("@ACTIVO", pActivo);
 
-            // Rows are mapped to ReporteEmpresaProductoFacturaQRDto, so only EmpresaProducto
-            // columns whose names match that DTO reach the table.
-            var resultado = contexto.Database.SqlQuery<ReporteEmpresaProductoFacturaQRDto>(query, pNitParam, pCodProductoParam, pCodSucursalParam, pFechaInicioParam, pActivoParam).ToList();
-
-            DataTable resultadoTabla = UtilFunciones.ConvertirListaDataTable(resultado);
+            // Rows are loaded straight into the table, so every EmpresaProducto column reaches it.
+            DataTable resultadoTabla = new DataTable();
+            using (SqlCommand comando = new SqlCommand(query, (SqlConnection)contexto.Database.Connection))
+            {
+                comando.Parameters.AddRange(new SqlParameter[] { pNitParam, pCodProductoParam, pCodSucursalParam, pFechaInicioParam, pActivoParam });
+                using (SqlDataAdapter adaptador = new SqlDataAdapter(comando))
+                {
+                    adaptador.Fill(resultadoTabla);
+                }
+            }
 
             return resultadoTabla;
         }
