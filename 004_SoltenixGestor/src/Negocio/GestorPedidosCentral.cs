@@ -210,7 +210,8 @@ namespace Soltenix.Gestor.Negocio
 	                        LEFT JOIN SOLTENIX.StockInsumo C ON  a.CodInsumo = c.CodInsumo 
 	                        LEFT JOIN SOLTENIX.Unidades b ON C.CodUnidad2 = b.CodUnidad 
 	                        INNER JOIN SOLTENIX.Unidades E ON C.CodUnidad = E.CodUnidad
-	                        LEFT JOIN #PEDIDOS_TEMP T ON A.CodInsumo = T.CodInsumo AND C.CodProveedor = T.CodProveedor 
+	                        LEFT JOIN (SELECT CodInsumo, CodProveedor, MAX(CodEvento) AS CodEvento, SUM(CantidadEvento) AS CantidadEvento, SUM(Adicional) AS Adicional
+		                            FROM #PEDIDOS_TEMP GROUP BY CodInsumo, CodProveedor) T ON A.CodInsumo = T.CodInsumo AND C.CodProveedor = T.CodProveedor 
 	                        WHERE c.CodProveedor = @vchCODIGO AND c.Activo = 1
 	                        GROUP BY C.CodProveedor, C.CodInsumo, C.Articulo, B.DescripcionUnidad , E.DescripcionUnidad, 
 		                        C.EQUIVALENCIA, A.StockMinimo,
