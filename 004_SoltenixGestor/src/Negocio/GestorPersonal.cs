@@ -54,6 +54,8 @@ namespace Soltenix.Gestor.Negocio
         {
             var personal = new PersonalDto();
             var dato = contexto.Personal.FirstOrDefault(x => x.CodUsuario.Equals(pCodigoPersonal));
+            if (dato == null)
+                return null;
             personal.CodUsuario = dato.CodUsuario;
             personal.Ci = dato.Ci;
             personal.CiExp = dato.CiExp;
@@ -161,7 +163,7 @@ namespace Soltenix.Gestor.Negocio
         public string ObtieneNombrePersonal(string codigo, EVNETECEntities contexto)
         {
             // Returns the Nombre of the person whose code matches exactly.
-            string nombre = contexto.Personal.Where(x => x.CodUsuario == codigo).FirstOrDefault().Nombre;
+            string nombre = contexto.Personal.Where(x => x.CodUsuario == codigo).Select(x => x.Nombre).FirstOrDefault();
             return nombre;
         }
     }
