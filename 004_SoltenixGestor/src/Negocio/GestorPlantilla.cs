@@ -26,9 +26,9 @@ namespace Soltenix.Gestor.Negocio
         }
         public List<PlantillaStockLista> ListaPlantillasPorCodInsumo(string pCodInsumo, EVNETECEntities contexto)
         {
-            // The connection belongs to the passed context, so leaving this using block disposes
-            // the context's connection too.
-            using (IDbConnection IDbcon = contexto.Database.Connection)
+            // The connection belongs to the passed context, so it is not disposed here; the
+            // context keeps managing it.
+            IDbConnection IDbcon = contexto.Database.Connection;
             {
                 #region Cosulta
                 // Every active template is listed; the left join leaves Activo as '0' when the
