@@ -53,7 +53,7 @@ namespace Soltenix.Gestor.Negocio
         }
 
         /// <summary>
-        /// Removes the pieces of every product whose CodProducto contains the code; CodProducto2 is
+        /// Removes the pieces of the product whose CodProducto equals the code; CodProducto2 is
         /// not checked.
         /// </summary>
         public bool BorraPresasProducto(string codigo, EVNETECEntities contexto)
@@ -62,8 +62,8 @@ namespace Soltenix.Gestor.Negocio
             {
                 try
                 {
-                    // An empty code matches every row with a non-null CodProducto.
-                    var elements = contexto.Presas.Where(x => x.CodProducto.Contains(codigo)).ToList();
+                    // Only rows whose CodProducto equals the code are matched.
+                    var elements = contexto.Presas.Where(x => x.CodProducto == codigo).ToList();
                     contexto.Presas.RemoveRange(elements);
                     contexto.SaveChanges();
                     trans.Commit();
