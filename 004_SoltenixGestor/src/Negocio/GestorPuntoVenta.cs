@@ -39,12 +39,9 @@ namespace Soltenix.Gestor.Negocio
             {
                 try
                 {
-                    // All three values must match to find the row, so a new description or state
-                    // adds a new row instead of updating one; SingleOrDefault throws if more than
+                    // The row is found by its code; SingleOrDefault throws if more than
                     // one matches.
-                    var result = contexto.PuntoDeVenta.Where(pv => pv.CodPuntoDeVenta == pCodPuntoVenta
-                                                                    && pv.Descripcion == pDescripcion
-                                                                    && pv.Activo == pActivo).SingleOrDefault();
+                    var result = contexto.PuntoDeVenta.Where(pv => pv.CodPuntoDeVenta == pCodPuntoVenta).SingleOrDefault();
 
                     if (result == null)
                     {
@@ -59,8 +56,7 @@ namespace Soltenix.Gestor.Negocio
                     }
                     else
                     {
-                        // Only reached on an exact match, so these assignments write the same
-                        // values back.
+                        // Reached when the code exists, so the description and state are updated.
                         result.Activo = pActivo;
                         result.Descripcion = pDescripcion;
                         result.CodPuntoDeVenta = pCodPuntoVenta;
@@ -81,16 +77,17 @@ namespace Soltenix.Gestor.Negocio
             }
         }
         /// <summary>
-        /// Returns the highest code as a number, or 0 when empty; Max compares text, and a
+        /// Returns the highest code as a number, or 0 when empty; a
         /// non-numeric code makes int.Parse throw.
         /// </summary>
         public int ObtenerCodigo(EVNETECEntities contexto)
         {
             int codigo = 0;
 
-            if (contexto.PuntoDeVenta.Max(x => x.CodPuntoDeVenta) != null)
+            List<string> codigos = contexto.PuntoDeVenta.Where(x => x.CodPuntoDeVenta != null).Select(x => x.CodPuntoDeVenta).ToList();
+            if (codigos.Count > 0)
             {
-                codigo = int.Parse(contexto.PuntoDeVenta.Max(x => x.CodPuntoDeVenta));
+                codigo = codigos.Max(c => int.Parse(c));
             }
             return codigo;
 
