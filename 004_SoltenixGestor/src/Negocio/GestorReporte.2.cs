@@ -28,7 +28,7 @@ namespace Soltenix.Gestor.Negocio
                 if (Tipo == "F")
                 {
                     sql = @"
-                            SELECT SUM(T.CANTIDAD) AS CANTIDAD, SUM(T.PROMEDIO)   AS PROMEDIO FROM
+                            SELECT SUM(T.VENTAS) AS VENTAS, SUM(T.CANTIDAD) AS CANTIDAD, ROUND(SUM(T.VENTAS)/NULLIF(SUM(T.CANTIDAD),0),2) AS PROMEDIO FROM
                                 (
                             SELECT sum(COBRADO) AS VENTAS,count(*) CANTIDAD, 
 			                ROUND((sum(COBRADO)/count(*)),2) AS PROMEDIO
@@ -39,7 +39,7 @@ namespace Soltenix.Gestor.Negocio
 				                convert(varchar(8),[FechaHora],112) <= convert(varchar(8),@pfechaFin,112)
 				                AND Turno = @pturno AND ESTADO != 'A')
 
-                            UNION
+                            UNION ALL
 
                             SELECT sum(COBRADO) AS VENTAS,count(*) CANTIDAD, 
 			                ROUND((sum(COBRADO)/count(*)),2) AS PROMEDIO
@@ -163,7 +163,7 @@ namespace Soltenix.Gestor.Negocio
 											AND cast(A.FechaHoraRegistro as smalldatetime) < cast(DATEADD(minute,@intHora,@MINFECHAHORA) as smalldatetime)
 											AND C.Turno = @pturno AND A.Estado != 'A'
 								
-										union 
+										union all
 
 										SELECT count(*) CANTIDAD
 											FROM [SOLTENIX].[FacturTemp] A INNER JOIN SOLTENIX.Cajeros C 
@@ -180,7 +180,7 @@ namespace Soltenix.Gestor.Negocio
 			                    IF @VERCANT != 0
 			                    BEGIN
 				                    INSERT INTO #TMP
-										select t.* from
+										select @MINFECHAHORA as FECHA, SUM(t.VENTAS) AS VENTAS, @VERCANT AS CANTIDAD, ROUND(SUM(t.VENTAS)/@VERCANT,2) AS PROMEDIO from
 											( SELECT @MINFECHAHORA as FECHA,ISNULL(sum(A.COBRADO),0) AS VENTAS, @VERCANT CANTIDAD,--count(*) CANTIDAD, 
 												ISNULL(ROUND(sum(A.COBRADO)/count(*),2),0) AS PROMEDIO
 												FROM [SOLTENIX].[Factur] A INNER JOIN SOLTENIX.Cajeros C 
@@ -192,7 +192,7 @@ namespace Soltenix.Gestor.Negocio
 												AND cast(A.FechaHoraRegistro as smalldatetime) < cast(DATEADD(minute,@intHora,@MINFECHAHORA) as smalldatetime)
 												AND C.Turno = @pturno AND A.Estado != 'A'
 
-											 union
+											 union all
 
 											 SELECT @MINFECHAHORA as FECHA,ISNULL(sum(A.COBRADO),0) AS VENTAS, @VERCANT CANTIDAD,--count(*) CANTIDAD, 
 												ISNULL(ROUND(sum(A.COBRADO)/count(*),2),0) AS PROMEDIO
@@ -245,7 +245,7 @@ namespace Soltenix.Gestor.Negocio
 		                (F.DESCUENTO = 0 OR F.DESCUENTO = F.COBRADO) AND 
 		                F.NroHabilitacionCajero IN (SELECT NroHabilitacionCajero FROM SOLTENIX.Cajeros
 		                WHERE CodSucursal = @psucursal AND 
-		                convert(varchar(8),[FechaHora],112) = convert(varchar(8),@pfechaIni,112) AND 
+		                convert(varchar(8),[FechaHora],112) >= convert(varchar(8),@pfechaIni,112) AND 
 		                convert(varchar(8),[FechaHora],112) <= convert(varchar(8),@pfechaFin,112) AND
 		                Turno = @pturno AND CodUsuarioCajero = @pcodUsuario)
 		                GROUP BY A.[CodProducto], B.ARTICULO	
@@ -261,7 +261,7 @@ namespace Soltenix.Gestor.Negocio
 		                INNER JOIN [SOLTENIX].[FACTUR] F 
 		                ON A.IdFactur = F.IdFactur
 		                WHERE F.CodSucursal = @psucursal  AND F.ESTADO != 'A' AND
-		                convert(varchar(8),F.[FECHA],112) = convert(varchar(10),@pfechaIni,102) AND 
+		                convert(varchar(8),F.[FECHA],112) >= convert(varchar(8),@pfechaIni,112) AND 
 		                convert(varchar(8),F.[FECHA],112) <= convert(varchar(8),@pfechaFin,112) AND
 		                NOT (F.DESCUENTO = 0 OR F.DESCUENTO = F.COBRADO) AND
 		                F.NroHabilitacionCajero IN (SELECT NroHabilitacionCajero FROM SOLTENIX.CAJEROS 
@@ -289,7 +289,7 @@ namespace Soltenix.Gestor.Negocio
 		                (F.DESCUENTO = 0 OR F.DESCUENTO = F.COBRADO) AND 
 		                F.NroHabilitacionCajero IN (SELECT NroHabilitacionCajero FROM SOLTENIX.Cajeros
 		                WHERE CodSucursal = @psucursal AND 
-		                convert(varchar(8),[FechaHora],112) = convert(varchar(8),@pfechaIni,112) AND 
+		                convert(varchar(8),[FechaHora],112) >= convert(varchar(8),@pfechaIni,112) AND 
 		                convert(varchar(8),[FechaHora],112) <= convert(varchar(8),@pfechaFin,112) AND
 		                Turno = @pturno AND CodUsuarioCajero = @pcodUsuario)
 		                GROUP BY A.[CodProducto], B.ARTICULO	
@@ -305,7 +305,7 @@ namespace Soltenix.Gestor.Negocio
 		                INNER JOIN [SOLTENIX].[FacturTemp] F 
 		                ON A.IdFactur = F.IdFactur
 		                WHERE F.CodSucursal = @psucursal  AND F.ESTADO != 'A' AND
-		                convert(varchar(8),F.[FECHA],112) = convert(varchar(10),@pfechaIni,102) AND 
+		                convert(varchar(8),F.[FECHA],112) >= convert(varchar(8),@pfechaIni,112) AND 
 		                convert(varchar(8),F.[FECHA],112) <= convert(varchar(8),@pfechaFin,112) AND
 		                NOT (F.DESCUENTO = 0 OR F.DESCUENTO = F.COBRADO) AND
 		                F.NroHabilitacionCajero IN (SELECT NroHabilitacionCajero FROM SOLTENIX.CAJEROS 
@@ -507,7 +507,7 @@ namespace Soltenix.Gestor.Negocio
                 if (Tipo == "F")
                 {
                     sql = @"
-                       select SUM(A.VENTAS) VENTAS, sum(CANTIDAD) AS CANTIDAD, ROUND(SUM(A.VENTAS)/sum(CANTIDAD),2) PROMEDIO 
+                       select SUM(A.VENTAS) VENTAS, sum(CANTIDAD) AS CANTIDAD, ISNULL(ROUND(SUM(A.VENTAS)/NULLIF(sum(CANTIDAD),0),2),0) PROMEDIO 
 				        from   (
 
                         SELECT SUM(A.VENTAS) VENTAS, count(*) CANTIDAD, ROUND(SUM(A.VENTAS)/COUNT(*),2) PROMEDIO
@@ -518,7 +518,7 @@ namespace Soltenix.Gestor.Negocio
 								WHERE NroHabilitacionCajero IN (SELECT NroHabilitacionCajero FROM SOLTENIX.Cajeros 
 									WHERE CodSucursal = @psucursal AND [CodUsuarioCajero] = @pcodUsuario AND 
 									convert(varchar(8),[FechaHora],112) >= convert(varchar(8),@pfechaIni,112) and 
-									convert(varchar(8),[FechaHora],112) <= convert(varchar(8),@pfechaIni,112)
+									convert(varchar(8),[FechaHora],112) <= convert(varchar(8),@pfechaFin,112)
 									AND Turno = @pturno AND Estado != 'A')
 									AND CodSucursal= @psucursal
 									AND NOT (Cobrado = 0 AND Descuento = Anotado)
@@ -528,7 +528,7 @@ namespace Soltenix.Gestor.Negocio
 								WHERE NroHabilitacionCajero IN (SELECT NroHabilitacionCajero FROM SOLTENIX.Cajeros 
 									WHERE CodSucursal = @psucursal AND [CodUsuarioCajero] = @pcodUsuario AND 
 									convert(varchar(8),[FechaHora],112) >= convert(varchar(8),@pfechaIni,112) and 
-									convert(varchar(8),[FechaHora],112) <= convert(varchar(8),@pfechaIni,112)
+									convert(varchar(8),[FechaHora],112) <= convert(varchar(8),@pfechaFin,112)
 									AND Turno = @pturno AND Estado != 'A')
 									AND Estado != 'A' AND CodSucursal = @psucursal AND
 									Cobrado = 0 AND Descuento = Anotado
@@ -546,7 +546,7 @@ namespace Soltenix.Gestor.Negocio
 								WHERE NroHabilitacionCajero IN (SELECT NroHabilitacionCajero FROM SOLTENIX.Cajeros 
 									WHERE CodSucursal = @psucursal AND [CodUsuarioCajero] = @pcodUsuario AND 
 									convert(varchar(8),[FechaHora],112) >= convert(varchar(8),@pfechaIni,112) and 
-									convert(varchar(8),[FechaHora],112) <= convert(varchar(8),@pfechaIni,112)
+									convert(varchar(8),[FechaHora],112) <= convert(varchar(8),@pfechaFin,112)
 									AND Turno = @pturno AND Estado != 'A')
 									AND CodSucursal= @psucursal
 									AND NOT (Cobrado = 0 AND Descuento = Anotado)
@@ -557,7 +557,7 @@ namespace Soltenix.Gestor.Negocio
 								WHERE NroHabilitacionCajero IN (SELECT NroHabilitacionCajero FROM SOLTENIX.Cajeros 
 									WHERE CodSucursal = @psucursal AND [CodUsuarioCajero] = @pcodUsuario AND 
 									convert(varchar(8),[FechaHora],112) >= convert(varchar(8),@pfechaIni,112) and 
-									convert(varchar(8),[FechaHora],112) <= convert(varchar(8),@pfechaIni,112)
+									convert(varchar(8),[FechaHora],112) <= convert(varchar(8),@pfechaFin,112)
 									AND Turno = @pturno AND Estado != 'A')
 									AND Estado != 'A' AND CodSucursal = @psucursal AND
 									Cobrado = 0 AND Descuento = Anotado
@@ -676,7 +676,7 @@ namespace Soltenix.Gestor.Negocio
 															AND cast(FechaHoraRegistro as smalldatetime) >= cast(@MINFECHAHORA as smalldatetime)
 															AND cast(FechaHoraRegistro as smalldatetime) < cast(DATEADD(minute,@intHora,@MINFECHAHORA) as smalldatetime)
 
-															UNION
+															UNION ALL
 
 															SELECT COUNT(FACTURA) AS CANTIDAD FROM SOLTENIX.FacturTemp A
 															INNER JOIN SOLTENIX.CAJEROS B 
