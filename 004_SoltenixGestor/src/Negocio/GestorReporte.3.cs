@@ -253,6 +253,7 @@ namespace Soltenix.Gestor.Negocio
 	                            ON A.IdFactur = F.IdFactur AND A.CodSucursal = F.CodSucursal
 	                            WHERE F.CodSucursal = @psucursal  AND F.ESTADO != 'A' AND
 	                            convert(varchar(8),F.[Fecha],112) = convert(varchar(8),@pfechaIni,112) AND  
+	                            (F.Descuento = 0 OR F.Descuento = F.Cobrado) AND 
 	                            F.NroHabilitacionCajero IN (SELECT NroHabilitacionCajero FROM SOLTENIX.CAJEROS 
 	                            WHERE CodSucursal = @psucursal AND 
 	                            convert(varchar(8),[FechaHora],112) = convert(varchar(8),@pfechaIni,112) AND 
@@ -764,7 +765,7 @@ namespace Soltenix.Gestor.Negocio
 				                    AND B.Turno = @pturno AND A.CodSucursal = @psucursal
 				                    AND cast(FechaHoraRegistro as smalldatetime) >= cast(@MINFECHAHORA as smalldatetime)
 				                    AND cast(FechaHoraRegistro as smalldatetime) < cast(DATEADD(minute,@intHora,@MINFECHAHORA) as smalldatetime)
-									UNION
+									UNION ALL
 									SELECT COUNT(FACTURA) AS CANTIDAD FROM SOLTENIX.[FacturTemp] A
 				                    INNER JOIN SOLTENIX.Cajeros B 
 				                    ON A.NroHabilitacionCajero = B.NroHabilitacionCajero AND A.CodSucursal = B.CodSucursal
