@@ -280,21 +280,21 @@ namespace Soltenix.Gestor.Negocio
 		                WHERE convert(varchar(8),[Fecha],112) = convert(varchar(8),@pfecha,112)
 		                AND Estado != 'A' AND CodSucursal = @psucursal and Cobrado <> 0 and
 		                NroHabilitacionCajero IN (SELECT NroHabilitacionCajero FROM #CAJEROS)
-		                UNION
+		                UNION ALL
 	                --VENTAS TARJETA
 		                SELECT isnull(sum(ISNULL(Tarjeta,0)),0) AS VENTAS, 0 NUMFACTURAS, 'TARJETAS' AS TIPO
 		                FROM [SOLTENIX].[Factur]
 		                WHERE convert(varchar(8),[Fecha],112) = convert(varchar(8),@pfecha,112)
 		                AND Tarjeta != 0 AND Estado != 'A' AND CodSucursal = @psucursal
 		                AND NroHabilitacionCajero IN (SELECT NroHabilitacionCajero FROM #CAJEROS)
-		                UNION
+		                UNION ALL
 	                --VENTAS CREDITOS
 		                SELECT isnull(sum(ISNULL(CuentasXCobrar,0)),0) AS VENTAS, 0 NUMFACTURAS, 'CREDITOS' AS TIPO
 			                FROM [SOLTENIX].[Factur]
 			                WHERE convert(varchar(8),[FECHA],112) = convert(varchar(8),@pfecha,112)
 			                AND CuentasXCobrar != 0 AND CodSucursal = @psucursal AND Estado != 'A'	
 			                AND NroHabilitacionCajero IN (SELECT NroHabilitacionCajero FROM #CAJEROS)						
-		                UNION
+		                UNION ALL
 	                --VENTAS VALES
 		                SELECT isnull(sum(ISNULL(Vales,0)),0) AS VENTAS, 0 NUMFACTURAS, 'VALES' AS TIPO
 			                FROM [SOLTENIX].[Factur]
@@ -302,7 +302,7 @@ namespace Soltenix.Gestor.Negocio
 			                AND VALES != 0 AND CodSucursal = @psucursal  AND Estado != 'A'				
 			                AND NroHabilitacionCajero IN (SELECT NroHabilitacionCajero FROM #CAJEROS)
 
-						UNION
+						UNION ALL
 					---TEMPORALES
 					 -- CONTADO
 		                SELECT isnull(sum(Cobrado - ISNULL(Vales,0) - ISNULL(Tarjeta,0) - ISNULL(CuentasXCobrar,0)),0) AS VENTAS, 
@@ -311,21 +311,21 @@ namespace Soltenix.Gestor.Negocio
 		                WHERE convert(varchar(8),[Fecha],112) = convert(varchar(8),@pfecha,112)
 		                AND Estado != 'A' AND CodSucursal = @psucursal and Cobrado <> 0 and
 		                NroHabilitacionCajero IN (SELECT NroHabilitacionCajero FROM #CAJEROS)
-		                UNION
+		                UNION ALL
 	                --VENTAS TARJETA
 		                SELECT isnull(sum(ISNULL(Tarjeta,0)),0) AS VENTAS, 0 NUMFACTURAS, 'TARJETAS' AS TIPO
 		                FROM [SOLTENIX].[FacturTemp]
 		                WHERE convert(varchar(8),[Fecha],112) = convert(varchar(8),@pfecha,112)
 		                AND Tarjeta != 0 AND Estado != 'A' AND CodSucursal = @psucursal
 		                AND NroHabilitacionCajero IN (SELECT NroHabilitacionCajero FROM #CAJEROS)
-		                UNION
+		                UNION ALL
 	                --VENTAS CREDITOS
 		                SELECT isnull(sum(ISNULL(CuentasXCobrar,0)),0) AS VENTAS, 0 NUMFACTURAS, 'CREDITOS' AS TIPO
 			                FROM [SOLTENIX].[FacturTemp]
 			                WHERE convert(varchar(8),[FECHA],112) = convert(varchar(8),@pfecha,112)
 			                AND CuentasXCobrar != 0 AND CodSucursal = @psucursal AND Estado != 'A'	
 			                AND NroHabilitacionCajero IN (SELECT NroHabilitacionCajero FROM #CAJEROS)						
-		                UNION
+		                UNION ALL
 	                --VENTAS VALES
 		                SELECT isnull(sum(ISNULL(Vales,0)),0) AS VENTAS, 0 NUMFACTURAS, 'VALES' AS TIPO
 			                FROM [SOLTENIX].[FacturTemp]
