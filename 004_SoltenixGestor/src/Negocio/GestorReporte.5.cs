@@ -25,7 +25,7 @@ namespace Soltenix.Gestor.Negocio
             // text (style 103), so time of day is ignored. The bit parameters compare equal to
             // 'False' or 'True' through SQL Server's string-to-bit conversion. Each table's result
             // starts at 0 and stays 0 when nothing matches. For the minimum, FacturTemp replaces
-            // Factur only when it is above 0 and lower: 120 and 115 give 115. For the maximum, the
+            // Factur when it is above 0 and either lower or Factur is 0: 120 and 115 give 115. For the maximum, the
             // larger one wins: 340 and 352 give 352.
             strSQL = @"
                   DECLARE @intRESULTADO int
@@ -61,7 +61,7 @@ namespace Soltenix.Gestor.Negocio
 				                AND CodSucursal = @pSuc AND CodControl IS NOT NULL AND CodControl != '')
 		                END
 
-		                if @intRESULTADOTemp < @intRESULTADO AND @intRESULTADOTemp > 0
+		                if (@intRESULTADOTemp < @intRESULTADO OR @intRESULTADO = 0) AND @intRESULTADOTemp > 0
 		                BEGIN 
 			                SET @intRESULTADO = @intRESULTADOTemp
 		                END 
@@ -234,7 +234,7 @@ namespace Soltenix.Gestor.Negocio
 				            WHERE convert(varchar(8),F.[FECHA],112) = convert(varchar(8),@pfecha,112)
 				            AND TARJETA != 0 AND 
 				            NroHabilitacionCajero IN (SELECT NroHabilitacionCajero
-							            FROM SOLTENIX.CAJEROS WHERE CONVERT(VARCHAR(8),F.FECHA,112) = CONVERT(VARCHAR(8),@pfecha, 112)
+							            FROM SOLTENIX.CAJEROS WHERE CONVERT(VARCHAR(8),FechaHora,112) = CONVERT(VARCHAR(8),@pfecha, 112)
 						            AND TURNO = @pTurno AND CodSucursal = @pSuc)
 				            AND F.CodSucursal = @pSuc AND ESTADO != 'A';							
 		            END
