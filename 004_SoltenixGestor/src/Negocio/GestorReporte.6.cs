@@ -361,7 +361,7 @@ namespace Soltenix.Gestor.Negocio
 
 
             strSqlScript = @" 
-                    IF @pFactura != '' AND @pNum_Autorizacion = ''
+                    IF @pFactura != ''
 	                    BEGIN
 		                    -- Insert statements for procedure here
 		                    SELECT Fecha,Factura,NumAutorizacion as Autorizacion,Nit,Nombre,Cobrado
