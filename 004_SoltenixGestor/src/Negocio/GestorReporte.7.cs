@@ -39,8 +39,8 @@ namespace Soltenix.Gestor.Negocio
                         on fac.IdFactur = onl.IdFactur and fac.CodSucursal = onl.CodSucursal 
                         inner join SOLTENIX.TipoPagos tip
                         on onl.TipoPagoId = tip.TipoPagoId 
-                        where convert(char(8),fac.Fecha, 112) >= convert(char(8),@pFechaInicio,112)
-                        and convert(char(8),fac.Fecha, 112) <= convert(char(8),@pFechaFinal,112)  
+                        where convert(char(8),fac.Fecha, 112) >= convert(char(8),convert(datetime,@pFechaInicio),112)
+                        and convert(char(8),fac.Fecha, 112) <= convert(char(8),convert(datetime,@pFechaFinal),112)  
                         and (fac.CodSucursal = @pCodSucursal or @pCodSucursal = '')
                         and (fac.CodUsuario = @pCodCajero or @pCodCajero = '')
                         and fac.Estado != 'A'
@@ -56,8 +56,8 @@ namespace Soltenix.Gestor.Negocio
                         on fac.IdFactur = onl.IdFactur and fac.CodSucursal = onl.CodSucursal 
                         inner join SOLTENIX.TipoPagos tip
                         on onl.TipoPagoId = tip.TipoPagoId 
-                        where convert(char(8),fac.Fecha, 112) >= convert(char(8),@pFechaInicio,112)
-                        and convert(char(8),fac.Fecha, 112) <= convert(char(8),@pFechaFinal,112)  
+                        where convert(char(8),fac.Fecha, 112) >= convert(char(8),convert(datetime,@pFechaInicio),112)
+                        and convert(char(8),fac.Fecha, 112) <= convert(char(8),convert(datetime,@pFechaFinal),112)  
                         and (fac.CodSucursal = @pCodSucursal or @pCodSucursal = '')
                         and (fac.CodUsuario = @pCodCajero or @pCodCajero = '')
                         and fac.Estado != 'A'
