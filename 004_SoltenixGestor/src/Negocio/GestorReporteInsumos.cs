@@ -106,8 +106,8 @@ namespace Soltenix.Gestor.Negocio
         public List<ConsumoItemsDto> ObtenerConsumoItemsInventario(DateTime pFechaDesde, DateTime pFechaHasta, string pCodSucursal, EVNETECEntities contexto)
         {
             // When either end of the range is today, the union adds current rows from
-            // MaterialUsoProduccionTemporal. That branch has no date or branch filter on T, so
-            // every temporal row for the supply is summed in.
+            // MaterialUsoProduccionTemporal. That branch only sums temporal rows for the chosen
+            // branch whose open-session invoice (FacturTemp) date falls within the range.
             var comandoSql = $@"IF (CONVERT(VARCHAR(8),@dtmFechaDesde,112) = CONVERT(VARCHAR(8),GETDATE(),112)
 			                                    OR CONVERT(VARCHAR(8),@dtmFechaHasta,112) = CONVERT(VARCHAR(8),GETDATE(),112))
 		                                    BEGIN
@@ -128,6 +128,10 @@ namespace Soltenix.Gestor.Negocio
 			                                    FROM SOLTENIX.StockInsumo I
 			                                    LEFT JOIN SOLTENIX.MaterialUsoProduccionTemporal T ON I.CodInsumo = T.CodInsumo 
 			                                    LEFT JOIN SOLTENIX.SUCURSALES S ON S.CodSucursal = @chrSuc
+			                                    WHERE T.CodSucursal = @chrSuc
+			                                    AND EXISTS (SELECT 1 FROM SOLTENIX.FacturTemp F WHERE F.IdFactur = T.IdFactur AND F.CodSucursal = T.CodSucursal
+				                                    AND convert(varchar(8),F.Fecha,112) >= convert(varchar(8),@dtmFechaDesde,112)
+				                                    AND convert(varchar(8),F.Fecha,112) <= convert(varchar(8),@dtmFechaHasta,112))
 			                                    GROUP BY I.CodInsumo, I.ARTICULO,NombreSucursal
 			                                    HAVING sum(isnull(T.CANTIDAD,0)) > 0) AS INV
 			                                    GROUP BY CodInsumo,ARTICULO,NombreSucursal
@@ -214,7 +218,7 @@ namespace Soltenix.Gestor.Negocio
             var comandoSql = $@"SELECT  DISTINCT(S.COD_SAP) as 'Codigo_SAP'
 	                                          , S.ARTICULO
 	                                          , UP.DESCRIPCION_UNIDAD
-	                                          , SS.CANTIDAD as 'Saldo Actual'
+	                                          , SS.CANTIDAD as 'Saldo_Actual'
 	                                          ,'' as CANTIDAD_CONTROLADA
 	                                          ,S.COD_INSUMO
           
