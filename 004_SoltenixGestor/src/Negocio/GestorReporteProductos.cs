@@ -42,9 +42,8 @@ namespace Soltenix.Gestor.Negocio
         /// </summary>
         public List<ProductosVendidosGrupoDto> ObtieneProductosVendidosGrupo(string pCodProductoPadre, string pCodSucursal,string pFechaDesde, string pFechaHasta, EVNETECEntities contexto)
         {
-            // The CTE groups by CodSucursal without selecting it. The same product sold in two
-            // branches therefore comes out as two rows with the same DESCRIPCION and PRODUCTO, one
-            // quantity per branch. BETWEEN includes both end dates.
+            // The CTE sums quantities across the selected branches, giving one row per product.
+            // BETWEEN includes both end dates.
             var strSql = string.Format($@"WITH VentaArticulos AS
 	                                    (
 	                                    SELECT C.CodProductoPadre, C.ARTICULO AS PRODUCTO, SUM(ISNULL(B.CANTIDAD,0)) AS CANTIDAD --D.NombreSucursal
@@ -59,7 +58,7 @@ namespace Soltenix.Gestor.Negocio
 				                                    FROM SOLTENIX.StockProducto) C ON B.CodProducto = C.CodProducto
 	                                    INNER JOIN SOLTENIX.SUCURSALES D ON A.CodSucursal = D.CodSucursal                 
 	                                    --AND C.ACTIVO = 1
-	                                    GROUP BY C.CodProductoPadre, C.ARTICULO, A.CodSucursal
+	                                    GROUP BY C.CodProductoPadre, C.ARTICULO
 	                                    )
 
 	                                    SELECT P.ARTICULO DESCRIPCION, A.PRODUCTO, A.CANTIDAD
