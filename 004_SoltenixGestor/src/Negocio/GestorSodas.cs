@@ -52,7 +52,7 @@ namespace Soltenix.Gestor.Negocio
         }
 
         /// <summary>
-        /// Deletes inside one transaction every drink row whose CodProducto contains the code.
+        /// Deletes inside one transaction every drink row whose CodProducto equals the code.
         /// CodProducto2 is not checked. Returns false and rolls back if any step throws.
         /// </summary>
         public bool BorraSodasProducto(string codigo, EVNETECEntities contexto)
@@ -63,7 +63,7 @@ namespace Soltenix.Gestor.Negocio
                 {
                     // The rows are loaded first because RemoveRange needs tracked entities to
                     // issue the deletes.
-                    var lista = contexto.Sodas.Where(x => x.CodProducto.Contains(codigo)).ToList();
+                    var lista = contexto.Sodas.Where(x => x.CodProducto == codigo).ToList();
                     contexto.Sodas.RemoveRange(lista);
                     contexto.SaveChanges();
                     dbContextTransaction.Commit();
@@ -96,8 +96,8 @@ namespace Soltenix.Gestor.Negocio
                         {
                             CodSodas = list.CodSodas,
                             Titulo = list.Titulo.ToUpper(),
-                            CodProducto = list.CodProducto == "" ? null : list.CodProducto.ToUpper(),
-                            CodProducto2 = list.CodProducto2 == "" ? null : list.CodProducto2.ToUpper(),
+                            CodProducto = string.IsNullOrEmpty(list.CodProducto) ? null : list.CodProducto.ToUpper(),
+                            CodProducto2 = string.IsNullOrEmpty(list.CodProducto2) ? null : list.CodProducto2.ToUpper(),
                             Grafico = list.Grafico
                         });
                     }
