@@ -255,6 +255,8 @@ namespace Soltenix.Gestor.Negocio
             if (pCodigo == "0")
             {
                 cod = contexto.StockProducto.Where(s => s.CodProductoPadre == pCodigo).Max(s => s.CodProducto);
+                if (cod == null)    //No existen raices, entonces creo la primera
+                    return "A";
                 char ch = Convert.ToChar(cod);  //extraemos el caracter que será nuestra raiz
                 int ascii = Convert.ToInt32(ch);//sacamos el ascii del caracter
                 ascii = ascii + 1;              //le sumamos 1 al ascii
