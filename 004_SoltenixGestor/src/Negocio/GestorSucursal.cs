@@ -93,11 +93,13 @@ namespace Soltenix.Gestor.Negocio
 
         public DatosSucursalDto ObtieneAdicionalesDatosSucursal(string pCodSucursal, Soltenix.Poco.Entity_Manager.EVNETECEntities contexto)
         {
-            // FirstOrDefault returns null when no row matches this code, and the reads that follow
-            // then throw NullReferenceException.
+            // FirstOrDefault returns null when no row matches this code, and then an empty DTO
+            // is returned.
             var data = contexto.DatosSucursal.Where(d => d.CodSucursal == pCodSucursal).FirstOrDefault();
 
             DatosSucursalDto dtoSucursal = new DatosSucursalDto();
+            if (data == null)
+                return dtoSucursal;
             dtoSucursal.CodSucursal = data.CodSucursal;
             dtoSucursal.Correo1 = data.Correo1;
             dtoSucursal.Correo2 = data.Correo2;
