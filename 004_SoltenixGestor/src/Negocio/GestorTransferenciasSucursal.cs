@@ -213,11 +213,10 @@ namespace Soltenix.Gestor.Negocio
             DateTime fechaServidor = contexto.Database.SqlQuery<DateTime>("Select getdate()").First();
 
             #region Busco Caja Actual
-            // Only rows with a non-empty Terminal count as a register opening. The grouping is by
-            // branch but FirstOrDefault takes whichever group comes first, not the group for
-            // pCodSucursal, so the opening time used may belong to another branch.
+            // Only rows with a non-empty Terminal count as a register opening. Only rows of
+            // pCodSucursal are kept, so the opening time used belongs to that branch.
             var cajaActual = contexto.Cajeros
-                .Where(c => c.Terminal != string.Empty)
+                .Where(c => c.Terminal != string.Empty && c.CodSucursal == pCodSucursal)
                 .GroupBy(c => c.CodSucursal)
                 .Select(g => new { CodSucursal = g.Key, FechaHora = g.Max(c => c.FechaHora) })
                 .FirstOrDefault();
