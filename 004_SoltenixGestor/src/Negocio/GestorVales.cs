@@ -25,9 +25,9 @@ namespace Soltenix.Gestor.Negocio
             bool retornar = false;
             string cmdSQL = string.Empty;
 
-            // This is an IQueryable built against the context, so no SQL runs until it is
-            // enumerated.
-            var resultado1 = contexto.ValesLiberados.Where(x => x.CodCliente == codCliente && x.CodReferencia == pCodReferencia && x.Valor == 0);
+            // FirstOrDefault runs the query against the context and gives null when no row
+            // matches.
+            var resultado1 = contexto.ValesLiberados.Where(x => x.CodCliente == codCliente && x.CodReferencia == pCodReferencia && x.Valor == 0).FirstOrDefault();
 
             if (resultado1 != null)
             {
@@ -35,7 +35,7 @@ namespace Soltenix.Gestor.Negocio
             }
             else
             {
-                var resultado2 = contexto.ValesLiberadosVigentes.Where(x => x.CodCliente == codCliente && x.CodReferencia == pCodReferencia && x.Valor == 0);
+                var resultado2 = contexto.ValesLiberadosVigentes.Where(x => x.CodCliente == codCliente && x.CodReferencia == pCodReferencia && x.Valor == 0).FirstOrDefault();
 
                 if (resultado2 != null)
                 {
@@ -54,7 +54,7 @@ namespace Soltenix.Gestor.Negocio
                     SqlParameter param1 = new SqlParameter("pcodReferencia", pCodReferencia);
                     SqlParameter param2 = new SqlParameter("pcodCliente", codCliente);
 
-                    var resultado3 = contexto.Database.SqlQuery<ValeLiberadoDto>(cmdSQL, param1, param2);
+                    var resultado3 = contexto.Database.SqlQuery<ValeLiberadoDto>(cmdSQL, param1, param2).FirstOrDefault();
 
                     if (resultado3 != null)
                         retornar = true;
@@ -77,7 +77,7 @@ namespace Soltenix.Gestor.Negocio
             bool retornar = false;
             string cmdSQL = string.Empty;
 
-            var resultado1 = contexto.ValesLiberados.Where(x => x.CodCliente == codCliente && x.CodReferencia == codReferencia && x.Valor > 0);
+            var resultado1 = contexto.ValesLiberados.Where(x => x.CodCliente == codCliente && x.CodReferencia == codReferencia && x.Valor > 0).FirstOrDefault();
 
             if (resultado1 != null)
             {
@@ -85,7 +85,7 @@ namespace Soltenix.Gestor.Negocio
             }
             else
             {
-                var resultado2 = contexto.ValesLiberadosVigentes.Where(x => x.CodCliente == codCliente && x.CodReferencia == codReferencia && x.Valor > 0);
+                var resultado2 = contexto.ValesLiberadosVigentes.Where(x => x.CodCliente == codCliente && x.CodReferencia == codReferencia && x.Valor > 0).FirstOrDefault();
 
                 if (resultado2 != null)
                 {
@@ -100,7 +100,7 @@ namespace Soltenix.Gestor.Negocio
                     SqlParameter param1 = new SqlParameter("pcodReferencia", codReferencia);
                     SqlParameter param2 = new SqlParameter("pcodCliente", codCliente);
 
-                    var resultado3 = contexto.Database.SqlQuery<ValeLiberadoDto>(cmdSQL, param1, param2);
+                    var resultado3 = contexto.Database.SqlQuery<ValeLiberadoDto>(cmdSQL, param1, param2).FirstOrDefault();
 
                     if (resultado3 != null)
                         retornar = true;
@@ -120,7 +120,7 @@ namespace Soltenix.Gestor.Negocio
         public bool ExisteCliente(string codCliente, string codReferencia, EVNETECEntities contexto)
         {
             bool retornar = false;
-            var resultado1 = contexto.ValesLiberados.Where(x => x.CodReferencia == codReferencia && x.Valor != 0);
+            var resultado1 = contexto.ValesLiberados.Where(x => x.CodReferencia == codReferencia && x.Valor != 0).FirstOrDefault();
 
             if (resultado1 != null)
             {
@@ -128,7 +128,7 @@ namespace Soltenix.Gestor.Negocio
             }
             else
             {
-                var resultado2 = contexto.ValesLiberadosVigentes.Where(x => x.CodReferencia == codReferencia && x.Valor != 0);
+                var resultado2 = contexto.ValesLiberadosVigentes.Where(x => x.CodReferencia == codReferencia && x.Valor != 0).FirstOrDefault();
 
                 if (resultado2 != null)
                 {
@@ -708,7 +708,7 @@ namespace Soltenix.Gestor.Negocio
         {
             bool retornar = false;
 
-            var resultado1 = contexto.ValesLiberadosVigentes.Where(x => x.CodCliente == codCliente && x.CodReferencia == codReferencia && x.CodVale == vale && x.Valor == 0);
+            var resultado1 = contexto.ValesLiberadosVigentes.Where(x => x.CodCliente == codCliente && x.CodReferencia == codReferencia && x.CodVale == vale && x.Valor == 0).FirstOrDefault();
 
             if (resultado1 != null)
             {
@@ -716,7 +716,7 @@ namespace Soltenix.Gestor.Negocio
             }
             else
             {
-                var resultado2 = contexto.ValesLiberados.Where(x => x.CodCliente == codCliente && x.CodReferencia == codReferencia && x.CodVale == vale && x.Valor == 0);
+                var resultado2 = contexto.ValesLiberados.Where(x => x.CodCliente == codCliente && x.CodReferencia == codReferencia && x.CodVale == vale && x.Valor == 0).FirstOrDefault();
 
                 if (resultado2 != null)
                 {
@@ -734,7 +734,7 @@ namespace Soltenix.Gestor.Negocio
         {
             bool retornar = false;
 
-            var resultado1 = contexto.ValesLiberadosVigentes.Where(x => x.CodCliente == codCliente && x.CodReferencia == codReferencia && x.CodVale == vale && x.Valor > 0);
+            var resultado1 = contexto.ValesLiberadosVigentes.Where(x => x.CodCliente == codCliente && x.CodReferencia == codReferencia && x.CodVale == vale && x.Valor > 0).FirstOrDefault();
 
             if (resultado1 != null)
             {
@@ -742,7 +742,7 @@ namespace Soltenix.Gestor.Negocio
             }
             else
             {
-                var resultado2 = contexto.ValesLiberados.Where(x => x.CodCliente == codCliente && x.CodReferencia == codReferencia && x.CodVale == vale && x.Valor > 0);
+                var resultado2 = contexto.ValesLiberados.Where(x => x.CodCliente == codCliente && x.CodReferencia == codReferencia && x.CodVale == vale && x.Valor > 0).FirstOrDefault();
 
                 if (resultado2 != null)
                 {
@@ -929,7 +929,7 @@ namespace Soltenix.Gestor.Negocio
 			                         left join [SOLTENIX].TipoVale T ON V.CodTipoVale = T.CodTipoVale
 			                         left join SOLTENIX.ClientesCuentasPorCobrar C ON V.CodCliente = C.CodCliente
 			                         left join SOLTENIX.Sucursales SC ON V.CodSucursal = SC.CodSucursal
-			                         ,SOLTENIX.Sucursales SU1  			 
+			                         left join SOLTENIX.Sucursales SU1 ON V.CodSucursal = SU1.CodSucursal
 			                         WHERE V.Valor > 0
 			                         and V.Canjeado = 1
 			                         and (V.CodSucursal  = @pCodSuc or @pCodSuc='')			
@@ -961,7 +961,7 @@ namespace Soltenix.Gestor.Negocio
 			                         left join [SOLTENIX].TipoVale T ON V.CodTipoVale = T.CodTipoVale
 			                         left join SOLTENIX.ClientesCuentasPorCobrar C ON V.CodCliente = C.CodCliente
 			                         left join SOLTENIX.Sucursales SC ON V.CodSucursal = SC.CodSucursal
-			                         ,SOLTENIX.Sucursales SU1  			 
+			                         left join SOLTENIX.Sucursales SU1 ON V.CodSucursal = SU1.CodSucursal
 			                         WHERE V.Valor > 0
 			                         and V.Canjeado = 0 
                                      and (V.CodSucursal  = @pCodSuc or @pCodSuc='')			
@@ -1095,7 +1095,7 @@ namespace Soltenix.Gestor.Negocio
 			                     left join [SOLTENIX].TipoVale T ON V.CodTipoVale = T.CodTipoVale
 			                     left join SOLTENIX.ClientesCuentasPorCobrar C ON V.CodCliente = C.CodCliente
 			                     left join SOLTENIX.Sucursales SC ON V.CodSucursal  = SC.CodSucursal
-                                 ,SOLTENIX.Sucursales SU1		 
+                                 left join SOLTENIX.Sucursales SU1 ON V.CodSucursal = SU1.CodSucursal
 			                     WHERE V.Valor > 0
 			                     and V.Canjeado = 0
 			                     and (V.CodSucursal  = @pCodSuc or @pCodSuc='')			
@@ -1158,7 +1158,7 @@ namespace Soltenix.Gestor.Negocio
 			                     left join SOLTENIX.ClientesCuentasPorCobrar C ON V.CodCliente = C.CodCliente
 			                     left join SOLTENIX.Sucursales SC ON V.CodSucursal = SC.CodSucursal
 			                     inner join soltenix.Factur F on V.IdFactur = F.IdFactur   
-								 ,SOLTENIX.Sucursales SU1 			 
+								 left join SOLTENIX.Sucursales SU1 ON V.CodSucursal = SU1.CodSucursal
 			                     WHERE V.Valor = 0
 			                     and V.Canjeado = 1 
 			                     and (SU1.CodSucursal = @pCodSuc or @pCodSuc='')			
@@ -1199,7 +1199,7 @@ namespace Soltenix.Gestor.Negocio
 			                     left join SOLTENIX.ClientesCuentasPorCobrar C ON V.CodCliente = C.CodCliente
 			                     left join SOLTENIX.Sucursales SC ON V.CodSucursal = SC.CodSucursal
 			                     inner join soltenix.Factur F on V.IdFactur = F.IdFactur  
-			                     ,SOLTENIX.Sucursales SU1 			 
+			                     left join SOLTENIX.Sucursales SU1 ON V.CodSucursal = SU1.CodSucursal
 			                     WHERE V.Valor = 0
 			                     and V.Canjeado = 1 
 			                     and (SU1.CodSucursal = @pCodSuc or @pCodSuc='')			
@@ -1240,7 +1240,7 @@ namespace Soltenix.Gestor.Negocio
 			                     left join SOLTENIX.ClientesCuentasPorCobrar C ON V.CodCliente = C.CodCliente
 			                     left join SOLTENIX.Sucursales SC ON V.CodSucursal = SC.CodSucursal
 								 LEFT join soltenix.Factur F on V.IdFactur = F.IdFactur  
-			                     ,SOLTENIX.Sucursales SU1  			 
+			                     left join SOLTENIX.Sucursales SU1 ON V.CodSucursal = SU1.CodSucursal
 			                     WHERE V.Valor = 0
 			                     and V.Canjeado = 0 
 			                     and (SU1.CodSucursal = @pCodSuc or @pCodSuc='')			
@@ -1383,7 +1383,7 @@ namespace Soltenix.Gestor.Negocio
                                  left join [SOLTENIX].StockProducto S ON S.CodProducto = P.CodProducto
 			                     left join SOLTENIX.ClientesCuentasPorCobrar C ON V.CodCliente = C.CodCliente
 			                     left join SOLTENIX.Sucursales SC ON V.CodSucursal = SC.CodSucursal
-								 ,SOLTENIX.Sucursales SU1			 
+								 left join SOLTENIX.Sucursales SU1 ON V.CodSucursal = SU1.CodSucursal
 			                     WHERE V.Valor = 0
 			                     and V.Canjeado = 0
 			                     and (V.CodSucursal  = @pCodSuc or @pCodSuc='')			
