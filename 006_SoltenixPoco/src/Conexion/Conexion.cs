@@ -40,9 +40,9 @@ namespace Soltenix.Poco.Conexion
         public Resultado QueryGenerica(String query)
         {
             Resultado r = new Resultado();
-            // The using block disposes the connection that the context owns, so later work on the
-            // same context has to reopen or recreate it.
-            using (var conn = contextoFacturacion.Database.Connection)
+            // The connection belongs to the context, so it is left undisposed for later work on the
+            // same context.
+            var conn = contextoFacturacion.Database.Connection;
             {
                 try
                 {
