@@ -16,6 +16,7 @@ namespace UploadApp
     class Program
     {
         private static System.Timers.Timer aTimer;
+        private static int vEnEjecucion = 0;
         [DllImport("user32.dll")] public static extern IntPtr FindWindow(string lpClassName, string lpWindowName);
         [DllImport("user32.dll")] private static extern bool ShowWindow(IntPtr hWnd, int nCmdShow);
         private static bool Visible = false;
@@ -57,15 +58,26 @@ namespace UploadApp
             aTimer = new System.Timers.Timer(vInterval);
             // Hook up the Elapsed event for the timer. 
             aTimer.Elapsed += OnTimedEvent;
-            // AutoReset repeats the event every interval. Each run starts on its own schedule,
-            // whether or not the previous one has finished.
+            // AutoReset repeats the event every interval. A tick that arrives while the previous
+            // run is still working is skipped.
             aTimer.AutoReset = true;
             aTimer.Enabled = true;
         }
         private static void OnTimedEvent(Object source, ElapsedEventArgs e)
         {
-            Console.WriteLine("Iniciando {0:HH:mm:ss.fff}...", e.SignalTime);
-            DoPortalWebPost();
+            if (System.Threading.Interlocked.CompareExchange(ref vEnEjecucion, 1, 0) != 0)
+            {
+                return;
+            }
+            try
+            {
+                Console.WriteLine("Iniciando {0:HH:mm:ss.fff}...", e.SignalTime);
+                DoPortalWebPost();
+            }
+            finally
+            {
+                System.Threading.Interlocked.Exchange(ref vEnEjecucion, 0);
+            }
         }
         private static void AgregarParametros(SqlCommand pCmd, DatosPostPortalWebDto pDatos)
         {
@@ -143,12 +155,17 @@ namespace UploadApp
                         {
                             var vRespuestaPost = Post(url, vLlaveAutorizacion, x);
                             // When Post fails it returns text starting with "Exeption:", which is
-                            // not JSON. Deserializing it throws, and the outer catch ends the run,
-                            // leaving the remaining rows for a later tick.
-                            var vPostRespDto = Newtonsoft.Json.JsonConvert.DeserializeObject<PostRespDto>(vRespuestaPost);
+                            // not JSON. Deserializing it throws, and the row is then handled as a
+                            // failed send.
+                            PostRespDto vPostRespDto = null;
+                            try
+                            {
+                                vPostRespDto = Newtonsoft.Json.JsonConvert.DeserializeObject<PostRespDto>(vRespuestaPost);
+                            }
+                            catch (JsonException) { }
 
                             sqlQuery = string.Empty;
-                            if (vPostRespDto.data.status)
+                            if (vPostRespDto != null && vPostRespDto.data.status)
                             {
                                 sqlQuery = @"update [SOLTENIX].[EnvioWebPost] set Enviado = 1, Respuesta = CONCAT(Respuesta,'-','OK'),FechaUltimoInt = GETDATE() where NroFactura = @Factura and PortalId = @PortalId and Accion = @Estado";                                
                                 cmd = new SqlCommand(sqlQuery, con);
