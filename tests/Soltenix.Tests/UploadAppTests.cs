@@ -30,7 +30,24 @@ namespace Soltenix.Tests
                               VALUES (1, 1, 501, N'Facturado', 0, N'Nuevo', GETDATE()), (2, 3, 502, N'Facturado', 0, N'Nuevo', GETDATE()),
                                      (3, 7, 503, N'Facturado', 0, N'Nuevo', GETDATE())");
 
-            // A copy of the built program whose App.config names the tests' stand-ins and runs every second.
+            // The built program, its App.config naming the tests' stand-ins, run every second until the portal has its rows.
+            Ejecuta(ConfigurationManager.AppSettings["UrlWebApi"], () => Convert.ToInt32(Escalar(cadena, "SELECT COUNT(*) FROM SOLTENIX.EnvioWebPost")) > 1);
+
+            // The two known portals took their rows: moved to the history as sent, and deleted.
+            Assert.Equal(2, Convert.ToInt32(Escalar(cadena, "SELECT COUNT(*) FROM SOLTENIX.EnvioWebPostHistorico WHERE NroFactura IN (501, 502) AND Enviado = 1")));
+            // The unknown portal refused its row: it stays unsent, with the error appended.
+            Assert.Equal(1, Convert.ToInt32(Escalar(cadena, "SELECT COUNT(*) FROM SOLTENIX.EnvioWebPost")));
+            Assert.Contains("ERROR al enviar", (string)Escalar(cadena, "SELECT Respuesta FROM SOLTENIX.EnvioWebPost WHERE NroFactura = 503 AND Enviado = 0"));
+
+            // With the portal unreachable, a run still marks the row as a failed send.
+            string respuesta = (string)Escalar(cadena, "SELECT Respuesta FROM SOLTENIX.EnvioWebPost WHERE NroFactura = 503");
+            Ejecuta("http://127.0.0.1:1/", () => (string)Escalar(cadena, "SELECT Respuesta FROM SOLTENIX.EnvioWebPost WHERE NroFactura = 503") == respuesta);
+            Assert.StartsWith(respuesta + "-ERROR al enviar", (string)Escalar(cadena, "SELECT Respuesta FROM SOLTENIX.EnvioWebPost WHERE NroFactura = 503"));
+        }
+
+        /// <summary>A copy of the built program whose App.config names the SQL stand-in and the given web API, run every second while the condition holds (a minute at most).</summary>
+        static void Ejecuta(string pUrlWebApi, Func<bool> pMientras)
+        {
             string origen = Path.Combine(ServidorSql.Raiz, "008_Soltenix", "bin", "Release", "net48");
             string carpeta = Path.Combine(Path.GetTempPath(), "uploadapp-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(carpeta);
@@ -41,8 +58,10 @@ namespace Soltenix.Tests
             foreach (var ajuste in xml.Root.Element("appSettings").Elements("add"))
             {
                 string clave = (string)ajuste.Attribute("key");
-                if (clave == "Server" || clave == "UrlWebApi")
+                if (clave == "Server")
                     ajuste.SetAttributeValue("value", ConfigurationManager.AppSettings[clave]);
+                if (clave == "UrlWebApi")
+                    ajuste.SetAttributeValue("value", pUrlWebApi);
                 if (clave == "TiempoEsperaSinc")
                     ajuste.SetAttributeValue("value", "1");
             }
@@ -57,19 +76,13 @@ namespace Soltenix.Tests
                     RedirectStandardOutput = true
                 });
                 var limite = DateTime.Now.AddSeconds(60);
-                while (Convert.ToInt32(Escalar(cadena, "SELECT COUNT(*) FROM SOLTENIX.EnvioWebPost")) > 1 && DateTime.Now < limite)
+                while (pMientras() && DateTime.Now < limite)
                     System.Threading.Thread.Sleep(500);
                 programa.StandardInput.WriteLine();
                 if (!programa.WaitForExit(10000))
                     programa.Kill();
             }
             Directory.Delete(carpeta, true);
-
-            // The two known portals took their rows: moved to the history as sent, and deleted.
-            Assert.Equal(2, Convert.ToInt32(Escalar(cadena, "SELECT COUNT(*) FROM SOLTENIX.EnvioWebPostHistorico WHERE NroFactura IN (501, 502) AND Enviado = 1")));
-            // The unknown portal refused its row: it stays unsent, with the error appended.
-            Assert.Equal(1, Convert.ToInt32(Escalar(cadena, "SELECT COUNT(*) FROM SOLTENIX.EnvioWebPost")));
-            Assert.Contains("ERROR al enviar", (string)Escalar(cadena, "SELECT Respuesta FROM SOLTENIX.EnvioWebPost WHERE NroFactura = 503 AND Enviado = 0"));
         }
     }
 }
