@@ -315,6 +315,19 @@ namespace Soltenix.Tests
         }
 
         [Fact]
+        public void ValesQR_SinFilaDeCajero_SeAbreIgual()
+        {
+            var mensajes = EnPantalla(() =>
+            {
+                var venta = AbreVenta("0971", false); // no cashier row: the screen falls back to PEDIDOS
+                Click(venta, "BtnMasOpciones_Click");
+                Click(venta, "BtnFacturacionQR_Click");
+                Assert.NotNull(Abierta<ValesQR>());
+            });
+            Assert.Empty(mensajes);
+        }
+
+        [Fact]
         public void LimpiarTodo_VaciaElPedidoTrasElSi()
         {
             var mensajes = EnPantalla(() =>
