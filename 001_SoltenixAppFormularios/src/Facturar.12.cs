@@ -573,6 +573,13 @@ namespace Soltenix.App.Formularios
                         }
                     }
 
+                    if (FilaProducto != "")
+                    {
+                        ticket.ImpresionInicio("  " + FilaProducto);
+                        FilaProducto = "";
+                        GrupoActualaImprimir = 2;
+                    }
+
                     // Here notes print without the "** " prefix.
                     if (gridflex.Cell(i, 12).Text != "")
                     {
