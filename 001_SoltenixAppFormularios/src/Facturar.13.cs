@@ -254,7 +254,7 @@ namespace Soltenix.App.Formularios
 
                             // The invoice is saved with the stored request data. Only the normal
                             // invoice's number is kept for later use.
-                            GrabarYProcesarFacturaNormal(
+                            _pendienteReenvioNormal = !GrabarYProcesarFacturaNormal(
                                 _facturDtoParaReenvio,
                                 nuevaRes,
                                 true,
@@ -405,7 +405,7 @@ namespace Soltenix.App.Formularios
                         DataTable dtFacturaPedidosYa = new DataTable();
                         int numCaj = 0;
 
-                        GrabarYProcesarFacturaNormal(
+                        _pendienteReenvioNormal = !GrabarYProcesarFacturaNormal(
                             _facturDtoParaReenvio,
                             nueva,
                             true,
