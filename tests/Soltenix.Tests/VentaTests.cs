@@ -528,6 +528,21 @@ namespace Soltenix.Tests
         }
 
         [Fact]
+        public void VentaConDosProductosEnPantalla_CadaUnoLlegaUnaVezALaPantalla()
+        {
+            Sql("INSERT INTO SOLTENIX.PuntoDeVentaPantalla (CodPuntoDeVenta, CodImpresora, PantallaFisica) VALUES ('01', 1, 'PANTALLA 0946')");
+            try
+            {
+                EnPantalla(() => PagaEnEfectivo(AlCobro("0946", "0101", "0102"), "7788990", "PANTALLA"));
+                Assert.Equal(2, Uno<int>("SELECT COUNT(*) FROM SOLTENIX.ComandasEnPantalla WHERE Pantalla = 'PANTALLA 0946'"));
+            }
+            finally
+            {
+                Sql("DELETE FROM SOLTENIX.PuntoDeVentaPantalla WHERE PantallaFisica = 'PANTALLA 0946'");
+            }
+        }
+
+        [Fact]
         public void ModificacionCotizacion_GrabaLaCotizacionQueLeeLaVenta()
         {
             DateTime hoy = new ConfiguracionManager().FechaServidor();
