@@ -159,7 +159,7 @@ namespace Soltenix.App.Formularios
                         nombreCarpeta = Dircarp + "\\\\" + Fecha + "\\\\" + Fecha.Trim() + "_" + Cuf.Trim() + ".PDF";
                     }
                     Document miDocumentoPDF = new Document();
-                    PdfWriter.GetInstance(miDocumentoPDF, new FileStream(nombreCarpeta, FileMode.OpenOrCreate));
+                    PdfWriter.GetInstance(miDocumentoPDF, new FileStream(nombreCarpeta, FileMode.Create));
                     miDocumentoPDF.Open();
                     // The page is column 0 of dtimp, then the QR image, then columns 2 and 3.
                     miDocumentoPDF.Add(new Paragraph(dtimp.Rows[0][0].ToString(), new iTextSharp.text.Font(baseFont, fuenteTamanho)));

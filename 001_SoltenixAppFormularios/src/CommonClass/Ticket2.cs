@@ -618,7 +618,7 @@ namespace CommonClass
             Document document = new Document();
             // The folder named by cfecha under c:\xmlpos must already exist. The file is named
             // after the trimmed authorisation and invoice values.
-            PdfWriter.GetInstance(document, new FileStream(@"c:\xmlpos\\" + cfecha + "\\\\" + autoriz.Trim() + "_" + fact.Trim() + ".PDF", FileMode.OpenOrCreate));
+            PdfWriter.GetInstance(document, new FileStream(@"c:\xmlpos\\" + cfecha + "\\\\" + autoriz.Trim() + "_" + fact.Trim() + ".PDF", FileMode.Create));
             Chunk c = new Chunk();
             document.Open();
             p.Clear();
