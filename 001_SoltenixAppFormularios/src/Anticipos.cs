@@ -139,12 +139,20 @@ namespace Soltenix.App.Formularios
             DataRow fila = cajero.Rows[0];
             _NroHabilitacionCajero = Convert.ToInt32(fila["NroHabilitacionCajero"]);
             _Cotizacion = fila["CotizCompra"] == DBNull.Value ? 0 : Convert.ToDecimal(fila["CotizCompra"]);
-            _Disponible = _CajeroAnticiposManager.MontoVendidoCajero(_NroHabilitacionCajero, _Cotizacion);
-            lblCajero.Text = "Cajero: " + fila["NombreCompleto"] + "   Habilitación: " + _NroHabilitacionCajero;
-            lblVendido.Text = "Disponible en caja: Bs " + _Disponible.ToString("##,##0.00");
-            lblAnticipos.Text = "Anticipos: Bs " + _CajeroAnticiposManager.ObtenerMontoAnticiposDeCajero(_NroHabilitacionCajero, Principal.WC_SUC, true).ToString("##,##0.00")
-                                + "   $us " + _CajeroAnticiposManager.ObtenerMontoAnticiposDeCajero(_NroHabilitacionCajero, Principal.WC_SUC, false).ToString("##,##0.00");
-            btnGrabar.Enabled = true;
+            try
+            {
+                _Disponible = _CajeroAnticiposManager.MontoVendidoCajero(_NroHabilitacionCajero, _Cotizacion);
+                lblCajero.Text = "Cajero: " + fila["NombreCompleto"] + "   Habilitación: " + _NroHabilitacionCajero;
+                lblVendido.Text = "Disponible en caja: Bs " + _Disponible.ToString("##,##0.00");
+                lblAnticipos.Text = "Anticipos: Bs " + _CajeroAnticiposManager.ObtenerMontoAnticiposDeCajero(_NroHabilitacionCajero, Principal.WC_SUC, true).ToString("##,##0.00")
+                                    + "   $us " + _CajeroAnticiposManager.ObtenerMontoAnticiposDeCajero(_NroHabilitacionCajero, Principal.WC_SUC, false).ToString("##,##0.00");
+                btnGrabar.Enabled = true;
+            }
+            catch (Exception ex)
+            {
+                btnGrabar.Enabled = false;
+                MessageBox.Show("No se pudo consultar lo disponible en caja: " + ex.Message, "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         #endregion
