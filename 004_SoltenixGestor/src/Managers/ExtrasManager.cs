@@ -71,9 +71,7 @@ namespace Soltenix.Gestor.Managers
         /// </summary>
         public string InsertaModificaExtras(List<Extras> pListaExtra)
         {
-            // This context uses the parameterless constructor, not the configured connection
-            // string used everywhere else in this class.
-            using (var contexto = new EVNETECEntities())
+            using (var contexto = new EVNETECEntities(_CadenaConexion))
             {
                 using (var transaccion = contexto.Database.BeginTransaction())
                 {
