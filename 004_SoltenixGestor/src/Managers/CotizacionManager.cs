@@ -34,12 +34,11 @@ namespace Soltenix.Gestor.Managers
         }
 
         /// <summary>
-        /// Upsert keyed on FechaCotizacion. Unlike the other methods, it builds its context with
-        /// the parameterless constructor instead of _CadenaConexion.
+        /// Upsert keyed on FechaCotizacion.
         /// </summary>
         public string UpdateCotizacionCompra(List<CotizacionDolar> pListaCotizacion)
         {
-            using (var db = new EVNETECEntities())
+            using (var db = new EVNETECEntities(_CadenaConexion))
             {
                 using (var dbContextTransaction = db.Database.BeginTransaction())
                 {
