@@ -1,3 +1,4 @@
+using Soltenix.Comun.Utils;
 using Soltenix.Gestor.Interfaces;
 using Soltenix.Gestor.Negocio;
 using Soltenix.Poco.Entity_Manager;
@@ -19,9 +20,7 @@ namespace Soltenix.Gestor.Managers
 
         public bool ValidaFactura(string pNumautorizacion, int pFactura, string pCodSucursal)
         {
-            // This context uses the parameterless constructor, not ConexionBDCOI.CadenaConexion()
-            // like the other managers.
-            using (var _Contexto = new EVNETECEntities())
+            using (var _Contexto = new EVNETECEntities(ConexionBDCOI.CadenaConexion()))
             {
                 try
                 {
