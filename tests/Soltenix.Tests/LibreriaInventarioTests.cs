@@ -55,6 +55,15 @@ namespace Soltenix.Tests
         }
 
         [Fact]
+        public void Adiciones_LaExistenteSeModifica()
+        {
+            var adiciones = new AdicionManager();
+            Assert.Equal("OK", adiciones.InsertaModificaAdicion(new List<AdicionDisponibles> { new AdicionDisponibles { CodAdicion = "8B1", Nombre = "yuca", Activo = true } }));
+            Assert.Equal("OK", adiciones.InsertaModificaAdicion(new List<AdicionDisponibles> { new AdicionDisponibles { CodAdicion = "8B1", Nombre = "yuca frita", Activo = false } }));
+            Assert.Equal("YUCA FRITA", Uno<string>("SELECT Nombre FROM SOLTENIX.AdicionDisponibles WHERE CodAdicion = '8B1'"));
+        }
+
+        [Fact]
         public void PresasYSodas_DelProductoSeReemplazanYBorran()
         {
             Sql("INSERT INTO SOLTENIX.PresasDisponibles VALUES ('8P1', 'PIERNA', 1), ('8P2', 'ALA', 1); INSERT INTO SOLTENIX.SodasDisponibles VALUES ('8S1', 'COLA', 1)");

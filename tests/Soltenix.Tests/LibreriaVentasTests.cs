@@ -155,6 +155,14 @@ namespace Soltenix.Tests
         }
 
         [Fact]
+        public void PagosQR_LaTransaccionNuevaSeGraba()
+        {
+            var qr = new ProductoQrTransaccionesTempDto { NroTransaccionBancaria = "8QR1", CodProducto = "101001", NroHabilitacionCajero = 770399, Cantidad = 1, Importe = 25, FechaHoraRegistro = new DateTime(2035, 2, 2, 12, 0, 0), CodSucursal = "01" };
+            Assert.True(new PagosQRManager().InsertProductoQrTransaccionesTemp(new List<ProductoQrTransaccionesTempDto> { qr }));
+            Assert.Equal(1, Uno<int>("SELECT COUNT(*) FROM SOLTENIX.ProductoQrTransaccionesTemp WHERE NroTransaccionBancaria = '8QR1'"));
+        }
+
+        [Fact]
         public void TipoTransaccion_AjustaElTipoDeLasFacturasDelCajero()
         {
             Sql("INSERT INTO SOLTENIX.TiposTransaccion VALUES (771, 'ZZ QR 77', 1), (772, 'ZZ TRANSFERENCIA 77', 1), (773, 'ZZ INACTIVO 77', 0)");
