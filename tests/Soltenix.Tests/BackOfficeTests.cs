@@ -205,6 +205,39 @@ namespace Soltenix.Tests
         }
 
         [Fact]
+        public void SalidaAlmacenes_GrabaSoloLasLineasConCantidad()
+        {
+            Personal("0916", "ANA");
+            Assert.True(new HabilitacionCajeroManager().InsertUpdateCajeros(new Cajeros { CodSucursal = "01", CodUsuarioCajero = "0916", Activo = true, FechaHora = DateTime.Now, MontoInicio = 100, CodUsuario = "0001", Turno = true, CodPuntoDeVenta = "01", CotizCompra = 6.96m, Terminal = "" }));
+            Assert.True(new ExistenciaDiariaManager().InsertUpdateConteoPlantilla(new List<ConteoPlantilla> { new ConteoPlantilla { CodSucursal = "01", Fecha = DateTime.Today, CodPlantilla = "01", Confirmado = true, FechaHoraConfirmacion = DateTime.Now, CodUsuario = "0001", FechaHoraRegistro = DateTime.Now } }));
+            decimal pollo = Uno<decimal>("SELECT Cantidad FROM SOLTENIX.StockInsumoSaldoActual WHERE CodSucursal = '01' AND CodInsumo = '101001'");
+
+            EnPantalla(() =>
+            {
+                Ingreso();
+                var forma = new SalidaAlmacenes();
+                Muestra(forma);
+                var lista = Campo<ListView>(forma, "lstBuscaInsumos");
+                foreach (string insumo in new[] { "POLLO ENTERO", "PAPA" })
+                {
+                    Campo<TextBox>(forma, "txtBuscaInsumos").Text = insumo;
+                    lista.Items.Cast<ListViewItem>().First(i => i.SubItems[2].Text == insumo).Selected = true;
+                    Click(forma, "lstBuscaInsumos_DoubleClick");
+                }
+                // The quantity of PAPA is left empty.
+                Campo<FlexCell.Grid>(forma, "grdNuevos").Cell(1, 5).Text = "2";
+                Campo<TextBox>(forma, "txtreferencia").Text = "SALIDA SIN CANTIDAD";
+                Click(forma, "btnAceptar_Click");
+            }, DialogResult.Yes, DialogResult.No);
+
+            int salida = Uno<int>("SELECT MAX(NroIngresoSalida) FROM SOLTENIX.IngresoSalidasAlmacen WHERE CodSucursal = '01' AND Ingreso = 0 AND Referencia = 'SALIDA SIN CANTIDAD'");
+            Assert.Equal("101001", Uno<string>($"SELECT MIN(CodInsumo) FROM SOLTENIX.IngresoSalidasAlmacenDetalle WHERE CodSucursal = '01' AND NroIngresoSalida = {salida} AND Ingreso = 0"));
+            Assert.Equal(1, Uno<int>($"SELECT COUNT(*) FROM SOLTENIX.IngresoSalidasAlmacenDetalle WHERE CodSucursal = '01' AND NroIngresoSalida = {salida} AND Ingreso = 0"));
+            Assert.Equal(pollo - 2, Uno<decimal>("SELECT Cantidad FROM SOLTENIX.StockInsumoSaldoActual WHERE CodSucursal = '01' AND CodInsumo = '101001'"));
+            Sql("DELETE FROM SOLTENIX.ConteoPlantilla WHERE CodSucursal = '01' AND CodPlantilla = '01' AND Fecha = CAST(CAST(GETDATE() AS date) AS datetime)");
+        }
+
+        [Fact]
         public void Inventarios_LaPlantillaDeUnInsumoSeLeeYSeGrabaPorSuCodigo()
         {
             var marcadas = new List<bool>();
