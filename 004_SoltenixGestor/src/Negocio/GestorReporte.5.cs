@@ -122,7 +122,7 @@ namespace Soltenix.Gestor.Negocio
             string strSQL = string.Empty;
             List<RepFinancieroDto> resultado = null;
             // Factur and FacturTemp are filtered the same way. With pMax false, a FacturTemp
-            // minimum is taken only when it is above 0 and below the Factur minimum.
+            // minimum is taken when it is above 0 and below the Factur minimum, or Factur has none.
             strSQL = @"
                    DECLARE @intRESULTADO int
 	            DECLARE @intRESULTADOTemp int
@@ -151,7 +151,7 @@ namespace Soltenix.Gestor.Negocio
 			            AND CodSucursal = @pSuc AND (CodControl IS NOT NULL AND CodControl != ''))
 		            END
 
-		             if @intRESULTADOTemp < @intRESULTADO AND @intRESULTADOTemp > 0
+		             if (@intRESULTADOTemp < @intRESULTADO OR @intRESULTADO = 0) AND @intRESULTADOTemp > 0
 		            BEGIN 
 			            SET @intRESULTADO = @intRESULTADOTemp
 		            END 
