@@ -30,7 +30,7 @@ namespace Soltenix.Gestor.Negocio
                     // 2); for example, 100.00 over 3 tickets gives 33.33.
                     sqlQueryString = @"
                          
-                         select sum(t.VENTAS) as VENTAS, sum(t.CANTIDAD) as CANTIDAD , sum(t.PROMEDIO) as PROMEDIO from
+                         select sum(t.VENTAS) as VENTAS, sum(t.CANTIDAD) as CANTIDAD , ROUND(sum(t.VENTAS)/NULLIF(sum(t.CANTIDAD),0),2) as PROMEDIO from
 						(
 							SELECT sum(Cobrado) AS VENTAS,count(*) CANTIDAD, 
 							ROUND((sum(Cobrado)/count(*)),2) AS PROMEDIO
@@ -43,7 +43,7 @@ namespace Soltenix.Gestor.Negocio
                             and convert(varchar(8),[Fecha],112) >= convert(varchar(8),@pfechaIni,112) and 
 							convert(varchar(8),[Fecha],112) <= convert(varchar(8),@pfechaFin,112)
                             and CodSucursal = @psucursal
-							UNION 
+							UNION ALL
 
 							SELECT sum(Cobrado) AS VENTAS,count(*) CANTIDAD, 
 							ROUND((sum(Cobrado)/count(*)),2) AS PROMEDIO
@@ -195,7 +195,7 @@ namespace Soltenix.Gestor.Negocio
 					                    CONVERT(VARCHAR(8),FechaHoraRegistro,112) = CONVERT(VARCHAR(8),@MINFECHAHORA,112) AND 
 					                    cast(FechaHoraRegistro as smalldatetime) >= cast(@MINFECHAHORA as smalldatetime)
 					                    AND cast(FechaHoraRegistro as smalldatetime) < cast(DATEADD(minute,@intHora,@MINFECHAHORA) as smalldatetime)
-									UNION
+									UNION ALL
 									SELECT @MINFECHAHORA as FECHA,isnull(sum(COBRADO),0) AS VENTAS,count(*) CANTIDAD, 
 					                    isnull(ROUND(sum(COBRADO)/count(*),2),0) AS PROMEDIO
 					                    FROM [SOLTENIX].[FacturTemp] 
@@ -612,7 +612,7 @@ namespace Soltenix.Gestor.Negocio
                     // UNION ALL in the inner query keeps equal amounts from different invoices. A
                     // plain UNION would merge them.
                     sqlQueryString = @"
-                        SELECT SUM(T.VENTAS) AS VENTAS , SUM(T.CANTIDAD) AS CANTIDAD , SUM(T.PROMEDIO) AS PROMEDIO FROM 
+                        SELECT SUM(T.VENTAS) AS VENTAS , SUM(T.CANTIDAD) AS CANTIDAD , ROUND(SUM(T.VENTAS)/NULLIF(SUM(T.CANTIDAD),0),2) AS PROMEDIO FROM 
 						(
 						SELECT SUM(A.VENTAS) VENTAS, count(*) CANTIDAD, ROUND(SUM(A.VENTAS)/COUNT(*),2) PROMEDIO 
 		                FROM (SELECT Cobrado AS VENTAS
