@@ -43,7 +43,7 @@ namespace Soltenix.Gestor.Negocio
         }
 
         /// <summary>
-        /// Deletes in one transaction every extra whose CodProducto contains the code, and returns
+        /// Deletes in one transaction every extra whose CodProducto equals the code, and returns
         /// false after rolling back on any error.
         /// </summary>
         public bool BorraExtraProducto(string codigo, EVNETECEntities contexto)
@@ -52,7 +52,7 @@ namespace Soltenix.Gestor.Negocio
             {
                 try
                 {
-                    var lista = contexto.Extras.Where(x => x.CodProducto.Contains(codigo)).ToList();
+                    var lista = contexto.Extras.Where(x => x.CodProducto == codigo).ToList();
                     contexto.Extras.RemoveRange(lista);
                     contexto.SaveChanges();
                     dbContextTransaction.Commit();
