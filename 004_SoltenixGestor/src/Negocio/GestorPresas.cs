@@ -96,8 +96,8 @@ namespace Soltenix.Gestor.Negocio
                             {
                                 CodPresas = presaBd.CodPresas,                              
                                 Titulo = presaBd.Titulo.ToUpper(),
-                                CodProducto =  presaBd.CodProducto == "" ? null : presaBd.CodProducto.ToUpper(),
-                                CodProducto2 =  presaBd.CodProducto2 == "" ? null : presaBd.CodProducto2.ToUpper(),
+                                CodProducto =  string.IsNullOrEmpty(presaBd.CodProducto) ? null : presaBd.CodProducto.ToUpper(),
+                                CodProducto2 =  string.IsNullOrEmpty(presaBd.CodProducto2) ? null : presaBd.CodProducto2.ToUpper(),
                                 Grafico = presaBd.Grafico,                               
                             });
                         }
