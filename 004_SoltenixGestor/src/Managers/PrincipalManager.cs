@@ -36,9 +36,10 @@ namespace Soltenix.Gestor.Managers
         {
             using (var contexto = new EVNETECEntities(_CadenaConexion))
             {
-                // Nothing here checks for a missing staff record; if the lookup returns null, the
-                // next line throws.
+                // A missing staff record gives null.
                 var datosPersonal = gestorPersonal.ObtenerPersonalCodigo(pCodUsuario, contexto);
+                if (datosPersonal == null)
+                    return null;
                 // Null name parts concatenate as empty strings, which can leave doubled or
                 // trailing spaces.
                 return datosPersonal.Nombre + " " + datosPersonal.Paterno + " " + datosPersonal.Materno;
