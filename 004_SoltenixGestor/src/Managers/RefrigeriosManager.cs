@@ -146,8 +146,8 @@ namespace Soltenix.Gestor.Managers
 
         /// <summary>
         /// Prints the signed snack ticket for the shift supervisor. This method has no error
-        /// handling, so a failed supervisor lookup or printer fault reaches the caller, and a
-        /// supervisor code with no matching person throws when the name is read.
+        /// handling, so a failed supervisor lookup or printer fault reaches the caller; a
+        /// supervisor code with no matching person prints no name.
         /// </summary>
         public void ImprimirRefrigerio(string Articulo , int Num, decimal Cant, string NomUser , DateTime FechaReg, string pCodJefeTurno, string pTurno)
         {
@@ -156,7 +156,8 @@ namespace Soltenix.Gestor.Managers
 
                 string nombreSup = "";
                 var pers = _GestorPersonal.ObtenerPersonalCodigo(pCodJefeTurno, db);
-                nombreSup = pers.NombreCompleto;
+                if (pers != null)
+                    nombreSup = pers.NombreCompleto;
 
                 UtilFunciones.CreaTicket ticket = new UtilFunciones.CreaTicket(true, "");
    
