@@ -149,6 +149,18 @@ namespace Soltenix.Tests
             Assert.Equal("Eventos|06", Uno<string>("SELECT TOP 1 Referencia + '|' + CodMotivo FROM SOLTENIX.IngresoSalidasAlmacen A JOIN SOLTENIX.IngresoSalidasAlmacenDetalle D ON A.CodSucursal = D.CodSucursal AND A.NroIngresoSalida = D.NroIngresoSalida AND A.Ingreso = D.Ingreso WHERE D.CodInsumo = '8I311'"));
             Assert.Equal("8I311", Columna(manager.ObtieneProductosInsumosByEvento(88311), "Codigo")); // the product went out
         }
+
+        [Fact]
+        public void EventosSucursal_ElMismoInsumoEnDosSucursalesSaleUnaVezPorSucursal()
+        {
+            Receta("803201", 1, ("8I321", 1m));
+            Sql(@"INSERT INTO SOLTENIX.Eventos (CodEvento, FechaRegistro, Generado, NombreEvento, FechaEvento, Enviado) VALUES (88321, '20340303', 0, 'CENA 9', '03/03/2034', 0);
+                  INSERT INTO SOLTENIX.AsignacionProductosInsumos VALUES (883211, 88321, '01', '20340303', 2, NULL, '8I321'), (883212, 88321, '00', '20340303', 3, NULL, '8I321');
+                  INSERT INTO SOLTENIX.CronogramaEventos (CodEvento, CronogramaEventosId, CodSucursal, Cantidad, CodProducto, CodInsumo, Encargado, Ruta, HoraSalida, HoraLlegada, FechaRegistro, Nota) VALUES
+                      (88321, 883211, '01', 2, NULL, '8I321', 'ANA', 'R2', '09:00', '09:30', '20340303', 'FRIO'), (88321, 883212, '00', 3, NULL, '8I321', 'ANA', 'R2', '09:00', '09:30', '20340303', 'CALIENTE')");
+            var programado = new EventosSucursalManager().ObtieneProductosInsumosByEvento(88321);
+            Assert.Equal("SUCURSAL PRADO|2|FRIO,CENTRAL|3|CALIENTE", Filas(programado, "NombreSucursal", "Cantidad", "Nota"));
+        }
         #endregion
 
         #region Kardex
@@ -365,6 +377,20 @@ namespace Soltenix.Tests
             Assert.True(Uno<bool>("SELECT Generado FROM SOLTENIX.Eventos WHERE CodEvento = 88501"));
             Assert.True(manager.LimpiaTBLPedidoTMP());
             Assert.Empty(manager.ObtienePedidosTempProveedorSinSap());
+        }
+
+        [Fact]
+        public void PedidosCentral_UnInsumoEnDosEventosNoMultiplicaElSaldo()
+        {
+            string hoy = DateTime.Today.ToString("dd/MM/yyyy");
+            Sql(@"INSERT INTO SOLTENIX.Proveedores (CodProveedor, NombreProveedor, Observaciones, CodSap, Activo) VALUES ('8PR9', 'GRANJA 9', '', 'P-8PR9', 1);
+                  INSERT INTO SOLTENIX.StockInsumo (CodInsumo, CodInsumoPadre, Articulo, Activo, Equivalencia, CodUnidad, CodUnidad2, CodSap, CodProveedor) VALUES ('8I8591', '102', 'HUEVO 9', 1, 30, '01', '02', 'IN-8I8591', '8PR9');
+                  INSERT INTO SOLTENIX.StockInsumoSaldoActual VALUES ('01', 40, '8I8591', 10, 100);
+                  INSERT INTO SOLTENIX.Eventos (CodEvento, FechaRegistro, Generado, NombreEvento, FechaEvento, FechaPedido, Enviado) VALUES
+                      (88591, GETDATE(), 0, 'FERIA 9', '" + hoy + @"', '" + hoy + @"', 0), (88592, GETDATE(), 0, 'FERIA 10', '" + hoy + @"', '" + hoy + @"', 0);
+                  INSERT INTO SOLTENIX.PedidoEventos VALUES (88591, '01', '8I8591', 12.5, 2, 0, '8PR9'), (88592, '01', '8I8591', 5, 1, 0, '8PR9')");
+            var sugerido = new PedidosCentralManager().ObtieneDatosPedidosEventosPorProveedor("8PR9", "01").Single();
+            Assert.Equal((88592, 40m, 17.5m, 3m), (sugerido.CodEvento, sugerido.Saldo, sugerido.CantidadEvento, sugerido.Adicional));
         }
         #endregion
 

@@ -441,6 +441,14 @@ namespace Soltenix.Tests
             Assert.Equal(("ZZ DESCUENTO 77", 90m, "GASEOSA 500ML", 5m), (linea.DESCRIPCION, linea.COBRADO, linea.ARTICULO, linea.CANTIDAD));
             Assert.Equal(new[] { ("00", false), ("01", true) }, manager.ObtenerSucursalesConDescuento("77D").Select(s => (s.CodSucursal, s.Activo)).OrderBy(s => s));
         }
+
+        [Fact]
+        public void EmpresaProducto_ElConvenioVigenteTraeSuSaldoYSusFechas()
+        {
+            Sql("INSERT INTO SOLTENIX.EmpresaProducto (Nit, CodProducto, CodSucursal, FechaInicio, FechaFinal, Cantidad, Saldo, Activo) VALUES ('77NIT', '102001', '01', '20350101', '20351231', 10, 7, 1)");
+            var convenio = new PagosQRManager().ObtenerDatosEmpresaProducto("77NIT", "102001", "01", new DateTime(2035, 6, 1), true).Rows.Cast<DataRow>().Single();
+            Assert.Equal((7m, new DateTime(2035, 1, 1), new DateTime(2035, 12, 31)), (Convert.ToDecimal(convenio["Saldo"]), Convert.ToDateTime(convenio["FechaInicio"]), Convert.ToDateTime(convenio["FechaFinal"])));
+        }
         #endregion
     }
 }
