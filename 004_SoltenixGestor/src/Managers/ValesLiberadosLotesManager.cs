@@ -192,7 +192,7 @@ namespace Soltenix.Gestor.Managers
                 catch (Exception ex)
                 {
                     var test = ex.Message;
-                    return null;
+                    throw;
                 }
             }
         }
