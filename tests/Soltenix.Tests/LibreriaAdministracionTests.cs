@@ -151,6 +151,7 @@ namespace Soltenix.Tests
             // Two processes given by hand, without a profile.
             Func<string, AccesosDto> acceso = p => new AccesosDto { CodUsuario = "6003", Proceso = p, Activo = true, Grabar = true, Modificar = false, Eliminar = false, Sucursal = true };
             Assert.Equal("PROCESO CONCLUIDO", manager.InsertaAccesos(new List<AccesosDto> { acceso("301"), acceso("303") }));
+            Assert.Equal("PROCESO CONCLUIDO", manager.InsertaAccesos(new List<AccesosDto> { acceso("301"), acceso("303") })); // saved again: the user keeps them
             var propios = manager.ObtenerAccesosPorUsuario("6003", "S");
             Assert.Equal("301,303", string.Join(",", propios.Where(a => a.Activo == true).Select(a => a.Hijo).OrderBy(h => h)));
             Assert.Equal(sucursal.Count, propios.Count);

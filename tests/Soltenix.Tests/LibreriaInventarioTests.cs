@@ -70,6 +70,7 @@ namespace Soltenix.Tests
             var presas = new PresasManager();
             Assert.True(presas.ModificaInsertaPresas(new List<Presas> { new Presas { CodPresas = "8P1", Titulo = "pierna", CodProducto = "802001", CodProducto2 = "" } }));
             Assert.Equal("OK", presas.InsertaModificaPresas(new List<Presas> { new Presas { CodPresas = "8P2", Titulo = "ala", CodProducto = "802001", CodProducto2 = "" } }, "802001"));
+            Assert.Equal("OK", presas.InsertaModificaPresas(new List<Presas>(), "8020")); // another product: 802001 keeps its portions
             Assert.Equal("8P2|ALA", string.Join(",", presas.ObtienePresasProducto("802001").Select(p => p.CodPresas + "|" + p.Titulo)));
             Assert.Equal(2, presas.ObtieneListaPresasDisponibles("8P").Count);
             Assert.True(presas.BorraPresasProducto("802001"));
@@ -77,6 +78,7 @@ namespace Soltenix.Tests
 
             var sodas = new SodasManager();
             Assert.True(sodas.ModificaInsertaSodas(new List<Sodas> { new Sodas { CodSodas = "8S1", Titulo = "cola", CodProducto = "802001", CodProducto2 = "" } }, "802001"));
+            Assert.True(sodas.ModificaInsertaSodas(new List<Sodas>(), "8020")); // another product: 802001 keeps its drinks
             Assert.Equal("COLA", sodas.ObtieneListaSodasProducto("802001").Single().Titulo);
             Assert.Equal("COLA", sodas.ObtieneListaSodasDisponibles("8S").Single().Nombre);
             Assert.True(sodas.BorraSodasProducto("802001"));
@@ -294,7 +296,7 @@ namespace Soltenix.Tests
             Assert.Contains(manager.ProductosConRecetaList(true), p => p.CodProducto == "808001");
             Assert.Contains(manager.ObtieneProductos<StockProductoDto>("808001"), p => p.CodProducto == "808001");
             Assert.True(manager.DeleteRecetasDetalle("808001"));
-            Assert.Single(manager.RecetasDeProductos("808001", "808001")); // it takes out one line
+            Assert.Empty(manager.RecetasDeProductos("808001", "808001")); // it takes out the whole recipe
 
             // the central catalog's, through spRecetasDetalleInsertUpdate and spRecetasDetalleConsultas
             Assert.False(manager.VerificaProductoConRecetaCentral("808001"));
