@@ -869,7 +869,8 @@ namespace Soltenix.Gestor.Negocio
             string sqlCmd = string.Empty;
 
             // The voided branch reports only unredeemed rows (Canjeado = 0) and filters the branch
-            // on the cross-joined Sucursales SU1 rather than on the voucher's own branch.
+            // on Sucursales SU1, joined to the requested branch, rather than on the voucher's own
+            // branch.
             if (pAnulado == true)
             {
                 sqlCmd = @"
@@ -893,7 +894,7 @@ namespace Soltenix.Gestor.Negocio
 			                     left join [SOLTENIX].TipoVale T ON V.CodTipoVale = T.CodTipoVale
 			                     left join SOLTENIX.ClientesCuentasPorCobrar C ON V.CodCliente = C.CodCliente
 			                      left join SOLTENIX.Sucursales SC ON V.CodSucursal = SC.CodSucursal
-			                     ,SOLTENIX.Sucursales SU1  			 
+			                     left join SOLTENIX.Sucursales SU1 ON SU1.CodSucursal = @pCodSuc
 			                     WHERE V.Valor > 0
 			                     and V.Canjeado = 0  
 			                     and (SU1.CodSucursal = @pCodSuc or @pCodSuc='')			
@@ -1020,7 +1021,7 @@ namespace Soltenix.Gestor.Negocio
 			                         left join [SOLTENIX].TipoVale T ON V.CodTipoVale = T.CodTipoVale
 			                         left join SOLTENIX.ClientesCuentasPorCobrar C ON V.CodCliente = C.CodCliente
 			                         left join SOLTENIX.Sucursales SC ON V.CodSucursal = SC.CodSucursal
-			                         ,SOLTENIX.Sucursales SU1  			 
+			                         left join SOLTENIX.Sucursales SU1 ON SU1.CodSucursal = @pCodSuc
 			                         WHERE V.Valor > 0
 			                         and V.Canjeado = 0 
 			                         and (SU1.CodSucursal = @pCodSuc or @pCodSuc='')			
@@ -1303,7 +1304,7 @@ namespace Soltenix.Gestor.Negocio
 			                     left join SOLTENIX.ClientesCuentasPorCobrar C ON V.CodCliente = C.CodCliente
 			                      left join SOLTENIX.Sucursales SC ON V.CodSucursal = SC.CodSucursal
 			                      left join soltenix.Factur F on V.IdFactur = F.IdFactur AND convert (char(8),f.Fecha,112) between convert(char(8),@pfechaIni,112) and convert(char(8),@pfechaFin,112)
-			                     ,SOLTENIX.Sucursales SU1  			 
+			                     left join SOLTENIX.Sucursales SU1 ON SU1.CodSucursal = @pCodSuc
 			                     WHERE V.Valor = 0
 			                     and V.Canjeado = 0  
 			                     and (SU1.CodSucursal = @pCodSuc or @pCodSuc='')			
