@@ -228,6 +228,20 @@ namespace Soltenix.Tests
             var receta = manager.ObtieneConsumoVsReceta(fecha, fecha, "8I601", "8PL7").Single(); // 4 by recipe, 10 - 1 wasted - 5 counted = 4 used
             Assert.Equal(("VERDURAS", "IN-8I601", "KILOGRAMO", "SUCURSAL PRADO", 4m, 4m, 0m, 0m), (receta.FAMILIA, receta.CODIGO_SAP, receta.MEDIDA, receta.SUCURSAL, receta.CANTIDAD_A_UTILIZAR, receta.CANTIDAD_UTILIZADA, receta.DIFERENCIA, receta.Porcentaje));
         }
+
+        [Fact]
+        public void ReportesInsumos_ConsumoDeLaSesionAbiertaSoloDeLaSucursalYFaltanteSinSaldo()
+        {
+            Receta("806002", 1, ("8I602", 1m));
+            // an open session's invoice of branch 01 used 1.5; another branch's session used 4
+            Sql("INSERT INTO SOLTENIX.FacturTemp (CodSucursal, IdFactur, NumAutorizacion, Factura, Comanda, Fecha, Anotado, Descuento, Cobrado, Vale, FechaHoraRegistro, Estado, NroHabilitacionCajero, Moneda, CuentasXCobrar, Vales, Tarjeta, Cambio, Efectivo, CodUsuario) " +
+                "VALUES ('01', 886011, '290401100063', 886011, 1, '20340602', 10, 0, 10, 0, '20340602 12:00', 'V', 886011, 0, 0, 0, 0, 0, 10, '0002');" +
+                "INSERT INTO SOLTENIX.MaterialUsoProduccionTemporal VALUES (886011, '01', 886011, '806002', '8I602', '01', 1.5), (886012, '02', 886012, '806002', '8I602', '01', 4)");
+            var consumo = new ReportesInsumosManager().ObtenerConsumoItemsInventario(DateTime.Today, new DateTime(2034, 6, 2), "01").Single(c => c.CodInsumo == "8I602");
+            Assert.Equal(1.5m, consumo.Cantidad);
+            // 8I602 has no balance row in branch 01: it is reported as lacking
+            Assert.Equal(new[] { "8I602" }, new FacturacionManager().ObtenerInsumosFaltantesDeProducto(1, "806002", "01").Select(i => i.CodInsumo));
+        }
         #endregion
 
         [Fact]

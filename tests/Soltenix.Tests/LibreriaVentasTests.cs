@@ -278,7 +278,7 @@ namespace Soltenix.Tests
             var canjeados = manager.ValesValorReport<ValeLiberadoReporteDto>(desde, hasta, true, "", "7781", false);
             Assert.Equal(new[] { (1, "CANJEADO", 30), (2, "CANJEADO", 30) }, canjeados.Select(v => (v.COD_VALE, v.CANJE, v.VALOR)));
             var porVencer = manager.ValesValorVencimientoReport<ValeLiberadoReporteDto>(new DateTime(2035, 5, 1), false, "", "7781", false);
-            Assert.Equal(new[] { (3, "NO CANJEADO") }, porVencer.Select(v => (v.COD_VALE, v.CANJE)).Distinct()); // once per branch (the query's cross join)
+            Assert.Equal(new[] { (3, "NO CANJEADO") }, porVencer.Select(v => (v.COD_VALE, v.CANJE))); // once, not once per branch
 
             var resumen = manager.ValesReporteResumenExtendido<ValeLiberadoReporteResumenDto>(desde, hasta).Where(r => r.Cliente == "ZZ VALES").ToList();
             Assert.Equal(new[] { ("10/04/2035", "VALOR", 1, 3, 1, 30m), ("10/04/2035", "VALOR", 1, 3, 2, 30m) }, resumen.Select(r => (r.Fecha, r.TipoVale, r.Inicial, r.Final, r.Vale, r.Precio)));
