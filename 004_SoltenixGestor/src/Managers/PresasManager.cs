@@ -84,15 +84,14 @@ namespace Soltenix.Gestor.Managers
                         foreach (var item in pListaPresas)
                         {
                             
-                            // Titulo must not be null and CodProducto/CodProducto2 must not be
-                            // null either, since ToUpper on null throws and the whole replacement
-                            // is rolled back.
+                            // Titulo must not be null, since ToUpper on null throws and the whole
+                            // replacement is rolled back; null codes are stored as null.
                             _Contexto.Presas.Add(new Presas
                             {
                                 CodPresas = item.CodPresas,
                                 Titulo = item.Titulo.ToUpper(),
-                                CodProducto = item.CodProducto == "" ? null : item.CodProducto.ToUpper(),
-                                CodProducto2 = item.CodProducto2 == "" ? null:item.CodProducto2.ToUpper(),
+                                CodProducto = string.IsNullOrEmpty(item.CodProducto) ? null : item.CodProducto.ToUpper(),
+                                CodProducto2 = string.IsNullOrEmpty(item.CodProducto2) ? null:item.CodProducto2.ToUpper(),
                                 Grafico = item.Grafico
                             });
                         }

@@ -75,14 +75,14 @@ namespace Soltenix.Gestor.Managers
                         //guardado
                         foreach (var item in pListaSodas)
                         {
-                            // Empty codes become null so the columns stay unset; a null Titulo or
-                            // code throws here and rolls back the removal as well.
+                            // Empty or null codes become null so the columns stay unset; a null
+                            // Titulo throws here and rolls back the removal as well.
                             contexto.Sodas.Add(new Sodas
                             {
                                 CodSodas = item.CodSodas,
                                 Titulo = item.Titulo.ToUpper(),
-                                CodProducto = item.CodProducto == "" ? null : item.CodProducto.ToUpper(),
-                                CodProducto2 = item.CodProducto2 == "" ? null : item.CodProducto2.ToUpper(),
+                                CodProducto = string.IsNullOrEmpty(item.CodProducto) ? null : item.CodProducto.ToUpper(),
+                                CodProducto2 = string.IsNullOrEmpty(item.CodProducto2) ? null : item.CodProducto2.ToUpper(),
                                 Grafico = item.Grafico
                             });
                         }
