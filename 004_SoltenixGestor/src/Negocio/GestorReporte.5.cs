@@ -221,7 +221,7 @@ namespace Soltenix.Gestor.Negocio
 				            WHERE convert(varchar(8),[Fecha],112) = convert(varchar(8),@pfecha,112)
 				            AND TARJETA != 0 AND 
 				            NroHabilitacionCajero IN (SELECT NroHabilitacionCajero
-							            FROM SOLTENIX.Cajeros WHERE CONVERT(VARCHAR(8),Fecha,112) = CONVERT(VARCHAR(8),@pfecha, 112)
+							            FROM SOLTENIX.Cajeros WHERE CONVERT(VARCHAR(8),FechaHora,112) = CONVERT(VARCHAR(8),@pfecha, 112)
 						            AND Turno = @pTurno AND CodSucursal = @pSuc)
 				            AND CodSucursal = @pSuc AND Estado != 'A';							
 		            END
@@ -247,7 +247,7 @@ namespace Soltenix.Gestor.Negocio
 				            WHERE convert(varchar(8),[FECHA],112) = convert(varchar(8),@pfecha,112)
 				            AND CuentasXCobrar != 0 AND 
 				            NroHabilitacionCajero IN (SELECT NroHabilitacionCajero
-							            FROM SOLTENIX.CAJEROS WHERE CONVERT(VARCHAR(8),FECHA,112) = CONVERT(VARCHAR(8),@pfecha, 112)
+							            FROM SOLTENIX.CAJEROS WHERE CONVERT(VARCHAR(8),FechaHora,112) = CONVERT(VARCHAR(8),@pfecha, 112)
 						            AND TURNO = @pTurno AND CodSucursal = @pSuc)
 				            AND CodSucursal = @pSuc AND ESTADO != 'A';							
 		            END
@@ -260,7 +260,7 @@ namespace Soltenix.Gestor.Negocio
 				            WHERE convert(varchar(8),[FECHA],112) = convert(varchar(8),@pfecha,112)
 				            AND DESCUENTO != 0  AND ESTADO != 'A' AND 
 				            NroHabilitacionCajero IN (SELECT NroHabilitacionCajero
-							            FROM SOLTENIX.CAJEROS WHERE CONVERT(VARCHAR(8),FECHA,112) = CONVERT(VARCHAR(8),@pfecha, 112)
+							            FROM SOLTENIX.CAJEROS WHERE CONVERT(VARCHAR(8),FechaHora,112) = CONVERT(VARCHAR(8),@pfecha, 112)
 						            AND TURNO = @pTurno AND CodSucursal = @pSuc)
 				            AND CodSucursal = @pSuc AND NumCanje = 0;								
 		            END
@@ -279,7 +279,7 @@ namespace Soltenix.Gestor.Negocio
 				            WHERE convert(varchar(8),[FECHA],112) = convert(varchar(8),@pfecha,112)
 				            AND VALES != 0 AND ESTADO != 'A' AND 
 				            NroHabilitacionCajero IN (SELECT NroHabilitacionCajero
-							            FROM SOLTENIX.CAJEROS WHERE CONVERT(VARCHAR(8),FECHA,112) = CONVERT(VARCHAR(10),@pfecha, 112)
+							            FROM SOLTENIX.CAJEROS WHERE CONVERT(VARCHAR(8),FechaHora,112) = CONVERT(VARCHAR(10),@pfecha, 112)
 						            AND TURNO = @pTurno AND CodSucursal = @pSuc)
 				            AND F.CodSucursal = @pSuc AND V.VALOR <> 0 --IS NOT NULL;--AND COD_CLIENTE = @chrContado;								
 		            END
@@ -296,7 +296,7 @@ namespace Soltenix.Gestor.Negocio
 				            WHERE convert(varchar(8),[FECHA],112) = convert(varchar(8),@pfecha,112)
 				            AND VALES != 0  AND ESTADO != 'A' AND 
 				            NroHabilitacionCajero IN (SELECT NroHabilitacionCajero
-							            FROM SOLTENIX.CAJEROS WHERE CONVERT(VARCHAR(8),FECHA,112) = CONVERT(VARCHAR(8),@pfecha, 112)
+							            FROM SOLTENIX.CAJEROS WHERE CONVERT(VARCHAR(8),FechaHora,112) = CONVERT(VARCHAR(8),@pfecha, 112)
 						            AND TURNO = @pTurno AND CodSucursal = @pSuc)
 				            AND F.CodSucursal = @pSuc AND V.VALOR = 0 --IS NOT NULL;--AND COD_CLIENTE != @chrContado;								
 		            END
