@@ -45,6 +45,8 @@ namespace Soltenix.Tests
             var adiciones = new AdicionManager();
             Assert.Equal("OK", adiciones.InsertaModificaAdicion(new List<AdicionDisponibles> { new AdicionDisponibles { CodAdicion = "8A1", Nombre = "papas extra", Activo = true }, new AdicionDisponibles { CodAdicion = "8A2", Nombre = "arroz", Activo = false } }));
             Assert.Equal("PAPAS EXTRA", adiciones.ObtieneAdicion().Single(a => a.CodAdicion.StartsWith("8A")).Nombre);
+            Assert.Equal("OK", adiciones.InsertaModificaAdicion(new List<AdicionDisponibles> { new AdicionDisponibles { CodAdicion = "8A2", Nombre = "arroz blanco", Activo = false } })); // an existing one is modified
+            Assert.Equal("ARROZ BLANCO", Uno<string>("SELECT Nombre FROM SOLTENIX.AdicionDisponibles WHERE CodAdicion = '8A2'"));
 
             var extras = new ExtrasManager();
             Assert.Equal("OK", extras.InsertaModificaExtras(new List<Extras> { new Extras { CodExtra = "8E1", Titulo = "salsa", CodProducto = "801001", CodProducto2 = "" } }));
@@ -52,15 +54,6 @@ namespace Soltenix.Tests
             Assert.Equal("8E1,8E2", string.Join(",", extras.ObtieneExtraProducto("801001").Select(e => e.CodExtra).OrderBy(c => c)));
             Assert.True(extras.BorraExtraProducto("801001"));
             Assert.Equal("8E2", extras.ObtieneExtraProducto("801001").Single().CodExtra); // kept: 801001 is its second product only
-        }
-
-        [Fact]
-        public void Adiciones_LaExistenteSeModifica()
-        {
-            var adiciones = new AdicionManager();
-            Assert.Equal("OK", adiciones.InsertaModificaAdicion(new List<AdicionDisponibles> { new AdicionDisponibles { CodAdicion = "8B1", Nombre = "yuca", Activo = true } }));
-            Assert.Equal("OK", adiciones.InsertaModificaAdicion(new List<AdicionDisponibles> { new AdicionDisponibles { CodAdicion = "8B1", Nombre = "yuca frita", Activo = false } }));
-            Assert.Equal("YUCA FRITA", Uno<string>("SELECT Nombre FROM SOLTENIX.AdicionDisponibles WHERE CodAdicion = '8B1'"));
         }
 
         [Fact]

@@ -155,8 +155,12 @@ namespace Soltenix.Tests
         }
 
         [Fact]
-        public void PagosQR_LaTransaccionNuevaSeGraba()
+        public void PagosQR_ConvenioConSaldoYFechasYTransaccionNueva()
         {
+            Sql("INSERT INTO SOLTENIX.EmpresaProducto (Nit, CodProducto, CodSucursal, FechaInicio, FechaFinal, Cantidad, Saldo, Activo) VALUES ('77NIT', '102001', '01', '20350101', '20351231', 10, 7, 1)");
+            var convenio = new PagosQRManager().ObtenerDatosEmpresaProducto("77NIT", "102001", "01", new DateTime(2035, 6, 1), true).Rows.Cast<DataRow>().Single();
+            Assert.Equal((7m, new DateTime(2035, 1, 1), new DateTime(2035, 12, 31)), (Convert.ToDecimal(convenio["Saldo"]), Convert.ToDateTime(convenio["FechaInicio"]), Convert.ToDateTime(convenio["FechaFinal"])));
+
             var qr = new ProductoQrTransaccionesTempDto { NroTransaccionBancaria = "8QR1", CodProducto = "101001", NroHabilitacionCajero = 770399, Cantidad = 1, Importe = 25, FechaHoraRegistro = new DateTime(2035, 2, 2, 12, 0, 0), CodSucursal = "01" };
             Assert.True(new PagosQRManager().InsertProductoQrTransaccionesTemp(new List<ProductoQrTransaccionesTempDto> { qr }));
             Assert.Equal(1, Uno<int>("SELECT COUNT(*) FROM SOLTENIX.ProductoQrTransaccionesTemp WHERE NroTransaccionBancaria = '8QR1'"));
@@ -440,14 +444,6 @@ namespace Soltenix.Tests
             var linea = manager.ReporteDescuentos(fecha, fecha).Single();
             Assert.Equal(("ZZ DESCUENTO 77", 90m, "GASEOSA 500ML", 5m), (linea.DESCRIPCION, linea.COBRADO, linea.ARTICULO, linea.CANTIDAD));
             Assert.Equal(new[] { ("00", false), ("01", true) }, manager.ObtenerSucursalesConDescuento("77D").Select(s => (s.CodSucursal, s.Activo)).OrderBy(s => s));
-        }
-
-        [Fact]
-        public void EmpresaProducto_ElConvenioVigenteTraeSuSaldoYSusFechas()
-        {
-            Sql("INSERT INTO SOLTENIX.EmpresaProducto (Nit, CodProducto, CodSucursal, FechaInicio, FechaFinal, Cantidad, Saldo, Activo) VALUES ('77NIT', '102001', '01', '20350101', '20351231', 10, 7, 1)");
-            var convenio = new PagosQRManager().ObtenerDatosEmpresaProducto("77NIT", "102001", "01", new DateTime(2035, 6, 1), true).Rows.Cast<DataRow>().Single();
-            Assert.Equal((7m, new DateTime(2035, 1, 1), new DateTime(2035, 12, 31)), (Convert.ToDecimal(convenio["Saldo"]), Convert.ToDateTime(convenio["FechaInicio"]), Convert.ToDateTime(convenio["FechaFinal"])));
         }
         #endregion
     }
