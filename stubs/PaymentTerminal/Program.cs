@@ -1,4 +1,4 @@
-// A device stand-in for the card-payment terminal that 007_ServicePOSShared (_POSLibrary._LibraryPOS) drives over a
+// A device stand-in for the card-payment terminal that ServicePOSShared (_POSLibrary._LibraryPOS) drives over a
 // serial port. There is no terminal and no bank: this program opens one end of a pseudo-terminal pair made with socat
 // and answers the frames the library writes on the other end.
 //   Frame: STX, length (2 bytes, BCD: the bytes from the transport header to the last field), transport header

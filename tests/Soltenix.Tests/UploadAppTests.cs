@@ -48,7 +48,7 @@ namespace Soltenix.Tests
         /// <summary>A copy of the built program whose App.config names the SQL stand-in and the given web API, run every second while the condition holds (a minute at most).</summary>
         static void Ejecuta(string pUrlWebApi, Func<bool> pMientras)
         {
-            string origen = Path.Combine(ServidorSql.Raiz, "008_Soltenix", "bin", "Release", "net48");
+            string origen = Path.Combine(ServidorSql.Raiz, "UploadApp", "bin", "Release", "net48");
             string carpeta = Path.Combine(Path.GetTempPath(), "uploadapp-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(carpeta);
             foreach (string archivo in Directory.GetFiles(origen))
