@@ -14,7 +14,7 @@ using Xunit;
 namespace Soltenix.Tests
 {
     /// <summary>
-    /// Soltenix.Gestor's administration jobs that no screen of this commit runs (gaps/core.md §2a/§2b): the generic
+    /// Soltenix.Gestor's administration jobs that no screen of this commit runs: the generic
     /// search tree, the main-window helpers, restaurant and voucher types, users per server, login history and menu,
     /// profiles and accesses, the sync jobs, tax legends, invoice footers and the sale menus. Called as a program would
     /// (new XxxManager() on ConexionBDCOI's settings) on rows each test inserts: codes starting with 6, dates in 2036.

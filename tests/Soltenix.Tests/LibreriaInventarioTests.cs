@@ -13,7 +13,7 @@ using static Soltenix.Tests.Consultas;
 namespace Soltenix.Tests
 {
     /// <summary>
-    /// Soltenix.Gestor's stock, recipe, event and inventory jobs that no screen reaches (gaps/core.md §2b), called as a
+    /// Soltenix.Gestor's stock, recipe, event and inventory jobs that no screen reaches, called as a
     /// program would (new XxxManager() on ConexionBDCOI's settings) on rows each test inserts: codes starting with 8,
     /// dates in 2034.
     /// </summary>

@@ -14,7 +14,7 @@ using static Soltenix.Tests.Consultas;
 namespace Soltenix.Tests
 {
     /// <summary>
-    /// Soltenix.Gestor's sale-side jobs that no screen reaches (gaps/core.md §2a/§2b: invoice annulment and
+    /// Soltenix.Gestor's sale-side jobs that no screen reaches (invoice annulment and
     /// reprint, cashiers and advances, payment-type adjustments, sales and balances reports, voucher lots and
     /// reports, SFE contingency, delivery companies, payment methods, delivery addresses and complaints,
     /// dosages, discounts), called as a program would (new XxxManager() on ConexionBDCOI's settings) on rows

@@ -17,7 +17,7 @@ using static Soltenix.Tests.Pantalla;
 namespace Soltenix.Tests
 {
     /// <summary>
-    /// The cash sale of issue 13 as Facturar saves it with WL_JSON off (the seed): FacturacionManager.GrabaFactura
+    /// The cash sale as Facturar saves it with WL_JSON off (the seed): FacturacionManager.GrabaFactura
     /// with the values the form computes for 1/4 POLLO + 1/2 POLLO paid with 100 Bs, then the columns the form
     /// reads back (IdFactur, Factura, Comanda, NumCanje, Monto) and the rows in FacturTemp/FacturDetalleTemp.
     /// </summary>
