@@ -76,7 +76,7 @@ namespace Soltenix.App.Formularios
         {
             // Branch "00" is never offered. Each item holds the code first and the name second,
             // matching the columns bound below.
-            var lista = _SucursalesManager.FiltrarDatosSucursal<SucursalDto>(string.Empty, true).Where(s => s.CodSucursal != "00").Select(s => new o<string, string>(s.CodSucursal, s.NombreSucursal)).ToList();
+            var lista = _SucursalesManager.FiltrarDatosSucursal<SucursalDto>(string.Empty, true).Where(s => s.CodSucursal != "00").Select(s => new CodigoDescripcion<string, string>(s.CodSucursal, s.NombreSucursal)).ToList();
             var dt = UtilFunciones.ConvertirListaDataTable(lista);
             cmbSucursal.DataSource = dt;
             cmbSucursal.ValueMember = dt.Columns[0].ColumnName;

@@ -4,9 +4,9 @@ namespace Soltenix.App.AppCode
     /// Un par de valores para llenar un ComboBox desde una lista convertida en DataTable: la
     /// primera columna (Codigo) es el ValueMember y la segunda (Descripcion) el DisplayMember.
     /// </summary>
-    public class o<T1, T2>
+    public class CodigoDescripcion<T1, T2>
     {
-        public o(T1 pCodigo, T2 pDescripcion)
+        public CodigoDescripcion(T1 pCodigo, T2 pDescripcion)
         {
             Codigo = pCodigo;
             Descripcion = pDescripcion;
