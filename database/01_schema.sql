@@ -2216,7 +2216,7 @@ CREATE TABLE SOLTENIX.Sfe_Contingencias (
 );
 GO
 
--- Draft twin of TipoPagosOnLine (GestorCierreCaja, GestorReporte.7).
+-- Draft twin of TipoPagosOnLine (GestorCierreCaja, GestorReporte.ReporteTipoPagoOnLine).
 CREATE TABLE SOLTENIX.TipoPagosOnLineTemp (
     [CodDelivery] nvarchar(20) NOT NULL,
     [Delivery] int NOT NULL,
