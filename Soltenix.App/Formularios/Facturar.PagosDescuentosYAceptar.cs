@@ -18,7 +18,7 @@ namespace Soltenix.App.Formularios
         {
             if (!string.IsNullOrEmpty(this.txtEmail.Text) && !Soltenix.Comun.Utils.UtilFunciones.ValidaEmail(this.txtEmail.Text.Trim()))
             {
-                int num = (int)MessageBox.Show("El formato de correo no es valido, por favor revise.", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show("El formato de correo no es valido, por favor revise.", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 // An invalid address is cleared so it cannot be saved with the customer.
                 this.txtEmail.Text = "";
             }
@@ -30,10 +30,10 @@ namespace Soltenix.App.Formularios
             // TextBox. Both are ignored for delivery-company sales.
             if (this.senderaux == null || this._FacturarEmpresaDelivery)
                 return;
-            string text = ((TextBox)this.senderaux).Text;
+            string texto = ((TextBox)this.senderaux).Text;
             // An empty box is left as is. Substring on a zero length would throw.
-            if (text.Length > 0)
-                ((TextBox)this.senderaux).Text = text.Substring(0, text.Length - 1);
+            if (texto.Length > 0)
+                ((TextBox)this.senderaux).Text = texto.Substring(0, texto.Length - 1);
             this.indicefinal();
             ((TextBox)this.senderaux).Focus();
         }
@@ -56,23 +56,23 @@ namespace Soltenix.App.Formularios
 
         private void PagoTarjetaEmpresaDelivery()
         {
-            double num1 = Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtTotal.Text) - Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtEntregado.Text);
+            double saldo = Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtTotal.Text) - Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtEntregado.Text);
             if (this.contadorEmpresas > 1)
             {
-                double num2 = 0.0;
+                double totalEfectivo = 0.0;
                 // Payment rows run from 1 to Rows-1. Column 1 holds the payment type and column 4
                 // the amount.
                 for (int index = 1; index <= this.grdPagos.Rows - 1; ++index)
                 {
                     if (this.grdPagos.Cell(index, 1).Text.Trim() == "EFECTIVO")
-                        num2 += this.grdPagos.Cell(index, 4).SingleValue;
+                        totalEfectivo += this.grdPagos.Cell(index, 4).SingleValue;
                 }
                 // In a sale with products from several companies, cash may be all or nothing. For
                 // example, with a total of 100, cash rows summing to 40 are rejected, while 0 or
                 // 100 pass.
-                if (num2 < this.TotalVenta && num2 > 0.0)
+                if (totalEfectivo < this.TotalVenta && totalEfectivo > 0.0)
                 {
-                    int num3 = (int)MessageBox.Show("no puede Realizar el cobro combinado por haber Productos de Otras Empresas", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show("no puede Realizar el cobro combinado por haber Productos de Otras Empresas", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
             }
@@ -93,26 +93,26 @@ namespace Soltenix.App.Formularios
             this.SumaValesGrid();
             // The amount box is prefilled with the remaining balance only when something is still
             // owed. For example, total 150.00 and delivered 100.00 gives 50.00.
-            if (!(num1 > 0.0))
+            if (!(saldo > 0.0))
                 return;
-            this.txtMontoBs.Text = num1.ToString("##,##0.00");
+            this.txtMontoBs.Text = saldo.ToString("##,##0.00");
             this.txtCambio.Text = "";
         }
 
         private void PagoTarjetaPagosQr()
         {
-            double num1 = Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtTotal.Text) - Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtEntregado.Text);
+            double saldo = Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtTotal.Text) - Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtEntregado.Text);
             if (this.contadorEmpresas > 1)
             {
-                double num2 = 0.0;
+                double totalEfectivo = 0.0;
                 for (int index = 1; index <= this.grdPagos.Rows - 1; ++index)
                 {
                     if (this.grdPagos.Cell(index, 1).Text.Trim() == "EFECTIVO")
-                        num2 += this.grdPagos.Cell(index, 4).SingleValue;
+                        totalEfectivo += this.grdPagos.Cell(index, 4).SingleValue;
                 }
-                if (num2 < this.TotalVenta && num2 > 0.0)
+                if (totalEfectivo < this.TotalVenta && totalEfectivo > 0.0)
                 {
-                    int num3 = (int)MessageBox.Show("no puede Realizar el cobro combinado por haber Productos de Otras Empresas", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show("no puede Realizar el cobro combinado por haber Productos de Otras Empresas", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
             }
@@ -132,26 +132,26 @@ namespace Soltenix.App.Formularios
             this.btonCambiarMoneda.Enabled = false;
             this.Moneda = false;
             this.SumaValesGrid();
-            if (!(num1 > 0.0))
+            if (!(saldo > 0.0))
                 return;
-            this.txtMontoBs.Text = num1.ToString("##,##0.00");
+            this.txtMontoBs.Text = saldo.ToString("##,##0.00");
             this.txtCambio.Text = "";
         }
 
         private void PagoTarjeta()
         {
-            double num1 = Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtTotal.Text) - Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtEntregado.Text);
+            double saldo = Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtTotal.Text) - Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtEntregado.Text);
             if (this.contadorEmpresas > 1)
             {
-                double num2 = 0.0;
+                double totalEfectivo = 0.0;
                 for (int index = 1; index <= this.grdPagos.Rows - 1; ++index)
                 {
                     if (this.grdPagos.Cell(index, 1).Text.Trim() == "EFECTIVO")
-                        num2 += this.grdPagos.Cell(index, 4).SingleValue;
+                        totalEfectivo += this.grdPagos.Cell(index, 4).SingleValue;
                 }
-                if (num2 < this.TotalVenta && num2 > 0.0)
+                if (totalEfectivo < this.TotalVenta && totalEfectivo > 0.0)
                 {
-                    int num3 = (int)MessageBox.Show("no puede Realizar el cobro combinado por haber Productos de Otras Empresas", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show("no puede Realizar el cobro combinado por haber Productos de Otras Empresas", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
             }
@@ -177,9 +177,9 @@ namespace Soltenix.App.Formularios
             this.Moneda = false;
             this.txtMontoBs.Focus();
             this.SumaValesGrid();
-            if (num1 > 0.0)
+            if (saldo > 0.0)
             {
-                this.txtMontoBs.Text = num1.ToString("##,##0.00");
+                this.txtMontoBs.Text = saldo.ToString("##,##0.00");
                 this.txtCambio.Text = "";
             }
             this.txtMontoBs.SelectAll();
@@ -204,22 +204,22 @@ namespace Soltenix.App.Formularios
             // voucher redemption any further payment counts as mixed.
             if (this.grdPagos.Rows > 1 && !Facturacion.EsVale)
             {
-                int num = (int)MessageBox.Show("No se acepta pagos mixtos, por favor revise", "Mensaje al Usuario");
+                MessageBox.Show("No se acepta pagos mixtos, por favor revise", "Mensaje al Usuario");
                 return false;
             }
             if (Facturacion.EsVale && this.grdPagos.Rows > 2)
             {
                 // The counter starts at 1, so a single non-voucher row makes it 2 and is rejected.
                 // For example, VALE plus TARJETA fails, while VALE plus VALE passes.
-                int num1 = 1;
+                int contadorPagos = 1;
                 for (int index = 1; index <= this.grdPagos.Rows - 1; ++index)
                 {
                     if (!this.grdPagos.Cell(index, 1).Text.Trim().Contains("VALE"))
-                        ++num1;
+                        ++contadorPagos;
                 }
-                if (num1 > 1)
+                if (contadorPagos > 1)
                 {
-                    int num2 = (int)MessageBox.Show("No se acepta pagos mixtos en canje de Vale, por favor revise", "Mensaje al Usuario");
+                    MessageBox.Show("No se acepta pagos mixtos en canje de Vale, por favor revise", "Mensaje al Usuario");
                     return false;
                 }
             }
@@ -230,17 +230,17 @@ namespace Soltenix.App.Formularios
         {
             if (this.contadorEmpresas > 1)
             {
-                double num = 0.0;
+                double totalTarjetaQr = 0.0;
                 for (int index = 1; index <= this.grdPagos.Rows - 1; ++index)
                 {
                     // Cash is blocked by any partial card or QR amount. The delivery variant below
                     // counts card rows only.
                     if (this.grdPagos.Cell(index, 1).Text.Trim() == "TARJETA" || this.grdPagos.Cell(index, 1).Text.Trim() == this._TextoPagoQR)
-                        num += this.grdPagos.Cell(index, 4).SingleValue;
+                        totalTarjetaQr += this.grdPagos.Cell(index, 4).SingleValue;
                 }
-                if (num < this.TotalVenta && num > 0.0)
+                if (totalTarjetaQr < this.TotalVenta && totalTarjetaQr > 0.0)
                 {
-                    int num2 = (int)MessageBox.Show("no puede Realizar el cobro combinado por haber Productos de Otras Empresas", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show("no puede Realizar el cobro combinado por haber Productos de Otras Empresas", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
             }
@@ -265,9 +265,9 @@ namespace Soltenix.App.Formularios
             this.txtMontoBs.Focus();
             this.Moneda = false;
             this.SumaValesGrid();
-            double num3 = Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtTotal.Text) - Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtEntregado.Text);
-            if (num3 > 0.0)
-                this.txtMontoBs.Text = num3.ToString("##,##0.00");
+            double saldo = Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtTotal.Text) - Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtEntregado.Text);
+            if (saldo > 0.0)
+                this.txtMontoBs.Text = saldo.ToString("##,##0.00");
             this.txtMontoBs.SelectAll();
         }
 
@@ -275,15 +275,15 @@ namespace Soltenix.App.Formularios
         {
             if (this.contadorEmpresas > 1)
             {
-                double num = 0.0;
+                double totalTarjeta = 0.0;
                 for (int index = 1; index <= this.grdPagos.Rows - 1; ++index)
                 {
                     if (this.grdPagos.Cell(index, 1).Text.Trim() == "TARJETA")
-                        num += this.grdPagos.Cell(index, 4).SingleValue;
+                        totalTarjeta += this.grdPagos.Cell(index, 4).SingleValue;
                 }
-                if (num < this.TotalVenta && num > 0.0)
+                if (totalTarjeta < this.TotalVenta && totalTarjeta > 0.0)
                 {
-                    int num2 = (int)MessageBox.Show("no puede Realizar el cobro combinado por haber Productos de Otras Empresas", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show("no puede Realizar el cobro combinado por haber Productos de Otras Empresas", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
             }
@@ -303,10 +303,10 @@ namespace Soltenix.App.Formularios
             this.txtNroTarjetaFinal.Text = "";
             this.Moneda = false;
             this.SumaValesGrid();
-            double num1 = Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtTotal.Text) - Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtEntregado.Text);
-            if (!(num1 > 0.0))
+            double saldo = Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtTotal.Text) - Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtEntregado.Text);
+            if (!(saldo > 0.0))
                 return;
-            this.txtMontoBs.Text = num1.ToString("##,##0.00");
+            this.txtMontoBs.Text = saldo.ToString("##,##0.00");
         }
 
         public void btonBuscar_Click(object sender, EventArgs e)
@@ -376,7 +376,7 @@ namespace Soltenix.App.Formularios
             }
             else
             {
-                int num = (int)MessageBox.Show("No se puede eliminar el registro por ser venta de Empresa Delivery.", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show("No se puede eliminar el registro por ser venta de Empresa Delivery.", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
 
@@ -386,7 +386,7 @@ namespace Soltenix.App.Formularios
             // in that mode.
             if (this.btonRegistrar.Visible)
             {
-                int num = (int)MessageBox.Show("No se puede aplicar el descuento en la reserva de un pedido\nSolo se permite al momento de Facturar, por favor revise.", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show("No se puede aplicar el descuento en la reserva de un pedido\nSolo se permite al momento de Facturar, por favor revise.", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
             else
             {
@@ -409,23 +409,22 @@ namespace Soltenix.App.Formularios
         {
             if (Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtTotal.Text) > 0.0)
             {
-                double num1 = 0.0;
-                double num2 = 0.0;
+                double totalNeto = 0.0;
+                double cambio = 0.0;
                 if (Descuentos.Tipo)
                 {
                     this.lblPorcentaje.Text = "Descuento";
-                    double num3 = Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(Descuentos.Valor);
-                    this.txtPorcentaje.Text = num3.ToString("##,##0.00");
+                    this.txtPorcentaje.Text = Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(Descuentos.Valor).ToString("##,##0.00");
                     // A fixed-amount discount is subtracted from the total and rounded to 2
                     // decimals. For example, total 120.00 with a discount of 20 gives a net of
                     // 100.00. With 150.00 delivered, the change is 50.00.
-                    num1 = Math.Round(Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtTotal.Text) - Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(Descuentos.Valor), 2);
-                    this.txtTotal_Neto.Text = num1.ToString("##,##0.00");
-                    Facturar.Total_Netooo = num1;
-                    num2 = Math.Round(Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtEntregado.Text) - Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtTotal_Neto.Text), 2);
+                    totalNeto = Math.Round(Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtTotal.Text) - Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(Descuentos.Valor), 2);
+                    this.txtTotal_Neto.Text = totalNeto.ToString("##,##0.00");
+                    Facturar.Total_Netooo = totalNeto;
+                    cambio = Math.Round(Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtEntregado.Text) - Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtTotal_Neto.Text), 2);
                     // Change is shown only when the amount delivered covers the net.
-                    if (num2 >= 0.0)
-                        this.txtCambio_Descuento.Text = num2.ToString("##,##0.00");
+                    if (cambio >= 0.0)
+                        this.txtCambio_Descuento.Text = cambio.ToString("##,##0.00");
                 }
                 else
                 {
@@ -469,7 +468,7 @@ namespace Soltenix.App.Formularios
             }
             else
             {
-                int num3 = (int)MessageBox.Show("El monto a cancelar debe superar los Bs. 15 para que el descuento tenga efecto", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show("El monto a cancelar debe superar los Bs. 15 para que el descuento tenga efecto", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
 
@@ -525,12 +524,12 @@ namespace Soltenix.App.Formularios
                 {
                     if (this.dtDatosCajero.Rows.Count > 0)
                     {
-                        int num1 = (int)MessageBox.Show("El cajero " + this.dtDatosCajero.Rows[0]["NombreCompleto"].ToString() + " ya cerro caja en otra terminal, por favor revise.", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show("El cajero " + this.dtDatosCajero.Rows[0]["NombreCompleto"].ToString() + " ya cerro caja en otra terminal, por favor revise.", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         Facturacion.frmFacturacion.Enabled = true;
                     }
                     else
                     {
-                        int num2 = (int)MessageBox.Show("El cajero ya cerro caja en otra terminal, por favor revise.", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show("El cajero ya cerro caja en otra terminal, por favor revise.", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         Facturacion.frmFacturacion.Enabled = true;
                     }
                 }
@@ -566,7 +565,7 @@ namespace Soltenix.App.Formularios
                                     // written.
                                     if (this._ClientesDeliveryManager.ObtieneReservasDelivery(false, Facturacion.NumeroPedidoDelivery).Rows.Count == 0)
                                     {
-                                        int num1 = (int)MessageBox.Show("EL pedido ya fue atendido en otra terminal, por favor revise.", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                        MessageBox.Show("EL pedido ya fue atendido en otra terminal, por favor revise.", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                         Facturar.VentaConcluida = false;
                                         this.btonCancelar_Click(sender, e);
                                         return;
@@ -582,7 +581,7 @@ namespace Soltenix.App.Formularios
                                 }
                                 else
                                 {
-                                    int num1 = (int)MessageBox.Show("Introduzca Toda la Información Necesaria", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                    MessageBox.Show("Introduzca Toda la Información Necesaria", "Mensaje al Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                     Facturar.VentaConcluida = false;
                                 }
                             }
@@ -615,7 +614,7 @@ namespace Soltenix.App.Formularios
                                 }
                                 else
                                 {
-                                    int num1 = (int)MessageBox.Show("Introduzca Toda la Información Necesaria");
+                                    MessageBox.Show("Introduzca Toda la Información Necesaria");
                                     Facturar.VentaConcluida = false;
                                 }
                             }
@@ -709,7 +708,7 @@ namespace Soltenix.App.Formularios
                 // On failure, Accept is enabled again and any open delivery payment form is closed
                 // and released, so the cashier can retry.
                 this._ConfirmaPagoQR = false;
-                int num = (int)MessageBox.Show(this._mensajeSectorError + ex.Message, "Mensaje al usuario", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(this._mensajeSectorError + ex.Message, "Mensaje al usuario", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 if (this._FormasPagoClientesDelivery != null)
                 {
                     this._FormasPagoClientesDelivery.Close();
