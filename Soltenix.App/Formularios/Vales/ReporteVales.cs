@@ -53,23 +53,23 @@ namespace Soltenix.App.Formularios.Vales
         {
             DataTable dataSource = new DataTable();
             // This throws if the branch list is empty, because SelectedValue is then null.
-            string str = this.cmbSucursal.SelectedValue.ToString();
-            str = "0" + str;
+            string codigoSucursal = this.cmbSucursal.SelectedValue.ToString();
+            codigoSucursal = "0" + codigoSucursal;
             // Only one branch combo is visible at a time. The status radios swap them, so the
             // visible one supplies the branch code.
             if (this.cmbSucursal.Visible)
             {
-                str = this.cmbSucursal.SelectedValue.ToString();
+                codigoSucursal = this.cmbSucursal.SelectedValue.ToString();
             }
             if (this.cmbSucursalNoCobrados.Visible)
             {
-                str = this.cmbSucursalNoCobrados.SelectedValue.ToString();
+                codigoSucursal = this.cmbSucursalNoCobrados.SelectedValue.ToString();
             }
             // This reads only the visible combo. If it shows CONSOLIDADO, an empty branch code is
             // sent.
             if ((this.cmbSucursal.Visible && this.cmbSucursal.Text == "CONSOLIDADO") || (this.cmbSucursalNoCobrados.Visible && this.cmbSucursalNoCobrados.Text == "CONSOLIDADO"))
             {
-                str = "";
+                codigoSucursal = "";
             }
             if (this.rbtValesValor.Checked)
             {
@@ -82,20 +82,20 @@ namespace Soltenix.App.Formularios.Vales
                     {
                         if (this.rbtnElejirClientes.Checked)
                         {
-                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, true, str, this.cmbCodCliente.Text, false)));
+                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, true, codigoSucursal, this.cmbCodCliente.Text, false)));
                         }
                         else
                         {
-                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, true, str, "", false)));
+                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, true, codigoSucursal, "", false)));
                         }
                     }
                     else if (this.rbtnElejirClientes.Checked)
                     {
-                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, true, str, this.cmbCodCliente.Text, false)));
+                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, true, codigoSucursal, this.cmbCodCliente.Text, false)));
                     }
                     else
                     {
-                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, true, str, "", false)));
+                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, true, codigoSucursal, "", false)));
                     }
                 }
                 // The status radios share one group box and the "Ambos" option is hidden, so at
@@ -107,20 +107,20 @@ namespace Soltenix.App.Formularios.Vales
                     {
                         if (this.rbtnElejirClientes.Checked)
                         {
-                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, false, str, this.cmbCodCliente.Text, false)));
+                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, false, codigoSucursal, this.cmbCodCliente.Text, false)));
                         }
                         else
                         {
-                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, false, str, "", false)));
+                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, false, codigoSucursal, "", false)));
                         }
                     }
                     else if (this.rbtnElejirClientes.Checked)
                     {
-                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, false, str, this.cmbCodCliente.Text, false)));
+                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, false, codigoSucursal, this.cmbCodCliente.Text, false)));
                     }
                     else
                     {
-                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, false, str, "", false)));
+                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, false, codigoSucursal, "", false)));
                     }
                 }
                 if (this.rbtnAnulados.Checked)
@@ -129,20 +129,20 @@ namespace Soltenix.App.Formularios.Vales
                     {
                         if (this.rbtnElejirClientes.Checked)
                         {
-                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, false, str, this.cmbCodCliente.Text, true)));
+                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, false, codigoSucursal, this.cmbCodCliente.Text, true)));
                         }
                         else
                         {
-                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, false, str, "", true)));
+                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, false, codigoSucursal, "", true)));
                         }
                     }
                     else if (this.rbtnElejirClientes.Checked)
                     {
-                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, false, str, this.cmbCodCliente.Text, true)));
+                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, false, codigoSucursal, this.cmbCodCliente.Text, true)));
                     }
                     else
                     {
-                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, false, str, "", true)));
+                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, false, codigoSucursal, "", true)));
                     }
                 }
                 // An empty result shows a message instead of opening a blank viewer.
@@ -169,20 +169,20 @@ namespace Soltenix.App.Formularios.Vales
                     {
                         if (this.rbtnElejirClientes.Checked)
                         {
-                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, true, str, this.cmbCodCliente.Text, false, this.swProducto)));
+                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, true, codigoSucursal, this.cmbCodCliente.Text, false, this.swProducto)));
                         }
                         else
                         {
-                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, true, str, "", false, this.swProducto)));
+                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, true, codigoSucursal, "", false, this.swProducto)));
                         }
                     }
                     else if (this.rbtnElejirClientes.Checked)
                     {
-                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, true, str, this.cmbCodCliente.Text, false, this.swProducto)));
+                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, true, codigoSucursal, this.cmbCodCliente.Text, false, this.swProducto)));
                     }
                     else
                     {
-                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, true, str, "", false, this.swProducto)));
+                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, true, codigoSucursal, "", false, this.swProducto)));
                     }
                 }
                 if (this.rbtnNoCobrados.Checked)
@@ -191,20 +191,20 @@ namespace Soltenix.App.Formularios.Vales
                     {
                         if (this.rbtnElejirClientes.Checked)
                         {
-                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, false, str, this.cmbCodCliente.Text, false, this.swProducto)));
+                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, false, codigoSucursal, this.cmbCodCliente.Text, false, this.swProducto)));
                         }
                         else
                         {
-                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, false, str, "", false, this.swProducto)));
+                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, false, codigoSucursal, "", false, this.swProducto)));
                         }
                     }
                     else if (this.rbtnElejirClientes.Checked)
                     {
-                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, false, str, this.cmbCodCliente.Text, false, this.swProducto)));
+                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, false, codigoSucursal, this.cmbCodCliente.Text, false, this.swProducto)));
                     }
                     else
                     {
-                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, false, str, "", false, this.swProducto)));
+                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, false, codigoSucursal, "", false, this.swProducto)));
                     }
                 }
                 if (this.rbtnAnulados.Checked)
@@ -213,20 +213,20 @@ namespace Soltenix.App.Formularios.Vales
                     {
                         if (this.rbtnElejirClientes.Checked)
                         {
-                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, false, str, this.cmbCodCliente.Text, true, this.swProducto)));
+                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, false, codigoSucursal, this.cmbCodCliente.Text, true, this.swProducto)));
                         }
                         else
                         {
-                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, false, str, "", true, this.swProducto)));
+                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, false, codigoSucursal, "", true, this.swProducto)));
                         }
                     }
                     else if (this.rbtnElejirClientes.Checked)
                     {
-                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, false, str, this.cmbCodCliente.Text, true, this.swProducto)));
+                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, false, codigoSucursal, this.cmbCodCliente.Text, true, this.swProducto)));
                     }
                     else
                     {
-                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, false, str, "", true, this.swProducto)));
+                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, false, codigoSucursal, "", true, this.swProducto)));
                     }
                 }
                 if (dataSource.Rows.Count > 0)
