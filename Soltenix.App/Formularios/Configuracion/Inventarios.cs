@@ -68,42 +68,39 @@ namespace Soltenix.App.Formularios.Configuracion
                 // Otherwise only ticked rows are saved.
                 if (table.Rows.Count > 0)
                 {
-                    int num;
-                    int num2;
-                    int num3;
                     // Every dialog row whose code matches an existing template is added with its
                     // current tick, including false, so an unticked template is stored as
                     // inactive.
-                    for (num2 = 0; num2 < this.frmPlantilla.dgvPlantilla.Rows.Count; num2++)
+                    for (int fila = 0; fila < this.frmPlantilla.dgvPlantilla.Rows.Count; fila++)
                     {
-                        for (num3 = 0; num3 < table.Rows.Count; num3++)
+                        for (int filaStock = 0; filaStock < table.Rows.Count; filaStock++)
                         {
-                            if (table.Rows[num3]["CodPlantilla"].ToString() == this.frmPlantilla.dgvPlantilla.Rows[num2].Cells[0].Value.ToString())
+                            if (table.Rows[filaStock]["CodPlantilla"].ToString() == this.frmPlantilla.dgvPlantilla.Rows[fila].Cells[0].Value.ToString())
                             {
                                 PlantillaInsumoLista item = new PlantillaInsumoLista();
-                                item.CodPlantilla = (string)this.frmPlantilla.dgvPlantilla.Rows[num2].Cells[0].Value;
+                                item.CodPlantilla = (string)this.frmPlantilla.dgvPlantilla.Rows[fila].Cells[0].Value;
                                 item.CodInsumo = this.frmPlantilla.CodigoInsumo;
                                 // An empty cell value (DBNull prints as "") counts as unticked
                                 // instead of reaching Convert.ToBoolean.
-                                item.Activo = this.frmPlantilla.dgvPlantilla.Rows[num2].Cells[2].Value.ToString() != "" ? Convert.ToBoolean(this.frmPlantilla.dgvPlantilla.Rows[num2].Cells[2].Value) : false;
+                                item.Activo = this.frmPlantilla.dgvPlantilla.Rows[fila].Cells[2].Value.ToString() != "" ? Convert.ToBoolean(this.frmPlantilla.dgvPlantilla.Rows[fila].Cells[2].Value) : false;
                                 list.Add(item);
                             }
                         }
                     }
                     // Adds only the ticked rows whose code is in codPlantillas.
-                    for (num = 0; num < this.frmPlantilla.dgvPlantilla.Rows.Count; num++)
+                    for (int fila = 0; fila < this.frmPlantilla.dgvPlantilla.Rows.Count; fila++)
                     {
                         int index = 0;
-                        foreach (string str in codPlantillas)
+                        foreach (string codPlantilla in codPlantillas)
                         {
-                            if (this.frmPlantilla.dgvPlantilla.Rows[num].Cells[0].Value.ToString() == str[index].ToString() || this.frmPlantilla.dgvPlantilla.Rows[num].Cells[0].Value.ToString() == str)
+                            if (this.frmPlantilla.dgvPlantilla.Rows[fila].Cells[0].Value.ToString() == codPlantilla[index].ToString() || this.frmPlantilla.dgvPlantilla.Rows[fila].Cells[0].Value.ToString() == codPlantilla)
                             {
-                                if (Convert.ToBoolean(this.frmPlantilla.dgvPlantilla.Rows[num].Cells["Activo"].Value))
+                                if (Convert.ToBoolean(this.frmPlantilla.dgvPlantilla.Rows[fila].Cells["Activo"].Value))
                                 {
                                     PlantillaInsumoLista item = new PlantillaInsumoLista();
-                                    item.CodPlantilla = (string)this.frmPlantilla.dgvPlantilla.Rows[num].Cells[0].Value;
+                                    item.CodPlantilla = (string)this.frmPlantilla.dgvPlantilla.Rows[fila].Cells[0].Value;
                                     item.CodInsumo = this.frmPlantilla.CodigoInsumo;
-                                    item.Activo = this.frmPlantilla.dgvPlantilla.Rows[num].Cells["Activo"].Value.ToString() != "" ? Convert.ToBoolean(this.frmPlantilla.dgvPlantilla.Rows[num].Cells["Activo"].Value) : false;
+                                    item.Activo = this.frmPlantilla.dgvPlantilla.Rows[fila].Cells["Activo"].Value.ToString() != "" ? Convert.ToBoolean(this.frmPlantilla.dgvPlantilla.Rows[fila].Cells["Activo"].Value) : false;
                                     list.Add(item);
                                 }
                             }
@@ -114,14 +111,14 @@ namespace Soltenix.App.Formularios.Configuracion
                 else
                 {
                     // No templates exist yet for this supply, so only ticked rows are inserted.
-                    for (int num3 = 0; num3 < this.frmPlantilla.dgvPlantilla.Rows.Count; num3++)
+                    for (int fila = 0; fila < this.frmPlantilla.dgvPlantilla.Rows.Count; fila++)
                     {
-                        if (Convert.ToBoolean(this.frmPlantilla.dgvPlantilla.Rows[num3].Cells["Activo"].Value))
+                        if (Convert.ToBoolean(this.frmPlantilla.dgvPlantilla.Rows[fila].Cells["Activo"].Value))
                         {
                             PlantillaInsumoLista item = new PlantillaInsumoLista();
-                            item.CodPlantilla = (string)this.frmPlantilla.dgvPlantilla.Rows[num3].Cells[0].Value;
+                            item.CodPlantilla = (string)this.frmPlantilla.dgvPlantilla.Rows[fila].Cells[0].Value;
                             item.CodInsumo = this.frmPlantilla.CodigoInsumo;
-                            item.Activo = Convert.ToBoolean(this.frmPlantilla.dgvPlantilla.Rows[num3].Cells[2].Value);
+                            item.Activo = Convert.ToBoolean(this.frmPlantilla.dgvPlantilla.Rows[fila].Cells[2].Value);
                             list.Add(item);
                         }
                     }
