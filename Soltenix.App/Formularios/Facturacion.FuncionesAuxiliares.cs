@@ -67,14 +67,14 @@ namespace Soltenix.App.Formularios
         private string CortaTexto(string Texto)
         {
             var salto = Convert.ToChar(10).ToString();
-            string texto1 = Texto;
+            string resto = Texto;
             string texto = "";
-            while (texto1.Length > 15)
+            while (resto.Length > 15)
             {
-                texto += texto1.Substring(0, 15) + salto;
-                texto1 = texto1.Substring(15);
+                texto += resto.Substring(0, 15) + salto;
+                resto = resto.Substring(15);
             }
-            texto += texto1;
+            texto += resto;
             return texto;
         }
 
