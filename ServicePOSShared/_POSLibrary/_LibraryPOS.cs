@@ -322,11 +322,11 @@ namespace _POSLibrary{
 
         public void _GetStatus_POS()
         {
-            string string1;
-            string1 = "0017363030303030303030303130303030303003";
+            string tramaEstado;
+            tramaEstado = "0017363030303030303030303130303030303003";
             byte[] buffer = new byte[1024];
-            buffer = Encoding.ASCII.GetBytes(string1);
-            byte b = CalculateXORArray(buffer);
+            buffer = Encoding.ASCII.GetBytes(tramaEstado);
+            CalculateXORArray(buffer);
         }
         public List<string> _ListActivePorts_POS()
         {
@@ -486,7 +486,7 @@ namespace _POSLibrary{
             i = 0;
             _hasFields = true;
             List<byte> fields = new List<byte>();
-            foreach (byte u1 in _bufferVariable)
+            foreach (byte octeto in _bufferVariable)
             {
                 if (_hasFields)
                 {
@@ -498,64 +498,64 @@ namespace _POSLibrary{
                         switch (i)
                         {
                             case 0:
-                                _bufferLTrama[i] = u1;
+                                _bufferLTrama[i] = octeto;
                                 break;
                             case 1:
-                                _bufferLTrama[i] = u1;
+                                _bufferLTrama[i] = octeto;
                                 break;
                             case 2:
-                                _bufferTransHeader[0] = u1;
+                                _bufferTransHeader[0] = octeto;
                                 break;
                             case 3:
-                                _bufferTransHeader[1] = u1;
+                                _bufferTransHeader[1] = octeto;
                                 break;
                             case 4:
-                                _bufferTransHeader[2] = u1;
+                                _bufferTransHeader[2] = octeto;
                                 break;
                             case 5:
-                                _bufferTransHeader[3] = u1;
+                                _bufferTransHeader[3] = octeto;
                                 break;
                             case 6:
-                                _bufferTransHeader[4] = u1;
+                                _bufferTransHeader[4] = octeto;
                                 break;
                             case 7:
-                                _bufferTransHeader[5] = u1;
+                                _bufferTransHeader[5] = octeto;
                                 break;
                             case 8:
-                                _bufferTransHeader[6] = u1;
+                                _bufferTransHeader[6] = octeto;
                                 break;
                             case 9:
-                                _bufferTransHeader[7] = u1;
+                                _bufferTransHeader[7] = octeto;
                                 break;
                             case 10:
-                                _bufferTransHeader[8] = u1;
+                                _bufferTransHeader[8] = octeto;
                                 break;
                             case 11:
-                                _bufferTransHeader[9] = u1;
+                                _bufferTransHeader[9] = octeto;
                                 break;
                             case 12:
-                                _bufferPresHeader[0] = u1;
+                                _bufferPresHeader[0] = octeto;
                                 break;
                             case 13:
-                                _bufferPresHeader[1] = u1;
+                                _bufferPresHeader[1] = octeto;
                                 break;
                             case 14:
-                                _bufferPresHeader[2] = u1;
+                                _bufferPresHeader[2] = octeto;
                                 break;
                             case 15:
-                                _bufferPresHeader[3] = u1;
+                                _bufferPresHeader[3] = octeto;
                                 break;
                             case 16:
-                                _bufferPresHeader[4] = u1;
+                                _bufferPresHeader[4] = octeto;
                                 break;
                             case 17:
-                                _bufferPresHeader[5] = u1;
+                                _bufferPresHeader[5] = octeto;
                                 break;
                             case 18:
-                                _bufferPresHeader[6] = u1;
+                                _bufferPresHeader[6] = octeto;
                                 break;
                             case 19:
-                                if (_ByteToHexa(u1).ToUpper() != Parameters.Separator)
+                                if (_ByteToHexa(octeto).ToUpper() != Parameters.Separator)
                                     _hasFields = false;
                                 break;
 
@@ -564,7 +564,7 @@ namespace _POSLibrary{
                     else {
                         // After the headers every byte, separators included, goes to the field
                         // buffer.
-                        fields.Add(u1);
+                        fields.Add(octeto);
                     }
                     
                     i++;
