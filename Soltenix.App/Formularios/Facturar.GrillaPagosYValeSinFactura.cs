@@ -435,8 +435,7 @@ namespace Soltenix.App.Formularios
                 if(menor.Length == 3
                     && Convert.ToInt32(menor.Substring(menor.Length - 1)) < 6)
                 {
-                    string valor1 = valores[0].ToString() + "." + valores[1].Substring(0, 2).ToString();
-                    Total_Neto = Convert.ToDouble(valor1);
+                    Total_Neto = Convert.ToDouble(valores[0].ToString() + "." + valores[1].Substring(0, 2).ToString());
                 }
             }
 
@@ -581,7 +580,7 @@ namespace Soltenix.App.Formularios
                 var CalculaMaterial = _FacturacionManager.DesagregadoProductosInsumos(int.Parse(Grilla.Cell(i, 2).Text), Grilla.Cell(i, 1).Text, _CodSuc, true);
                 foreach (DesagragadoProductoDto item in CalculaMaterial)
                 {
-                    MaterialUsoProduccionTemporalDto item1 = new MaterialUsoProduccionTemporalDto
+                    MaterialUsoProduccionTemporalDto material = new MaterialUsoProduccionTemporalDto
                     {
                         NroHabilitacionCajero = (int.Parse(dtDatosCajero.Rows[0]["NroHabilitacionCajero"].ToString())),
                         IdFactur = 0,
@@ -591,7 +590,7 @@ namespace Soltenix.App.Formularios
                         CodTipoProduccion = "V",
                         CodSucursal = _CodSuc
                     };
-                    MaterialUso.Add(item1);
+                    MaterialUso.Add(material);
                 }
             }
 
