@@ -18,30 +18,29 @@ namespace Soltenix.Gestor.Negocio
         {
             StringBuilder builder = new StringBuilder();
             builder.AppendFormat("EXEC [SOLTENIX].[spKardexList]  @chrCOD_SUCURSAL, @chrFECHAINI, @chrFECHAFIN, @vchCOD_INSUMO", new object[0]);
-            SqlParameter item = new SqlParameter("@chrCOD_SUCURSAL", pCodSucursal);
-            SqlParameter parameter2 = new SqlParameter("@chrFECHAINI", pFechaInicio);
-            SqlParameter parameter3 = new SqlParameter("@chrFECHAFIN", pFechaFin);
-            SqlParameter parameter4 = new SqlParameter("@vchCOD_INSUMO", pCodInsumo);
+            SqlParameter sucursal = new SqlParameter("@chrCOD_SUCURSAL", pCodSucursal);
+            SqlParameter fechaIni = new SqlParameter("@chrFECHAINI", pFechaInicio);
+            SqlParameter fechaFin = new SqlParameter("@chrFECHAFIN", pFechaFin);
+            SqlParameter insumo = new SqlParameter("@vchCOD_INSUMO", pCodInsumo);
             // Values bind by name through the SqlParameter names, so the array order need not
             // match the EXEC text. The EXEC text passes arguments by position, so its order must
             // follow the procedure's signature. Calling ToList runs the query now, before the
             // caller's context is disposed.
-            return contexto.Database.SqlQuery<KardexDto>(builder.ToString(), new object[] { parameter2, parameter3, parameter4, item }).ToList<KardexDto>();
+            return contexto.Database.SqlQuery<KardexDto>(builder.ToString(), new object[] { fechaIni, fechaFin, insumo, sucursal }).ToList<KardexDto>();
         }
 
         public List<KardexProfundidadDto> ProfundidadKardexList(string pFechaIni, string pFechaFin, string pCodInsumo, string pCodSucursal, string pCodMotivo, string pCodTipo, EVNETECEntities contexto)
         {
-            string str = string.Empty;
-            str = string.Format("EXEC [SOLTENIX].[spProfundidadKardexList] @chrTIPO, @chrCOD_SUCURSAL, @chrFECHAINI, @chrFECHAFIN, @vchCOD_INSUMO, @chrCOD_MOTIVO", new object[0]);
-            SqlParameter item = new SqlParameter("@chrCOD_SUCURSAL", pCodSucursal);
-            SqlParameter parameter2 = new SqlParameter("@chrFECHAINI", pFechaIni);
-            SqlParameter parameter3 = new SqlParameter("@chrFECHAFIN", pFechaFin);
-            SqlParameter parameter4 = new SqlParameter("@vchCOD_INSUMO", pCodInsumo);
-            SqlParameter parameter5 = new SqlParameter("@chrCOD_MOTIVO", pCodMotivo);
-            SqlParameter parameter6 = new SqlParameter("@chrTIPO", pCodTipo);
+            string consulta = string.Format("EXEC [SOLTENIX].[spProfundidadKardexList] @chrTIPO, @chrCOD_SUCURSAL, @chrFECHAINI, @chrFECHAFIN, @vchCOD_INSUMO, @chrCOD_MOTIVO", new object[0]);
+            SqlParameter sucursal = new SqlParameter("@chrCOD_SUCURSAL", pCodSucursal);
+            SqlParameter fechaIni = new SqlParameter("@chrFECHAINI", pFechaIni);
+            SqlParameter fechaFin = new SqlParameter("@chrFECHAFIN", pFechaFin);
+            SqlParameter insumo = new SqlParameter("@vchCOD_INSUMO", pCodInsumo);
+            SqlParameter motivo = new SqlParameter("@chrCOD_MOTIVO", pCodMotivo);
+            SqlParameter tipo = new SqlParameter("@chrTIPO", pCodTipo);
             // Here too the names bind the values, and the EXEC text's position order, beginning
             // with @chrTIPO, must match the procedure.
-            return contexto.Database.SqlQuery<KardexProfundidadDto>(str, new object[] { parameter6, item, parameter2, parameter3, parameter4, parameter5 }).ToList<KardexProfundidadDto>();
+            return contexto.Database.SqlQuery<KardexProfundidadDto>(consulta, new object[] { tipo, sucursal, fechaIni, fechaFin, insumo, motivo }).ToList<KardexProfundidadDto>();
         }
     }
 }
