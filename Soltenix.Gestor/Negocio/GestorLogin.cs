@@ -120,7 +120,7 @@ namespace Soltenix.Gestor.Negocio
 
         public List<ArbolAccesosDto> CreaMenuPrincipal(string codUsuario, bool valor, EVNETECEntities contexto)
         {
-            string flag;
+            string codigoRaiz;
             string hijo;
             var listaArbol = new List<ArbolAccesosDto>();
             var accesos = ObtieneAccesosUsuario(codUsuario, valor, contexto);
@@ -128,7 +128,7 @@ namespace Soltenix.Gestor.Negocio
             {
                 foreach (AccesosUsuarioDto dr in accesos)
                 {
-                    flag = dr.Proceso.Substring(0, 1);
+                    codigoRaiz = dr.Proceso.Substring(0, 1);
                     hijo = dr.Proceso.Trim();
 
                     var x = NodoHijo(hijo, contexto).First();
@@ -155,7 +155,7 @@ namespace Soltenix.Gestor.Negocio
 
                     }
 
-                    var raices = listaArbol.Where(a => a.Padre.Trim() == "0" && a.Hijo.Trim() == flag).Select(a => a.Padre);
+                    var raices = listaArbol.Where(a => a.Padre.Trim() == "0" && a.Hijo.Trim() == codigoRaiz).Select(a => a.Padre);
                     var count = raices.Count();
 
                     if (count == 0)
