@@ -130,31 +130,31 @@ namespace Soltenix.App.Formularios
                     }
                     Facturar.display.DefineGlyph(77, glyph);
                 }
-                DisplayTextMode displayTextMode = (DisplayTextMode)Enum.Parse(typeof(DisplayTextMode), "Normal");
+                DisplayTextMode displayTextMode = DisplayTextMode.Normal;
                 // "CRLF" must be replaced before "CR", or it would become a CR followed by a
                 // literal "LF". "CRLF" yields only character 10.
-                string text = this.txtNit.Text.Replace("ESC", Convert.ToChar(27).ToString()).Replace("CRLF", Convert.ToChar(10).ToString()).Replace("CR", Convert.ToChar(13).ToString());
+                string textoVisor = this.txtNit.Text.Replace("ESC", Convert.ToChar(27).ToString()).Replace("CRLF", Convert.ToChar(10).ToString()).Replace("CR", Convert.ToChar(13).ToString());
                 // This line break separates the tax ID from the name.
-                text += "\n\r";
+                textoVisor += "\n\r";
                 // The text equals this type name when the bound item is a DataRowView rather than
                 // a value. In that case no second line is added.
                 if (this.txtRazonSocial.Text != "System.Data.DataRowView")
                 {
-                    string nIt = this.txtRazonSocial.Text;
+                    string razonSocial = this.txtRazonSocial.Text;
                     string cmbNit = this.cmbNIT.Text;
                     // If either field is empty, the combo text is used, and it may itself be
                     // empty.
-                    if (nIt == "" || cmbNit == "")
+                    if (razonSocial == "" || cmbNit == "")
                     {
-                        text += cmbNit.Replace("ESC", Convert.ToChar(27).ToString()).Replace("CRLF", Convert.ToChar(10).ToString()).Replace("CR", Convert.ToChar(13).ToString());
+                        textoVisor += cmbNit.Replace("ESC", Convert.ToChar(27).ToString()).Replace("CRLF", Convert.ToChar(10).ToString()).Replace("CR", Convert.ToChar(13).ToString());
                     }
                     else
                     {
-                        text += nIt.Replace("ESC", Convert.ToChar(27).ToString()).Replace("CRLF", Convert.ToChar(10).ToString()).Replace("CR", Convert.ToChar(13).ToString());
+                        textoVisor += razonSocial.Replace("ESC", Convert.ToChar(27).ToString()).Replace("CRLF", Convert.ToChar(10).ToString()).Replace("CR", Convert.ToChar(13).ToString());
                     }
                 }
                 Facturar.display.ClearText();
-                Facturar.display.DisplayText(text, displayTextMode);
+                Facturar.display.DisplayText(textoVisor, displayTextMode);
             }
             catch (Exception)
             {
@@ -184,11 +184,11 @@ namespace Soltenix.App.Formularios
                         }
                         Facturar.display.DefineGlyph(77, glyph);
                     }
-                    DisplayTextMode displayTextMode = (DisplayTextMode)Enum.Parse(typeof(DisplayTextMode), "Normal");
+                    DisplayTextMode displayTextMode = DisplayTextMode.Normal;
                     string mensaje = "GRACIAS POR SU \n\rPREFERENCIA!!!";
-                    string text = mensaje.Replace("ESC", Convert.ToChar(27).ToString()).Replace("CRLF", Convert.ToChar(10).ToString()).Replace("CR", Convert.ToChar(13).ToString());
+                    string textoVisor = mensaje.Replace("ESC", Convert.ToChar(27).ToString()).Replace("CRLF", Convert.ToChar(10).ToString()).Replace("CR", Convert.ToChar(13).ToString());
                     Facturar.display.ClearText();
-                    Facturar.display.DisplayText(text, displayTextMode);
+                    Facturar.display.DisplayText(textoVisor, displayTextMode);
                 }
             }
             catch (Exception)
