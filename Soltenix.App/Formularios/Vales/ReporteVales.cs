@@ -82,20 +82,20 @@ namespace Soltenix.App.Formularios.Vales
                     {
                         if (this.rbtnElejirClientes.Checked)
                         {
-                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, true, codigoSucursal, this.cmbCodCliente.Text, false)));
+                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorVencimientoReport<ValeLiberadoReporteDto>(this.dtpFechaVencimiento.Value, true, codigoSucursal, this.cmbCodCliente.Text, false)));
                         }
                         else
                         {
-                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, true, codigoSucursal, "", false)));
+                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorVencimientoReport<ValeLiberadoReporteDto>(this.dtpFechaVencimiento.Value, true, codigoSucursal, "", false)));
                         }
                     }
                     else if (this.rbtnElejirClientes.Checked)
                     {
-                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, true, codigoSucursal, this.cmbCodCliente.Text, false)));
+                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorReport<ValeLiberadoReporteDto>(this.dtpfechainicio.Value, this.dtpfechafin.Value, true, codigoSucursal, this.cmbCodCliente.Text, false)));
                     }
                     else
                     {
-                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, true, codigoSucursal, "", false)));
+                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorReport<ValeLiberadoReporteDto>(this.dtpfechainicio.Value, this.dtpfechafin.Value, true, codigoSucursal, "", false)));
                     }
                 }
                 // The status radios share one group box and the "Ambos" option is hidden, so at
@@ -107,20 +107,20 @@ namespace Soltenix.App.Formularios.Vales
                     {
                         if (this.rbtnElejirClientes.Checked)
                         {
-                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, false, codigoSucursal, this.cmbCodCliente.Text, false)));
+                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorVencimientoReport<ValeLiberadoReporteDto>(this.dtpFechaVencimiento.Value, false, codigoSucursal, this.cmbCodCliente.Text, false)));
                         }
                         else
                         {
-                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, false, codigoSucursal, "", false)));
+                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorVencimientoReport<ValeLiberadoReporteDto>(this.dtpFechaVencimiento.Value, false, codigoSucursal, "", false)));
                         }
                     }
                     else if (this.rbtnElejirClientes.Checked)
                     {
-                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, false, codigoSucursal, this.cmbCodCliente.Text, false)));
+                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorReport<ValeLiberadoReporteDto>(this.dtpfechainicio.Value, this.dtpfechafin.Value, false, codigoSucursal, this.cmbCodCliente.Text, false)));
                     }
                     else
                     {
-                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, false, codigoSucursal, "", false)));
+                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorReport<ValeLiberadoReporteDto>(this.dtpfechainicio.Value, this.dtpfechafin.Value, false, codigoSucursal, "", false)));
                     }
                 }
                 if (this.rbtnAnulados.Checked)
@@ -129,20 +129,20 @@ namespace Soltenix.App.Formularios.Vales
                     {
                         if (this.rbtnElejirClientes.Checked)
                         {
-                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, false, codigoSucursal, this.cmbCodCliente.Text, true)));
+                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorVencimientoReport<ValeLiberadoReporteDto>(this.dtpFechaVencimiento.Value, false, codigoSucursal, this.cmbCodCliente.Text, true)));
                         }
                         else
                         {
-                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, false, codigoSucursal, "", true)));
+                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorVencimientoReport<ValeLiberadoReporteDto>(this.dtpFechaVencimiento.Value, false, codigoSucursal, "", true)));
                         }
                     }
                     else if (this.rbtnElejirClientes.Checked)
                     {
-                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, false, codigoSucursal, this.cmbCodCliente.Text, true)));
+                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorReport<ValeLiberadoReporteDto>(this.dtpfechainicio.Value, this.dtpfechafin.Value, false, codigoSucursal, this.cmbCodCliente.Text, true)));
                     }
                     else
                     {
-                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, false, codigoSucursal, "", true)));
+                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesValorReport<ValeLiberadoReporteDto>(this.dtpfechainicio.Value, this.dtpfechafin.Value, false, codigoSucursal, "", true)));
                     }
                 }
                 // An empty result shows a message instead of opening a blank viewer.
@@ -169,20 +169,20 @@ namespace Soltenix.App.Formularios.Vales
                     {
                         if (this.rbtnElejirClientes.Checked)
                         {
-                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, true, codigoSucursal, this.cmbCodCliente.Text, false, this.swProducto)));
+                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducVencimientoReport<ValeLiberadoReporteDto>(this.dtpFechaVencimiento.Value, true, codigoSucursal, this.cmbCodCliente.Text, false, this.swProducto)));
                         }
                         else
                         {
-                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, true, codigoSucursal, "", false, this.swProducto)));
+                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducVencimientoReport<ValeLiberadoReporteDto>(this.dtpFechaVencimiento.Value, true, codigoSucursal, "", false, this.swProducto)));
                         }
                     }
                     else if (this.rbtnElejirClientes.Checked)
                     {
-                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, true, codigoSucursal, this.cmbCodCliente.Text, false, this.swProducto)));
+                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducReport<ValeLiberadoReporteDto>(this.dtpfechainicio.Value, this.dtpfechafin.Value, true, codigoSucursal, this.cmbCodCliente.Text, false, this.swProducto)));
                     }
                     else
                     {
-                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, true, codigoSucursal, "", false, this.swProducto)));
+                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducReport<ValeLiberadoReporteDto>(this.dtpfechainicio.Value, this.dtpfechafin.Value, true, codigoSucursal, "", false, this.swProducto)));
                     }
                 }
                 if (this.rbtnNoCobrados.Checked)
@@ -191,20 +191,20 @@ namespace Soltenix.App.Formularios.Vales
                     {
                         if (this.rbtnElejirClientes.Checked)
                         {
-                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, false, codigoSucursal, this.cmbCodCliente.Text, false, this.swProducto)));
+                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducVencimientoReport<ValeLiberadoReporteDto>(this.dtpFechaVencimiento.Value, false, codigoSucursal, this.cmbCodCliente.Text, false, this.swProducto)));
                         }
                         else
                         {
-                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, false, codigoSucursal, "", false, this.swProducto)));
+                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducVencimientoReport<ValeLiberadoReporteDto>(this.dtpFechaVencimiento.Value, false, codigoSucursal, "", false, this.swProducto)));
                         }
                     }
                     else if (this.rbtnElejirClientes.Checked)
                     {
-                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, false, codigoSucursal, this.cmbCodCliente.Text, false, this.swProducto)));
+                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducReport<ValeLiberadoReporteDto>(this.dtpfechainicio.Value, this.dtpfechafin.Value, false, codigoSucursal, this.cmbCodCliente.Text, false, this.swProducto)));
                     }
                     else
                     {
-                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, false, codigoSucursal, "", false, this.swProducto)));
+                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducReport<ValeLiberadoReporteDto>(this.dtpfechainicio.Value, this.dtpfechafin.Value, false, codigoSucursal, "", false, this.swProducto)));
                     }
                 }
                 if (this.rbtnAnulados.Checked)
@@ -213,29 +213,29 @@ namespace Soltenix.App.Formularios.Vales
                     {
                         if (this.rbtnElejirClientes.Checked)
                         {
-                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, false, codigoSucursal, this.cmbCodCliente.Text, true, this.swProducto)));
+                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducVencimientoReport<ValeLiberadoReporteDto>(this.dtpFechaVencimiento.Value, false, codigoSucursal, this.cmbCodCliente.Text, true, this.swProducto)));
                         }
                         else
                         {
-                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducVencimientoReport<ValeLiberadoReporteDto>((DateTime)this.dtpFechaVencimiento.Value, false, codigoSucursal, "", true, this.swProducto)));
+                            dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducVencimientoReport<ValeLiberadoReporteDto>(this.dtpFechaVencimiento.Value, false, codigoSucursal, "", true, this.swProducto)));
                         }
                     }
                     else if (this.rbtnElejirClientes.Checked)
                     {
-                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, false, codigoSucursal, this.cmbCodCliente.Text, true, this.swProducto)));
+                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducReport<ValeLiberadoReporteDto>(this.dtpfechainicio.Value, this.dtpfechafin.Value, false, codigoSucursal, this.cmbCodCliente.Text, true, this.swProducto)));
                     }
                     else
                     {
-                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducReport<ValeLiberadoReporteDto>((DateTime)this.dtpfechainicio.Value, (DateTime)this.dtpfechafin.Value, false, codigoSucursal, "", true, this.swProducto)));
+                        dataSource = UtilFunciones.ConvertirListaDataTable<ValeLiberadoReporteDto>(Enumerable.ToList<ValeLiberadoReporteDto>(this._ValesLiberadoManager.ValesProducReport<ValeLiberadoReporteDto>(this.dtpfechainicio.Value, this.dtpfechafin.Value, false, codigoSucursal, "", true, this.swProducto)));
                     }
                 }
                 if (dataSource.Rows.Count > 0)
                 {
-                    ReporteViwer viwer2 = new ReporteViwer();
+                    ReporteViwer viwer = new ReporteViwer();
                     crtValesLiberadosProd prod = new crtValesLiberadosProd();
                     prod.SetDataSource(dataSource);
-                    viwer2.crystalReportViewer1.ReportSource = prod;
-                    UtilFunciones.EjecutarForm(base.MdiParent, viwer2);
+                    viwer.crystalReportViewer1.ReportSource = prod;
+                    UtilFunciones.EjecutarForm(base.MdiParent, viwer);
                 }
                 else
                 {
