@@ -594,7 +594,7 @@ namespace Soltenix.App.Formularios
                                     // all of these hold: the voucher carries a value, that value
                                     // equals the net total exactly, and electronic invoicing is
                                     // off. Any other case goes through GrabarFacturaVale.
-                                    if (Facturacion.EsValeValor && (double)Facturacion.ValorValeQR == Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtTotal_Neto.Text) && !Principal.ActivaSfe)
+                                    if (Facturacion.EsValeValor && Facturacion.ValorValeQR == Soltenix.Comun.Utils.UtilFunciones.StringToTipoDouble(this.txtTotal_Neto.Text) && !Principal.ActivaSfe)
                                     {
                                         VALE = true;
                                         GrabarValeSinFactura();
