@@ -482,8 +482,8 @@ namespace Soltenix.Gestor.Managers
 
                         // This runs after the commit, so a failure while building the result still
                         // leaves the void committed. The catch below then returns null without
-                        // trying the void again. detalleFactura is already a list, so the join runs in memory and
-                        // enumerates StockProducto from the database.
+                        // trying the void again. detalleFactura is already a list, so the join runs
+                        // in memory and enumerates StockProducto from the database.
                         var itemDetalles = detalleFactura.Join(context.StockProducto, r => r.CodProducto, s => s.CodProducto, (r, s) => new
                         {
                             s.Articulo,
