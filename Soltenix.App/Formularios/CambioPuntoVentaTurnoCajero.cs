@@ -136,9 +136,9 @@ namespace Soltenix.App.Formularios
                     var codHabitMod = Convert.ToInt32(dt.Rows[cmbCajeros.SelectedIndex]["NroHabilitacionCajero"].ToString());
                     if (rbtTurno.Checked)
                     {
-                        // A shift change passes an empty sales point. A point change goes through
-                        // the same call with the selected point code.
-                        var resp = _HabilitacionCajeroManager.CambiaTurnoCajero(codHabitMod, string.Empty, CodSuc);
+                        // A shift change passes an empty sales point and the chosen shift. A point
+                        // change goes through the same call with the selected point code.
+                        var resp = _HabilitacionCajeroManager.CambiaTurnoCajero(codHabitMod, string.Empty, CodSuc, rbTurnoM.Checked);
                         if (resp == "OK")
                         {
                                 Principal.Mensaje = new CuadroMensaje(true);

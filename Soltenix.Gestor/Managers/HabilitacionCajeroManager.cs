@@ -267,10 +267,11 @@ namespace Soltenix.Gestor.Managers
         }
 
         /// <summary>
-        /// An empty pPuntoDeVenta toggles the shift flag; any other value moves the enablement and
-        /// its pending temporary invoices to that sale point, all in one transaction.
+        /// An empty pPuntoDeVenta sets the shift to pTurno (true is the morning); any other value
+        /// moves the enablement and its pending temporary invoices to that sale point, all in one
+        /// transaction.
         /// </summary>
-        public string CambiaTurnoCajero(int pNroHabilitacionCajero, string pPuntoDeVenta, string pCodSucursal)
+        public string CambiaTurnoCajero(int pNroHabilitacionCajero, string pPuntoDeVenta, string pCodSucursal, bool pTurno = false)
         {
             using (EVNETECEntities contexto = new EVNETECEntities(_CadenaConexion))
             {
@@ -289,7 +290,7 @@ namespace Soltenix.Gestor.Managers
                         if (cajero != null)
                         {
                             if (pPuntoDeVenta == string.Empty)
-                                cajero.Turno = !cajero.Turno;
+                                cajero.Turno = pTurno;
                             else
                             {
                                 cajero.CodPuntoDeVenta = pPuntoDeVenta;

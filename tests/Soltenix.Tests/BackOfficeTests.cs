@@ -132,10 +132,23 @@ namespace Soltenix.Tests
                 Assert.Equal("01", Uno<string>("SELECT CodPuntoDeVenta FROM SOLTENIX.Cajeros WHERE CodUsuarioCajero = '0912'"));
 
                 Click(forma, "btnGrabar_Click");
-            }, DialogResult.OK, DialogResult.Yes);
+
+                // A shift change saves the shift chosen, here the morning one the cashier already has.
+                Ingreso();
+                forma = new CambioPuntoVentaTurnoCajero();
+                Muestra(forma);
+                forma.cmbCajeros.SelectedValue = "0912";
+                Assert.True(Campo<RadioButton>(forma, "rbTurnoM").Checked);
+                Click(forma, "btnConfirmar_Click");
+                jefe = Abierta<PasswordJefeTurno>();
+                Campo<TextBox>(jefe, "txtPassword").Text = "Admin.2026";
+                Click(jefe, "btnAceptar_Click");
+                Click(forma, "btnGrabar_Click");
+            }, DialogResult.OK, DialogResult.Yes, DialogResult.Yes);
 
             Assert.Contains("Password incorrecto, por favor revise.", mensajes);
             Assert.Equal("02", Uno<string>("SELECT CodPuntoDeVenta FROM SOLTENIX.Cajeros WHERE CodUsuarioCajero = '0912'"));
+            Assert.True(Uno<bool>("SELECT Turno FROM SOLTENIX.Cajeros WHERE CodUsuarioCajero = '0912'"));
         }
 
         [Fact]
