@@ -328,10 +328,10 @@ namespace Soltenix.Gestor.Negocio
                                             ORDER BY 7,8,1" );
 
             SqlParameter cSuc = new SqlParameter( "chrSUCURSAL", pCodSucursal );
-            // ToShortDateString drops the time and formats with the current thread culture. The
-            // server must read that format back for the cast above to succeed.
-            SqlParameter f1 = new SqlParameter( "FECHA1", pFecha1.ToShortDateString() );
-            SqlParameter f2 = new SqlParameter( "FECHA2", pFecha2.ToShortDateString() );
+            // The dates travel as datetime, so no culture or server language decides how they are
+            // read; style 112 above drops the time.
+            SqlParameter f1 = new SqlParameter( "FECHA1", pFecha1 );
+            SqlParameter f2 = new SqlParameter( "FECHA2", pFecha2 );
             SqlParameter cCod = new SqlParameter( "COD_MOTIVO", pCodMotivo );
 
             object[] parameter = new object[] { cSuc, f1, f2, cCod };

@@ -214,6 +214,8 @@ namespace Soltenix.Tests
             Assert.Equal(2, mensajes.Count(m => m.Contains("Proceso realizado correctamente.")));
             Assert.Equal(2, Uno<int>($"SELECT COUNT(*) FROM SOLTENIX.IngresoSalidasAlmacenDetalle WHERE CodSucursal = '01' AND NroIngresoSalida = {salida} AND Ingreso = 0"));
             Assert.Equal(pollo - 4, Uno<decimal>("SELECT Cantidad FROM SOLTENIX.StockInsumoSaldoActual WHERE CodSucursal = '01' AND CodInsumo = '101001'"));
+            // The branch's exit report, from a date whose day cannot be a month.
+            Assert.Contains("MERMA DE PRUEBA 2", new IngresoSalidasAlmacenManager().ReporteSalidasSucursalDatos("01", new DateTime(2020, 1, 13), DateTime.Today, "").Rows.Cast<DataRow>().Select(r => Convert.ToString(r["Sucursal"])));
             Sql("DELETE FROM SOLTENIX.ConteoPlantilla WHERE CodSucursal = '01' AND CodPlantilla = '01' AND Fecha = CAST(CAST(GETDATE() AS date) AS datetime)");
         }
 
