@@ -246,7 +246,6 @@ namespace Soltenix.App.Formularios
                         if (VerificacionEstadoUltimaFactura(_FacturaRequestKrakenDto.id, out nuevaRes))
                         {
                             nuevaRes.tipometodopago = TipoMetodoPago; // Agregar el tipo de método de pago
-                            _pendienteReenvioNormal = false;
                             _facturaKrakenResponseParaReenvio = nuevaRes;
 
                             DataTable dtFacturaPedidosYa = new DataTable();
@@ -280,7 +279,6 @@ namespace Soltenix.App.Formularios
                         if (VerificacionEstadoUltimaFactura(_FacturaRequestKrakenFranquiciaDto.id, out nuevaResFranq))
                         {
                             nuevaResFranq.tipometodopago = 6;
-                            _pendienteReenvioFranquicia = false;
                             int numCaj = 0;
                             DataTable dtFacturaPedidosYa = new DataTable();
 
@@ -295,6 +293,7 @@ namespace Soltenix.App.Formularios
                                 ref numCaj,
                                 ref dtFacturaPedidosYa
                             );
+                            _pendienteReenvioFranquicia = false;
                         }
                     }
                     // This runs after the check whether or not any invoice was found.
@@ -400,7 +399,6 @@ namespace Soltenix.App.Formularios
                     FacturaKrakenResponseDto nueva = _facturaKrakenResponseParaReenvio;
                     if (EnviarSfeNormal(ref nueva, true))
                     {
-                        _pendienteReenvioNormal = false;
                         _facturaKrakenResponseParaReenvio = nueva;
                         DataTable dtFacturaPedidosYa = new DataTable();
                         int numCaj = 0;
@@ -439,7 +437,6 @@ namespace Soltenix.App.Formularios
                     FacturaKrakenResponseDto facturaKrakenResponseFranq = new FacturaKrakenResponseDto();
                     if (EnviarSfeFranquicia(_facturDtoParaReenvio.Vales, ref facturaKrakenResponseFranq, true))
                     {
-                        _pendienteReenvioFranquicia = false;
                         int numCaj = 0;
                         DataTable dtFacturaPedidosYa = new DataTable();
                         GrabarYProcesarFacturaFranquicia(
@@ -453,6 +450,7 @@ namespace Soltenix.App.Formularios
                             ref numCaj,
                             ref dtFacturaPedidosYa
                         );
+                        _pendienteReenvioFranquicia = false;
                     }
                     else
                     {
