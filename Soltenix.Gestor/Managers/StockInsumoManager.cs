@@ -231,10 +231,10 @@ namespace Soltenix.Gestor.Managers
                             // ignored, and stored rows are never deleted.
                             foreach (var item in SaldoActual)
                             {
-                                // Each stored row needs a supplied DTO with the same branch and
-                                // insumo. If one is missing, aux is null and the whole save rolls
-                                // back.
+                                // A stored row with no supplied DTO of the same branch and insumo
+                                // is kept as it is.
                                 var aux = pStockInsumoSaldoActualDto.Where(s => s.CodSucursal == item.CodSucursal && s.CodInsumo == item.CodInsumo).FirstOrDefault();
+                                if (aux == null) continue;
                                 item.Cantidad = aux.Cantidad;
                                 item.StockMaximo = aux.StockMaximo;
                                 item.StockMinimo = aux.StockMinimo;

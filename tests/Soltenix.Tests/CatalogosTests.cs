@@ -197,6 +197,8 @@ namespace Soltenix.Tests
             saldos.ForEach(s => { s.CodInsumo = insumo; s.StockMinimo = 5; s.StockMaximo = 50; });
             var dto = new StockInsumoDto { CodInsumo = insumo, CodInsumoPadre = "101", Articulo = "PECHUGA", Activo = true, CodUnidad = "02", CodUnidad2 = "02", Equivalencia = 1, CodProveedor = proveedor };
             Assert.Equal("OK", insumos.InsertUpdateStockInsumo(dto, saldos));
+            // An update with the balances of some branches leaves the others as they are.
+            Assert.Equal("OK", insumos.InsertUpdateStockInsumo(dto, saldos.Where(s => s.CodSucursal != "01").ToList()));
             Assert.Equal(50m, insumos.ObtieneStockInsumosSaldoActual<StockInsumoSaldoActualDto>(insumo, "01").Single().StockMaximo);
             Assert.Contains(Arbol<StockInsumoLista>("Insumos"), i => i.CodInsumo == insumo && i.CodInsumoPadre == "101");
             Assert.Contains(Arbol<StockInsumoDto>("Insumos", "PECHUGA"), i => i.CodInsumo == insumo);
