@@ -279,7 +279,7 @@ namespace Soltenix.Gestor.Negocio
 	                                        SET @FECHA_INI_SALIDAS =(SELECT top 1 ISNULL(MIN(I.FECHA),GETDATE()) FROM SOLTENIX.IngresoSalidasAlmacen I
 		                                        INNER JOIN SOLTENIX.IngresoSalidasAlmacenDetalle ID 
 		                                        ON I.NroIngresoSalida = ID.NroIngresoSalida AND I.CodSucursal = ID.CodSucursal
-							                                        WHERE I.CodSucursal = @CodSucursal AND CodInsumo = @CodInsumo)
+							                                        WHERE I.CodSucursal = @CodSucursal AND ID.CodInsumo = @CodInsumo)
                                         END   
 	    
                                         SELECT 
