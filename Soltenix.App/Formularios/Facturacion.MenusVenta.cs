@@ -385,7 +385,7 @@ namespace Soltenix.App.Formularios
 
             Microsoft.VisualBasic.Devices.Computer Mycomputer = new Microsoft.VisualBasic.Devices.Computer();
 
-            HacerPing(Servidor1, Servidor2);
+            int resultado = HacerPing(Servidor1, Servidor2);
 
             this._ContadorSubMenuCombo = 0;
 
@@ -404,15 +404,20 @@ namespace Soltenix.App.Formularios
 
                         string strPath;
 
-                        strPath = @"\\" + Servidor1.ToString() + @"\Imagenes\" + dtTemp.Rows[Fila - 1][10].ToString();
+                        // As in ArmaMenuSecundario: the picture comes from the server that answered
+                        // the ping, and only when the file is there.
+                        strPath = @"\\" + (resultado == 1 ? Servidor1 : Servidor2) + @"\Imagenes\" + dtTemp.Rows[Fila - 1][10].ToString();
 
-                        if (_ArrayNombresSubMenuCombo[_ContadorSubMenuCombo + 1].Length >= 12)
+                        if (resultado != 0 && File.Exists(strPath))
                         {
-                            _ArrayImagenesSubMenuCombo[_ContadorSubMenuCombo + 1] = new Bitmap(Image.FromFile(strPath), 75, 43);
-                        }
-                        else
-                        {
-                            _ArrayImagenesSubMenuCombo[_ContadorSubMenuCombo + 1] = new Bitmap(Image.FromFile(strPath), 75, 53);
+                            if (_ArrayNombresSubMenuCombo[_ContadorSubMenuCombo + 1].Length >= 12)
+                            {
+                                _ArrayImagenesSubMenuCombo[_ContadorSubMenuCombo + 1] = new Bitmap(Image.FromFile(strPath), 75, 43);
+                            }
+                            else
+                            {
+                                _ArrayImagenesSubMenuCombo[_ContadorSubMenuCombo + 1] = new Bitmap(Image.FromFile(strPath), 75, 53);
+                            }
                         }
                         _ArrayHijosSubMenuCombo[_ContadorSubMenuCombo + 1] = dtTemp.Rows[Fila - 1][1].ToString();
                     }

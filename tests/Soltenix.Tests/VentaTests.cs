@@ -170,6 +170,8 @@ namespace Soltenix.Tests
         [Fact]
         public void VentaDeUnCombo_SusProductosSeAgreganDesdeSusBotones()
         {
+            // A combo product with a picture that no image server holds.
+            Sql("UPDATE SOLTENIX.MenusVentas SET Grafico = N'pollo.png' WHERE CodMenus = '010301'");
             EnPantalla(() =>
             {
                 var venta = AbreVenta("0942");
