@@ -29,9 +29,8 @@ namespace Soltenix.Gestor.Negocio
             // The SQL column is read as short and widened to int on return.
             var queryResult = contexto.Database.SqlQuery<short>(query, parametros);
 
-            // First throws when the user has no assigned table. Callers get an exception, not
-            // zero.
-            var result = queryResult.First();
+            // A user with no assigned table gets zero.
+            var result = queryResult.FirstOrDefault();
 
             return result;
         }
