@@ -21,12 +21,12 @@ namespace Soltenix.Gestor.Negocio.Arboles
         {
             var consulta = string.Empty;
 
-            // pListado picks the table: true searches TipoRestaurante by Nombre, false searches
-            // PuntoDeVenta by CodTipoRest. Both are substring matches.
+            // pListado picks the column: true searches TipoRestaurante by Nombre, false by
+            // CodTipoRest. Both are substring matches.
             if (pListado)
                 consulta = "SELECT * FROM SOLTENIX.TipoRestaurante WHERE Nombre LIKE '%' + @pDescripcion + '%'";
             else
-                consulta = "SELECT * FROM SOLTENIX.PuntoDeVenta WHERE CodTipoRest LIKE '%' + @pDescripcion + '%'";
+                consulta = "SELECT * FROM SOLTENIX.TipoRestaurante WHERE CodTipoRest LIKE '%' + @pDescripcion + '%'";
 
             // The search text travels as a SQL parameter and is concatenated with the wildcards
             // inside the query, so it is never spliced into the SQL string.
