@@ -163,7 +163,7 @@ namespace Soltenix.Gestor.Negocio
                     sqlCmd = @"SELECT CASE WHEN ISNULL(max(CodVale),0) = 0 THEN 0
                                      ELSE max(CodVale) END as CodVale
                          FROM[SOLTENIX].[ValesLiberados]
-                         WHERE VALOR > 0  and CodReferencia  like '%' + @pcodReferencia + '%'";
+                         WHERE VALOR > 0  and CodReferencia = @pcodReferencia";
 
                     SqlParameter param1 = new SqlParameter("pcodReferencia", pcodReferencia);
                     IList<ValeLiberadoDto> resultado1 = contexto.Database.SqlQuery<ValeLiberadoDto>(sqlCmd, param1).ToList();
@@ -180,7 +180,7 @@ namespace Soltenix.Gestor.Negocio
                     sqlCmd = @"SELECT CASE WHEN ISNULL(max(CodVale),0) = 0 THEN 0
 	                                 ELSE max(CodVale) END as CodVale
 						 FROM [SOLTENIX].[ValesLiberadosVigentes]
-						 WHERE VALOR > 0  and CodReferencia  like '%' + @pcodReferencia + '%'";
+						 WHERE VALOR > 0  and CodReferencia = @pcodReferencia";
 
                     SqlParameter param2 = new SqlParameter("pcodReferencia", pcodReferencia);
                     IList<ValeLiberadoDto> resultado3 = contexto.Database.SqlQuery<ValeLiberadoDto>(sqlCmd, param2).ToList();
@@ -193,7 +193,7 @@ namespace Soltenix.Gestor.Negocio
                 sqlCmd = @"SELECT CASE WHEN ISNULL(max(CodVale),0) = 0 THEN 0
 	                                 ELSE max(CodVale) END as CodVale
 						 FROM [SOLTENIX].[ValesLiberadosLotes]
-						 WHERE VALOR > 0  and CodReferencia  like '%' + @pcodReferencia + '%'";
+						 WHERE VALOR > 0  and CodReferencia = @pcodReferencia";
 
                 SqlParameter param3 = new SqlParameter("pcodReferencia", pcodReferencia);
                 IList<ValeLiberadoDto> resultado4 = contexto.Database.SqlQuery<ValeLiberadoDto>(sqlCmd, param3).ToList();

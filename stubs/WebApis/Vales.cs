@@ -347,7 +347,7 @@ namespace WebApisStandIn
                 case 5:
                     // As GestorVales.ObtieneUltimoLiberadoValor: the highest value-voucher number of the reference.
                     return new[] { "ValesLiberados", "ValesLiberadosVigentes", "ValesLiberadosLotes" }
-                        .Max(t => bd.Escalar($"SELECT ISNULL(MAX(CodVale), 0) FROM SOLTENIX.{t} WHERE Valor > 0 AND CodReferencia LIKE '%' + @r + '%'",
+                        .Max(t => bd.Escalar($"SELECT ISNULL(MAX(CodVale), 0) FROM SOLTENIX.{t} WHERE Valor > 0 AND CodReferencia = @r",
                             ("@r", J.S(d, "CodReferencia") ?? "")));
                 case 7:
                     return bd.Filas($@"SELECT {ColumnasVale} FROM SOLTENIX.ValesLiberados V

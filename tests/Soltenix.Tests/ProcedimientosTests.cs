@@ -170,6 +170,8 @@ namespace Soltenix.Tests
             var serie = manager.ObtenerValesSeries("C901").Single();
             Assert.Equal(("SRT9", 8801, inicio), (serie.CodReferencia, serie.NumLiberado, serie.FechaInicio));
             Assert.Equal(2, manager.ObtenerdatosValesLiberados("C901", "SRT9", inicio, 0, 8801).Count);
+            // The series' last value voucher, and none for a reference that is only part of its name.
+            Assert.Equal((2, 0), (manager.ObtieneUltimoLiberadoValor("C901", "SRT9"), manager.ObtieneUltimoLiberadoValor("C901", "RT9")));
 
             Assert.Equal(0, manager.AnulaLoteVale(new LotesValesDto { CodCliente = "C901", CodReferencia = "SRT9", NumLiberado = 8801, FechaInicio = inicio }).Success);
             Assert.Empty(manager.ObtenerValesSeries("C901"));
