@@ -245,7 +245,7 @@ namespace Soltenix.Gestor.Negocio
 
         /// <summary>
         ///  RETORNA UNA LISTA CON EL MONTO VENDIDO POR TIPO DE VENTA (CONTADO, TARJETA VALES,CREDITO)
-        ///  SEGUN EL TURNO ENVIADO COMO PARAMETRO 0:DIA,1:MANIANA,2:TARDE,3:NOCHE
+        ///  SEGUN EL TURNO ENVIADO COMO PARAMETRO (Cajeros.Turno) TRUE:MANIANA, FALSE:TARDE
         /// </summary>
         /// <typeparam name="RepVentaTipoTurnoDto"></typeparam>
         /// <param name="pfecha"></param>
